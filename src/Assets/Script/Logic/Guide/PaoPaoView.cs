@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class PaoPaoView : BaseScriptView
+{
+    public UISprite _bg;
+    public UILabel _label;
+
+    public PaoPaoView(GameObject viewObj):base(viewObj)
+    {       
+        _bg = _viewSkin.GetSingleProperty("_bg") as UISprite;
+        _label = _viewSkin.GetSingleProperty("_label") as UILabel;
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
+    }
+}

@@ -1,0 +1,16 @@
+using Communication; 
+public class MatchingFriendItemViewData :IMessageHandler,IUIData
+{
+	public void RegistMessageHandler()
+	{
+	
+	} 
+	public void UnRegistMessageHandler()
+	{
+		
+	} 
+	public void HandleMessage(object message,int id)
+	{
+		
+	}
+}

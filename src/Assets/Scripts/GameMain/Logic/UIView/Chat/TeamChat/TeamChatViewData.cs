@@ -1,0 +1,19 @@
+using UnityEngine;
+using Snxxz.UI;
+using FrameBase;
+using Protocol;
+
+public class TeamChatViewData : IMessageHandler, IUIData
+{
+    public void RegistMessageHandler()
+    {
+    }
+
+    public void UnRegistMessageHandler()
+    {
+    }
+
+    public void HandleMessage(object message, int id)
+    {
+    }
+}

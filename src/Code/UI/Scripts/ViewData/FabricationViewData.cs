@@ -1,0 +1,25 @@
+using UnityEngine;
+using FrameBase;
+using Communication;
+using LitJson;
+using Protocol;
+using Shop;
+
+public class FabricationViewData: IMessageHandler, IUIData
+{
+	//用来处理信息
+	public void RegistMessageHandler ()
+	{
+	}
+
+	public void UnRegistMessageHandler ()
+	{
+	
+	}
+
+	public void HandleMessage (object  message, int  id)
+	{
+
+	}
+
+}

@@ -1,0 +1,7 @@
+using FrameBase;
+public class TuiJianPreViewData : IMessageHandler, IUIData
+{
+    public void RegistMessageHandler() { }
+    public void UnRegistMessageHandler() { }
+    public void HandleMessage(object message, int id) { }
+}

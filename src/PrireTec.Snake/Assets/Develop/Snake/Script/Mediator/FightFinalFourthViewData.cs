@@ -1,0 +1,19 @@
+using FrameBase;
+using Communication;
+using UnityEngine;
+
+public class FightFinalFourthViewData : IMessageHandler, IUIData
+{
+    public FightFinalFourthViewData()
+    {
+    }
+    public void RegistMessageHandler()
+    {
+    }
+    public void UnRegistMessageHandler()
+    {
+    }
+    public void HandleMessage(object message, int id)
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace FrameBase
+{
+    public abstract class BaseFightScene : BaseScene
+    {
+        protected BaseFightScene() { }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace FrameBase
+{
+    public class ResourceData
+    {
+        public ResourceData()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using FrameBase;
+using FrameBase.Communication;
+
+/// <summary>
+/// 界面数据类
+/// <summary> 
+public class MakeRunePropertyPresViewData : IMessageHandler, IUIData
+{ 
+     /// <summary>
+     /// 构造函数
+     /// </summary>
+     public MakeRunePropertyPresViewData() 
+     {
+     }
+     /// <summary>
+     /// 注册界面关心的消息类型
+     /// </summary>
+     public void RegistMessageHandler()
+     {
+     }
+     /// <summary>
+     /// 注销界面关心的消息类型
+     /// </summary>
+     public void UnRegistMessageHandler()
+     {
+     }
+     /// <summary>
+     /// 处理接受到关心的消息
+     /// </summary>
+     public void HandleMessage(object message,int id)
+     {
+     }
+}

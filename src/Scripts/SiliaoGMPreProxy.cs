@@ -1,0 +1,35 @@
+using UnityEngine;
+using FrameBase;
+using Protocol;
+using FrameBase.UI;
+using GCloud;
+using GCloud.Core;
+public class SiLiaoGMPreProxy : BaseViewProxy
+{
+    SiLiaoGMPreView mSiLiaoGMPreView;
+    #region Init && Open && Close && Destroy    
+    public SiLiaoGMPreProxy() : base() { }
+    public override void OnInit(GameObject obj)
+    {
+        
+        OnOpen();
+    }
+
+    public override void OnOpen()
+    {
+        base.OnOpen();      
+    }
+    
+    public override void OnClose()
+    {
+        base.OnClose();
+    }
+
+    public override void OnDestroy()
+    {
+        base.OnDestroy();
+        mSiLiaoGMPreView = null;
+    }
+    #endregion
+
+}

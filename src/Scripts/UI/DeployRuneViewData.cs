@@ -1,0 +1,34 @@
+using UnityEngine;
+using FrameBase;
+
+/// <summary>
+/// 布阵界面数据层
+/// </summary>
+public class DeployRuneViewData : IMessageHandler , IUIData {
+	
+	public DeployRuneViewData(){}
+	
+	#region IMessageHandler接口
+	/// <summary>
+	/// 注册消息处理.
+	/// </summary>
+	public void RegistMessageHandler() {
+	}
+	
+	/// <summary>
+	/// 注销消息处理.
+	/// </summary>
+	public void UnRegistMessageHandler(){
+	}
+	
+	/// <summary>
+	/// 处理消息.
+	/// </summary>
+	/// <param name='message'>Message.</param>
+	public void HandleMessage(object message,int id) {
+		switch(id){
+			default : break;
+		}
+	}
+	#endregion
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using FrameBase;
+
+/// <summary>
+/// 排行榜预设界面数据层
+/// </summary>
+public class RankPreViewData : IMessageHandler , IUIData {
+	
+	public RankPreViewData(){}
+	
+	#region IMessageHandler接口
+	/// <summary>
+	/// 注册消息处理.
+	/// </summary>
+	public void RegistMessageHandler() {
+	}
+	
+	/// <summary>
+	/// 注销消息处理.
+	/// </summary>
+	public void UnRegistMessageHandler(){
+	}
+	
+	/// <summary>
+	/// 处理消息.
+	/// </summary>
+	/// <param name='message'>Message.</param>
+	public void HandleMessage(object message,int id) {
+		switch(id){
+			default : break;
+		}
+	}
+	#endregion
+
+}
