@@ -1,24 +1,6 @@
 using FrameBase;
 using UnityEngine;
 using System;
-using com.u3d.bases.consts;
-using com.u3d.bases.debug;
-using com.game.module.netbase;
-using com.game.Public.Message;
-using com.u3d.bases.display.controler;
-using com.u3d.bases.display;
-using com.u3d.bases.loader;
-using com.u3d.bases.display.character;
-using com.game.data;
-using com.game.Public.Confirm;
-using com.game.module;
-using com.game.manager;
-using com.u3d.bases.localData;
-using com.u3d.bases.system;
-using com.game.module.room;
-using com.net;
-using com.game.module.core;
-using com.game.utils;
 
 public class EatChinkenProxy : BaseViewProxy
 {

@@ -2,7 +2,6 @@ using FrameBase;
 using Protocol;
 using UnityEngine;
 using DG.Tweening;
-using GameConfig;
 
 /// <summary>
 /// 小地图上显示的标记

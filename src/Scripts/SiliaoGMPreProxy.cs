@@ -1,7 +1,6 @@
 using UnityEngine;
 using FrameBase;
 using Protocol;
-using FrameBase.UI;
 using GCloud;
 using GCloud.Core;
 public class SiLiaoGMPreProxy : BaseViewProxy

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using FrameBase;
 using Protocol;
-using FrameBase.UI;
 using GCloud;
 using GCloud.Core;
 using System;

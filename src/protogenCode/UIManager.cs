@@ -49,7 +49,7 @@ namespace FrameBase
         private List<UIInfo> mAutoDeleteUIs = new List<UIInfo>();
 
         //正在载入中的UI列表
-        private List<UI_SkinID> mLoadingUI = new List<FrameBase.UI_SkinID>();
+        private List<UI_SkinID> mLoadingUI = new List<UI_SkinID>();
         //允许存在的 界面实例数量
         private int AutoDeleteMax = 10;
         //所有类型的ui锚点 UIAnchorType 表示类型(Top,Bottom,Center...) UIinfo UI相关信息

@@ -1,5 +1,3 @@
-using Communication;
-using Communication.Proxy;
 using FrameBase;
 using LitJson;
 using Protocol;

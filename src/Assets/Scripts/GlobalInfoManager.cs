@@ -1,7 +1,5 @@
 using FrameBase;
-using Communication;
 using Protocol;
-using Communication.Proxy;
 public class GlobalInfoManager : IMessageHandler, IUIData
 {
 	public GlobalInfoManager()

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using DG.Tweening;
 using FrameBase;
-using GameEventDefine = GameConfig.GameEventDefine;
 using JoystickType = GameConfig.JoystickType;
 
 public class JoyStickContol : MonoBehaviour

@@ -2,14 +2,11 @@ using UnityEngine;
 using FrameBase;
 using LitJson;
 using System;
-using Res;
 using System.Collections.Generic;
 using DG.Tweening;
-using ConfigData;
 using Protocol;
 using ProtoBuf.Meta;
 using ICSharpCode.SharpZipLib.Zip;
-using Communication;
 using ProtoBuf;
 
 

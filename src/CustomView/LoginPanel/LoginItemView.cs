@@ -1,11 +1,5 @@
 using System;
-using GameDefine;
-using GCGame.Table;
-using UILib;
-using UILib.AnimationExpend;
-using GameTable.Common;
 using UnityEngine;
-using GameProtocol;
 using DG.Tweening;
 
 public class LoginItemView : BaseScriptView

@@ -1,12 +1,4 @@
-using GameDefine;
-using UILib;
-using UILib.AnimationExpend;
-using GCGame.Table;
 using UnityEngine;
-using GameTable.Common;
-using GameProtocol;
-using GCGame;
-using GameProtocol.DressShowProto;
 
 
 public class LoginMoreDayView : BaseScriptView

@@ -1,10 +1,4 @@
-using GameDefine;
-using UILib;
-using GameTable.Common;
 using UnityEngine;
-using UILib.AnimationExpend;
-using GCGame.Table;
-using GCGame;
 using DG.Tweening;
 public class OpenAnimEvent : MonoBehaviour
 {

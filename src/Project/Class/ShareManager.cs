@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using cn.sharesdk.unity3d;
 using FrameBase;
-using MiniJSON;
 using UnityEngine;
 
 

@@ -1,6 +1,4 @@
-using Department.Share;
 using FrameBase;
-using GAudio;
 using Protocol;
 using System;
 using System.Collections.Generic;

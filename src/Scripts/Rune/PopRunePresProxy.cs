@@ -1,9 +1,7 @@
 using System;
 using FrameBase;
 using UnityEngine;
-using XEngineActor;
 using Protocol;
-using Module.Log;
 
 public class PopRunePresProxy : BaseViewProxy
 {

@@ -1,5 +1,4 @@
 using Protocol;
-using Module.Log;
 
 public class RuneCjViewData : IMessageHandler, IUIData
 {

@@ -1,8 +1,6 @@
 using FrameBase;
 using UnityEngine;
-using XEngineActor;
 using Protocol;
-using Module.Log;
 
 public class RuneCjView : BaseScriptView
 {

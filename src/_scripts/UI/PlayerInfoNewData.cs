@@ -1,4 +1,3 @@
-using frame;
 using FrameBase;
 using UnityEngine;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using FrameBase;
-using LoadData;
-using Message;
 
 public class UILabelMove : MonoBehaviour
 {

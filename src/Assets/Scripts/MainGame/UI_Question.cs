@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using FrameBase;
 using UnityEngine;
-using Communication;
 using Protocol;
-using App;
 
 public class QuestionView : BaseScriptView
 {

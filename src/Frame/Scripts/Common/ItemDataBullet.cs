@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using ArrayExtention;
 
 /// <summary>
 /// 子弹资源表

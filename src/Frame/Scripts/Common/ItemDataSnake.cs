@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using ArrayExtention;
 
 /// <summary>
 /// 蛇资源表结构

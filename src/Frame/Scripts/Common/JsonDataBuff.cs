@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using ArrayExtention;
 
 [System.Serializable]
 public class BuffData

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using ArrayExtention;
 
 
 public enum GuideLineType

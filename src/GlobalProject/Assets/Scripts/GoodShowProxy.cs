@@ -1,9 +1,5 @@
 using UnityEngine;
 using FrameBase;
-using Message;
-using ELBETRO.Skin;
-using ELBETRO.UI;
-using ELBETRO;
 
 public class GoodShowProxy : BaseViewProxy
 {

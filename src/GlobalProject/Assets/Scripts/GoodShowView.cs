@@ -1,5 +1,4 @@
 using UnityEngine;
-using ELBETRO;
 
 public class GoodShowView : BaseScriptView {
 

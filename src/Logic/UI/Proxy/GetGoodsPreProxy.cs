@@ -1,5 +1,4 @@
 using FrameBase;
-using traveler;
 
 public class GetGoodsPreProxy : BaseViewProxy
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Protocol;
 using FrameBase;
-using Config;
 
 public class SnakeMonster : SnakePlayer
 {

@@ -1,8 +1,4 @@
 using Protocol;
-using Protocol.Fight;
-using Protocol.Room;
-using GameDefine;
-using Data;
 using FrameBase;
 using DG.Tweening;
 using UnityEngine;

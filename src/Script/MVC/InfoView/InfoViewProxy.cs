@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Protocol;
 using DG.Tweening;
-using Scene;
 using FrameBase;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using FrameBase;
-using Scene;
 using Protocol;
 
 public class LoadReceiveProxy : BaseViewProxy

@@ -5,7 +5,6 @@ using System.Net;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
-using UnityEngine.UI;
 
 namespace FrameBase
 {

@@ -1,5 +1,4 @@
 using FrameBase;
-using FrameBase.Communication;
 
 /// <summary>
 /// 界面数据类

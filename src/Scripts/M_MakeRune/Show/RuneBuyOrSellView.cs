@@ -1,6 +1,4 @@
 using UnityEngine;
-using FrameBase.UI;
-using FrameBase.Debug;
 using FrameBase;
 /// <summary>
 /// 界面静态创建类

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using Protocol;
 using FrameBase;
-using Common;
 using System.Collections.Generic;
 using System.Collections;
 

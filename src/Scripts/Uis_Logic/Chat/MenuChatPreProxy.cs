@@ -1,7 +1,6 @@
 using System;
 using FrameBase;
 using UnityEngine;
-using UI_Data;
 using Protocol;
 using Object = UnityEngine.Object;
 

@@ -4,7 +4,6 @@ using System;
 using DG.Tweening;
 using FrameBase;
 using Protocol;
-using FrameBase.Base;
 
 public class FightMainProxy : BaseViewProxy
 {

@@ -1,4 +1,3 @@
-using Communication; 
 public class MatchingFriendItemViewData :IMessageHandler,IUIData
 {
 	public void RegistMessageHandler()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Communication;
 using LitJson;
 using System.Collections.Generic;
 using System;

@@ -1,4 +1,3 @@
-using Communication;
 using LitJson;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using Communication;
 using System.Collections.Generic;
 
 public class ShopDataManager : FrameBase.Singleton<ShopDataManager>, IJsonData

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Communication;
 using LitJson;
 using UnityEngine;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using FrameBase;
-using Communication;
 using LitJson;
 using Protocol;
-using Shop;
 
 public class FabricationViewData: IMessageHandler, IUIData
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LitJson;
 using System.Collections.Generic;
-using ArrayExtention;
 using FrameBase;
 
 public class MapResourceDataManager : Singleton<MapResourceDataManager>,IJsonData

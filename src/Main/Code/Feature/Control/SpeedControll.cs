@@ -1,5 +1,4 @@
 using UnityEngine;
-using Config;
 using FrameBase;
 
 public class SpeedControll : MonoBehaviour {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Communication;
 
 public class ActivityBtnViewData : IMessageHandler, IUIData
 {

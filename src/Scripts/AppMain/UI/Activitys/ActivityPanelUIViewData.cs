@@ -1,4 +1,3 @@
-using Communication;
 using UnityEngine;
 
 public class ActivityPanelViewData : IMessageHandler, IUIData

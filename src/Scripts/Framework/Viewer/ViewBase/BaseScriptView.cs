@@ -20,12 +20,12 @@ public class BaseScriptView
         Replace(viewObj);
     }
 
-    public void SetUpdateDelegate(MonoUpdate update)
+    public void SetUpdateDelegate(MonoBase.MonoUpdate update)
     {
         _viewSkin.update = update;
     }
 
-    public void SetLateUpdateDelegate(MonoLateUpdate update)
+    public void SetLateUpdateDelegate(MonoBase.MonoLateUpdate update)
     {
         _viewSkin.lateUpdate = update;
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Communication;
 
 public class ChangeNameView : BaseScriptView
 {

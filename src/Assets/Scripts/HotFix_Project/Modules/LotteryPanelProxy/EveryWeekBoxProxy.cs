@@ -158,7 +158,7 @@ public class EveryWeekBoxProxy : BaseViewProxy
         Singleton<AudioManager>.Instance.PlayUIAudio("ButtonMusic");
         if (CanExit)
         {
-            UIManager.Instance.CloseUI(Protocol.UI_SkinID.UI_EveryWeekBox);
+            UIManager.Instance.CloseUI(UI_SkinID.UI_EveryWeekBox);
         }
     }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FrameBase;
 using UnityEngine;
-using App;
 public class RankListWrap : UIWrapContent
 {
     int Count;

@@ -1,8 +1,6 @@
 using FrameBase;
 using UnityEngine;
-using Communication;
 using Protocol;
-using App;
 
 public class RankPanelView : BaseScriptView
 {

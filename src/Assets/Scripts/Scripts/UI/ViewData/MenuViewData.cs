@@ -3,7 +3,6 @@ using System.Security.Cryptography;
 using Protocol;
 
 using FrameBase;
-using Communication;
 
 public class MenuViewData :IMessageHandler, IUIData
 {

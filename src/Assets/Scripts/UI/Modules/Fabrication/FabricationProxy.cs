@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using FrameBase;
 using Protocol;
 using System.Collections.Generic;

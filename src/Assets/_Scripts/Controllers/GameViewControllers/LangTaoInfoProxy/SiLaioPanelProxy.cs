@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FrameBase;
-using GameData;
 using UnityEngine;
 using Protocol;
 

@@ -1,10 +1,8 @@
-using Communication;
 using FrameBase;
 using LitJson;
 using Protocol;
 using System.Collections.Generic;
 using UnityEngine;
-using Shop;
 
 public class DeployRuneProxy : FrameBase.BaseViewProxy
 {

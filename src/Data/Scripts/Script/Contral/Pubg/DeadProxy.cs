@@ -3,7 +3,6 @@ using FrameBase;
 using Protocol;
 using DG.Tweening;
 using System.Collections.Generic;
-using SimpleFramework;
 
 public class DeadProxy : BaseViewProxy
 {

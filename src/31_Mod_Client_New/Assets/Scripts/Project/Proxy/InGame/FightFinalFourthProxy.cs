@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using FrameBase;
 using UnityEngine;
 using Protocol;
-using UnityEngine.UI;
 using System;
 
 public class FightFinalFourthProxy : FrameBase.BaseViewProxy

@@ -1,8 +1,6 @@
-using EventSystems.Runtime;
 using FrameBase;
 using Protocol;
 using UnityEngine;
-using CommonUtils.Runtime;
 
 public class SecondPanelProxy : FrameBase.BaseViewProxy
 {

@@ -1,4 +1,3 @@
-using Communication;
 using FrameBase;
 using Protocol;
 using UnityEngine;

@@ -1,11 +1,7 @@
 using UnityEngine;
-using MyCommonTool.FSM;
-using FrameBase.UI;
 using FrameBase;
 using System.Collections;
 using Protocol;
-using FrameBase.Network;
-using CommonServerHandler;
 using System.Collections.Generic;
 using System;
 

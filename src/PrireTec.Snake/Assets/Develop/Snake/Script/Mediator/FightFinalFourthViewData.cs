@@ -1,5 +1,4 @@
 using FrameBase;
-using Communication;
 using UnityEngine;
 
 public class FightFinalFourthViewData : IMessageHandler, IUIData

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FrameBase;
 using UnityEngine;
-using Communication;
 using Protocol;
 
 public class RuneDeployItemView : BaseScriptView

@@ -1,6 +1,5 @@
 using FrameBase;
 using UnityEngine;
-using Communication;
 
 public class RuneReplacePreView : BaseScriptView
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Snxxz.UI;
 using FrameBase;
 using Protocol;
 

@@ -1,10 +1,8 @@
-using Communication;
 using FrameBase;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// 后台数据加载器

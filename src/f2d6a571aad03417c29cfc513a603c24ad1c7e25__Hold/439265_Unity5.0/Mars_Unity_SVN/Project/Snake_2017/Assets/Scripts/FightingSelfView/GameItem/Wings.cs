@@ -1,4 +1,3 @@
-using Fighting;
 using System;
 using UnityEngine;
 

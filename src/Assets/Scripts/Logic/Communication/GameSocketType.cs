@@ -1,0 +1,7 @@
+// The two server connections: lobby (Room) and battle (Fight).
+public enum GameSocketType
+{
+    None,
+    Room,
+    Fight,
+}

@@ -1,0 +1,5 @@
+// Skin effect of a snake body (ActorAsset.BodyTwinkleType).
+public enum TwinkleType
+{
+    Speed,
+}

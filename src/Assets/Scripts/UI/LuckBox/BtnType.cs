@@ -1,0 +1,7 @@
+// What the lucky box is opened with.
+public enum BtnType
+{
+    Key,
+    Money,
+    Diamond,
+}

@@ -1,0 +1,19 @@
+// Rank list shown in the rank panel.
+public enum RankData
+{
+    NONE,
+    DWNOW,
+    DWHISTORY,
+    DWREAL,
+    JSPWNOW,
+    JSPWHISTORY,
+    JSDZNOW,
+    JSDZHISTORY,
+    JSXSNOW,
+    JSXSHISTORY,
+    lENGTHNOW,
+    lENGTHHISTORY,
+    POPULARYNOW,
+    POPULARYHISTORY,
+    RUNEHISTORY,
+}

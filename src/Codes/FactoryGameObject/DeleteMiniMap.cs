@@ -1,0 +1,2 @@
+// Removes a minimap marker (FactoryGameObject.DeleteMiniMapEvent).
+public delegate void DeleteMiniMap(string id);

@@ -1,0 +1,8 @@
+// Kind of a fight scene object made by FactoryGameObject.
+public enum ObjectType
+{
+    Tower,
+    CampBlue,
+    CampRed,
+    Boxes,
+}

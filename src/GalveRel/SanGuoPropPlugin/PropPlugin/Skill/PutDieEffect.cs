@@ -1,0 +1,2 @@
+// Gives a finished DieEffect back to UIEffectProxy.
+public delegate void PutDieEffect(DieEffect effect);

@@ -1,0 +1,2 @@
+// Gives a finished SkillEffect back to UIEffectProxy.
+public delegate void PutSkillEffect(SkillEffect effect);

@@ -1,0 +1,4 @@
+// A config table manager kept by JsonManager; callers cast it to the manager they need.
+public interface IJsonData
+{
+}

@@ -1,0 +1,4 @@
+// Build kind of a SceneInitManager (its mType); nothing reads a value.
+public enum SceneBuildType
+{
+}

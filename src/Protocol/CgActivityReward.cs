@@ -1,0 +1,8 @@
+namespace Protocol {
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"CgActivityReward")]
+  public class CgActivityReward : global::ProtoBuf.IExtensible {
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+  }
+}

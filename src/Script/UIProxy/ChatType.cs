@@ -1,0 +1,6 @@
+// Kind of a chat line.
+public enum ChatType
+{
+    Message,
+    Voice,
+}

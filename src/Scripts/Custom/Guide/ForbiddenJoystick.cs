@@ -1,0 +1,7 @@
+// Joystick side locked while the guide snake touches an obstacle.
+public enum ForbiddenJoystick
+{
+    None,
+    Left,
+    Right,
+}

@@ -1,0 +1,25 @@
+// Asset bundles known to ResourceManager.AssetHashMap.
+public enum AssetType
+{
+    Asset_Shader,
+    Asset_Font,
+    Asset_UI,
+    Asset_Altas,
+    Asset_UITex,
+    Asset_Build,
+    Asset_Food,
+    Asset_FightEffect,
+    Asset_UnFightEffect,
+    Asset_Wings,
+    Asset_Bullets,
+    Asset_Datas,
+    Asset_Snake,
+    Asset_Audio,
+    Asset_SnakeOtherTex,
+    Asset_BuildsBase,
+    Asset_BulletsBase,
+    Asset_FightEffectBase,
+    Asset_UnFightEffectBase,
+    Asset_WingsBase,
+    Asset_FoodBase,
+}

@@ -1,0 +1,4 @@
+// Marks a fight scene manager; nothing is called through it.
+public interface ISceneManger
+{
+}

@@ -1,0 +1,5 @@
+// Snake head drawing (ActorAsset.SnakeHeadType).
+public enum HeadType
+{
+    Anim,
+}

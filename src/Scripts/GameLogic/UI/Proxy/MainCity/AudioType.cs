@@ -1,0 +1,11 @@
+// Channel AudioManager.PlayAudio plays a sound on.
+public enum AudioType
+{
+    ImmediatelyAudio,
+    BlackAudio,
+    FoodAudio,
+    ToolsAudio,
+    SequenceAudio,
+    VoiceSound,
+    SpeedVoice,
+}

@@ -1,0 +1,5 @@
+// Where a recorded voice message is sent.
+public enum GCVoiceSendType
+{
+    WorldChat,
+}

@@ -1,0 +1,38 @@
+// Stand-in for the Unity engine (UnityEngine): audio objects holding their settings; nothing is heard.
+namespace UnityEngine
+{
+    public enum AudioRolloffMode
+    {
+        Logarithmic = 0,
+        Linear = 1
+    }
+
+    public sealed class AudioClip : Object
+    {
+        internal AudioClip() { }
+
+        public float length { get; internal set; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        [SerializeField] private bool mPlaying;
+
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool loop { get; set; }
+        public float spatialBlend { get; set; }
+        public float spread { get; set; }
+        public float minDistance { get; set; } = 1f;
+        public float maxDistance { get; set; } = 500f;
+        public AudioRolloffMode rolloffMode { get; set; }
+        public bool isPlaying { get { return mPlaying && clip != null; } }
+
+        public void Play() { mPlaying = true; }
+        public void Stop() { mPlaying = false; }
+    }
+
+    public class AudioListener : Behaviour
+    {
+    }
+}
