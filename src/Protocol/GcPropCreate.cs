@@ -1,6 +1,8 @@
 namespace Protocol {
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"GcPropCreate")]
   public class GcPropCreate : global::ProtoBuf.IExtensible {
+    public const int ID = 1236;
+
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);

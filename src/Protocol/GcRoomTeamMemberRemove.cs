@@ -1,6 +1,21 @@
 namespace Protocol {
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"GcRoomTeamMemberRemove")]
   public class GcRoomTeamMemberRemove : global::ProtoBuf.IExtensible {
+    private int _errorCode = default(int);
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"errorCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int errorCode {
+      get { return _errorCode; }
+      set { _errorCode = value; }
+    }
+    private string _memberId = string.Empty;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"memberId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string memberId {
+      get { return _memberId; }
+      set { _memberId = value; }
+    }
+
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);

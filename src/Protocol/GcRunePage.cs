@@ -1,6 +1,21 @@
 namespace Protocol {
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"GcRunePage")]
   public class GcRunePage : global::ProtoBuf.IExtensible {
+    private int _result = default(int);
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"result", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int result {
+      get { return _result; }
+      set { _result = value; }
+    }
+    private string _idpos = string.Empty;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"idpos", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string idpos {
+      get { return _idpos; }
+      set { _idpos = value; }
+    }
+
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);

@@ -1,8 +1,6 @@
 using UnityEngine;
 using FrameBase;
 using Protocol;
-using GCloud;
-using GCloud.Core;
 public class SiLiaoGMPreProxy : BaseViewProxy
 {
     SiLiaoGMPreView mSiLiaoGMPreView;

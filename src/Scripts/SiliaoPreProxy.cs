@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using FrameBase;
 using Protocol;
-using GCloud;
-using GCloud.Core;
 using System;
 
 public class SiliaoPreProxy : BaseViewProxy

@@ -2,8 +2,6 @@ using UnityEngine;
 using FrameBase;
 using Protocol;
 using LitJson;
-using GCloud.Core;
-using GCloud;
 
 public class SiliaoPreView : BaseScriptView
 {

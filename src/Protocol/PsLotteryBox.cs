@@ -1,0 +1,23 @@
+namespace Protocol {
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"PsLotteryBox")]
+  public class PsLotteryBox : global::ProtoBuf.IExtensible {
+    private string _boxId = string.Empty;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"boxId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string boxId {
+      get { return _boxId; }
+      set { _boxId = value; }
+    }
+    private int _openNum = default(int);
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"openNum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int openNum {
+      get { return _openNum; }
+      set { _openNum = value; }
+    }
+
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+  }
+}
