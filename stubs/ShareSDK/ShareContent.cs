@@ -17,10 +17,5 @@ namespace cn.sharesdk.unity3d
         public void SetComment(string comment) { mParams["comment"] = comment; }
         public void SetShareType(int shareType) { mParams["type"] = shareType; }
         public void SetHidePlatforms(string[] platforms) { mParams["hidePlatforms"] = platforms; }
-
-        public Hashtable GetShareParams()
-        {
-            return mParams;
-        }
     }
 }

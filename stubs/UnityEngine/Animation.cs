@@ -8,7 +8,6 @@ namespace UnityEngine
         internal string mName;
 
         public float length { get { return 0f; } }
-        public bool IsName(string name) { return mName == name; }
     }
 
     public class Animator : Behaviour
@@ -19,7 +18,6 @@ namespace UnityEngine
         public void Play(string stateName) { mState = stateName ?? string.Empty; }
         public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
         public void SetBool(string name, bool value) { mBools[name] = value; }
-        public bool GetBool(string name) { bool v; return mBools.TryGetValue(name, out v) && v; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { mName = mState }; }
     }

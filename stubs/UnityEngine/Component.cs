@@ -51,7 +51,6 @@ namespace UnityEngine
         public T[] GetComponentsInParent<T>() { return mGameObject.GetComponentsInParent<T>(false); }
         public T[] GetComponentsInParent<T>(bool includeInactive) { return mGameObject.GetComponentsInParent<T>(includeInactive); }
 
-
     }
 
     public class Behaviour : Component
@@ -113,7 +112,6 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) { CoroutineRunner.Stop(this, routine, null, null); }
         public void StopCoroutine(Coroutine routine) { CoroutineRunner.Stop(this, null, routine, null); }
         public void StopCoroutine(string methodName) { CoroutineRunner.Stop(this, null, null, methodName); }
-        public void StopAllCoroutines() { CoroutineRunner.StopAll(this); }
 
     }
 }

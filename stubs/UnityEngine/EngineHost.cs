@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -81,7 +80,6 @@ namespace UnityEngine
             CoroutineRunner.Clear();
             Time.ResetClock();
             Resources.ClearCache();
-            SceneManager.ResetState();
             PlayerPrefs.ResetCache();
             Application.ResetState();
             sInFrame = false;
@@ -174,14 +172,6 @@ namespace UnityEngine
         {
             into.Add(go);
             foreach (Transform child in go.mTransform.mChildren) CollectHierarchy(child.mGameObject, into);
-        }
-
-        internal static int RootIndex(GameObject go) { return sRoots.IndexOf(go); }
-
-        internal static void SetRootIndex(GameObject go, int index)
-        {
-            if (!sRoots.Remove(go)) return;
-            sRoots.Insert(Mathf.Clamp(index, 0, sRoots.Count), go);
         }
 
         internal static void OnReparented(GameObject go, bool wasActive)

@@ -250,8 +250,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) { return EngineHost.FindGameObject(name); }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (GameObject go in EngineHost.SceneObjects())

@@ -33,12 +33,7 @@ namespace UnityEngine
 
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
 
-        public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
     }
 
     public static class Screen

@@ -89,17 +89,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key)) Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
-
         // Forgets the in-memory copy; the next access reads the file again.
         internal static void ResetCache() { sValues = null; }
     }

@@ -78,14 +78,6 @@ namespace UnityEngine
             if (x >= 0 && y >= 0 && x < width && y < height) mPixels[y * width + x] = color;
         }
 
-        public Color GetPixel(int x, int y)
-        {
-            if (mPixels.Length == 0) return Color.clear;
-            x = Mathf.Clamp(x, 0, width - 1);
-            y = Mathf.Clamp(y, 0, height - 1);
-            return mPixels[y * width + x];
-        }
-
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }

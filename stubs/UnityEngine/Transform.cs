@@ -82,7 +82,6 @@ namespace UnityEngine
         public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
         public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
         public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
         // ---- hierarchy ----
 
@@ -143,27 +142,6 @@ namespace UnityEngine
         }
 
         private static float Div(float a, float b) { return b == 0f ? a : a / b; }
-
-        public int GetSiblingIndex()
-        {
-            if (mParent != null) return mParent.mChildren.IndexOf(this);
-            return EngineHost.RootIndex(mGameObject);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (mParent == null)
-            {
-                EngineHost.SetRootIndex(mGameObject, index);
-                return;
-            }
-            List<Transform> list = mParent.mChildren;
-            list.Remove(this);
-            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-        }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         // Finds a child by name, or by a path "a/b/c" of child names.
         public Transform Find(string n)
