@@ -67,7 +67,7 @@ namespace Protocol {
 	}
 	[System.Serializable]
 	[ProtoBuf.ProtoContract(Name="BcEnterBattleRoom")]
-	public class BcEnterBattleRoom : ProtoBuf.IExtensible
+	public partial class BcEnterBattleRoom : ProtoBuf.IExtensible
 	{		
 		private int _ret = default(int);
 		[ProtoBuf.ProtoMember(1, IsRequired = false, Name="ret", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
@@ -136,7 +136,7 @@ namespace Protocol {
 	}
 	[System.Serializable]
 	[ProtoBuf.ProtoContract(Name="CgRoomStart")]
-	public class CgRoomStart : ProtoBuf.IExtensible
+	public partial class CgRoomStart : ProtoBuf.IExtensible
 	{		
 		private ProtoBuf.IExtension extensionObject;
 		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
@@ -176,7 +176,7 @@ namespace Protocol {
 	}
 	[System.Serializable]
 	[ProtoBuf.ProtoContract(Name="CbBattleMemberInfo")]
-	public class CbBattleMemberInfo : ProtoBuf.IExtensible
+	public partial class CbBattleMemberInfo : ProtoBuf.IExtensible
 	{		
 		private ProtoBuf.IExtension extensionObject;
 		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
@@ -449,7 +449,7 @@ namespace Protocol {
 	}
 	[System.Serializable]
 	[ProtoBuf.ProtoContract(Name="GcMapElementAppear")]
-	public class GcMapElementAppear : ProtoBuf.IExtensible
+	public partial class GcMapElementAppear : ProtoBuf.IExtensible
 	{		
 		private readonly System.Collections.Generic.List<PsMapRole> _roles = new System.Collections.Generic.List<PsMapRole>();
 		[ProtoBuf.ProtoMember(1, Name="roles", DataFormat = ProtoBuf.DataFormat.Default)]
@@ -568,7 +568,7 @@ namespace Protocol {
 	}
 	[System.Serializable]
 	[ProtoBuf.ProtoContract(Name="CgMapElementEnter")]
-	public class CgMapElementEnter : ProtoBuf.IExtensible
+	public partial class CgMapElementEnter : ProtoBuf.IExtensible
 	{		
 		private ProtoBuf.IExtension extensionObject;
 		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

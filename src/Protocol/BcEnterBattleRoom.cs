@@ -1,0 +1,5 @@
+namespace Protocol {
+  public partial class BcEnterBattleRoom {
+    public const int MessageID = 1130;
+  }
+}

@@ -1,0 +1,5 @@
+namespace Protocol {
+  public partial class CbBattleMemberInfo {
+    public const int MessageID = 1138;
+  }
+}

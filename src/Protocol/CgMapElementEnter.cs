@@ -1,0 +1,5 @@
+namespace Protocol {
+  public partial class CgMapElementEnter {
+    public const int ID = 1203;
+  }
+}

@@ -1,0 +1,5 @@
+namespace Protocol {
+  public partial class CgRoomStart {
+    public const int ID = 1134;
+  }
+}

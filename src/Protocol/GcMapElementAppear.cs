@@ -1,0 +1,5 @@
+namespace Protocol {
+  public partial class GcMapElementAppear {
+    public const int ID = 1201;
+  }
+}
