@@ -104,7 +104,7 @@ public class CommunicationCenter
         }
     }
 
-    public void UpdateHeartMsg(bool fight)
+    public void UpdateHeartMsg(bool fight = false)
     {
         GameSocket gameSocket = _socketMap[GameSocketType.Room];
 
