@@ -12,6 +12,12 @@ namespace UnityEngine
 {
     public class WWWForm
     {
+        internal readonly List<KeyValuePair<string, string>> mFields = new List<KeyValuePair<string, string>>();
+
+        public void AddField(string fieldName, string value)
+        {
+            mFields.Add(new KeyValuePair<string, string>(fieldName, value));
+        }
     }
 
     public class WWW : CustomYieldInstruction, IDisposable
@@ -28,7 +34,7 @@ namespace UnityEngine
         public WWW(string url, WWWForm form)
         {
             this.url = url;
-            HttpContent content = form != null ? new FormUrlEncodedContent(new KeyValuePair<string, string>[0]) : null;
+            HttpContent content = form != null ? new FormUrlEncodedContent(form.mFields) : null;
             Start(content);
         }
 

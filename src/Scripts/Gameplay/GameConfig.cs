@@ -78,6 +78,7 @@ public class GameConfig
 	public static bool isUpdate = false;
 	public static string userId = null;
 	public static string serverIp = null;
+	public static string versionUrl = null;//address of the version service
 	public static string portIp = "11001";
 	public static string roleId = null;
 	public static string serverID = null;
