@@ -38,7 +38,8 @@ public class GameConfig
     public enum FightButtonType
     {
         Left,
-        Right
+        Right,
+        UP
     }
 
     public enum GameType

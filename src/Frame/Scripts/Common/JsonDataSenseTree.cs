@@ -9,6 +9,8 @@ public enum GuideLineType
 	ToHome,
 	ToCenter,
 	ForAwhile,
+	LinePos,
+	LineTarget,
 }
 
 public enum GuideTalkType
@@ -19,6 +21,9 @@ public enum GuideTalkType
 	Boss,
 	Ai,
 	Center,
+	Talk_Self,
+	Talk_AI,
+	Talk_BaiNiangZi,
 }
 
 public enum GuideIconPosType
@@ -28,6 +33,8 @@ public enum GuideIconPosType
 	ShowBullEffect,
 	ShowPropFlag,
 	ShowRobotFlag,
+	Left,
+	Right,
 }
 
 [System.Serializable]

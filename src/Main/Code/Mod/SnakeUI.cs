@@ -326,7 +326,7 @@ public class SnakeUI : SnakeBase
     {
     }
 
-    public void SetMode(UIShowMode mode,SendBulletCallBak action)
+    public void SetMode(UIShowMode mode,SendBulletCallBak action = null)
     {
         mMoveMode = mode;
         mAction = action;

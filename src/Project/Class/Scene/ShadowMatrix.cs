@@ -1,4 +1,5 @@
 using UnityEngine;
+using FrameBase;
 
 public class ShadowMatrix : MonoBehaviour
 {

@@ -27,6 +27,8 @@ public abstract class SnakeBase : MonoBehaviour , IFightObject
 	protected float mCurAngle ;
 	protected int mDirAngle ;
 	protected float mEndAngle ;
+	protected float oldAngle;
+	protected float deltTime;
 	public float mCurDirX ;
 	public float mCurDirY ;
 	protected FightNameItemProxy mUIProxy ;

@@ -154,7 +154,7 @@ public class NamePanelProxy : FrameBase.BaseViewProxy
         return result;
     }
 
-    public FightNameItemProxy AddSnakeNameUI(SnakeBase data, bool monstor,bool havewings)
+    public FightNameItemProxy AddSnakeNameUI(SnakeBase data, bool monstor = false,bool havewings = false)
     {
         GameObject obj = GameObject.Instantiate<GameObject>(this.mNamePanelView._templent);
         obj.transform.parent = this.mParent;
