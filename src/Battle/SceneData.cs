@@ -1,0 +1,420 @@
+using FrameBase;
+using Protocol;
+
+/// <summary>
+/// 战斗消息处理：把服务器的战斗消息交给场景里的各个管理器。
+/// 场景加载完成前收到的消息先存进 FightSceneBase._UnLoadIMessage，由 LoadingManger 加载时回放。
+/// </summary>
+public class SceneData : Singleton<SceneData>, IMessageHandler
+{
+    // 消息id：1135-1230 按协议文件的顺序编号；1241 起的代码里没有依据，在这里定下
+    private const int GcRoomStartId = 1135;
+    private const int BcBattleRoomAllLoadOkId = 1137;
+    private const int GcPubgJoinId = 1142;
+    private const int GcMapElementAppearId = 1201;
+    private const int GcMapElementDisappearId = 1202;
+    private const int GcMapElementMoveId = 1206;
+    private const int GcMapElementUpdateId = 1207;
+    private const int GcMapElementEnterId = 1208;
+    private const int GcMapElementGrowthId = 1209;
+    private const int GcMapElementDeadId = 1211;
+    private const int GcMapElementSpeedupId = 1215;
+    private const int GcMapBulletUpdateId = 1217;
+    private const int GcMapMonsterUpdateId = 1218;
+    private const int GcMapBoxUpdateId = 1219;
+    private const int GcMapBulletHitId = 1220;
+    private const int GcMapElementAttributeUpdateId = 1221;
+    private const int GcMapElementStateUpdateId = 1223;
+    private const int GcMapEatResourceId = 1226;
+    private const int GcMapDropId = 1227;
+    private const int GcMapMineHitId = 1228;
+    private const int GcServerMoveId = 1230;
+    private const int GcRoomJoinId = 1241;
+    private const int GcRoomFightResultId = 1242;
+    private const int GcBuffChangeId = 1243;
+    private const int GcGunGetId = 1244;
+    private const int GcGunTimeoutId = 1245;
+    private const int GcCircleMoveId = 1246;
+
+    private static readonly int[] MessageIds = new int[]
+    {
+        GcRoomStartId, BcBattleRoomAllLoadOkId, GcPubgJoinId,
+        GcMapElementAppearId, GcMapElementDisappearId, GcMapElementMoveId, GcMapElementUpdateId,
+        GcMapElementEnterId, GcMapElementGrowthId, GcMapElementDeadId, GcMapElementSpeedupId,
+        GcMapBulletUpdateId, GcMapMonsterUpdateId, GcMapBoxUpdateId, GcMapBulletHitId,
+        GcMapElementAttributeUpdateId, GcMapElementStateUpdateId, GcMapEatResourceId, GcMapDropId,
+        GcMapMineHitId, GcServerMoveId, GcRoomJoinId, GcRoomFightResultId, GcBuffChangeId,
+        GcGunGetId, GcGunTimeoutId, GcCircleMoveId,
+    };
+
+    /// <summary>
+    /// 战斗已进行的秒数（战斗界面计时）
+    /// </summary>
+    public static int sRunningTime = 0;
+
+    /// <summary>
+    /// 战斗已开始
+    /// </summary>
+    public static bool mReadlyStart = false;
+
+    /// <summary>
+    /// 水晶被摧毁，摧毁动画播完(SetOver)后才显示结算
+    /// </summary>
+    public bool mCryStalDestoryToOver = false;
+
+    private bool mRegisted = false;
+    private bool mFightOver = false;
+    private bool mResultShow = false;
+    private GcRoomFightResult mResult = null;
+
+    public SceneData()
+    {
+    }
+
+    public void RegistMessageHandler()
+    {
+        //每场战斗开始时都会注册，只注册一次
+        if (mRegisted)
+        {
+            return;
+        }
+        mRegisted = true;
+        for (int i = 0; i < MessageIds.Length; i++)
+        {
+            CommunicationCenter.Instance.RegistMessageHandler(MessageIds[i], this);
+        }
+    }
+
+    public void UnRegistMessageHandler()
+    {
+        mRegisted = false;
+        for (int i = 0; i < MessageIds.Length; i++)
+        {
+            CommunicationCenter.Instance.UnRegistMessageHandler(MessageIds[i], this);
+        }
+    }
+
+    public void HandleMessage(object message, int id)
+    {
+        //进入房间的回复到了，加载流程才能开始处理缓存的消息
+        if (id == GcRoomJoinId || id == GcMapElementEnterId || id == GcPubgJoinId)
+        {
+            Singleton<LoadingManger>.Instance.mCanSendRoomStart = true;
+        }
+
+        if (FightSceneBase._LoadingOver)
+        {
+            HandleUnLoadMessage(message, id);
+        }
+        else if (id == GcRoomStartId || id == BcBattleRoomAllLoadOkId)
+        {
+            //加载完成时再开始战斗
+            Singleton<LoadingManger>.Instance.EnterBattle = true;
+        }
+        else
+        {
+            FightSceneBase._UnLoadIMessage.Add(new UnLoadIMessage(message, id));
+        }
+    }
+
+    /// <summary>
+    /// 处理一条战斗消息（加载完成后直接处理，加载时由LoadingManger回放）
+    /// </summary>
+    public void HandleUnLoadMessage(object data, int id)
+    {
+        EventManager eventManager = Singleton<EventManager>.Instance;
+        switch (id)
+        {
+            case GcRoomStartId:
+            case BcBattleRoomAllLoadOkId:
+                ForceStartGame();
+                break;
+            case GcRoomJoinId:
+                eventManager.DispachEvent(GameEventDefine.Action_ShowFightTime, data);
+                break;
+            case GcPubgJoinId:
+                GcPubgJoin pubgJoin = data as GcPubgJoin;
+                eventManager.DispachEvent(GameEventDefine.Action_EatCNum, pubgJoin.num);
+                eventManager.DispachEvent(GameEventDefine.Action_InitPubgSphere, pubgJoin);
+                break;
+            case GcCircleMoveId:
+                eventManager.DispachEvent(GameEventDefine.Action_PubgSphereMove, data);
+                break;
+            case GcMapElementAppearId:
+                ElementAppear(data as GcMapElementAppear);
+                break;
+            case GcMapElementDisappearId:
+                ElementDisappear(data as GcMapElementDisappear);
+                break;
+            case GcMapElementMoveId:
+                eventManager.DispachEvent(GameEventDefine.Action_SnakeMove, data);
+                break;
+            case GcMapElementUpdateId:
+                eventManager.DispachEvent(GameEventDefine.Action_SnakeRelive, data);
+                break;
+            case GcMapElementGrowthId:
+                eventManager.DispachEvent(GameEventDefine.Action_SnakeGrowth, data);
+                break;
+            case GcMapElementDeadId:
+                eventManager.DispachEvent(GameEventDefine.Action_SnakeDie, data);
+                break;
+            case GcMapElementSpeedupId:
+                eventManager.DispachEvent(GameEventDefine.Action_SnakeSpeed, data);
+                break;
+            case GcMapBulletUpdateId:
+                eventManager.DispachEvent(GameEventDefine.Action_SnakeBullet, data);
+                break;
+            case GcMapMonsterUpdateId:
+                eventManager.DispachEvent(GameEventDefine.Action_CreateSnakeMonster, (data as GcMapMonsterUpdate).monsters);
+                break;
+            case GcMapBoxUpdateId:
+                eventManager.DispachEvent(GameEventDefine.Action_SetMoveBox, data);
+                break;
+            case GcMapBulletHitId:
+                eventManager.DispachEvent(GameEventDefine.Action_BulletHit, data);
+                break;
+            case GcMapElementAttributeUpdateId:
+                ElementAttributeUpdate(data as GcMapElementAttributeUpdate);
+                break;
+            case GcMapElementStateUpdateId:
+                ElementStateUpdate(data as GcMapElementStateUpdate);
+                break;
+            case GcMapEatResourceId:
+                eventManager.DispachEvent(GameEventDefine.Action_DestoryTools, data);
+                break;
+            case GcMapDropId:
+                eventManager.DispachEvent(GameEventDefine.Action_DropTools, data);
+                break;
+            case GcMapMineHitId:
+                eventManager.DispachEvent(GameEventDefine.Action_MineHit, data);
+                break;
+            case GcServerMoveId:
+                eventManager.DispachEvent(GameEventDefine.Action_FixedPlayPos, data);
+                break;
+            case GcBuffChangeId:
+                eventManager.DispachEvent(GameEventDefine.Action_SnakeBuff, data);
+                break;
+            case GcGunGetId:
+                eventManager.DispachEvent(GameEventDefine.Action_GetTools, data);
+                break;
+            case GcGunTimeoutId:
+                eventManager.DispachEvent(GameEventDefine.Action_GunTimeOut, data);
+                break;
+            case GcRoomFightResultId:
+                FightResult(data as GcRoomFightResult);
+                break;
+        }
+    }
+
+    private void ElementAppear(GcMapElementAppear data)
+    {
+        EventManager eventManager = Singleton<EventManager>.Instance;
+        if (data.roles.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_CreateSnake, data.roles);
+        }
+        if (data.monsters.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_CreateSnakeMonster, data.monsters);
+        }
+        if (data.towers.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_CreateTower, data.towers);
+        }
+        if (data.crystals.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_CreateCrystal, data.crystals);
+        }
+        if (data.boxs.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_CreateBox, data.boxs);
+        }
+        if (data.foods.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_CreateFood, data.foods);
+        }
+        if (data.items.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_CreateTools, data.items);
+        }
+        if (data.mines.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_CreateLandmine, data.mines);
+        }
+        if (data.bullets.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_BulletCreate, data.bullets);
+        }
+    }
+
+    private void ElementDisappear(GcMapElementDisappear data)
+    {
+        EventManager eventManager = Singleton<EventManager>.Instance;
+        if (data.roles.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_DestoryPlayer, data.roles);
+        }
+        if (data.monsters.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_DestoryMonster, data.monsters);
+        }
+        if (data.towers.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_DestoryFightObject, data.towers);
+        }
+        if (data.boxs.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_DestoryFightObject, data.boxs);
+        }
+        if (data.mines.Count > 0)
+        {
+            eventManager.DispachEvent(GameEventDefine.Action_DestoryLandmine, data.mines);
+        }
+    }
+
+    /// <summary>
+    /// 建筑（塔、水晶、宝箱）的属性交给FactoryGameObject，其余交给蛇
+    /// </summary>
+    private void ElementAttributeUpdate(GcMapElementAttributeUpdate data)
+    {
+        EventManager eventManager = Singleton<EventManager>.Instance;
+        int count = data.psMapElementAttributeUpdate.Count;
+        PsMapElementAttributeUpdate update = null;
+        for (int i = 0; i < count; i++)
+        {
+            update = data.psMapElementAttributeUpdate[i];
+            if (IsBuild(update.elementType))
+            {
+                eventManager.DispachEvent(GameEventDefine.Action_UpdateAttribute, update);
+            }
+            else
+            {
+                eventManager.DispachEvent(GameEventDefine.Action_SnakeElementAttribute, update);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 建筑的状态交给FactoryGameObject，其余的（地图道具）交给SceneFoodManager
+    /// </summary>
+    private void ElementStateUpdate(GcMapElementStateUpdate data)
+    {
+        if (IsBuild(data.elementType))
+        {
+            Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_UpdateFactoryBuff, data);
+        }
+        else
+        {
+            Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_UpdateToolsState, data);
+        }
+    }
+
+    private bool IsBuild(PsElementType type)
+    {
+        return type == PsElementType.TOWER || type == PsElementType.CRYSTAL || type == PsElementType.BOX;
+    }
+
+    /// <summary>
+    /// 战斗开始：关掉加载界面，蛇开始移动
+    /// </summary>
+    public void ForceStartGame()
+    {
+        if (mReadlyStart)
+        {
+            return;
+        }
+        mReadlyStart = true;
+        SingletonExtendMono<UIManager>.Instance.ClearLaterUI();
+        Singleton<SceneSnakeManager>.Instance.SetNewSnakeStateToMove();
+        Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_StartMove, null);
+        Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_UpdateAllHp, null);
+        Singleton<AudioManager>.Instance.PlayAudio(AudioType.BlackAudio, "BlackMusic");
+        Singleton<CamerManager>.Instance.SceneEffectManager.SetStart(0.5f);
+    }
+
+    public bool GetFightOver()
+    {
+        return mFightOver;
+    }
+
+    private void FightResult(GcRoomFightResult result)
+    {
+        mResult = result;
+        mFightOver = true;
+        //排行榜停在结束时
+        Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_UpdateRankAll, null);
+        if (!mCryStalDestoryToOver)
+        {
+            ShowFightResult();
+        }
+    }
+
+    /// <summary>
+    /// 水晶摧毁动画播完
+    /// </summary>
+    public void SetOver()
+    {
+        mCryStalDestoryToOver = false;
+        if (mResult != null)
+        {
+            ShowFightResult();
+        }
+    }
+
+    /// <summary>
+    /// 吃鸡里自己死了或只剩自己：战斗对自己结束，结果到了就显示
+    /// </summary>
+    public void FightResultPubg()
+    {
+        mFightOver = true;
+        if (mResult != null)
+        {
+            ShowFightResult();
+        }
+    }
+
+    private void ShowFightResult()
+    {
+        if (mResultShow)
+        {
+            return;
+        }
+        mResultShow = true;
+        Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_SnakeToIdle, null);
+        (SingletonExtendMono<GameSceneManager>.Instance.GetCurScene() as FightSceneBase).ClearSceneUIData();
+
+        UIManager uiManager = SingletonExtendMono<UIManager>.Instance;
+        if (mResult.type == PsRoomType.ITEM || mResult.type == PsRoomType.PUBG)
+        {
+            uiManager.ShowPopUI<LimitFightOverProxy>(UI_SkinID.UI_LimiteFightOver, LoadResultOver);
+        }
+        else if (mResult.team.winCamp == Singleton<SceneSnakeManager>.Instance.GetSelfSnakeData().camp)
+        {
+            uiManager.ShowPopUI<FightVicProxy>(UI_SkinID.UI_VicPre, LoadResultOver);
+        }
+        else
+        {
+            uiManager.ShowPopUI<FightDefeProxy>(UI_SkinID.UI_DefePre, LoadResultOver);
+        }
+    }
+
+    private void LoadResultOver(UIInfo info)
+    {
+        info.m_ViewBaseProxy.OnInitData(mResult);
+    }
+
+    /// <summary>
+    /// 离开战斗时清掉这场战斗的状态（消息注册保留）
+    /// </summary>
+    public void Clear()
+    {
+        mFightOver = false;
+        mResultShow = false;
+        mResult = null;
+        mCryStalDestoryToOver = false;
+        mReadlyStart = false;
+        sRunningTime = 0;
+        FightSceneBase._UnLoadIMessage.Clear();
+        Singleton<LoadingManger>.Instance.mCanSendRoomStart = false;
+    }
+}
