@@ -147,5 +147,11 @@ public static class ServerMessageInit
         MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcAttackLink>((short)Protocol.GcAttackLink.ID);
         MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcBulletFire>((short)Protocol.GcBulletFire.ID);
         MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcMapElementMoveNotify>((short)Protocol.GcMapElementMoveNotify.ID);
+        MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcRoomJoin>(1241);
+        MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcRoomFightResult>(1242);
+        MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcBuffChange>(1243);
+        MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcGunGet>(1244);
+        MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcGunTimeout>(1245);
+        MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcCircleMove>(1246);
     }
 }
