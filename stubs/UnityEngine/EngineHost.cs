@@ -44,6 +44,7 @@ namespace UnityEngine
             {
                 Time.Advance(deltaTime);
                 TickAsyncOperations();
+                com.unity3d.player.UnityPlayer.DeliverMessages();
                 RunStarts();
                 RunCallback(c => c.FixedUpdate);
                 RunCallback(c => c.Update);
@@ -77,6 +78,7 @@ namespace UnityEngine
             sBehaviours.Clear();
             sDestroyQueue.Clear();
             sAsyncOps.Clear();
+            com.unity3d.player.UnityPlayer.Clear();
             CoroutineRunner.Clear();
             Time.ResetClock();
             Resources.ClearCache();
