@@ -1,6 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine): WWW, a real HTTP GET/POST (a WWWForm posts a form) through HttpClient on a
 // background task, or a file read for file:// URLs. Usable in a coroutine (yield return www).
+// Host names resolve only through WWW.Hosts, like a hosts file: the host program or a test maps a name the game's code
+// names to a port on this machine (WWW.Hosts["login.example"] = 8080 sends http://login.example/x to 127.0.0.1:8080).
+// A name not listed there does not resolve (the request ends with an error); addresses and "localhost" go as they are.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
@@ -23,6 +27,9 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction, IDisposable
     {
         private static readonly HttpClient sClient = new HttpClient();
+
+        // Host name -> port on 127.0.0.1.
+        public static readonly ConcurrentDictionary<string, int> Hosts = new ConcurrentDictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
         private readonly CancellationTokenSource mCancel = new CancellationTokenSource();
         private volatile bool mDone;
@@ -76,6 +83,7 @@ namespace UnityEngine
                         mBytes = File.ReadAllBytes(uri.LocalPath);
                         return;
                     }
+                    uri = Resolve(uri);
                     using (HttpResponseMessage response = content == null
                         ? await sClient.GetAsync(uri, mCancel.Token)
                         : await sClient.PostAsync(uri, content, mCancel.Token))
@@ -96,6 +104,20 @@ namespace UnityEngine
                     mDone = true;
                 }
             });
+        }
+
+        private static Uri Resolve(Uri uri)
+        {
+            int port;
+            if (Hosts.TryGetValue(uri.Host, out port))
+            {
+                return new UriBuilder(uri) { Host = "127.0.0.1", Port = port }.Uri;
+            }
+            if (uri.HostNameType == UriHostNameType.Dns && !uri.IsLoopback)
+            {
+                throw new HttpRequestException("Cannot resolve destination host " + uri.Host);
+            }
+            return uri;
         }
 
         public void Dispose()
