@@ -2,6 +2,7 @@
 // and a clean world between tests (engine scene, plain singletons, connections). Tests run one at a time.
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using FrameBase;
@@ -39,6 +40,35 @@ namespace GameTests
             boot.AddComponent<GameManager>();
             EngineHost.Frame();
             return boot;
+        }
+
+        // The game as on the phone until Dispose: the Android platform, and a fresh app folder laid out as on the device
+        // (persistentDataPath <Root>/Android/data/<app>/files) holding the game's files (CommonUtil.AssetsPath) and PlayerPrefs,
+        // beside the phone's picture folder (<Root>/Pictures).
+        public static Device OnDevice()
+        {
+            return new Device();
+        }
+
+        public sealed class Device : IDisposable
+        {
+            private readonly RuntimePlatform mPlatform = Application.platform;
+            private readonly string mDataPath = Application.persistentDataPath;
+            public readonly string Root = Path.Combine(Path.GetTempPath(), "snake-device-" + Guid.NewGuid().ToString("N"));
+
+            public Device()
+            {
+                Application.platform = RuntimePlatform.Android;
+                Application.persistentDataPath = Directory.CreateDirectory(Path.Combine(Root, "Android", "data", "snake", "files")).FullName;
+                Directory.CreateDirectory(Path.Combine(Root, "Pictures"));
+            }
+
+            public void Dispose()
+            {
+                Application.platform = mPlatform;
+                Application.persistentDataPath = mDataPath;
+                Directory.Delete(Root, true);
+            }
         }
 
         // Runs frames until done() holds or the time is up (servers answer on other threads).
