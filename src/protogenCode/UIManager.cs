@@ -331,6 +331,7 @@ namespace FrameBase
                             {
                                 info.m_ViewBaseProxy.mView.SetPanelDepth(PopDepth);
                                 mCurPopUI = info;
+                                mShowUIs.Add(uiID, info);
                             }
                             else
                             {
