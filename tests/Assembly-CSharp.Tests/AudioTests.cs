@@ -1,0 +1,89 @@
+using UnityEngine;
+using Xunit;
+
+namespace GameTests
+{
+    public class AudioTests
+    {
+        // The six sources AudioManager.Init puts on the UI root, in its order: UI, food, tools, music, voice, speed.
+        private static AudioSource[] Sources()
+        {
+            return GameObject.Find("UI Root(Clone)").GetComponents<AudioSource>();
+        }
+
+        // Sounds ship as no file here (missing art): the clips come in as the scene preloader hands them to AudioManager.
+        private static void Preload(params string[] names)
+        {
+            foreach (string name in names)
+            {
+                AudioManager.Instance.AddAudioClip(name, Resources.Load<AudioClip>("Music/" + name));
+            }
+        }
+
+        // Each kind of sound plays on its own source: music loops until stopped, the others play once.
+        [Fact]
+        public void AudioManagerPlaysEachKindOfSoundOnItsSourceAndStopsTheMusic()
+        {
+            TestGame.BootToLoginForm();
+            Preload("bgm1", "ButtonMusic", "eat", "gun", "DoubleKill", "SpeedUp");
+            AudioSource[] sources = Sources();
+            Assert.Equal(6, sources.Length);
+
+            AudioManager.Instance.PlayAudio(AudioType.BlackAudio, "bgm1");
+            AudioManager.Instance.PlayUIAudio();
+            AudioManager.Instance.PlayAudio(AudioType.FoodAudio, "eat");
+            AudioManager.Instance.PlayAudio(AudioType.ToolsAudio, "gun");
+            AudioManager.Instance.PlayAudio(AudioType.VoiceSound, "DoubleKill");
+            AudioManager.Instance.PlayAudio(AudioType.SpeedVoice, "SpeedUp");
+
+            string[] expected = { "ButtonMusic", "eat", "gun", "bgm1", "DoubleKill", "SpeedUp" };
+            for (int i = 0; i < sources.Length; i++)
+            {
+                Assert.Equal(expected[i], sources[i].clip.name);
+                Assert.True(sources[i].isPlaying);
+                Assert.Equal(i == 3, sources[i].loop);
+                Assert.Equal(0.7f, sources[i].volume);
+            }
+
+            AudioManager.Instance.PlayStopAudio(AudioType.BlackAudio);
+            Assert.False(sources[3].isPlaying);
+            Assert.Empty(TestGame.Errors);
+        }
+
+        // The settings' switches and volume, the queue of sequence sounds (each after the one before ends), and a sound
+        // with no clip, which plays nothing.
+        [Fact]
+        public void SoundSettingsSequenceQueueAndMissingSound()
+        {
+            TestGame.BootToLoginForm();
+            Preload("bgm1", "ButtonMusic", "Tips1", "Tips2");
+            AudioSource[] sources = Sources();
+
+            AudioManager.Instance.MusicBG = false;
+            AudioManager.Instance.PlayAudio(AudioType.BlackAudio, "bgm1");
+            Assert.False(sources[3].isPlaying);
+            AudioManager.Instance.MusicBG = true;
+            AudioManager.Instance.SetBlackAudio();
+            Assert.True(sources[3].isPlaying);
+            AudioManager.Instance.volumeNum = 0.2f;
+            AudioManager.Instance.SetVolumeNum();
+            Assert.Equal(0.2f, sources[3].volume);
+            Assert.Equal(0.2f, sources[0].volume);
+
+            AudioManager.Instance.MusicSound = false;
+            AudioManager.Instance.PlayUIAudio();
+            Assert.Null(sources[0].clip);
+            AudioManager.Instance.MusicSound = true;
+
+            AudioManager.Instance.PlayAudio(AudioType.SequenceAudio, "Tips1");
+            AudioManager.Instance.PlayAudio(AudioType.SequenceAudio, "Tips2");
+            Assert.Equal("Tips1", sources[0].clip.name);
+            EngineHost.Frames(2);
+            Assert.Equal("Tips2", sources[0].clip.name);
+
+            AudioManager.Instance.PlayAudio("NoSuchSound");
+            Assert.Equal("Tips2", sources[0].clip.name);
+            Assert.Empty(TestGame.Errors);
+        }
+    }
+}
