@@ -24,6 +24,7 @@ namespace GameTests
 
             Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Login)));
             Assert.IsType<LoginScene>(SingletonExtendMono<GameSceneManager>.Instance.GetCurScene());
+            Assert.Empty(TestGame.Errors);
         }
 
         // A payment, as the recharge screen makes it (PayPreProxy fills PayPanelProxy._PayData from the charge row, then
@@ -45,6 +46,7 @@ namespace GameTests
             PayOrder order = Assert.Single(GameInvoke.PendingOrders.Skip(orders));
             Assert.Equal(new object[] { "2", 3000, "pay-role-1" }, new object[] { order.ProductId, order.Price, order.RoleId });
             Assert.Equal(30f, player.Diamond);
+            Assert.Empty(TestGame.Errors);
         }
     }
 }

@@ -32,6 +32,7 @@ namespace GameTests
                 }
 
                 Assert.Equal(new[] { "CallBack :Cancel", "cancel !" }, log);
+                Assert.Empty(TestGame.Errors);
             }
         }
 
@@ -54,6 +55,7 @@ namespace GameTests
 
                 byte[] picture = File.ReadAllBytes(Path.Combine(device.Root, "Pictures", "SelfQRCode.png"));
                 Assert.Equal(GameConfig.SelfURL, ReadQrCode(picture, 512));
+                Assert.Empty(TestGame.Errors);
             }
         }
 

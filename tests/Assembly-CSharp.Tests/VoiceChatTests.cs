@@ -29,6 +29,7 @@ namespace GameTests
             voice.PlayVoice(voiceId);
             EngineHost.Frame();
             Assert.Equal(said, VoiceSpeaker.LastPlayed);
+            Assert.Empty(TestGame.Errors);
         }
     }
 }
