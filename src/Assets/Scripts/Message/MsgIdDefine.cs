@@ -1,5 +1,5 @@
 // Message ids handled by GlobalMessageHandler and view data classes (server to client, plus SyncTime which the client sends).
-// Ids are module*100+n in the order of the protocol files; 1901-1921 are ids the code gives no evidence for,
+// Ids are module*100+n in the order of the protocol files; 1901-1920 and 1926 are ids the code gives no evidence for,
 // given here so that every message has one number (the server side must use the same).
 public enum MsgIdDefine
 {
@@ -38,5 +38,5 @@ public enum MsgIdDefine
     GcRepeatLoginReset = 1918,  // GcRoleRepeatLogin
     GcRoleShare = 1919,
     GcActivityList = 1920,
-    GcRechargeGet = 1921,       // reply to CgRechargeGet (AllCardProxy, FirstChargeProxy)
+    GcRechargeGet = 1926,       // reply to CgRechargeGet (AllCardProxy, FirstChargeProxy); 1921-1925 are MsgCode's
 }

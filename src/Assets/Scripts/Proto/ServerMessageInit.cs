@@ -59,6 +59,7 @@ public static class ServerMessageInit
         MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcRechargeTableInfo>((short)MsgIdDefine.GcRechargeTableInfo);
         MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcRechargeInfo>((short)MsgIdDefine.GcRechargeInfo);
         MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcRecharge>((short)MsgIdDefine.GcRecharge);
+        MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcRechargeGet>((short)MsgIdDefine.GcRechargeGet);
 
         //rank
         MessageCreate.INSTANCE.AddReceiverProtocol<Protocol.GcRankGet>(1302);
