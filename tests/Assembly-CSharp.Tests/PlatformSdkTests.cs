@@ -1,6 +1,8 @@
 using System.Linq;
 using com.tencent.ace.drabetra.snake;
 using FrameBase;
+using GameServer;
+using Protocol;
 using UnityEngine;
 using Xunit;
 
@@ -8,6 +10,34 @@ namespace GameTests
 {
     public class PlatformSdkTests
     {
+        // The SDK login (GameConfig._GameType ThirdSDK, its default): once the version check is over the login screen asks
+        // the SDK to sign in; its answer "Login|<token>|..." comes through GameManager.ReceiveAndroidFormMessage, the token
+        // logs in at the account service (the code's login host, pointed at the server stand-in), and the room server's
+        // login sequence follows up to the main scene.
+        [Fact]
+        public void SdkSignInLeadsToTheAccountAndRoomServerLogin()
+        {
+            using (StandInServer server = new StandInServer(0, 0, 0))
+            {
+                server.Start();
+                WWW.Hosts["login2.game-api.example"] = server.HttpPort;
+                GameConfig._GameType = GameConfig.GameType.ThirdSDK;
+                GameConfig.versionUrl = "http://127.0.0.1:" + server.HttpPort + "/api/version";
+                GameConfig.ReadlyCheckVersion = false;
+                GameConfig.openGameFirstLogin = true;
+                TestGame.Boot();
+
+                Assert.True(TestGame.RunUntil(() => SingletonExtendMono<GameSceneManager>.Instance.getNextSceneName() == "MainScene"));
+                CgRoleCreate create = (CgRoleCreate)server.Received.First(m => m.Id == (int)CommandDefine.CGRoleCreate).Message;
+                Assert.False(string.IsNullOrEmpty(create.userId));
+                Assert.Equal(create.userId, Singleton<PlayerInfoManager>.Instance.UserID);
+                Assert.Equal(new[] { (int)MsgIdDefine.SyncTime, (int)CommandDefine.CGRoleCreate, (int)CommandDefine.CGRoleLogin, (int)CommandDefine.CGRoleInfo },
+                    server.Received.Select(m => m.Id).Take(4));
+                Assert.False(SingletonExtendMono<UIManager>.Instance.CheckUIShow(UI_SkinID.UI_ReceivePanle));
+                Assert.Empty(TestGame.Errors);
+            }
+        }
+
         // Signing out of the SDK (the settings screen's "back to login" calls AndroidPlatform.Logout) is answered by the
         // SDK with "Logout" through GameManager.ReceiveAndroidFormMessage: the game goes back to the login scene and screen.
         [Fact]
