@@ -29,19 +29,30 @@ namespace GameTests
             };
         }
 
-        // Destroys every object, closes the connections and forgets every Singleton<T> the game made.
+        // Destroys every object, closes the connections and forgets every Singleton<T> the game made, and every
+        // instance a class keeps of itself in a static field (the screens' Instance, CommunicationCenter's).
         public static void Reset()
         {
             CommunicationCenter.Instance.CloseAllConnection();
             EngineHost.Reset();
             Errors.Clear();
-            typeof(CommunicationCenter).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             foreach (Type type in typeof(GameManager).Assembly.GetTypes())
             {
                 Type baseType = type.BaseType;
                 if (baseType != null && baseType.IsGenericType && baseType.GetGenericTypeDefinition() == typeof(Singleton<>))
                 {
                     baseType.GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                }
+                if (type.IsGenericTypeDefinition || (type != typeof(CommunicationCenter) && !typeof(BaseViewProxy).IsAssignableFrom(type)))
+                {
+                    continue;
+                }
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
+                {
+                    if (field.FieldType == type && !field.IsLiteral && !field.IsInitOnly)
+                    {
+                        field.SetValue(null, null);
+                    }
                 }
             }
         }
