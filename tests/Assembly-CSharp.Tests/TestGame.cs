@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using FrameBase;
+using Protocol;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,21 @@ namespace GameTests
 {
     internal static class TestGame
     {
+        // PlayerPrefs of this test run alone (other test runs on the machine use the default folder at the same time),
+        // removed when the run ends.
+        static TestGame()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "snake-tests-" + Process.GetCurrentProcess().Id);
+            Application.persistentDataPath = path;
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+            {
+                if (System.IO.Directory.Exists(path))
+                {
+                    System.IO.Directory.Delete(path, true);
+                }
+            };
+        }
+
         // Destroys every object, closes the connections and forgets every Singleton<T> the game made.
         public static void Reset()
         {
@@ -41,6 +57,52 @@ namespace GameTests
             return boot;
         }
 
+        // The state the main menu is in after login, without a server: the config tables loaded (as the version check ends),
+        // the login's global handlers registered (as LoginViewProxy does on its first connect) and the popups
+        // MenuViewProxy.OnInit opens (not-enough dialog, goods popup, dress popup) waiting hidden.
+        public static void InMenu()
+        {
+            Boot();
+            Singleton<JsonManager>.Instance.InitJsonData();
+            new GlobalMessageHandler().RegistMessageHandler();
+            new GlobalBagManager().RegistMessageHandler();
+            new GlobalInfoManager().RegistMessageHandler();
+            UIManager ui = SingletonExtendMono<UIManager>.Instance;
+            ui.ShowPopUI<PopNotProxy>(UI_SkinID.UI_PopNot);
+            ui.ShowPopUI<PayPopPanelProxy>(UI_SkinID.UI_PopGetGoods);
+            ui.ShowPopUI<PopShopProxy>(UI_SkinID.UI_PopShop);
+            RunUntil(() => PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null);
+        }
+
+        // Opens a screen through UIManager as the menu's button does and runs frames until its prefab is loaded.
+        public static T Show<T>(UI_SkinID id, bool popup = false) where T : BaseViewProxy, new()
+        {
+            UIManager ui = SingletonExtendMono<UIManager>.Instance;
+            if (popup)
+            {
+                ui.ShowPopUI<T>(id);
+            }
+            else
+            {
+                ui.ShowUI<T>(id);
+            }
+            Assert.True(RunUntil(() => ui.GetUI(id) != null && ui.GetUI(id).m_ViewBaseProxy != null), id + " did not open");
+            return (T)ui.GetUI(id).m_ViewBaseProxy;
+        }
+
+        // A server message taking the way a reply takes: queued at CommunicationCenter and dispatched in the next frame.
+        public static void Reply(int id, object message)
+        {
+            CommunicationCenter.Instance.AddMsg(new MessageObject { CmdID = id, Obj = message });
+            EngineHost.Frame();
+        }
+
+        // A click on a bound object: its UIEventListener's onClick, as NGUI calls it.
+        public static void Click(GameObject go)
+        {
+            UIEventListener.Get(go).onClick(go);
+        }
+
         // Runs frames until done() holds or the time is up (servers answer on other threads).
         public static bool RunUntil(Func<bool> done, int timeoutMs = 5000)
         {
@@ -55,6 +117,48 @@ namespace GameTests
                 Thread.Sleep(2);
             }
             return true;
+        }
+
+        // The screen UIManager holds under this id, once a click has opened it and its prefab has loaded.
+        public static T Opened<T>(UI_SkinID id) where T : BaseViewProxy
+        {
+            UIManager ui = SingletonExtendMono<UIManager>.Instance;
+            Assert.True(RunUntil(() => ui.GetUI(id) != null && ui.GetUI(id).m_ViewBaseProxy != null), id + " did not open");
+            return (T)ui.GetUI(id).m_ViewBaseProxy;
+        }
+
+        // A player as the server describes him (role info with its detail block).
+        public static PsRoleInfo Role(string roleId, string name)
+        {
+            return new PsRoleInfo { roleId = roleId, userId = "u" + roleId, name = name, face = string.Empty, frame = string.Empty, level = 3, detail = new PsRoleDetail() };
+        }
+
+        // The login as LoginViewProxy meets it, without a server: the room socket reports the connection through its own
+        // callback into CommunicationCenter, then the replies to role create, role login and role info come in.
+        // (The menu proxy of an earlier test is forgotten: the game reads its static Instance every frame.)
+        public static void LogIn(string roleId, bool newUser)
+        {
+            MenuViewProxy.Instance = null;
+            GameConfig.ReadlyCheckVersion = false;
+            GameConfig.openGameFirstLogin = true;
+            GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
+            Boot();
+            Assert.True(RunUntil(() => GameConfig.ReadlyCheckVersion), "the version check did not end");
+            CommunicationCenter.Instance.ConnectStateDelegate(new ConnectStateMsg { _socketType = GameSocketType.Room, _connectState = ConnectionState.Connected });
+            EngineHost.Frame();
+            Reply(1002, new GcRoleCreate { roleInfo = Role(roleId, "Me"), newUser = newUser });
+            Reply(1004, new GcRoleLogin());
+            Reply(1006, new GcRoleInfo { roleInfo = Role(roleId, "Me") });
+        }
+
+        // A player who has done every guide logs in: the server's NoviceBoot sends him to the main scene and its menu.
+        public static MenuView EnterMenu()
+        {
+            LogIn("r1", false);
+            Reply((int)MsgIdDefine.NoviceBoot, new GcNoviceBoot { content = "1|-1;2|-1;3|-1;4|-1;5|-1" });
+            MenuViewProxy menu = Opened<MenuViewProxy>(UI_SkinID.UI_Menu);
+            EngineHost.Frame();
+            return (MenuView)menu.mView;
         }
     }
 }
