@@ -1,0 +1,132 @@
+using FrameBase;
+using Protocol;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests
+{
+    // The friends screen: followed players, fans, blacklist, recommended players and the search by id.
+    public class FriendScreenTests
+    {
+        private static PsFriendInfo Friend(string roleId, string name, PsFriendRelationType relation)
+        {
+            return new PsFriendInfo { roleId = roleId, userId = "u" + roleId, name = name, face = string.Empty, relation = relation };
+        }
+
+        private static string Tip()
+        {
+            return ((TipsView)TipsProxy.Instance.mView)._text.text;
+        }
+
+        private static SocialView OpenFriends()
+        {
+            MenuView menu = TestGame.EnterMenu();
+            TestGame.Click(menu.FriendsBtn);
+            return (SocialView)TestGame.Opened<SocialProxy>(UI_SkinID.UI_SocialPanel).mView;
+        }
+
+        // The followed list shows the players the server sends, mutual ones marked and online ones first; unfollowing
+        // one from his card takes him off once the server agrees; a fan is followed from his card; the blacklist is empty.
+        [Fact]
+        public void FriendsAreFollowedUnfollowedAndListed()
+        {
+            SocialView social = OpenFriends();
+            Transform followed = social.GuanZhu.transform.Find("_scrollview/_wrap");
+            Transform card = social.Info.transform;
+
+            TestGame.Click(social.GuanZhuBtn.gameObject);
+            GcFriendMyFocus focus = new GcFriendMyFocus();
+            focus.focuses.Add(Friend("p1", "Ann", PsFriendRelationType.FRD_RELATION_UNKNOW));
+            focus.focuses.Add(Friend("p2", "Cid", PsFriendRelationType.FRD_RELATION_MUTUAL));
+            TestGame.Reply(1582, focus);
+            Assert.Equal("Ann", followed.Find("_item0/_name").GetComponent<UILabel>().text);
+            Assert.False(followed.Find("_item0/_relation").gameObject.activeSelf);
+            Assert.True(followed.Find("_item1/_relation").gameObject.activeSelf);
+            Assert.False(followed.Find("_item2").gameObject.activeSelf);
+
+            GcUserState state = new GcUserState();
+            state.userStageList.Add(new PsUserStage { userId = "p2", userStage = -1 });
+            TestGame.Reply(1063, state);
+            Assert.Equal("Cid", followed.Find("_item0/_name").GetComponent<UILabel>().text);
+            Assert.Equal(TextData.OnLine, followed.Find("_item0/_state").GetComponent<UILabel>().text);
+
+            TestGame.Click(followed.Find("_item1").gameObject);
+            Assert.True(card.gameObject.activeSelf);
+            Assert.Equal("Ann", card.Find("_name").GetComponent<UILabel>().text);
+            TestGame.Click(card.Find("_recordbtn").gameObject);
+            TestGame.Click(card.Find("_cancelgzBtn").gameObject);
+            Assert.False(card.gameObject.activeSelf);
+            TestGame.Reply(1564, new GcFriendDelete { errorCode = 1 });
+            Assert.Equal("Cid", followed.Find("_item0/_name").GetComponent<UILabel>().text);
+            Assert.False(followed.Find("_item1").gameObject.activeSelf);
+
+            TestGame.Click(social.FenSiBtn.gameObject);
+            GcFriendList fans = new GcFriendList();
+            fans.friends.Add(Friend("p3", "Dee", PsFriendRelationType.FRD_RELATION_UNKNOW));
+            TestGame.Reply(1570, fans);
+            Transform fan = social.FenSi.transform.Find("_fensiSv/_wrap/_item0");
+            Assert.Equal("Dee", fan.Find("_name").GetComponent<UILabel>().text);
+            TestGame.Click(fan.gameObject);
+            Assert.Equal(TextData.Guanzhu, card.Find("_gzLab").GetComponent<UILabel>().text);
+            TestGame.Click(card.Find("_gzbtn").gameObject);
+            Assert.Equal(TextData.HaveGuanzhi, card.Find("_gzLab").GetComponent<UILabel>().text);
+            TestGame.Reply(1562, new GcFriendAdd { errorCode = 1 });
+            Assert.Equal(TextData.OneKeyGZ, Tip());
+
+            TestGame.Click(social.BlackListBtn.gameObject);
+            Assert.True(social.BlackList.activeSelf);
+            Assert.False(social.GuanZhu.activeSelf);
+            Assert.False(social.BlackList.transform.Find("_scrollView/_grid/_item0").gameObject.activeSelf);
+        }
+
+        // Recommended players fill their rows and one's card follows him; a search by id shows the player found and
+        // his card follows him; a search for nothing or for oneself is refused, and one the server cannot find is told.
+        [Fact]
+        public void FriendsAreFoundByIdAndRecommended()
+        {
+            SocialView social = OpenFriends();
+            GcFriendSuggestList suggested = new GcFriendSuggestList();
+            suggested.suggestInfo.Add(TestGame.Role("p1", "Ann"));
+            suggested.cardLevel.Add(0);
+            suggested.suggestInfo.Add(TestGame.Role("p2", "Ben"));
+            suggested.cardLevel.Add(1);
+            TestGame.Reply(1586, suggested);
+            Transform recommended = social.TuiJian.transform;
+            Assert.Equal("Ben", recommended.Find("_Item1/_OneLab").GetComponent<UILabel>().text);
+            Assert.True(recommended.Find("_Item1/_vip").gameObject.activeSelf);
+            Assert.False(recommended.Find("_Item2").gameObject.activeSelf);
+
+            TestGame.Click(recommended.Find("_Item0/_icon").gameObject);
+            InfoView info = (InfoView)TestGame.Opened<InfoProxy>(UI_SkinID.UI_Info).mView;
+            Assert.Equal("Ann", info._name.text);
+            TestGame.Click(info._guanzhu.gameObject);
+            Assert.Equal(TextData.HaveGuanzhi, info._guanzhulab.text);
+            TestGame.Click(info._exit);
+
+            TestGame.Click(social.InviteBtn.gameObject);
+            InviteView find = new InviteView(social.Invite);
+            Assert.Equal("ur1", find._uselab.text);
+            find._searchlab.value = string.Empty;
+            TestGame.Click(find._searchbtn);
+            Assert.Equal(TextData.SearchQue1, Tip());
+            TipsProxy.Instance.SetData(string.Empty);
+            find._searchlab.value = "ur1";
+            TestGame.Click(find._searchbtn);
+            Assert.Equal(TextData.SearchQue1, Tip());
+
+            find._searchlab.value = "u9";
+            TestGame.Click(find._searchbtn);
+            TestGame.Reply(1575, new GcFriendSearch { errorCode = -1, info = TestGame.Role("p9", "Zed") });
+            Assert.Equal(TextData.NoPlayer, Tip());
+            Assert.False(find._item.activeSelf);
+            TestGame.Reply(1575, new GcFriendSearch { errorCode = 1, focus = false, info = TestGame.Role("p9", "Zed") });
+            Assert.True(find._item.activeSelf);
+            Assert.Equal("Zed", find._item.transform.Find("_name").GetComponent<UILabel>().text);
+            TestGame.Click(find._item);
+            Transform card = social.Info.transform;
+            Assert.Equal("Zed", card.Find("_name").GetComponent<UILabel>().text);
+            TestGame.Click(card.Find("_gzbtn").gameObject);
+            Assert.Equal(TextData.HaveGuanzhi, card.Find("_gzLab").GetComponent<UILabel>().text);
+        }
+    }
+}
