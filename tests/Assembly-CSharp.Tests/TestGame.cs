@@ -1,6 +1,7 @@
 // Shared by the tests: the game booted on the engine stand-in as host/ boots it, frames run until something happens,
 // and a clean world between tests (engine scene, plain singletons, connections). Tests run one at a time.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
@@ -15,10 +16,20 @@ namespace GameTests
 {
     internal static class TestGame
     {
-        // PlayerPrefs of this test run alone (other test runs on the machine use the default folder at the same time),
-        // removed when the run ends.
+        // Errors, exceptions and failed asserts logged since the last Reset (the engine logs an exception thrown from a callback).
+        public static readonly List<string> Errors = new List<string>();
+
+        // Also keeps the PlayerPrefs of this test run in a folder of its own, removed when the run ends: other test runs
+        // on the machine use the default folder at the same time.
         static TestGame()
         {
+            Application.logMessageReceived += (condition, stackTrace, type) =>
+            {
+                if (type != LogType.Log && type != LogType.Warning)
+                {
+                    Errors.Add(condition);
+                }
+            };
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "snake-tests-" + Process.GetCurrentProcess().Id);
             Application.persistentDataPath = path;
             AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
@@ -35,6 +46,7 @@ namespace GameTests
         {
             CommunicationCenter.Instance.CloseAllConnection();
             EngineHost.Reset();
+            Errors.Clear();
             typeof(CommunicationCenter).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             foreach (Type type in typeof(GameManager).Assembly.GetTypes())
             {
@@ -55,6 +67,15 @@ namespace GameTests
             boot.AddComponent<GameManager>();
             EngineHost.Frame();
             return boot;
+        }
+
+        // Boots with the version already checked and the account form (not the SDK login), so that the login screen
+        // waits on its form with nothing in flight while a test runs seconds of game time.
+        public static GameObject BootToLoginForm()
+        {
+            GameConfig.ReadlyCheckVersion = true;
+            GameConfig._GameType = GameConfig.GameType.Outer;
+            return Boot();
         }
 
         // The state the main menu is in after login, without a server: the config tables loaded (as the version check ends),
