@@ -41,7 +41,8 @@ namespace GameTests
             };
         }
 
-        // Destroys every object, closes the connections and forgets every Singleton<T> the game made.
+        // Destroys every object, closes the connections and forgets every Singleton<T> the game made and every screen
+        // proxy kept in its class's static field (the game reads some of them each frame, MenuViewProxy.Instance).
         public static void Reset()
         {
             CommunicationCenter.Instance.CloseAllConnection();
@@ -54,6 +55,16 @@ namespace GameTests
                 if (baseType != null && baseType.IsGenericType && baseType.GetGenericTypeDefinition() == typeof(Singleton<>))
                 {
                     baseType.GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                }
+                if (typeof(BaseViewProxy).IsAssignableFrom(type))
+                {
+                    foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Static))
+                    {
+                        if (field.FieldType == type)
+                        {
+                            field.SetValue(null, null);
+                        }
+                    }
                 }
             }
         }
@@ -156,10 +167,8 @@ namespace GameTests
 
         // The login as LoginViewProxy meets it, without a server: the room socket reports the connection through its own
         // callback into CommunicationCenter, then the replies to role create, role login and role info come in.
-        // (The menu proxy of an earlier test is forgotten: the game reads its static Instance every frame.)
         public static void LogIn(string roleId, bool newUser)
         {
-            MenuViewProxy.Instance = null;
             GameConfig.ReadlyCheckVersion = false;
             GameConfig.openGameFirstLogin = true;
             GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
