@@ -56,6 +56,9 @@ namespace GameTests
             using (StandInServer server = StartServer())
             {
                 LogIn("bob");
+                // The menu asks for the role info as it opens; its answer comes in before the push.
+                MenuView menu = (MenuView)TestGame.Opened<MenuViewProxy>(UI_SkinID.UI_Menu).mView;
+                Assert.True(TestGame.RunUntil(() => menu.NameLab.text == "bob"));
                 server.Push((int)MsgIdDefine.GcRoleCurrencyUpdate, new GcRoleCurrencyUpdate { gold = 1200, diamond = 30, crystal = 4, rune = 5, love = 6 });
 
                 PlayerInfoManager player = Singleton<PlayerInfoManager>.Instance;
