@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using FrameBase;
+using GameServer;
 using Protocol;
 using UnityEngine;
 using Xunit;
@@ -169,6 +170,7 @@ namespace GameTests
         // callback into CommunicationCenter, then the replies to role create, role login and role info come in.
         public static void LogIn(string roleId, bool newUser)
         {
+            GameConfig.versionUrl = null;
             GameConfig.ReadlyCheckVersion = false;
             GameConfig.openGameFirstLogin = true;
             GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
@@ -189,6 +191,46 @@ namespace GameTests
             MenuViewProxy menu = Opened<MenuViewProxy>(UI_SkinID.UI_Menu);
             EngineHost.Frame();
             return (MenuView)menu.mView;
+        }
+
+        // The server stand-in on 127.0.0.1 (its services on free ports), asked by the version check.
+        public static StandInServer StartServer()
+        {
+            StandInServer server = new StandInServer(0, 0, 0);
+            server.Start();
+            GameConfig.versionUrl = "http://127.0.0.1:" + server.HttpPort + "/api/version";
+            GameConfig.ReadlyCheckVersion = false;
+            GameConfig.openGameFirstLogin = true;
+            GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
+            return server;
+        }
+
+        // What the login button and OnLogin do once the account service has answered (here without an account ticket):
+        // the message tables, then the room connection to the stand-in, whose login sequence ends in the NoviceBoot push.
+        public static void Connect(StandInServer server, string userId)
+        {
+            ClientMessageInit.InitializeClientNetProtoBuf();
+            ServerMessageInit.InitializeServerNetProtoBuf();
+            CommonUtil._NetRoleInfo = null;
+            GameConfig.userId = userId;
+            CommunicationCenter.Instance.CreateConnect(GameSocketType.Room, "127.0.0.1", server.RoomPort.ToString());
+        }
+
+        // Boots, waits for the version check, and logs in to the stand-in.
+        public static void LogIn(StandInServer server, string userId)
+        {
+            Boot();
+            Assert.True(RunUntil(() => GameConfig.ReadlyCheckVersion), "the version check did not end");
+            Connect(server, userId);
+        }
+
+        // Logs in to the stand-in and waits for the menu with the answer to its own role info request.
+        public static MenuView EnterMenu(StandInServer server, string userId)
+        {
+            LogIn(server, userId);
+            MenuView menu = (MenuView)Opened<MenuViewProxy>(UI_SkinID.UI_Menu).mView;
+            Assert.True(RunUntil(() => menu.NameLab.text == userId), "the menu did not get the role info");
+            return menu;
         }
     }
 }
