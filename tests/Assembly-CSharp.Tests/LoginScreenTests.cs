@@ -1,4 +1,6 @@
+using System.Linq;
 using FrameBase;
+using GameServer;
 using Protocol;
 using UnityEngine;
 using Xunit;
@@ -8,27 +10,39 @@ namespace GameTests
     // Login screens: the login sequence, the opening story of a new player and the choice of a name.
     public class LoginScreenTests
     {
-        // The replies of the login sequence close the login screen, fill in the player and apply the role's kept
-        // settings (here music off); NoviceBoot sends a player past the guides to the menu.
+        // The login form refuses an empty password and sends nothing; once the account service has answered, the room
+        // server's login sequence closes the login screen, keeps the account for the next time and opens the menu with
+        // the player's name. (The account service itself is on the port the form's server label implies; the network
+        // tests use it.)
         [Fact]
-        public void LoginRepliesCloseTheLoginScreenAndOpenTheMenu()
+        public void LoginFormSendsTheLoginAndTheMenuOpens()
         {
             TestGame.Reset();
-            PlayerPrefs.SetInt("r7MusicSlider", 0);
-            TestGame.LogIn("r7", false);
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.Boot();
+                UIManager ui = SingletonExtendMono<UIManager>.Instance;
+                LoginView login = (LoginView)TestGame.Opened<LoginViewProxy>(UI_SkinID.UI_Login).mView;
+                Assert.True(TestGame.RunUntil(() => login.loginRoot.activeSelf));
 
-            UIManager ui = SingletonExtendMono<UIManager>.Instance;
-            Assert.False(ui.CheckUIShow(UI_SkinID.UI_Login));
-            Assert.Equal("r7", GameConfig.roleId);
-            Assert.Equal("Me", Singleton<PlayerInfoManager>.Instance.Name);
-            Assert.Equal(0, PlayerPrefs.GetInt("r7MusicSlider"));
-            Assert.False(Singleton<AudioManager>.Instance.MusicBG);
-            Assert.False(Singleton<PlayerInfoManager>.Instance.IsNew);
+                login.userIdInput.value = "erin";
+                login.passInput.value = string.Empty;
+                TestGame.Click(login.start);
+                NoticeView notice = (NoticeView)TestGame.Opened<NoticeProxy>(UI_SkinID.UI_Notice).mView;
+                Assert.Equal("[5C5C5CFF][5C5C5CFF]密码不能为空!请输入密码![-]", notice._info.text);
+                Assert.False(ui.CheckUIShow(UI_SkinID.UI_ReceivePanle));
 
-            TestGame.Reply((int)MsgIdDefine.NoviceBoot, new GcNoviceBoot { content = "1|-1;2|-1;3|-1;4|-1;5|-1" });
-            MenuViewProxy menu = TestGame.Opened<MenuViewProxy>(UI_SkinID.UI_Menu);
-            Assert.Equal("MainScene", SingletonExtendMono<GameSceneManager>.Instance.GetCurScene().SceneName);
-            Assert.Same(menu, ui.mCurUI.m_ViewBaseProxy);
+                login.passInput.value = "secret1";
+                TestGame.Connect(server, "erin");
+                MenuView menu = (MenuView)TestGame.Opened<MenuViewProxy>(UI_SkinID.UI_Menu).mView;
+                Assert.True(TestGame.RunUntil(() => menu.NameLab.text == "erin"));
+                Assert.Equal("erin", ((CgRoleCreate)server.Received.First(m => m.Id == (int)CommandDefine.CGRoleCreate).Message).userId);
+                Assert.Equal(GameConfig.roleId, ((CgRoleLogin)server.Received.First(m => m.Id == (int)CommandDefine.CGRoleLogin).Message).roleId);
+                Assert.False(ui.CheckUIShow(UI_SkinID.UI_Login));
+                Assert.Same(menu, ui.mCurUI.m_ViewBaseProxy.mView);
+                Assert.Equal("erin", PlayerPrefs.GetString("editorUserId"));
+                Assert.Equal("secret1", PlayerPrefs.GetString("editorPassWord"));
+            }
         }
 
         // A new player gets the opening story: each step waits for the end of its animation, and the last one asks for a name.
@@ -65,44 +79,52 @@ namespace GameTests
         }
 
         // The name screen fills in the random name the server offers (cut to five characters when longer than six),
-        // refuses blank and too long names on the spot, shows a name taken, and enters the game once the name is accepted.
+        // refuses blank and too long names on the spot and shows a name taken; it sends the chosen name, and the
+        // server's yes enters the game under it.
         [Fact]
-        public void NameChangeTakesARandomNameRefusesBadOnesAndEntersTheGame()
+        public void NameChangeSendsTheNewNameAndEntersTheGame()
         {
-            TestGame.LogIn("r9", true);
-            GuideDefine.SetGuideData("1|-1;2|-1;3|-1;4|-1;5|-1");
-            UIManager ui = SingletonExtendMono<UIManager>.Instance;
-            ui.ShowUI<ChangeNameProxy>(UI_SkinID.UI_ChangeName, UIAnchorType.Center, false, false);
-            ChangeNameView view = (ChangeNameView)TestGame.Opened<ChangeNameProxy>(UI_SkinID.UI_ChangeName).mView;
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                server.NewUser = true;
+                TestGame.LogIn(server, "zoe");
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("OpenAnim(Clone)") != null));
+                Transform story = GameObject.Find("OpenAnim(Clone)").transform;
+                for (int step = 1; step <= 3; step++)
+                {
+                    story.Find("_step" + step).GetComponent<OpenAnimEvent>().Next();
+                    TestGame.Click(story.Find("_btnNext").gameObject);
+                }
+                ChangeNameView view = (ChangeNameView)TestGame.Opened<ChangeNameProxy>(UI_SkinID.UI_ChangeName).mView;
+                Assert.True(TestGame.RunUntil(() => view.NameLab.value == "zoe"));
+                server.Push(1010, new GcRoleNameRandom { name = "Longsnake" });
+                Assert.True(TestGame.RunUntil(() => view.NameLab.value == "Longs"));
 
-            TestGame.Reply(1010, new GcRoleNameRandom { name = "Longsnake" });
-            Assert.Equal("Longs", view.NameLab.value);
-            TestGame.Reply(1010, new GcRoleNameRandom { name = "Viper" });
-            Assert.Equal("Viper", view.NameLab.value);
+                view.NameLab.value = string.Empty;
+                TestGame.Click(view.SureChangeNameBtn);
+                Assert.True(view.Tips.activeSelf);
+                Assert.Equal(TextData.Name_To_NO, view.TipsLab.text);
+                view.NameLab.value = "a b";
+                TestGame.Click(view.SureChangeNameBtn);
+                Assert.Equal(TextData.Name_To_NO, view.TipsLab.text);
+                view.NameLab.value = "Sevench";
+                TestGame.Click(view.SureChangeNameBtn);
+                Assert.Equal(TextData.Name_To_Long, view.TipsLab.text);
+                Assert.DoesNotContain(server.Received, m => m.Id == (int)CommandDefine.CGRoleNameChange);
+                server.Push(1008, new GcRoleNameChange { errorCode = 2 });
+                Assert.True(TestGame.RunUntil(() => view.TipsLab.text == TextData.Name_Repeate));
 
-            view.NameLab.value = string.Empty;
-            TestGame.Click(view.SureChangeNameBtn);
-            Assert.True(view.Tips.activeSelf);
-            Assert.Equal(TextData.Name_To_NO, view.TipsLab.text);
-            view.NameLab.value = "a b";
-            TestGame.Click(view.SureChangeNameBtn);
-            Assert.Equal(TextData.Name_To_NO, view.TipsLab.text);
-            view.NameLab.value = "Sevench";
-            TestGame.Click(view.SureChangeNameBtn);
-            Assert.Equal(TextData.Name_To_Long, view.TipsLab.text);
-
-            view.NameLab.value = "Bob";
-            TestGame.Click(view.SureChangeNameBtn);
-            Assert.Equal(1, Singleton<PlayerInfoManager>.Instance.Sex);
-            TestGame.Reply(1008, new GcRoleNameChange { errorCode = 2 });
-            Assert.Equal(TextData.Name_Repeate, view.TipsLab.text);
-            Assert.True(Singleton<PlayerInfoManager>.Instance.IsNew);
-
-            TestGame.Reply(1008, new GcRoleNameChange { errorCode = 1, name = "Bob", face = "1001,2001", sex = 1 });
-            Assert.Equal("Bob", Singleton<PlayerInfoManager>.Instance.Name);
-            Assert.Equal("1001,2001", Singleton<PlayerInfoManager>.Instance.Face);
-            Assert.False(Singleton<PlayerInfoManager>.Instance.IsNew);
-            TestGame.Opened<MenuViewProxy>(UI_SkinID.UI_Menu);
+                view.NameLab.value = "Bob";
+                TestGame.Click(view.SureChangeNameBtn);
+                MenuView menu = (MenuView)TestGame.Opened<MenuViewProxy>(UI_SkinID.UI_Menu).mView;
+                CgRoleNameChange sent = (CgRoleNameChange)server.Received.First(m => m.Id == (int)CommandDefine.CGRoleNameChange).Message;
+                Assert.Equal("Bob", sent.name);
+                Assert.Equal(1, sent.sex);
+                Assert.Equal("Bob", Singleton<PlayerInfoManager>.Instance.Name);
+                Assert.False(Singleton<PlayerInfoManager>.Instance.IsNew);
+                Assert.True(TestGame.RunUntil(() => menu.NameLab.text == "Bob"));
+            }
         }
     }
 }
