@@ -1,4 +1,6 @@
+using System.Linq;
 using FrameBase;
+using GameServer;
 using Protocol;
 using UnityEngine;
 using Xunit;
@@ -19,81 +21,82 @@ namespace GameTests
             return (PlayerInfoNewView)TestGame.Opened<PlayerInfoNewProxy>(UI_SkinID.UI_PlayerInfo).mView;
         }
 
-        // The profile shows the role info the server sends back and its flower senders (first ones ranked, empty rows
-        // hidden); a new signature is kept once the server accepts it and put back when refused.
+        // The profile asks the server for the role and shows what comes back, and its flower senders (the first ones
+        // ranked, empty rows hidden); a new signature is sent and kept once the server accepts it (the next profile
+        // shows it), put back when refused.
         [Fact]
         public void ProfileShowsTheRoleItGotAndKeepsAnAcceptedSignature()
         {
-            MenuView menu = TestGame.EnterMenu();
-            PlayerInfoNewView profile = OpenOwnProfile(menu);
-            Assert.True(profile._ChangeHeadBtn.activeSelf);
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "finn");
+                PlayerInfoNewView profile = OpenOwnProfile(menu);
+                Assert.True(TestGame.RunUntil(() => profile._IDlab.text == "finn"));
+                Assert.Equal("finn", profile._NameLab.text);
+                Assert.Equal("Lv1", profile._LevelLab.text);
+                Assert.Equal("face_1001", profile._HeadSpr.spriteName);
+                Assert.True(profile._ChangeHeadBtn.activeSelf);
+                profile._Sign.value = "new words";
+                profile._Sign.Submit();
+                Assert.True(TestGame.RunUntil(() => Singleton<PlayerInfoManager>.Instance.Sign == "new words"));
+                Assert.Equal("new words", ((CgSignChange)server.Received.Last(m => m.Id == (int)CommandDefine.CGSignChange).Message).Sign);
+                // (The server answered the flower rank request before the signature, so this comes after its answer.)
+                GcFriendSendFlowerRank senders = new GcFriendSendFlowerRank();
+                senders.info.Add(new PsFriendFlowerInfo { roleName = "Ann", count = 20, face = string.Empty });
+                senders.info.Add(new PsFriendFlowerInfo { roleName = "Ben", count = 10, face = string.Empty });
+                server.Push(1304, senders);
+                Assert.True(TestGame.RunUntil(() => profile._item1.activeSelf));
+                Assert.False(profile._item2.activeSelf);
+                Assert.Equal("Ann", profile._item0.transform.Find("_name").GetComponent<UILabel>().text);
+                Assert.Equal("ph_yin", profile._item1.transform.Find("_rankSpr").GetComponent<UISprite>().spriteName);
 
-            PsRoleInfo role = TestGame.Role("r1", "Me");
-            role.face = "1002,2001";
-            role.signature = "hello";
-            role.level = 7;
-            role.sex = 1;
-            role.detail.fans = 12;
-            role.detail.flowers = 30;
-            TestGame.Reply(1006, new GcRoleInfo { roleInfo = role });
-            Assert.Equal("Me", profile._NameLab.text);
-            Assert.Equal("Lv7", profile._LevelLab.text);
-            Assert.Equal("hello", profile._Sign.value);
-            Assert.Equal("12", profile._FenSiLab.text);
-            Assert.Equal("face_1002", profile._HeadSpr.spriteName);
-            Assert.Equal(TextData.BoySpr, profile._SexSpr.spriteName);
-            Assert.Equal(7, Singleton<PlayerInfoManager>.Instance.Level);
+                profile._Sign.value = "bad words";
+                server.Push(1016, new GcSignChange { errorCode = 6 });
+                Assert.True(TestGame.RunUntil(() => profile._Sign.value == "new words"));
+                Assert.Equal(TextData.PlayerinfoSignfail, Tip());
 
-            GcFriendSendFlowerRank senders = new GcFriendSendFlowerRank();
-            senders.info.Add(new PsFriendFlowerInfo { roleName = "Ann", count = 20, face = string.Empty });
-            senders.info.Add(new PsFriendFlowerInfo { roleName = "Ben", count = 10, face = string.Empty });
-            TestGame.Reply(1304, senders);
-            Assert.True(profile._item1.activeSelf);
-            Assert.False(profile._item2.activeSelf);
-            Assert.Equal("Ann", profile._item0.transform.Find("_name").GetComponent<UILabel>().text);
-            Assert.Equal("ph_yin", profile._item1.transform.Find("_rankSpr").GetComponent<UISprite>().spriteName);
-
-            profile._Sign.value = "new words";
-            profile._Sign.Submit();
-            TestGame.Reply(1016, new GcSignChange { errorCode = 5 });
-            Assert.Equal("new words", Singleton<PlayerInfoManager>.Instance.Sign);
-            profile._Sign.value = "bad words";
-            profile._Sign.Submit();
-            TestGame.Reply(1016, new GcSignChange { errorCode = 6 });
-            Assert.Equal("new words", profile._Sign.value);
-            Assert.Equal(TextData.PlayerinfoSignfail, Tip());
+                TestGame.Click(profile._ExitBtn);
+                profile._Sign.value = string.Empty;
+                OpenOwnProfile(menu);
+                Assert.True(TestGame.RunUntil(() => profile._Sign.value == "new words"));
+            }
         }
 
         // The avatar panel lists the owned faces before the locked ones and offers the change only for an owned one;
-        // once the server confirms, the new face is the player's and shows on the profile and the menu.
+        // the chosen face is sent, and once the server confirms it is the player's and shows on the profile and the menu.
         [Fact]
         public void AvatarChangeShowsOnTheProfileAndTheMenu()
         {
-            MenuView menu = TestGame.EnterMenu();
-            Singleton<PlayerInfoManager>.Instance.Face = "1001,2001";
-            TestGame.Reply((int)MsgIdDefine.GcFaceId, new GcFaceId { facelist = "1001,1002,2001" });
-            PlayerInfoNewView profile = OpenOwnProfile(menu);
-            TestGame.Click(profile._ChangeHeadBtn);
-            ChangeHeadView panel = (ChangeHeadView)TestGame.Opened<ChangeHeadProxy>(UI_SkinID.UI_ChangeFace).mView;
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "gus");
+                server.Push((int)MsgIdDefine.GcFaceId, new GcFaceId { facelist = "1001,1002,2001" });
+                Assert.True(TestGame.RunUntil(() => GlobalMessageHandler.FaceID == "1001,1002,2001"));
+                PlayerInfoNewView profile = OpenOwnProfile(menu);
+                TestGame.Click(profile._ChangeHeadBtn);
+                ChangeHeadView panel = (ChangeHeadView)TestGame.Opened<ChangeHeadProxy>(UI_SkinID.UI_ChangeFace).mView;
 
-            Assert.Equal("face_1003", panel._item2.transform.Find("_spr").GetComponent<UISprite>().spriteName);
-            Assert.False(panel._item3.activeSelf);
-            TestGame.Click(panel._item2.transform.Find("_spr").gameObject);
-            Assert.False(panel._clickChange.activeSelf);
-            TestGame.Click(panel._item1.transform.Find("_spr").gameObject);
-            Assert.True(panel._clickChange.activeSelf);
+                Assert.Equal("face_1003", panel._item2.transform.Find("_spr").GetComponent<UISprite>().spriteName);
+                Assert.False(panel._item3.activeSelf);
+                TestGame.Click(panel._item2.transform.Find("_spr").gameObject);
+                Assert.False(panel._clickChange.activeSelf);
+                TestGame.Click(panel._item1.transform.Find("_spr").gameObject);
+                Assert.True(panel._clickChange.activeSelf);
 
-            TestGame.Click(panel._clickChange);
-            TestGame.Reply(1008, new GcRoleNameChange { errorCode = 1, name = "Me", face = "1002,2001", sex = 0 });
-            Assert.Equal("1002,2001", Singleton<PlayerInfoManager>.Instance.Face);
-            Assert.False(panel._clickChange.activeSelf);
-            Assert.True(panel._item1.transform.Find("_use").gameObject.activeSelf);
+                TestGame.Click(panel._clickChange);
+                Assert.True(TestGame.RunUntil(() => Singleton<PlayerInfoManager>.Instance.Face == "1002,2001"));
+                Assert.Equal("1002,2001", ((CgRoleNameChange)server.Received.Last(m => m.Id == (int)CommandDefine.CGRoleNameChange).Message).face);
+                Assert.False(panel._clickChange.activeSelf);
+                Assert.True(panel._item1.transform.Find("_use").gameObject.activeSelf);
 
-            TestGame.Click(panel._frame.gameObject);
-            Assert.Equal("frame_2001", panel._item0.transform.Find("_spr").GetComponent<UISprite>().spriteName);
-            TestGame.Click(panel._exit);
-            Assert.Equal("face_1002", profile._HeadSpr.spriteName);
-            Assert.Equal("face_1002", menu.PlayerInfoBtn.spriteName);
+                TestGame.Click(panel._frame.gameObject);
+                Assert.Equal("frame_2001", panel._item0.transform.Find("_spr").GetComponent<UISprite>().spriteName);
+                TestGame.Click(panel._exit);
+                Assert.Equal("face_1002", profile._HeadSpr.spriteName);
+                Assert.Equal("face_1002", menu.PlayerInfoBtn.spriteName);
+            }
         }
 
         // A click on another player's row of a rank opens his card with what the search found, the card leads to
@@ -133,34 +136,47 @@ namespace GameTests
             Assert.Equal(TextData.NotFoundPlayer, Tip());
         }
 
-        // Flowers are sent from a player's card: the price counts only the flowers not already in the bag, a player
-        // short of diamonds is told so and nothing is sent, and the server's answer thanks the sender.
+        // Flowers are sent from a followed player's card: the price counts only the flowers not already in the bag, a
+        // player short of diamonds is told so and nothing is sent; the gift is sent and the server's answer thanks him.
         [Fact]
         public void FlowersAreSentToAPlayer()
         {
-            MenuView menu = TestGame.EnterMenu();
-            GlobalBagManager.BagOther.Clear();
-            GlobalBagManager.BagOther.Add(new PsGoodsInfo { id = "g1", goodsId = "206003", goodsCount = 4 });
-            EveryInfoPanelProxy.Instance.SetData("p1");
-            TestGame.Reply(1575, new GcFriendSearch { errorCode = 1, info = TestGame.Role("p1", "Ann") });
-            EveryInfoPanelView card = (EveryInfoPanelView)EveryInfoPanelProxy.Instance.mView;
-            TestGame.Click(card._sendFlowerBtn);
-            SendFlowerView flowers = (SendFlowerView)SendFlowerProxy.Instnace.mView;
-            Assert.True(flowers.IsOpen());
-            Assert.Equal("Ann", flowers._NameLab.text);
-            Assert.Equal("4", flowers._flowerhaveLab3.text);
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "hal");
+                GlobalBagManager.BagOther.Clear();
+                GlobalBagManager.BagOther.Add(new PsGoodsInfo { id = "g1", goodsId = "206003", goodsCount = 4 });
+                TestGame.Click(menu.FriendsBtn);
+                SocialView social = (SocialView)TestGame.Opened<SocialProxy>(UI_SkinID.UI_SocialPanel).mView;
+                TestGame.Click(social.GuanZhuBtn.gameObject);
+                GcFriendMyFocus focus = new GcFriendMyFocus();
+                focus.focuses.Add(new PsFriendInfo { roleId = "p1", userId = "up1", name = "Ann", face = string.Empty });
+                server.Push(1582, focus);
+                Transform row = social.GuanZhu.transform.Find("_scrollview/_wrap/_item0");
+                Assert.True(TestGame.RunUntil(() => row.gameObject.activeSelf));
+                TestGame.Click(row.gameObject);
+                TestGame.Click(social.Info.transform.Find("_flower").gameObject);
+                SendFlowerView flowers = (SendFlowerView)SendFlowerProxy.Instnace.mView;
+                Assert.True(flowers.IsOpen());
+                Assert.Equal("Ann", flowers._NameLab.text);
+                Assert.Equal("4", flowers._flowerhaveLab3.text);
 
-            TestGame.Click(flowers._flower3);
-            TestGame.Click(flowers._flowerNumber2);
-            Assert.Equal("100", flowers._MoneyLab.text);
+                TestGame.Click(flowers._flower3);
+                TestGame.Click(flowers._flowerNumber2);
+                Assert.Equal("100", flowers._MoneyLab.text);
 
-            Singleton<PlayerInfoManager>.Instance.Diamond = 99;
-            TestGame.Click(flowers._GiveBtn);
-            Assert.Equal("点券不足", Tip());
-            Singleton<PlayerInfoManager>.Instance.Diamond = 100;
-            TestGame.Click(flowers._GiveBtn);
-            TestGame.Reply(1580, new GcFriendSendGift());
-            Assert.Equal(TextData.GiveFlowerSuccess, Tip());
+                Singleton<PlayerInfoManager>.Instance.Diamond = 99;
+                TestGame.Click(flowers._GiveBtn);
+                Assert.Equal("点券不足", Tip());
+                Singleton<PlayerInfoManager>.Instance.Diamond = 100;
+                TestGame.Click(flowers._GiveBtn);
+                Assert.True(TestGame.RunUntil(() => Tip() == TextData.GiveFlowerSuccess));
+                CgFriendSendGift gift = (CgFriendSendGift)server.Received.Single(m => m.Id == (int)CommandDefine.CGFriendSendGift).Message;
+                Assert.Equal("p1", gift.receiverRoleId);
+                Assert.Equal("3", gift.giftMetaId);
+                Assert.Equal(9, gift.count);
+            }
         }
     }
 }
