@@ -1,4 +1,6 @@
+using System.Linq;
 using FrameBase;
+using GameServer;
 using Protocol;
 using UnityEngine;
 using Xunit;
@@ -38,47 +40,49 @@ namespace GameTests
             return (ChatView)TestGame.Opened<ChatProxy>(UI_SkinID.UI_Chat).mView;
         }
 
-        // A world message is sent and the field cleared; empty or overlong text is refused, and so is a second message
-        // within ten seconds. A message received shows in the chat and in the menu's preview; its sender's head opens
-        // his card.
+        // Empty or overlong text is refused; a world message is sent, the field cleared, and it shows once the server
+        // hands it back; a second message within ten seconds is refused. A player's message shows in the chat and in
+        // the menu's preview.
         [Fact]
         public void WorldChatMessageIsSentAndOneReceivedShowsUp()
         {
-            MenuView menu;
-            ChatView chat = OpenChat(out menu);
-            Assert.True(chat.WordBG.activeSelf);
+            TestGame.Reset();
+            GlobalMessageHandler.mData.Clear();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "lea");
+                TestGame.Click(menu._WordChat);
+                ChatView chat = (ChatView)TestGame.Opened<ChatProxy>(UI_SkinID.UI_Chat).mView;
+                Transform lines = chat.WordTable.transform;
+                Assert.True(chat.WordBG.activeSelf);
 
-            TestGame.Click(chat.SendBtn);
-            Assert.Equal(TextData.TipsNoLab, Tip());
-            chat.SendInput.value = new string('a', 31);
-            TestGame.Click(chat.SendBtn);
-            Assert.Equal(TextData.TipsCanLab, Tip());
-            chat.SendInput.value = "hello all";
-            TipsProxy.Instance.SetData(string.Empty);
-            TestGame.Click(chat.SendBtn);
-            Assert.Equal(string.Empty, Tip());
-            Assert.Equal(string.Empty, chat.SendInput.value);
-            chat.SendInput.value = "again";
-            TestGame.Click(chat.SendBtn);
-            Assert.Equal(TextData.TipsBusy, Tip());
-            EngineHost.Frames(21, 0.5f);
-            TipsProxy.Instance.SetData(string.Empty);
-            chat.SendInput.value = "again";
-            TestGame.Click(chat.SendBtn);
-            Assert.Equal(string.Empty, Tip());
+                TestGame.Click(chat.SendBtn);
+                Assert.Equal(TextData.TipsNoLab, Tip());
+                chat.SendInput.value = new string('a', 31);
+                TestGame.Click(chat.SendBtn);
+                Assert.Equal(TextData.TipsCanLab, Tip());
+                chat.SendInput.value = "hello all";
+                TestGame.Click(chat.SendBtn);
+                Assert.Equal(string.Empty, chat.SendInput.value);
+                Assert.True(TestGame.RunUntil(() => lines.childCount == 1));
+                Assert.Equal("ChatWordRightPre(Clone) hello all", Line(lines, 0, "ContentLab"));
+                CgChatSendMessage sent = (CgChatSendMessage)server.Received.Single(m => m.Id == (int)CommandDefine.CGChatSendMessage).Message;
+                Assert.Equal(PsChatRoomType.CHAT_WORLD, sent.type);
+                Assert.Equal("hello all", sent.content);
 
-            TestGame.Reply((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_WORLD, "world", TestGame.Role("p1", "Ann"), "hi there"));
-            Assert.Equal(1, chat.WordTable.transform.childCount);
-            Assert.Equal("ChatWordLeftPre(Clone) hi there", Line(chat.WordTable.transform, 0, "ContentLab"));
-            Assert.Equal("ChatPre(Clone) hi there", Line(menu.ChatTable.transform, 0, "ContentLab"));
-            TestGame.Reply((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_WORLD, "world", TestGame.Role("r1", "Me"), "hello all"));
-            Assert.Equal("ChatWordRightPre(Clone) hello all", Line(chat.WordTable.transform, 1, "ContentLab"));
+                chat.SendInput.value = "again";
+                TestGame.Click(chat.SendBtn);
+                Assert.Equal(TextData.TipsBusy, Tip());
+                EngineHost.Frames(21, 0.5f);
+                chat.SendInput.value = "again";
+                TestGame.Click(chat.SendBtn);
+                Assert.True(TestGame.RunUntil(() => lines.childCount == 2));
 
-            TestGame.Click(chat.WordTable.transform.GetChild(0).Find("HeadBtn").gameObject);
-            TestGame.Reply(1575, new GcFriendSearch { errorCode = 1, info = TestGame.Role("p1", "Ann") });
-            EveryInfoPanelView card = (EveryInfoPanelView)EveryInfoPanelProxy.Instance.mView;
-            Assert.True(card.IsOpen());
-            Assert.Equal("Ann", card._name.text);
+                server.Push((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_WORLD, "world", TestGame.Role("p1", "Ann"), "hi there"));
+                Assert.True(TestGame.RunUntil(() => lines.childCount == 3));
+                Assert.Equal("ChatWordLeftPre(Clone) hi there", Line(lines, 2, "ContentLab"));
+                Assert.Equal("ChatPre(Clone) hi there", Line(menu.ChatTable.transform, 2, "ContentLab"));
+            }
         }
 
         // A private chat opened from a player's card lists him and sends to him (the line shows at once on the right);

@@ -1,4 +1,6 @@
+using System.Linq;
 using FrameBase;
+using GameServer;
 using Protocol;
 using UnityEngine;
 using Xunit;
@@ -18,65 +20,67 @@ namespace GameTests
             return ((TipsView)TipsProxy.Instance.mView)._text.text;
         }
 
-        private static SocialView OpenFriends()
-        {
-            MenuView menu = TestGame.EnterMenu();
-            TestGame.Click(menu.FriendsBtn);
-            return (SocialView)TestGame.Opened<SocialProxy>(UI_SkinID.UI_SocialPanel).mView;
-        }
-
         // The followed list shows the players the server sends, mutual ones marked and online ones first; unfollowing
-        // one from his card takes him off once the server agrees; a fan is followed from his card; the blacklist is empty.
+        // one from his card is sent and takes him off once the server agrees; following a fan from his card is sent and
+        // the server's yes is told; the blacklist is empty.
         [Fact]
         public void FriendsAreFollowedUnfollowedAndListed()
         {
-            SocialView social = OpenFriends();
-            Transform followed = social.GuanZhu.transform.Find("_scrollview/_wrap");
-            Transform card = social.Info.transform;
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "jay");
+                TestGame.Click(menu.FriendsBtn);
+                SocialView social = (SocialView)TestGame.Opened<SocialProxy>(UI_SkinID.UI_SocialPanel).mView;
+                Transform followed = social.GuanZhu.transform.Find("_scrollview/_wrap");
+                Transform card = social.Info.transform;
 
-            TestGame.Click(social.GuanZhuBtn.gameObject);
-            GcFriendMyFocus focus = new GcFriendMyFocus();
-            focus.focuses.Add(Friend("p1", "Ann", PsFriendRelationType.FRD_RELATION_UNKNOW));
-            focus.focuses.Add(Friend("p2", "Cid", PsFriendRelationType.FRD_RELATION_MUTUAL));
-            TestGame.Reply(1582, focus);
-            Assert.Equal("Ann", followed.Find("_item0/_name").GetComponent<UILabel>().text);
-            Assert.False(followed.Find("_item0/_relation").gameObject.activeSelf);
-            Assert.True(followed.Find("_item1/_relation").gameObject.activeSelf);
-            Assert.False(followed.Find("_item2").gameObject.activeSelf);
+                TestGame.Click(social.GuanZhuBtn.gameObject);
+                GcFriendMyFocus focus = new GcFriendMyFocus();
+                focus.focuses.Add(Friend("p1", "Ann", PsFriendRelationType.FRD_RELATION_UNKNOW));
+                focus.focuses.Add(Friend("p2", "Cid", PsFriendRelationType.FRD_RELATION_MUTUAL));
+                server.Push(1582, focus);
+                Assert.True(TestGame.RunUntil(() => followed.Find("_item1").gameObject.activeSelf));
+                Assert.Equal("Ann", followed.Find("_item0/_name").GetComponent<UILabel>().text);
+                Assert.False(followed.Find("_item0/_relation").gameObject.activeSelf);
+                Assert.True(followed.Find("_item1/_relation").gameObject.activeSelf);
+                Assert.False(followed.Find("_item2").gameObject.activeSelf);
 
-            GcUserState state = new GcUserState();
-            state.userStageList.Add(new PsUserStage { userId = "p2", userStage = -1 });
-            TestGame.Reply(1063, state);
-            Assert.Equal("Cid", followed.Find("_item0/_name").GetComponent<UILabel>().text);
-            Assert.Equal(TextData.OnLine, followed.Find("_item0/_state").GetComponent<UILabel>().text);
+                GcUserState state = new GcUserState();
+                state.userStageList.Add(new PsUserStage { userId = "p2", userStage = -1 });
+                server.Push(1063, state);
+                Assert.True(TestGame.RunUntil(() => followed.Find("_item0/_name").GetComponent<UILabel>().text == "Cid"));
+                Assert.Equal(TextData.OnLine, followed.Find("_item0/_state").GetComponent<UILabel>().text);
 
-            TestGame.Click(followed.Find("_item1").gameObject);
-            Assert.True(card.gameObject.activeSelf);
-            Assert.Equal("Ann", card.Find("_name").GetComponent<UILabel>().text);
-            TestGame.Click(card.Find("_recordbtn").gameObject);
-            TestGame.Click(card.Find("_cancelgzBtn").gameObject);
-            Assert.False(card.gameObject.activeSelf);
-            TestGame.Reply(1564, new GcFriendDelete { errorCode = 1 });
-            Assert.Equal("Cid", followed.Find("_item0/_name").GetComponent<UILabel>().text);
-            Assert.False(followed.Find("_item1").gameObject.activeSelf);
+                TestGame.Click(followed.Find("_item1").gameObject);
+                Assert.True(card.gameObject.activeSelf);
+                Assert.Equal("Ann", card.Find("_name").GetComponent<UILabel>().text);
+                TestGame.Click(card.Find("_recordbtn").gameObject);
+                TestGame.Click(card.Find("_cancelgzBtn").gameObject);
+                Assert.False(card.gameObject.activeSelf);
+                Assert.True(TestGame.RunUntil(() => !followed.Find("_item1").gameObject.activeSelf));
+                Assert.Equal("Cid", followed.Find("_item0/_name").GetComponent<UILabel>().text);
+                Assert.Equal("p1", ((CgFriendDelete)server.Received.Single(m => m.Id == (int)CommandDefine.CGFriendDelete).Message).friendId);
 
-            TestGame.Click(social.FenSiBtn.gameObject);
-            GcFriendList fans = new GcFriendList();
-            fans.friends.Add(Friend("p3", "Dee", PsFriendRelationType.FRD_RELATION_UNKNOW));
-            TestGame.Reply(1570, fans);
-            Transform fan = social.FenSi.transform.Find("_fensiSv/_wrap/_item0");
-            Assert.Equal("Dee", fan.Find("_name").GetComponent<UILabel>().text);
-            TestGame.Click(fan.gameObject);
-            Assert.Equal(TextData.Guanzhu, card.Find("_gzLab").GetComponent<UILabel>().text);
-            TestGame.Click(card.Find("_gzbtn").gameObject);
-            Assert.Equal(TextData.HaveGuanzhi, card.Find("_gzLab").GetComponent<UILabel>().text);
-            TestGame.Reply(1562, new GcFriendAdd { errorCode = 1 });
-            Assert.Equal(TextData.OneKeyGZ, Tip());
+                TestGame.Click(social.FenSiBtn.gameObject);
+                GcFriendList fans = new GcFriendList();
+                fans.friends.Add(Friend("p3", "Dee", PsFriendRelationType.FRD_RELATION_UNKNOW));
+                server.Push(1570, fans);
+                Transform fan = social.FenSi.transform.Find("_fensiSv/_wrap/_item0");
+                Assert.True(TestGame.RunUntil(() => fan.gameObject.activeSelf));
+                Assert.Equal("Dee", fan.Find("_name").GetComponent<UILabel>().text);
+                TestGame.Click(fan.gameObject);
+                Assert.Equal(TextData.Guanzhu, card.Find("_gzLab").GetComponent<UILabel>().text);
+                TestGame.Click(card.Find("_gzbtn").gameObject);
+                Assert.Equal(TextData.HaveGuanzhi, card.Find("_gzLab").GetComponent<UILabel>().text);
+                Assert.True(TestGame.RunUntil(() => Tip() == TextData.OneKeyGZ));
+                Assert.Equal(new[] { "p3" }, ((CgFriendAdd)server.Received.Single(m => m.Id == (int)CommandDefine.CGFriendAdd).Message).friendId);
 
-            TestGame.Click(social.BlackListBtn.gameObject);
-            Assert.True(social.BlackList.activeSelf);
-            Assert.False(social.GuanZhu.activeSelf);
-            Assert.False(social.BlackList.transform.Find("_scrollView/_grid/_item0").gameObject.activeSelf);
+                TestGame.Click(social.BlackListBtn.gameObject);
+                Assert.True(social.BlackList.activeSelf);
+                Assert.False(social.GuanZhu.activeSelf);
+                Assert.False(social.BlackList.transform.Find("_scrollView/_grid/_item0").gameObject.activeSelf);
+            }
         }
 
         // Recommended players fill their rows and one's card follows him; a search by id shows the player found and
@@ -84,7 +88,9 @@ namespace GameTests
         [Fact]
         public void FriendsAreFoundByIdAndRecommended()
         {
-            SocialView social = OpenFriends();
+            MenuView menu = TestGame.EnterMenu();
+            TestGame.Click(menu.FriendsBtn);
+            SocialView social = (SocialView)TestGame.Opened<SocialProxy>(UI_SkinID.UI_SocialPanel).mView;
             GcFriendSuggestList suggested = new GcFriendSuggestList();
             suggested.suggestInfo.Add(TestGame.Role("p1", "Ann"));
             suggested.cardLevel.Add(0);
