@@ -42,14 +42,13 @@ namespace GameTests
             };
         }
 
-        // Destroys every object, closes the connections and forgets every Singleton<T> the game made and every screen
-        // proxy kept in its class's static field (the game reads some of them each frame, MenuViewProxy.Instance).
+        // Destroys every object, closes the connections and forgets every Singleton<T> the game made, and every
+        // instance a class keeps of itself in a static field (the screens' Instance, CommunicationCenter's).
         public static void Reset()
         {
             CommunicationCenter.Instance.CloseAllConnection();
             EngineHost.Reset();
             Errors.Clear();
-            typeof(CommunicationCenter).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             foreach (Type type in typeof(GameManager).Assembly.GetTypes())
             {
                 Type baseType = type.BaseType;
@@ -57,14 +56,15 @@ namespace GameTests
                 {
                     baseType.GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 }
-                if (typeof(BaseViewProxy).IsAssignableFrom(type))
+                if (type.IsGenericTypeDefinition || (type != typeof(CommunicationCenter) && !typeof(BaseViewProxy).IsAssignableFrom(type)))
                 {
-                    foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Static))
+                    continue;
+                }
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
+                {
+                    if (field.FieldType == type && !field.IsLiteral && !field.IsInitOnly)
                     {
-                        if (field.FieldType == type)
-                        {
-                            field.SetValue(null, null);
-                        }
+                        field.SetValue(null, null);
                     }
                 }
             }
