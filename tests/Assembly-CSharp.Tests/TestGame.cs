@@ -41,6 +41,52 @@ namespace GameTests
             return boot;
         }
 
+        // The state the main menu is in after login, without a server: the config tables loaded (as the version check ends),
+        // the login's global handlers registered (as LoginViewProxy does on its first connect) and the popups
+        // MenuViewProxy.OnInit opens (not-enough dialog, goods popup, dress popup) waiting hidden.
+        public static void InMenu()
+        {
+            Boot();
+            Singleton<JsonManager>.Instance.InitJsonData();
+            new GlobalMessageHandler().RegistMessageHandler();
+            new GlobalBagManager().RegistMessageHandler();
+            new GlobalInfoManager().RegistMessageHandler();
+            UIManager ui = SingletonExtendMono<UIManager>.Instance;
+            ui.ShowPopUI<PopNotProxy>(UI_SkinID.UI_PopNot);
+            ui.ShowPopUI<PayPopPanelProxy>(UI_SkinID.UI_PopGetGoods);
+            ui.ShowPopUI<PopShopProxy>(UI_SkinID.UI_PopShop);
+            RunUntil(() => PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null);
+        }
+
+        // Opens a screen through UIManager as the menu's button does and runs frames until its prefab is loaded.
+        public static T Show<T>(UI_SkinID id, bool popup = false) where T : BaseViewProxy, new()
+        {
+            UIManager ui = SingletonExtendMono<UIManager>.Instance;
+            if (popup)
+            {
+                ui.ShowPopUI<T>(id);
+            }
+            else
+            {
+                ui.ShowUI<T>(id);
+            }
+            Assert.True(RunUntil(() => ui.GetUI(id) != null && ui.GetUI(id).m_ViewBaseProxy != null), id + " did not open");
+            return (T)ui.GetUI(id).m_ViewBaseProxy;
+        }
+
+        // A server message taking the way a reply takes: queued at CommunicationCenter and dispatched in the next frame.
+        public static void Reply(int id, object message)
+        {
+            CommunicationCenter.Instance.AddMsg(new MessageObject { CmdID = id, Obj = message });
+            EngineHost.Frame();
+        }
+
+        // A click on a bound object: its UIEventListener's onClick, as NGUI calls it.
+        public static void Click(GameObject go)
+        {
+            UIEventListener.Get(go).onClick(go);
+        }
+
         // Runs frames until done() holds or the time is up (servers answer on other threads).
         public static bool RunUntil(Func<bool> done, int timeoutMs = 5000)
         {
