@@ -1,6 +1,7 @@
 // Shared by the tests: the game booted on the engine stand-in as host/ boots it, frames run until something happens,
 // and a clean world between tests (engine scene, plain singletons, connections). Tests run one at a time.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
@@ -85,6 +86,21 @@ namespace GameTests
         public static void Click(GameObject go)
         {
             UIEventListener.Get(go).onClick(go);
+        }
+
+        // What the goods popup (PayPopPanelProxy) shows once its items have come in: the text of each shown item.
+        public static List<string> PopupGoods()
+        {
+            EngineHost.Frames(45);
+            List<string> shown = new List<string>();
+            foreach (UILabel label in PayPopPanelProxy.Instance.mView.gameObject.GetComponentsInChildren<UILabel>())
+            {
+                if (label.name == "_desLab" && label.gameObject.activeInHierarchy)
+                {
+                    shown.Add(label.text);
+                }
+            }
+            return shown;
         }
 
         // Runs frames until done() holds or the time is up (servers answer on other threads).
