@@ -48,6 +48,7 @@ namespace GameTests
         public static void InMenu()
         {
             Boot();
+            ForgetScreens();
             Singleton<JsonManager>.Instance.InitJsonData();
             new GlobalMessageHandler().RegistMessageHandler();
             new GlobalBagManager().RegistMessageHandler();
@@ -57,6 +58,25 @@ namespace GameTests
             ui.ShowPopUI<PayPopPanelProxy>(UI_SkinID.UI_PopGetGoods);
             ui.ShowPopUI<PopShopProxy>(UI_SkinID.UI_PopShop);
             RunUntil(() => PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null);
+        }
+
+        // A fresh process has no screen yet: clears the static instances the proxies keep of themselves.
+        private static void ForgetScreens()
+        {
+            foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+            {
+                if (!typeof(BaseViewProxy).IsAssignableFrom(type))
+                {
+                    continue;
+                }
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
+                {
+                    if (field.FieldType == type && !field.IsInitOnly)
+                    {
+                        field.SetValue(null, null);
+                    }
+                }
+            }
         }
 
         // Opens a screen through UIManager as the menu's button does and runs frames until its prefab is loaded.
