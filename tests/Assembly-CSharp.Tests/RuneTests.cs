@@ -1,0 +1,152 @@
+using System.Collections.Generic;
+using FrameBase;
+using Protocol;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests
+{
+    public class RuneTests
+    {
+        // Rune page 0 with slots 1..8 open and empty (slot 9 locked), pages 1 and 2 not opened.
+        private const string OnePage = "{\"0\":{\"name\":\"\",\"data\":{\"1\":\"\",\"2\":\"\",\"3\":\"\",\"4\":\"\",\"5\":\"\",\"6\":\"\",\"7\":\"\",\"8\":\"\"}}}";
+
+        // The rune screen as the menu opens it, with the bag's runes (1402) and dresses and rune pages (1404).
+        private static RuneProxy OpenRunes(params string[] runes)
+        {
+            TestGame.InMenu();
+            GcBagList bag = new GcBagList();
+            for (int i = 0; i < runes.Length; i += 2)
+            {
+                bag.goods.Add(new PsGoodsInfo { id = runes[i], goodsId = runes[i + 1], goodsCount = 1 });
+            }
+            TestGame.Reply(1402, bag);
+            TestGame.Reply(1404, new GcBagDressList { idpos = OnePage });
+            return TestGame.Show<RuneProxy>(UI_SkinID.UI_Rune);
+        }
+
+        // One draw costs 500 gold once the free draw is used: too little gold is told, the draw is sent once
+        // (a second click meanwhile is "busy"), and the drawn rune (1702) is shown by the draw popup.
+        [Fact]
+        public void ARuneIsDrawnForGoldAndShownByTheDrawPopup()
+        {
+            TestGame.InMenu();
+            GlobalMessageHandler.OneLotteryDataTime = long.MaxValue;
+            GlobalMessageHandler.TenLotteryDataTime = long.MaxValue;
+            Singleton<PlayerInfoManager>.Instance.Money = 100;
+            TestGame.Show<PopGetRuneProxy>(UI_SkinID.UI_PopGetRune, true);
+            RuneCjView draw = (RuneCjView)TestGame.Show<RuneCjProxy>(UI_SkinID.UI_LuckyCJ).mView;
+            TipsView tips = (TipsView)TipsProxy.Instance.mView;
+            Assert.Equal("500", draw._onelab.text);
+
+            TestGame.Click(draw._OneBtn);
+            Assert.Equal(TextData.NoMoney, tips._text.text);
+            Singleton<PlayerInfoManager>.Instance.Money = 600;
+            TestGame.Click(draw._OneBtn);
+            TestGame.Click(draw._OneBtn);
+            Assert.Equal(TextData.Busy, tips._text.text);
+
+            GcLotteryDraw drawn = new GcLotteryDraw();
+            drawn.normDrops.Add(new PsSimpleGoods { metaId = "402001", count = 1 });
+            TestGame.Reply(1702, drawn);
+            PopGetRuneView pop = (PopGetRuneView)PopGetRuneProxy.Instance.mView;
+            Assert.True(pop.IsOpen());
+            EngineHost.Frames(110);
+            Assert.Equal("防御符文", pop._hightrankname.text);
+            Assert.True(pop._hightrankname.gameObject.activeSelf);
+            Assert.True(pop._sureBtn.activeSelf);
+            TestGame.Click(pop._sureBtn);
+            Assert.False(pop.IsOpen());
+        }
+    
+
+        // Make tab, level-1 attack rune (made for 100 essence, broken down for 20): making needs the essence, then
+        // is sent and the made rune (1604) shows in the goods popup; breaking down the unused one (1612) takes it
+        // out of the bag and shows the essence got.
+        [Fact]
+        public void RunesAreMadeWithEssenceAndBrokenDownForEssence()
+        {
+            RuneProxy rune = OpenRunes("r1", "401001");
+            RuneView view = (RuneView)rune.mView;
+            TestGame.Click(view._makebtn);
+            Transform made = view._makebg.transform.Find("_lItem0");
+            Assert.Equal("攻击符文·1级", made.Find("_name").GetComponent<UILabel>().text);
+            Assert.Equal("1", made.Find("_num").GetComponent<UILabel>().text);
+            TestGame.Click(made.Find("_this").gameObject);
+            RuneBuyOrSellView deal = (RuneBuyOrSellView)RuneBuyOrSellProxy.Instance.mView;
+            Assert.True(deal.IsOpen());
+            Assert.Equal("100", deal._buyValue.text);
+            Assert.Equal("20", deal._sellValue.text);
+
+            Singleton<PlayerInfoManager>.Instance.Essence = 50;
+            TestGame.Click(deal._buy.gameObject);
+            Assert.Equal(TextData.RuneNoEssence, ((TipsView)TipsProxy.Instance.mView)._text.text);
+            Singleton<PlayerInfoManager>.Instance.Essence = 100;
+            TestGame.Click(deal._buy.gameObject);
+            TestGame.Reply(1604, new GcDressBuy { info = new PsDressInfo { id = "5", dressId = "501001", level = 1 } });
+            Assert.False(deal.IsOpen());
+            Assert.Equal(new List<string> { "攻击符文·1级" }, TestGame.PopupGoods());
+
+            TestGame.Click(made.Find("_this").gameObject);
+            TestGame.Click(deal._sell.gameObject);
+            GcRuneSell sold = new GcRuneSell { ret = 0 };
+            sold.id.Add("r1");
+            TestGame.Reply(1612, sold);
+            Assert.DoesNotContain(GlobalBagManager.BagRune, r => r.id == "r1");
+            Assert.Equal("0", made.Find("_num").GetComponent<UILabel>().text);
+            Assert.Equal(new List<string> { "精华X20" }, TestGame.PopupGoods());
+        }
+    
+
+        // Page 0: the attack rune goes into attack slot 1 from the slot's candidates, and the changed page is sent
+        // when the page list opens (1614 keeps it); locked slot 9 opens for 4500 gold (1616); the page is renamed
+        // from the page list (1625) and the screen shows the new name.
+        [Fact]
+        public void ARuneIsEquippedOnAPageASlotUnlockedAndThePageRenamed()
+        {
+            RuneProxy rune = OpenRunes("r1", "401001");
+            FabricationView page = (FabricationView)FabricationProxy.Instance.mView;
+            Assert.Equal("符文页1", page._RunePageName.text);
+            RunePresView slot1 = new RunePresView(page._blueitem2);
+            RunePresView slot9 = new RunePresView(page._yellowitem2);
+            Assert.False(slot1._runespr.gameObject.activeSelf);
+            Assert.True(slot9._close.gameObject.activeSelf);
+
+            TestGame.Click(slot1._bg);
+            Assert.Equal("可镶嵌符文", page._changedes.text);
+            RuneReplacePreView candidate = new RuneReplacePreView(page._chaitem0);
+            Assert.Equal("攻击符文", candidate._runename.text);
+            Assert.Equal("1", candidate._havenum.text);
+            TestGame.Click(candidate._bg);
+            Assert.True(slot1._runespr.gameObject.activeSelf);
+            Assert.Contains("r1", GlobalBagManager.DressingRuneList);
+
+            TipsView tips = (TipsView)TipsProxy.Instance.mView;
+            PopNotView pop = (PopNotView)PopNotProxy.Instance.mView;
+            Singleton<PlayerInfoManager>.Instance.Money = 1000;
+            TestGame.Click(slot9._bg);
+            Assert.Equal(TextData.NoMoney, tips._text.text);
+            Singleton<PlayerInfoManager>.Instance.Money = 5000;
+            TestGame.Click(slot9._bg);
+            Assert.Equal("是否要以4500" + TextData.Glod + "解锁符文", pop._desLab.text);
+            TestGame.Click(pop._payBtn);
+            string open = "{\"0\":{\"name\":\"\",\"data\":{\"1\":\"r1\",\"2\":\"\",\"3\":\"\",\"4\":\"\",\"5\":\"\",\"6\":\"\",\"7\":\"\",\"8\":\"\",\"9\":\"\"}}}";
+            TestGame.Reply(1614, new GcRuneDress { ret = 0, idpos = open });
+            TestGame.Reply(1616, new GcRunePos { ret = 0, idpos = open });
+            Assert.False(slot9._close.gameObject.activeSelf);
+            Assert.Equal("r1", GlobalBagManager.AllJsonRuneDic["0"].data["1"]);
+
+            TestGame.Click(page._RunePageBtn);
+            RuneSelectItemView first = new RuneSelectItemView(page._RunePageSlectPanel.transform.Find("_item0").gameObject);
+            Assert.Equal("符文页1", first._name.text);
+            first._inputName.value = "进攻的符文页";
+            first._inputName.Submit();
+            Assert.Equal(TextData.RuneSignName, tips._text.text);
+            first._inputName.value = "进攻";
+            first._inputName.Submit();
+            TestGame.Reply(1625, new GcRuneName { result = 0 });
+            Assert.Equal("进攻", first._name.text);
+            Assert.Equal("进攻", page._RunePageName.text);
+        }
+    }
+}
