@@ -29,7 +29,7 @@ namespace GameTests
             };
         }
 
-        // Destroys every object, closes the connections and forgets every Singleton<T> the game made.
+        // Destroys every object, closes the connections and forgets every Singleton<T> the game made and every screen.
         public static void Reset()
         {
             CommunicationCenter.Instance.CloseAllConnection();
@@ -44,6 +44,7 @@ namespace GameTests
                     baseType.GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 }
             }
+            ForgetScreens();
         }
 
         // The boot object of the first scene, as the engine starts it: GameManager (with ShareSDK beside it) opens the login screen.
@@ -58,21 +59,24 @@ namespace GameTests
         }
 
         // The state the main menu is in after login, without a server: the config tables loaded (as the version check ends),
-        // the login's global handlers registered (as LoginViewProxy does on its first connect) and the popups
-        // MenuViewProxy.OnInit opens (not-enough dialog, goods popup, dress popup) waiting hidden.
+        // the login's global handlers registered and its effect loader started (as LoginViewProxy does on its first
+        // connect), the bulletin and item tip MainScene opens and the popups MenuViewProxy.OnInit opens (not-enough
+        // dialog, goods popup, dress popup) waiting hidden.
         public static void InMenu()
         {
             Boot();
-            ForgetScreens();
             Singleton<JsonManager>.Instance.InitJsonData();
             new GlobalMessageHandler().RegistMessageHandler();
             new GlobalBagManager().RegistMessageHandler();
             new GlobalInfoManager().RegistMessageHandler();
+            SingletonExtendMono<ResourceManager>.Instance.StartLoadEffect();
             UIManager ui = SingletonExtendMono<UIManager>.Instance;
+            ui.ShowPopUI<BulltinNoticeProxy>(UI_SkinID.UI_BulltinNotice);
+            ui.ShowPopUI<GoodShowProxy>(UI_SkinID.UI_GoodShow);
             ui.ShowPopUI<PopNotProxy>(UI_SkinID.UI_PopNot);
             ui.ShowPopUI<PayPopPanelProxy>(UI_SkinID.UI_PopGetGoods);
             ui.ShowPopUI<PopShopProxy>(UI_SkinID.UI_PopShop);
-            RunUntil(() => PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null);
+            RunUntil(() => GoodShowProxy.Instance != null && PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null);
         }
 
         // A fresh process has no screen yet: clears the static instances the proxies keep of themselves.
