@@ -88,5 +88,143 @@ namespace GameTests
             Assert.True(done._haveget.activeSelf);
             Assert.False(done._getbtn.activeSelf);
         }
+    
+
+        // Logged in 2 days, nothing taken (GcLoginReward): a later day must wait for the earlier ones; day 1 is taken
+        // (1149), its gold shows in the goods popup and the day reads taken.
+        [Fact]
+        public void LoginDayRewardsAreTakenInOrder()
+        {
+            TestGame.InMenu();
+            TestGame.Reply((int)MsgIdDefine.GcLoginReward, new GcLoginReward { getTimes = 0, loginTimes = 2 });
+            LoginMoreDayView days = (LoginMoreDayView)TestGame.Show<LoginMoreDayProxy>(UI_SkinID.UI_LoginMordDay).mView;
+            EngineHost.Frames(5);
+
+            TestGame.Click(days._item1);
+            Assert.Equal("领取奖励", days._GetBtnLab.text);
+            TestGame.Click(days._GetBtn.gameObject);
+            Assert.Equal("请领取之前奖励", ((TipsView)TipsProxy.Instance.mView)._text.text);
+            TestGame.Click(days._item2);
+            Assert.False(days._GetBtn.gameObject.activeSelf);
+
+            TestGame.Click(days._item0);
+            TestGame.Click(days._GetBtn.gameObject);
+            TestGame.Reply(1149, new GcLoginRewardGet { result = 0 });
+            Assert.Equal(1, GlobalMessageHandler.GetTimes);
+            Assert.Equal(new List<string> { "金币X 1000" }, TestGame.PopupGoods());
+            Assert.Equal("已领取", days._GetBtnLab.text);
+        }
+    
+
+        // The open activity (GcActivityList) gets a button and its missions rows: the done one offers its reward,
+        // taken through the server (1863) and shown in the goods popup; the other shows its progress.
+        [Fact]
+        public void ActivityMissionRewardIsTaken()
+        {
+            TestGame.InMenu();
+            GlobalMessageHandler.ActivityList.Clear();
+            GlobalMessageHandler.DicActivity.Clear();
+            TestGame.Reply((int)MsgIdDefine.GcActivityList, new GcActivityList { activity = { new PsActivity { activityId = "1", endTime = 1700000000000 } } });
+            Missions(0, new PsMission { missionId = "3001", progress = 5, status = 1 }, new PsMission { missionId = "3002", progress = 1, status = 0 });
+            ActivityPanelView panel = TestGame.Show<ActivityPanelProxy>(UI_SkinID.UI_Activity).mActivityPanelView;
+            Assert.Equal("开服活动", panel._LabTitle.text);
+            Assert.Equal("开服活动", panel._btngrid.GetComponentInChildren<UILabel>().text);
+            ActivityMissonPreView done = new ActivityMissonPreView(panel._missongrid.transform.GetChild(0).gameObject);
+            ActivityMissonPreView next = new ActivityMissonPreView(panel._missongrid.transform.GetChild(1).gameObject);
+            Assert.True(done._getbtn.activeSelf);
+            Assert.Equal("活动期间登录3天(1/3)", next._des.text);
+
+            TestGame.Click(done._getbtn);
+            TestGame.Reply(1863, new GcMissionReward { rewards = { Goods("202001", 2000) } });
+            Assert.Equal(new List<string> { "金币X 2000" }, TestGame.PopupGoods());
+            TestGame.Reply((int)MsgIdDefine.GcMissionUpdate, new GcMissionUpdate { upMissions = { new PsMission { missionId = "3001", progress = 5, status = 2 } } });
+            Assert.True(done._okbtn.activeSelf);
+        }
+    
+
+        // The questionnaire asks each QuestBook question (single choice, then multiple), refuses to go on without an
+        // answer, ends with the free text, sends the answers and gives the "initDati" reward.
+        [Fact]
+        public void QuestionnaireIsAnsweredSentAndRewarded()
+        {
+            TestGame.InMenu();
+            GlobalMessageHandler.HaveQues = false;
+            QuestionView ques = (QuestionView)TestGame.Show<QuestionProxy>(UI_SkinID.UI_Question).mView;
+            Assert.Equal("你最喜欢的模式是？", ques._quesdes.text);
+            QuestionOptionPreView first = new QuestionOptionPreView(ques._item0);
+            Assert.Equal("团战", first._text.text);
+            Assert.False(ques._item4.activeSelf);
+            TestGame.Click(ques._goon);
+            Assert.Equal("您还没有选择哦", ((TipsView)TipsProxy.Instance.mView)._text.text);
+
+            TestGame.Click(first._this);
+            TestGame.Click(ques._goon);
+            Assert.Equal("你希望增加哪些内容？", ques._quesdes.text);
+            TestGame.Click(new QuestionOptionPreView(ques._item1)._this);
+            TestGame.Click(new QuestionOptionPreView(ques._item2)._this);
+            TestGame.Click(ques._goon);
+            Assert.True(ques._input.gameObject.activeSelf);
+            ques._input.value = "很好玩";
+            TestGame.Click(ques._goon);
+            Assert.Equal("感谢您的答卷", ques._quesdes.text);
+            Assert.True(GlobalMessageHandler.HaveQues);
+            Assert.True(ques._ok.activeSelf);
+
+            TestGame.Click(ques._ok);
+            Assert.False(ques.IsOpen());
+            Assert.Equal(new List<string> { "点券X 20", "金币X 1000" }, TestGame.PopupGoods());
+        }
+    
+
+        // The exchange code screen (nothing in the game opens UI_Code: opened here as the menu opens its screens)
+        // sends a typed code; the server's verdict (GcCode) is told: a used code, or the code service unreachable.
+        [Fact]
+        public void ExchangeCodeIsSentAndTheVerdictTold()
+        {
+            TestGame.InMenu();
+            ExchangeCodeView code = (ExchangeCodeView)TestGame.Show<ExchangeCodeProxy>(UI_SkinID.UI_Code).mView;
+            TipsView tips = (TipsView)TipsProxy.Instance.mView;
+            code._input.value = "SNAKE2024";
+            TestGame.Click(code._button);
+            TestGame.Reply((int)MsgIdDefine.GcCode, new GcCode { result = -1 });
+            Assert.Equal("验证码已失效或已使用", tips._text.text);
+            TestGame.Click(code._button);
+            TestGame.Reply((int)MsgIdDefine.GcCode, new GcCode { result = 0 });
+            Assert.Equal("没有连上兑换服务器", tips._text.text);
+        }
+    
+
+        // Pressing a reward's icon shows its tip (name, description, how many are owned) until released; a skin
+        // bought in the shop (1604) comes up in the won-dress popup, whose "use" puts it on (1606 marks it worn).
+        [Fact]
+        public void RewardPopupsShowAnItemTipAndAWonSkin()
+        {
+            TestGame.InMenu();
+            Singleton<PlayerInfoManager>.Instance.Diamond = 35;
+            FirstChargeView first = (FirstChargeView)TestGame.Show<FirstChargeProxy>(UI_SkinID.UI_FirstChargeInfo).mView;
+            GoodShowView tip = (GoodShowView)GoodShowProxy.Instance.mView;
+            GameObject icon = new FirstGoodsPreView(first._Item0)._icon.gameObject;
+            UIEventListener.Get(icon).onPress(icon, true);
+            Assert.True(tip.IsOpen());
+            Assert.Equal("点券", tip._name.text);
+            Assert.Equal("35", tip._Num.text);
+            UIEventListener.Get(icon).onPress(icon, false);
+            Assert.False(tip.IsOpen());
+
+            GlobalBagManager.DressList = new List<PsDressInfo>();
+            ShopProxy shop = TestGame.Show<ShopProxy>(UI_SkinID.UI_Shop);
+            TestGame.Reply(1404, new GcBagDressList());
+            TestGame.Click(shop.mShopView._BuyBtn.gameObject);
+            TestGame.Click(((PopNotView)PopNotProxy.Instance.mView)._payBtn);
+            TestGame.Reply(1604, new GcDressBuy { info = new PsDressInfo { id = "8", dressId = "101001", level = 1 } });
+            PopShopView won = (PopShopView)PopShopProxy.Instance.mView;
+            Assert.True(won.IsOpen());
+            Assert.Equal("经典蛇", won._name.text);
+            Assert.Equal(TextData.PopShopGetFirst, won._Des.text);
+            TestGame.Click(won._TwoCDBtn);
+            Assert.False(won.IsOpen());
+            TestGame.Reply(1606, new GcDressUse { changeDress = { new PsDressInfo { id = "8", dressId = "101001", level = 1, dressing = 1 } } });
+            Assert.Equal(1, GlobalBagManager.DressList.Find(d => d.id == "8").dressing);
+        }
     }
 }
