@@ -29,13 +29,13 @@ namespace GameTests
             };
         }
 
-        // Destroys every object, closes the connections and forgets every Singleton<T> the game made and every screen.
+        // Destroys every object, closes the connections and forgets every Singleton<T> the game made, and every
+        // instance a class keeps of itself in a static field (the screens' Instance, CommunicationCenter's).
         public static void Reset()
         {
             CommunicationCenter.Instance.CloseAllConnection();
             EngineHost.Reset();
             Errors.Clear();
-            typeof(CommunicationCenter).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             foreach (Type type in typeof(GameManager).Assembly.GetTypes())
             {
                 Type baseType = type.BaseType;
@@ -43,8 +43,18 @@ namespace GameTests
                 {
                     baseType.GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 }
+                if (type.IsGenericTypeDefinition || (type != typeof(CommunicationCenter) && !typeof(BaseViewProxy).IsAssignableFrom(type)))
+                {
+                    continue;
+                }
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
+                {
+                    if (field.FieldType == type && !field.IsLiteral && !field.IsInitOnly)
+                    {
+                        field.SetValue(null, null);
+                    }
+                }
             }
-            ForgetScreens();
         }
 
         // The boot object of the first scene, as the engine starts it: GameManager (with ShareSDK beside it) opens the login screen.
@@ -77,25 +87,6 @@ namespace GameTests
             ui.ShowPopUI<PayPopPanelProxy>(UI_SkinID.UI_PopGetGoods);
             ui.ShowPopUI<PopShopProxy>(UI_SkinID.UI_PopShop);
             RunUntil(() => GoodShowProxy.Instance != null && PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null);
-        }
-
-        // A fresh process has no screen yet: clears the static instances the proxies keep of themselves.
-        private static void ForgetScreens()
-        {
-            foreach (Type type in typeof(GameManager).Assembly.GetTypes())
-            {
-                if (!typeof(BaseViewProxy).IsAssignableFrom(type))
-                {
-                    continue;
-                }
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
-                {
-                    if (field.FieldType == type && !field.IsInitOnly)
-                    {
-                        field.SetValue(null, null);
-                    }
-                }
-            }
         }
 
         // Opens a screen through UIManager as the menu's button does and runs frames until its prefab is loaded.
