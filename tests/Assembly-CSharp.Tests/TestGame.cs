@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using FrameBase;
+using GameServer;
 using UnityEngine;
 using Xunit;
 
@@ -83,6 +84,38 @@ namespace GameTests
             UIManager ui = SingletonExtendMono<UIManager>.Instance;
             ui.ShowPopUI<BulltinNoticeProxy>(UI_SkinID.UI_BulltinNotice);
             ui.ShowPopUI<GoodShowProxy>(UI_SkinID.UI_GoodShow);
+            MenuPopups();
+        }
+
+        // The server stand-in on 127.0.0.1, its account service where the login screen's editor server points (port 8080),
+        // and the game logged in as the player does: the login screen's form, the room server's login sequence, and its
+        // NoviceBoot push taking the game to the main scene (which opens the bulletin and item tip); then the popups
+        // the menu opens. Dispose the server at the end.
+        public static StandInServer LogIn(string user)
+        {
+            StandInServer server = new StandInServer(8080, 0, 0);
+            server.Start();
+            GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
+            GameConfig.versionUrl = "http://127.0.0.1:" + server.HttpPort + "/api/version";
+            GameConfig.ReadlyCheckVersion = false;
+            GameConfig.openGameFirstLogin = true;
+            Boot();
+            UIManager ui = SingletonExtendMono<UIManager>.Instance;
+            Assert.True(RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Login)));
+            LoginView login = (LoginView)ui.GetUI(UI_SkinID.UI_Login).m_ViewBaseProxy.mView;
+            Assert.True(RunUntil(() => login.loginRoot.activeSelf));
+            login.userIdInput.value = user;
+            login.passInput.value = "secret1";
+            Click(login.start);
+            Assert.True(RunUntil(() => SingletonExtendMono<GameSceneManager>.Instance.GetCurScene() is MainScene && GoodShowProxy.Instance != null));
+            MenuPopups();
+            return server;
+        }
+
+        // The popups MenuViewProxy.OnInit opens, waiting hidden: the not-enough dialog, the goods popup, the dress popup.
+        private static void MenuPopups()
+        {
+            UIManager ui = SingletonExtendMono<UIManager>.Instance;
             ui.ShowPopUI<PopNotProxy>(UI_SkinID.UI_PopNot);
             ui.ShowPopUI<PayPopPanelProxy>(UI_SkinID.UI_PopGetGoods);
             ui.ShowPopUI<PopShopProxy>(UI_SkinID.UI_PopShop);
