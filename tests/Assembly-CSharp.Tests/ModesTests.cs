@@ -89,5 +89,30 @@ namespace GameTests
                 Assert.False(ui.CheckUIShow(UI_SkinID.UI_NoInviteNotice));
             }
         }
+    
+
+        // The PUBG lobby as the menu opens it for the PUBG team: joining waits for the fight assets, asks to match
+        // (CgRoomMatch, PUBG) and counts the wait; the server's fight address (1128) connects the fight socket, the
+        // role logs in there, and the loading screen opens on the way to the Pubg scene.
+        [Fact]
+        public void ThePubgLobbyJoinsAndLoadsIntoTheFight()
+        {
+            using (StandInServer server = TestGame.LogIn("ivy"))
+            {
+                FightSceneBase._FightType = PsRoomType.PUBG;
+                EatChinkenView lobby = (EatChinkenView)TestGame.Show<EatChinkenProxy>(UI_SkinID.UI_EatChicken).mView;
+                TestGame.Click(lobby._Start);
+                Assert.True(TestGame.RunUntil(() => Sent(server, (int)CommandDefine.CGRoomMatch)));
+                Assert.Equal(PsRoomType.PUBG, ((CgRoomMatch)server.Received.Last(m => m.Id == (int)CommandDefine.CGRoomMatch).Message).type);
+                Assert.True(lobby._Mating.activeSelf);
+                Assert.False(lobby._Start.activeSelf);
+
+                UIManager ui = SingletonExtendMono<UIManager>.Instance;
+                Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Loading)));
+                Assert.Equal(server.FightPort, GameConfig.fightPort);
+                Assert.True(Sent(server, (int)CommandDefine.CGRoleCreate, true));
+                Assert.True(Sent(server, (int)CommandDefine.CGRoleLogin, true));
+            }
+        }
     }
 }
