@@ -60,7 +60,6 @@ namespace GameTests
                 Assert.True(TestGame.RunUntil(() => server.Received.Any(m => m.Fight)));
             }
         }
-    
 
         // A friend's invitation (GcRoomInviteNotice) asks to join; agreeing sends the team's id (CgRoomInviteAgree) and
         // the server's yes closes the question; a refusal (the team full) is told by the invite notice.
@@ -89,7 +88,6 @@ namespace GameTests
                 Assert.False(ui.CheckUIShow(UI_SkinID.UI_NoInviteNotice));
             }
         }
-    
 
         // The PUBG lobby as the menu opens it for the PUBG team: joining waits for the fight assets, asks to match
         // (CgRoomMatch, PUBG) and counts the wait; the server's fight address (1128) connects the fight socket, the

@@ -68,7 +68,6 @@ namespace GameTests
             TestGame.Reply((int)MsgIdDefine.GcRecharge, new GcRecharge { errorCode = 2 });
             Assert.Equal(new List<string> { TextData.ChongZhiTips.Replace("{0}", "300"), TextData.ChongZhiMoreGetTips.Replace("{0}", "30") }, TestGame.PopupGoods());
         }
-    
 
         // First charge: before any recharge its button leads to the recharge screen; once recharged it takes the
         // reward (GcRechargeGet), the popup lists the "firstRecharge" setting's goods and the panel closes.

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using FrameBase;
+using GameServer;
 using Protocol;
 using UnityEngine;
 using Xunit;
@@ -61,7 +63,6 @@ namespace GameTests
             Assert.Equal(new List<string> { "金币X 500" }, TestGame.PopupGoods());
             Assert.Equal(30, GlobalMessageHandler.DayActivityData);
         }
-    
 
         // Grow-up tab, first stage: "完成3场战斗" done (status 1) offers its reward, taken through the server (1863);
         // the mission update (status 2) marks it taken; an unfinished one shows its progress.
@@ -88,7 +89,6 @@ namespace GameTests
             Assert.True(done._haveget.activeSelf);
             Assert.False(done._getbtn.activeSelf);
         }
-    
 
         // Logged in 2 days, nothing taken (GcLoginReward): a later day must wait for the earlier ones; day 1 is taken
         // (1149), its gold shows in the goods popup and the day reads taken.
@@ -114,7 +114,6 @@ namespace GameTests
             Assert.Equal(new List<string> { "金币X 1000" }, TestGame.PopupGoods());
             Assert.Equal("已领取", days._GetBtnLab.text);
         }
-    
 
         // The open activity (GcActivityList) gets a button and its missions rows: the done one offers its reward,
         // taken through the server (1863) and shown in the goods popup; the other shows its progress.
@@ -140,59 +139,63 @@ namespace GameTests
             TestGame.Reply((int)MsgIdDefine.GcMissionUpdate, new GcMissionUpdate { upMissions = { new PsMission { missionId = "3001", progress = 5, status = 2 } } });
             Assert.True(done._okbtn.activeSelf);
         }
-    
 
         // The questionnaire asks each QuestBook question (single choice, then multiple), refuses to go on without an
-        // answer, ends with the free text, sends the answers and gives the "initDati" reward.
+        // answer, ends with the free text, sends the answers (CgQuestionnaire: question number and picked options)
+        // and gives the "initDati" reward.
         [Fact]
         public void QuestionnaireIsAnsweredSentAndRewarded()
         {
-            TestGame.InMenu();
-            GlobalMessageHandler.HaveQues = false;
-            QuestionView ques = (QuestionView)TestGame.Show<QuestionProxy>(UI_SkinID.UI_Question).mView;
-            Assert.Equal("你最喜欢的模式是？", ques._quesdes.text);
-            QuestionOptionPreView first = new QuestionOptionPreView(ques._item0);
-            Assert.Equal("团战", first._text.text);
-            Assert.False(ques._item4.activeSelf);
-            TestGame.Click(ques._goon);
-            Assert.Equal("您还没有选择哦", ((TipsView)TipsProxy.Instance.mView)._text.text);
+            using (StandInServer server = TestGame.LogIn("mia"))
+            {
+                GlobalMessageHandler.HaveQues = false;
+                QuestionView ques = (QuestionView)TestGame.Show<QuestionProxy>(UI_SkinID.UI_Question).mView;
+                Assert.Equal("你最喜欢的模式是？", ques._quesdes.text);
+                QuestionOptionPreView first = new QuestionOptionPreView(ques._item0);
+                Assert.Equal("团战", first._text.text);
+                Assert.False(ques._item4.activeSelf);
+                TestGame.Click(ques._goon);
+                Assert.Equal("您还没有选择哦", ((TipsView)TipsProxy.Instance.mView)._text.text);
 
-            TestGame.Click(first._this);
-            TestGame.Click(ques._goon);
-            Assert.Equal("你希望增加哪些内容？", ques._quesdes.text);
-            TestGame.Click(new QuestionOptionPreView(ques._item1)._this);
-            TestGame.Click(new QuestionOptionPreView(ques._item2)._this);
-            TestGame.Click(ques._goon);
-            Assert.True(ques._input.gameObject.activeSelf);
-            ques._input.value = "很好玩";
-            TestGame.Click(ques._goon);
-            Assert.Equal("感谢您的答卷", ques._quesdes.text);
-            Assert.True(GlobalMessageHandler.HaveQues);
-            Assert.True(ques._ok.activeSelf);
+                TestGame.Click(first._this);
+                TestGame.Click(ques._goon);
+                Assert.Equal("你希望增加哪些内容？", ques._quesdes.text);
+                TestGame.Click(new QuestionOptionPreView(ques._item1)._this);
+                TestGame.Click(new QuestionOptionPreView(ques._item2)._this);
+                TestGame.Click(ques._goon);
+                Assert.True(ques._input.gameObject.activeSelf);
+                ques._input.value = "很好玩";
+                TestGame.Click(ques._goon);
+                Assert.Equal("感谢您的答卷", ques._quesdes.text);
+                Assert.True(TestGame.RunUntil(() => server.Received.Any(m => m.Id == (int)CommandDefine.CGQuestionnaire)));
+                Assert.Equal("10,212,3很好玩", ((CgQuestionnaire)server.Received.Last(m => m.Id == (int)CommandDefine.CGQuestionnaire).Message).content);
+                Assert.True(GlobalMessageHandler.HaveQues);
+                Assert.True(ques._ok.activeSelf);
 
-            TestGame.Click(ques._ok);
-            Assert.False(ques.IsOpen());
-            Assert.Equal(new List<string> { "点券X 20", "金币X 1000" }, TestGame.PopupGoods());
+                TestGame.Click(ques._ok);
+                Assert.False(ques.IsOpen());
+                Assert.Equal(new List<string> { "点券X 20", "金币X 1000" }, TestGame.PopupGoods());
+            }
         }
-    
 
         // The exchange code screen (nothing in the game opens UI_Code: opened here as the menu opens its screens)
-        // sends a typed code; the server's verdict (GcCode) is told: a used code, or the code service unreachable.
+        // sends a typed code (CgCode); the server's verdict (GcCode) is told: a used code, or the code service
+        // unreachable.
         [Fact]
         public void ExchangeCodeIsSentAndTheVerdictTold()
         {
-            TestGame.InMenu();
-            ExchangeCodeView code = (ExchangeCodeView)TestGame.Show<ExchangeCodeProxy>(UI_SkinID.UI_Code).mView;
-            TipsView tips = (TipsView)TipsProxy.Instance.mView;
-            code._input.value = "SNAKE2024";
-            TestGame.Click(code._button);
-            TestGame.Reply((int)MsgIdDefine.GcCode, new GcCode { result = -1 });
-            Assert.Equal("验证码已失效或已使用", tips._text.text);
-            TestGame.Click(code._button);
-            TestGame.Reply((int)MsgIdDefine.GcCode, new GcCode { result = 0 });
-            Assert.Equal("没有连上兑换服务器", tips._text.text);
+            using (StandInServer server = TestGame.LogIn("noah"))
+            {
+                ExchangeCodeView code = (ExchangeCodeView)TestGame.Show<ExchangeCodeProxy>(UI_SkinID.UI_Code).mView;
+                TipsView tips = (TipsView)TipsProxy.Instance.mView;
+                code._input.value = "SNAKE2024";
+                TestGame.Click(code._button);
+                Assert.True(TestGame.RunUntil(() => tips._text.text == "验证码已失效或已使用"));
+                Assert.Equal("SNAKE2024", ((CgCode)server.Received.Last(m => m.Id == (int)CommandDefine.CGCode).Message).code);
+                server.Push((int)MsgIdDefine.GcCode, new GcCode { result = 0 });
+                Assert.True(TestGame.RunUntil(() => tips._text.text == "没有连上兑换服务器"));
+            }
         }
-    
 
         // Pressing a reward's icon shows its tip (name, description, how many are owned) until released; a skin
         // bought in the shop (1604) comes up in the won-dress popup, whose "use" puts it on (1606 marks it worn).

@@ -58,7 +58,6 @@ namespace GameTests
             TestGame.Click(pop._sureBtn);
             Assert.False(pop.IsOpen());
         }
-    
 
         // Make tab, level-1 attack rune (made for 100 essence, broken down for 20): making needs the essence, then
         // is sent and the made rune (1604) shows in the goods popup; breaking down the unused one (1612) takes it
@@ -96,7 +95,6 @@ namespace GameTests
             Assert.Equal("0", made.Find("_num").GetComponent<UILabel>().text);
             Assert.Equal(new List<string> { "精华X20" }, TestGame.PopupGoods());
         }
-    
 
         // Page 0: the attack rune goes into attack slot 1 from the slot's candidates, and the changed page is sent
         // when the page list opens (1614 keeps it); locked slot 9 opens for 4500 gold (1616); the page is renamed

@@ -93,8 +93,22 @@ namespace GameTests
         // the menu opens. Dispose the server at the end.
         public static StandInServer LogIn(string user)
         {
-            StandInServer server = new StandInServer(8080, 0, 0);
-            server.Start();
+            // The login screen asks the account service on port 8080: wait while another run holds the port.
+            StandInServer server = null;
+            for (int tries = 0; server == null; tries++)
+            {
+                try
+                {
+                    server = new StandInServer(8080, 0, 0);
+                    server.Start();
+                }
+                catch (System.Net.HttpListenerException) when (tries < 100)
+                {
+                    server.Dispose();
+                    server = null;
+                    Thread.Sleep(100);
+                }
+            }
             GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
             GameConfig.versionUrl = "http://127.0.0.1:" + server.HttpPort + "/api/version";
             GameConfig.ReadlyCheckVersion = false;
@@ -112,14 +126,17 @@ namespace GameTests
             return server;
         }
 
-        // The popups MenuViewProxy.OnInit opens, waiting hidden: the not-enough dialog, the goods popup, the dress popup.
+        // The popups MenuViewProxy.OnInit opens, waiting hidden: the not-enough dialog, the goods popup, the dress popup
+        // and the tips layer (again, after a scene change cleared the screens).
         private static void MenuPopups()
         {
             UIManager ui = SingletonExtendMono<UIManager>.Instance;
             ui.ShowPopUI<PopNotProxy>(UI_SkinID.UI_PopNot);
             ui.ShowPopUI<PayPopPanelProxy>(UI_SkinID.UI_PopGetGoods);
             ui.ShowPopUI<PopShopProxy>(UI_SkinID.UI_PopShop);
-            RunUntil(() => GoodShowProxy.Instance != null && PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null);
+            ui.ShowPopUI<TipsProxy>(UI_SkinID.UI_Tips);
+            RunUntil(() => GoodShowProxy.Instance != null && PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null
+                && TipsProxy.Instance != null && TipsProxy.Instance.mView != null);
         }
 
         // Opens a screen through UIManager as the menu's button does and runs frames until its prefab is loaded.
