@@ -146,8 +146,9 @@ namespace GameTests
         [Fact]
         public void QuestionnaireIsAnsweredSentAndRewarded()
         {
-            using (StandInServer server = TestGame.LogIn("mia"))
+            using (StandInServer server = TestGame.StartServer())
             {
+                TestGame.EnterMenu(server, "mia");
                 GlobalMessageHandler.HaveQues = false;
                 QuestionView ques = (QuestionView)TestGame.Show<QuestionProxy>(UI_SkinID.UI_Question).mView;
                 Assert.Equal("你最喜欢的模式是？", ques._quesdes.text);
@@ -184,8 +185,9 @@ namespace GameTests
         [Fact]
         public void ExchangeCodeIsSentAndTheVerdictTold()
         {
-            using (StandInServer server = TestGame.LogIn("noah"))
+            using (StandInServer server = TestGame.StartServer())
             {
+                TestGame.EnterMenu(server, "noah");
                 ExchangeCodeView code = (ExchangeCodeView)TestGame.Show<ExchangeCodeProxy>(UI_SkinID.UI_Code).mView;
                 TipsView tips = (TipsView)TipsProxy.Instance.mView;
                 code._input.value = "SNAKE2024";

@@ -32,8 +32,9 @@ namespace GameTests
         [Fact]
         public void BuyingADressNeedsDiamondsAndTheBoughtDressShowsAsOwned()
         {
-            using (StandInServer server = TestGame.LogIn("kate"))
+            using (StandInServer server = TestGame.StartServer())
             {
+                TestGame.EnterMenu(server, "kate");
                 ShopProxy shop = OpenShop(server);
                 Singleton<PlayerInfoManager>.Instance.Diamond = 99;
                 TestGame.Click(shop.mShopView.WingBtn);
@@ -71,8 +72,9 @@ namespace GameTests
         [Fact]
         public void FragmentsOfOwnedDressesAreExchangedForUniversalFragments()
         {
-            using (StandInServer server = TestGame.LogIn("liam"))
+            using (StandInServer server = TestGame.StartServer())
             {
+                TestGame.EnterMenu(server, "liam");
                 ShopProxy shop = OpenShop(server);
                 GlobalBagManager.DressList.Add(new PsDressInfo { id = "7", dressId = "101007", level = 1 });
                 GcBagList bag = new GcBagList();

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using FrameBase;
 using GameServer;
+using Protocol;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,8 @@ namespace GameTests
         // Errors, exceptions and failed asserts logged since the last Reset (the engine logs an exception thrown from a callback).
         public static readonly List<string> Errors = new List<string>();
 
+        // Also keeps the PlayerPrefs of this test run in a folder of its own, removed when the run ends: other test runs
+        // on the machine use the default folder at the same time.
         static TestGame()
         {
             Application.logMessageReceived += (condition, stackTrace, type) =>
@@ -26,6 +29,15 @@ namespace GameTests
                 if (type != LogType.Log && type != LogType.Warning)
                 {
                     Errors.Add(condition);
+                }
+            };
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "snake-tests-" + Process.GetCurrentProcess().Id);
+            Application.persistentDataPath = path;
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+            {
+                if (System.IO.Directory.Exists(path))
+                {
+                    System.IO.Directory.Delete(path, true);
                 }
             };
         }
@@ -69,6 +81,15 @@ namespace GameTests
             return boot;
         }
 
+        // Boots with the version already checked and the account form (not the SDK login), so that the login screen
+        // waits on its form with nothing in flight while a test runs seconds of game time.
+        public static GameObject BootToLoginForm()
+        {
+            GameConfig.ReadlyCheckVersion = true;
+            GameConfig._GameType = GameConfig.GameType.Outer;
+            return Boot();
+        }
+
         // The state the main menu is in after login, without a server: the config tables loaded (as the version check ends),
         // the login's global handlers registered and its effect loader started (as LoginViewProxy does on its first
         // connect), the bulletin and item tip MainScene opens and the popups MenuViewProxy.OnInit opens (not-enough
@@ -84,59 +105,10 @@ namespace GameTests
             UIManager ui = SingletonExtendMono<UIManager>.Instance;
             ui.ShowPopUI<BulltinNoticeProxy>(UI_SkinID.UI_BulltinNotice);
             ui.ShowPopUI<GoodShowProxy>(UI_SkinID.UI_GoodShow);
-            MenuPopups();
-        }
-
-        // The server stand-in on 127.0.0.1, its account service where the login screen's editor server points (port 8080),
-        // and the game logged in as the player does: the login screen's form, the room server's login sequence, and its
-        // NoviceBoot push taking the game to the main scene (which opens the bulletin and item tip); then the popups
-        // the menu opens. Dispose the server at the end.
-        public static StandInServer LogIn(string user)
-        {
-            // The login screen asks the account service on port 8080: wait while another run holds the port.
-            StandInServer server = null;
-            for (int tries = 0; server == null; tries++)
-            {
-                try
-                {
-                    server = new StandInServer(8080, 0, 0);
-                    server.Start();
-                }
-                catch (System.Net.HttpListenerException) when (tries < 100)
-                {
-                    server.Dispose();
-                    server = null;
-                    Thread.Sleep(100);
-                }
-            }
-            GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
-            GameConfig.versionUrl = "http://127.0.0.1:" + server.HttpPort + "/api/version";
-            GameConfig.ReadlyCheckVersion = false;
-            GameConfig.openGameFirstLogin = true;
-            Boot();
-            UIManager ui = SingletonExtendMono<UIManager>.Instance;
-            Assert.True(RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Login)));
-            LoginView login = (LoginView)ui.GetUI(UI_SkinID.UI_Login).m_ViewBaseProxy.mView;
-            Assert.True(RunUntil(() => login.loginRoot.activeSelf));
-            login.userIdInput.value = user;
-            login.passInput.value = "secret1";
-            Click(login.start);
-            Assert.True(RunUntil(() => SingletonExtendMono<GameSceneManager>.Instance.GetCurScene() is MainScene && GoodShowProxy.Instance != null));
-            MenuPopups();
-            return server;
-        }
-
-        // The popups MenuViewProxy.OnInit opens, waiting hidden: the not-enough dialog, the goods popup, the dress popup
-        // and the tips layer (again, after a scene change cleared the screens).
-        private static void MenuPopups()
-        {
-            UIManager ui = SingletonExtendMono<UIManager>.Instance;
             ui.ShowPopUI<PopNotProxy>(UI_SkinID.UI_PopNot);
             ui.ShowPopUI<PayPopPanelProxy>(UI_SkinID.UI_PopGetGoods);
             ui.ShowPopUI<PopShopProxy>(UI_SkinID.UI_PopShop);
-            ui.ShowPopUI<TipsProxy>(UI_SkinID.UI_Tips);
-            RunUntil(() => GoodShowProxy.Instance != null && PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null
-                && TipsProxy.Instance != null && TipsProxy.Instance.mView != null);
+            RunUntil(() => GoodShowProxy.Instance != null && PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null);
         }
 
         // Opens a screen through UIManager as the menu's button does and runs frames until its prefab is loaded.
@@ -183,15 +155,6 @@ namespace GameTests
             return shown;
         }
 
-        // Boots with the version already checked and the account form (not the SDK login), so that the login screen
-        // waits on its form with nothing in flight while a test runs seconds of game time.
-        public static GameObject BootToLoginForm()
-        {
-            GameConfig.ReadlyCheckVersion = true;
-            GameConfig._GameType = GameConfig.GameType.Outer;
-            return Boot();
-        }
-
         // Runs frames until done() holds or the time is up (servers answer on other threads).
         public static bool RunUntil(Func<bool> done, int timeoutMs = 5000)
         {
@@ -206,6 +169,87 @@ namespace GameTests
                 Thread.Sleep(2);
             }
             return true;
+        }
+
+        // The screen UIManager holds under this id, once a click has opened it and its prefab has loaded.
+        public static T Opened<T>(UI_SkinID id) where T : BaseViewProxy
+        {
+            UIManager ui = SingletonExtendMono<UIManager>.Instance;
+            Assert.True(RunUntil(() => ui.GetUI(id) != null && ui.GetUI(id).m_ViewBaseProxy != null), id + " did not open");
+            return (T)ui.GetUI(id).m_ViewBaseProxy;
+        }
+
+        // A player as the server describes him (role info with its detail block).
+        public static PsRoleInfo Role(string roleId, string name)
+        {
+            return new PsRoleInfo { roleId = roleId, userId = "u" + roleId, name = name, face = string.Empty, frame = string.Empty, level = 3, detail = new PsRoleDetail() };
+        }
+
+        // The login as LoginViewProxy meets it, without a server: the room socket reports the connection through its own
+        // callback into CommunicationCenter, then the replies to role create, role login and role info come in.
+        public static void LogIn(string roleId, bool newUser)
+        {
+            GameConfig.versionUrl = null;
+            GameConfig.ReadlyCheckVersion = false;
+            GameConfig.openGameFirstLogin = true;
+            GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
+            Boot();
+            Assert.True(RunUntil(() => GameConfig.ReadlyCheckVersion), "the version check did not end");
+            CommunicationCenter.Instance.ConnectStateDelegate(new ConnectStateMsg { _socketType = GameSocketType.Room, _connectState = ConnectionState.Connected });
+            EngineHost.Frame();
+            Reply(1002, new GcRoleCreate { roleInfo = Role(roleId, "Me"), newUser = newUser });
+            Reply(1004, new GcRoleLogin());
+            Reply(1006, new GcRoleInfo { roleInfo = Role(roleId, "Me") });
+        }
+
+        // A player who has done every guide logs in: the server's NoviceBoot sends him to the main scene and its menu.
+        public static MenuView EnterMenu()
+        {
+            LogIn("r1", false);
+            Reply((int)MsgIdDefine.NoviceBoot, new GcNoviceBoot { content = "1|-1;2|-1;3|-1;4|-1;5|-1" });
+            MenuViewProxy menu = Opened<MenuViewProxy>(UI_SkinID.UI_Menu);
+            EngineHost.Frame();
+            return (MenuView)menu.mView;
+        }
+
+        // The server stand-in on 127.0.0.1 (its services on free ports), asked by the version check.
+        public static StandInServer StartServer()
+        {
+            StandInServer server = new StandInServer(0, 0, 0);
+            server.Start();
+            GameConfig.versionUrl = "http://127.0.0.1:" + server.HttpPort + "/api/version";
+            GameConfig.ReadlyCheckVersion = false;
+            GameConfig.openGameFirstLogin = true;
+            GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
+            return server;
+        }
+
+        // What the login button and OnLogin do once the account service has answered (here without an account ticket):
+        // the message tables, then the room connection to the stand-in, whose login sequence ends in the NoviceBoot push.
+        public static void Connect(StandInServer server, string userId)
+        {
+            ClientMessageInit.InitializeClientNetProtoBuf();
+            ServerMessageInit.InitializeServerNetProtoBuf();
+            CommonUtil._NetRoleInfo = null;
+            GameConfig.userId = userId;
+            CommunicationCenter.Instance.CreateConnect(GameSocketType.Room, "127.0.0.1", server.RoomPort.ToString());
+        }
+
+        // Boots, waits for the version check, and logs in to the stand-in.
+        public static void LogIn(StandInServer server, string userId)
+        {
+            Boot();
+            Assert.True(RunUntil(() => GameConfig.ReadlyCheckVersion), "the version check did not end");
+            Connect(server, userId);
+        }
+
+        // Logs in to the stand-in and waits for the menu with the answer to its own role info request.
+        public static MenuView EnterMenu(StandInServer server, string userId)
+        {
+            LogIn(server, userId);
+            MenuView menu = (MenuView)Opened<MenuViewProxy>(UI_SkinID.UI_Menu).mView;
+            Assert.True(RunUntil(() => menu.NameLab.text == userId), "the menu did not get the role info");
+            return menu;
         }
     }
 }

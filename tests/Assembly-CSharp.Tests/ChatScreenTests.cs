@@ -1,0 +1,147 @@
+using System.Linq;
+using FrameBase;
+using GameServer;
+using Protocol;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests
+{
+    // The chat screen: world, private and team chat.
+    public class ChatScreenTests
+    {
+        private static string Tip()
+        {
+            return ((TipsView)TipsProxy.Instance.mView)._text.text;
+        }
+
+        private static GcChatMessageReceive Message(PsChatRoomType type, string roomId, PsRoleInfo sender, string content)
+        {
+            return new GcChatMessageReceive { type = type, roomId = roomId, senderInfo = sender, content = content, voiceId = string.Empty };
+        }
+
+        private static string Line(Transform list, int index, string label)
+        {
+            Transform line = list.GetChild(index);
+            return line.name + " " + line.Find(label).GetComponent<UILabel>().text;
+        }
+
+        // The chats kept from earlier logins are forgotten, and the menu's world chat button opens the chat.
+        private static ChatView OpenChat(out MenuView menu)
+        {
+            TestGame.Reset();
+            GlobalMessageHandler.mData.Clear();
+            GlobalMessageHandler.SiLiaoDic.Clear();
+            GlobalMessageHandler.roomList.Clear();
+            GlobalMessageHandler.Teamchats.Clear();
+            GlobalMessageHandler.SLChatNotices.Clear();
+            menu = TestGame.EnterMenu();
+            TestGame.Click(menu._WordChat);
+            return (ChatView)TestGame.Opened<ChatProxy>(UI_SkinID.UI_Chat).mView;
+        }
+
+        // Empty or overlong text is refused; a world message is sent, the field cleared, and it shows once the server
+        // hands it back; a second message within ten seconds is refused. A player's message shows in the chat and in
+        // the menu's preview.
+        [Fact]
+        public void WorldChatMessageIsSentAndOneReceivedShowsUp()
+        {
+            TestGame.Reset();
+            GlobalMessageHandler.mData.Clear();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "lea");
+                TestGame.Click(menu._WordChat);
+                ChatView chat = (ChatView)TestGame.Opened<ChatProxy>(UI_SkinID.UI_Chat).mView;
+                Transform lines = chat.WordTable.transform;
+                Assert.True(chat.WordBG.activeSelf);
+
+                TestGame.Click(chat.SendBtn);
+                Assert.Equal(TextData.TipsNoLab, Tip());
+                chat.SendInput.value = new string('a', 31);
+                TestGame.Click(chat.SendBtn);
+                Assert.Equal(TextData.TipsCanLab, Tip());
+                chat.SendInput.value = "hello all";
+                TestGame.Click(chat.SendBtn);
+                Assert.Equal(string.Empty, chat.SendInput.value);
+                Assert.True(TestGame.RunUntil(() => lines.childCount == 1));
+                Assert.Equal("ChatWordRightPre(Clone) hello all", Line(lines, 0, "ContentLab"));
+                CgChatSendMessage sent = (CgChatSendMessage)server.Received.Single(m => m.Id == (int)CommandDefine.CGChatSendMessage).Message;
+                Assert.Equal(PsChatRoomType.CHAT_WORLD, sent.type);
+                Assert.Equal("hello all", sent.content);
+
+                chat.SendInput.value = "again";
+                TestGame.Click(chat.SendBtn);
+                Assert.Equal(TextData.TipsBusy, Tip());
+                EngineHost.Frames(21, 0.5f);
+                chat.SendInput.value = "again";
+                TestGame.Click(chat.SendBtn);
+                Assert.True(TestGame.RunUntil(() => lines.childCount == 2));
+
+                server.Push((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_WORLD, "world", TestGame.Role("p1", "Ann"), "hi there"));
+                Assert.True(TestGame.RunUntil(() => lines.childCount == 3));
+                Assert.Equal("ChatWordLeftPre(Clone) hi there", Line(lines, 2, "ContentLab"));
+                Assert.Equal("ChatPre(Clone) hi there", Line(menu.ChatTable.transform, 2, "ContentLab"));
+            }
+        }
+
+        // A private chat opened from a player's card lists him and sends to him (the line shows at once on the right);
+        // his answer shows on the left; a message from someone else adds him to the list with a red mark.
+        [Fact]
+        public void PrivateChatMessageIsSentAndOneReceivedShowsUp()
+        {
+            MenuView menu;
+            ChatView chat = OpenChat(out menu);
+            EveryInfoPanelProxy.Instance.SetData("p1");
+            TestGame.Reply(1575, new GcFriendSearch { errorCode = 1, info = TestGame.Role("p1", "Ann") });
+            TestGame.Click(((EveryInfoPanelView)EveryInfoPanelProxy.Instance.mView)._chatBtn);
+            Transform talk = chat.SiLiaoBG.transform;
+            Assert.True(chat.SiLiaoBG.activeSelf);
+            Transform people = talk.Find("_gridList");
+            Assert.Equal(1, people.childCount);
+            Assert.Equal("Ann", people.GetChild(0).Find("_name").GetComponent<UILabel>().text);
+
+            talk.Find("_input").GetComponent<UIInput>().value = "psst";
+            TestGame.Click(talk.Find("_sendBtn").gameObject);
+            TestGame.Reply((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_PERSONAL, "p1", TestGame.Role("p1", "Ann"), "yes?"));
+            Transform lines = talk.Find("_gridContent");
+            Assert.Equal("SiLiaoChatPreRight(Clone) psst", Line(lines, 0, "_content"));
+            Assert.Equal("SiLiaoChatPreLift(Clone) yes?", Line(lines, 1, "_content"));
+
+            TestGame.Reply((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_PERSONAL, "p2", TestGame.Role("p2", "Ben"), "hey"));
+            Assert.Equal(2, lines.childCount);
+            Assert.Equal(2, people.childCount);
+            Assert.Equal("Ben", people.GetChild(1).Find("_name").GetComponent<UILabel>().text);
+            Assert.True(people.GetChild(1).Find("_red").gameObject.activeSelf);
+            Assert.True(menu.ChatNotice.activeSelf);
+        }
+
+        // Without a team nothing is sent; in a team a message is sent and shows on the right, and one from a
+        // teammate shows on the left.
+        [Fact]
+        public void TeamChatMessageIsSentAndOneReceivedShowsUp()
+        {
+            MenuView menu;
+            ChatView chat = OpenChat(out menu);
+            TestGame.Click(chat.TeamBtn.gameObject);
+            Assert.True(chat.TeamBG.activeSelf);
+            Transform team = chat.TeamBG.transform;
+            UIInput input = team.Find("_chatinput").GetComponent<UIInput>();
+            Transform lines = team.Find("_table");
+
+            GlobalMessageHandler.TeamRoleIDs = string.Empty;
+            input.value = "anyone?";
+            TestGame.Click(team.Find("_SendBtn").gameObject);
+            Assert.Equal(TextData.TipsNOSendPersonLab, Tip());
+            Assert.Equal(0, lines.childCount);
+
+            GlobalMessageHandler.TeamRoleIDs = "r1,p1";
+            input.value = "go go";
+            TestGame.Click(team.Find("_SendBtn").gameObject);
+            Assert.Equal("ChatWordRightPre(Clone) go go", Line(lines, 0, "ContentLab"));
+            TestGame.Reply((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_TEAM, "r1,p1", TestGame.Role("p1", "Ann"), "ok"));
+            Assert.Equal("ChatWordLeftPre(Clone) ok", Line(lines, 1, "ContentLab"));
+            Assert.Equal(2, GlobalMessageHandler.Teamchats.Count);
+        }
+    }
+}
