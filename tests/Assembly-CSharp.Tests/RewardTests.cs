@@ -231,5 +231,27 @@ namespace GameTests
             TestGame.Reply(1606, new GcDressUse { changeDress = { new PsDressInfo { id = "8", dressId = "101001", level = 1, dressing = 1 } } });
             Assert.Equal(1, GlobalBagManager.DressList.Find(d => d.id == "8").dressing);
         }
+    
+
+        // A level up (GcLevelReward) reveals the new level's reward box over the menu: the levels before and after
+        // and the Level table's reward; taking it sends the box to the menu and closes the reveal.
+        [Fact]
+        public void ALevelUpRevealsItsRewardBox()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.EnterMenu(server, "olga");
+                server.Push((int)MsgIdDefine.GcLevelReward, new GcLevelReward { level = 2 });
+                Assert.True(TestGame.RunUntil(() => PopGoodsShowProxy.Instance != null && PopGoodsShowProxy.Instance.mView.IsOpen()));
+                PopGoodsShowView box = (PopGoodsShowView)PopGoodsShowProxy.Instance.mView;
+                Assert.Equal("1", box._BeforeLV.text);
+                Assert.Equal("2", box._NowLV.text);
+                Assert.Equal("金币", box._BoxName.text);
+                Assert.True(TestGame.RunUntil(() => box._SureBtn.activeSelf));
+
+                TestGame.Click(box._SureBtn);
+                Assert.True(TestGame.RunUntil(() => !box.IsOpen()));
+            }
+        }
     }
 }
