@@ -121,8 +121,9 @@ namespace GameTests
         }
 
         // The state the main menu is in after login, without a server: the config tables loaded (as the version check ends),
-        // the login's global handlers registered (as LoginViewProxy does on its first connect) and the popups
-        // MenuViewProxy.OnInit opens (not-enough dialog, goods popup, dress popup) waiting hidden.
+        // the login's global handlers registered and its effect loader started (as LoginViewProxy does on its first
+        // connect), the bulletin and item tip MainScene opens and the popups MenuViewProxy.OnInit opens (not-enough
+        // dialog, goods popup, dress popup) waiting hidden.
         public static void InMenu()
         {
             Boot();
@@ -130,11 +131,14 @@ namespace GameTests
             new GlobalMessageHandler().RegistMessageHandler();
             new GlobalBagManager().RegistMessageHandler();
             new GlobalInfoManager().RegistMessageHandler();
+            SingletonExtendMono<ResourceManager>.Instance.StartLoadEffect();
             UIManager ui = SingletonExtendMono<UIManager>.Instance;
+            ui.ShowPopUI<BulltinNoticeProxy>(UI_SkinID.UI_BulltinNotice);
+            ui.ShowPopUI<GoodShowProxy>(UI_SkinID.UI_GoodShow);
             ui.ShowPopUI<PopNotProxy>(UI_SkinID.UI_PopNot);
             ui.ShowPopUI<PayPopPanelProxy>(UI_SkinID.UI_PopGetGoods);
             ui.ShowPopUI<PopShopProxy>(UI_SkinID.UI_PopShop);
-            RunUntil(() => PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null);
+            RunUntil(() => GoodShowProxy.Instance != null && PopShopProxy.Instance != null && PayPopPanelProxy.Instance != null && PopNotProxy.Instance != null);
         }
 
         // Opens a screen through UIManager as the menu's button does and runs frames until its prefab is loaded.
@@ -164,6 +168,21 @@ namespace GameTests
         public static void Click(GameObject go)
         {
             UIEventListener.Get(go).onClick(go);
+        }
+
+        // What the goods popup (PayPopPanelProxy) shows once its items have come in: the text of each shown item.
+        public static List<string> PopupGoods()
+        {
+            EngineHost.Frames(45);
+            List<string> shown = new List<string>();
+            foreach (UILabel label in PayPopPanelProxy.Instance.mView.gameObject.GetComponentsInChildren<UILabel>())
+            {
+                if (label.name == "_desLab" && label.gameObject.activeInHierarchy)
+                {
+                    shown.Add(label.text);
+                }
+            }
+            return shown;
         }
 
         // Runs frames until done() holds or the time is up (servers answer on other threads).
