@@ -38,23 +38,26 @@ namespace GameTests
             }
         }
 
-        // Signing out of the SDK (the settings screen's "back to login" calls AndroidPlatform.Logout) is answered by the
-        // SDK with "Logout" through GameManager.ReceiveAndroidFormMessage: the game goes back to the login scene and screen.
+        // "Back to login" in the menu's settings signs out of the SDK (AndroidPlatform.Logout); the SDK answers "Logout"
+        // through GameManager.ReceiveAndroidFormMessage and the game leaves the menu for the login scene and screen.
         [Fact]
         public void SdkSignOutReturnsToTheLoginScreen()
         {
-            TestGame.Boot();
-            UIManager ui = SingletonExtendMono<UIManager>.Instance;
-            Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Login)));
-            ui.CloseUI(UI_SkinID.UI_Login);
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "sam");
+                TestGame.Click(menu.SetGameBtn);
+                SetGameView settings = (SetGameView)TestGame.Opened<SetGameProxy>(UI_SkinID.UI_SetGame).mView;
+                UIManager ui = SingletonExtendMono<UIManager>.Instance;
+                Assert.False(ui.CheckUIShow(UI_SkinID.UI_Login));
 
-            AndroidPlatform._intance.Logout();
-            EngineHost.Frame();
-            Assert.False(ui.CheckUIShow(UI_SkinID.UI_Login));
+                TestGame.Click(settings._backLogin);
 
-            Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Login)));
-            Assert.IsType<LoginScene>(SingletonExtendMono<GameSceneManager>.Instance.GetCurScene());
-            Assert.Empty(TestGame.Errors);
+                Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Login)));
+                Assert.IsType<LoginScene>(SingletonExtendMono<GameSceneManager>.Instance.GetCurScene());
+                Assert.False(ui.CheckUIShow(UI_SkinID.UI_Menu));
+                Assert.Empty(TestGame.Errors);
+            }
         }
 
         // A payment, as the recharge screen makes it (PayPreProxy fills PayPanelProxy._PayData from the charge row, then

@@ -22,7 +22,6 @@ namespace GameTests
                 TestGame.Click(menu._WordChat);
                 ChatView chat = (ChatView)TestGame.Opened<ChatProxy>(UI_SkinID.UI_Chat).mView;
                 byte[] said = { 3, 1, 4, 1, 5, 9 };
-                TestGame.Errors.Clear(); // from here on: the voice message
 
                 UIEventListener.Get(chat.WorldVoice).onPress(chat.WorldVoice, true);
                 VoiceMicrophone.Feed(said);
