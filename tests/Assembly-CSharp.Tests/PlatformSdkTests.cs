@@ -60,26 +60,29 @@ namespace GameTests
             }
         }
 
-        // A payment, as the recharge screen makes it (PayPreProxy fills PayPanelProxy._PayData from the charge row, then
-        // PayPanelProxy calls AndroidPlatform.Pay), reaches the SDK as an order for that product and player; nobody pays it,
-        // so nothing is credited.
+        // A buy on the recharge screen (the menu's pay button, then a package's buy button) hands the SDK an order for that
+        // package and the player; nobody pays it, so the server credits nothing and no purchase result comes.
         [Fact]
-        public void PaymentStaysUnpaid()
+        public void RechargeBuyStaysAnUnpaidOrder()
         {
-            TestGame.Boot();
-            PlayerInfoManager player = Singleton<PlayerInfoManager>.Instance;
-            player.RoleId = "pay-role-1";
-            player.Diamond = 30;
-            PayData payData = new PayData { productid = "2", productname = "充值300点券", productDes = "充值300点券,首次购买赠送300点券", price = 3000, IsFirst = true };
-            int orders = GameInvoke.PendingOrders.Count;
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "paula");
+                PlayerInfoManager player = Singleton<PlayerInfoManager>.Instance;
+                float diamonds = player.Diamond;
+                TestGame.Click(menu.PayBtn);
+                PayPanelProxy pay = TestGame.Opened<PayPanelProxy>(UI_SkinID.UI_PayPanel);
+                int orders = GameInvoke.PendingOrders.Count;
 
-            AndroidPlatform._intance.Pay(payData, (int)player.Diamond, GameConfig.serverID, "官方服务器", player.RoleId, player.Name, player.Level, player.Vip);
-            EngineHost.Frames(5);
+                TestGame.Click(new PayPreView(pay.mView.gameObject.transform.Find("_payscorllView/_item1").gameObject)._BuyBtn);
+                EngineHost.Frames(20);
 
-            PayOrder order = Assert.Single(GameInvoke.PendingOrders.Skip(orders));
-            Assert.Equal(new object[] { "2", 3000, "pay-role-1" }, new object[] { order.ProductId, order.Price, order.RoleId });
-            Assert.Equal(30f, player.Diamond);
-            Assert.Empty(TestGame.Errors);
+                PayOrder order = Assert.Single(GameInvoke.PendingOrders.Skip(orders));
+                Assert.Equal(new object[] { "2", 3000, player.RoleId }, new object[] { order.ProductId, order.Price, order.RoleId });
+                Assert.Equal(diamonds, player.Diamond);
+                Assert.False(PayPopPanelProxy.Instance.mView.IsOpen());
+                Assert.Empty(TestGame.Errors);
+            }
         }
     }
 }
