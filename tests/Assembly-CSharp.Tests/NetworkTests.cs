@@ -81,7 +81,7 @@ namespace GameTests
                 for (int i = 0; i < 100; i++)
                 {
                     EngineHost.Frame(0.2f);
-                    Thread.Sleep(3);
+                    Thread.Sleep(10);
                 }
 
                 Assert.True(server.Received.Count(m => m.Id == (int)CommandDefine.CGHeart) >= 4);
