@@ -50,6 +50,7 @@ namespace GameTests
             CommunicationCenter.Instance.CloseAllConnection();
             EngineHost.Reset();
             Errors.Clear();
+            GlobalMessageHandler.BattleReply = null;
             foreach (Type type in typeof(GameManager).Assembly.GetTypes())
             {
                 Type baseType = type.BaseType;
