@@ -13,7 +13,7 @@ namespace GameTests
         // The SDK login (GameConfig._GameType ThirdSDK, its default): once the version check is over the login screen asks
         // the SDK to sign in; its answer "Login|<token>|..." comes through GameManager.ReceiveAndroidFormMessage, the token
         // logs in at the account service (the code's login host, pointed at the server stand-in), and the room server's
-        // login sequence follows up to the main scene.
+        // login sequence follows up to the main scene and its menu (the start host/ makes).
         [Fact]
         public void SdkSignInLeadsToTheAccountAndRoomServerLogin()
         {
@@ -27,7 +27,8 @@ namespace GameTests
                 GameConfig.openGameFirstLogin = true;
                 TestGame.Boot();
 
-                Assert.True(TestGame.RunUntil(() => SingletonExtendMono<GameSceneManager>.Instance.getNextSceneName() == "MainScene"));
+                Assert.True(TestGame.RunUntil(() => SingletonExtendMono<UIManager>.Instance.CheckUIShow(UI_SkinID.UI_Menu)));
+                Assert.IsType<MainScene>(SingletonExtendMono<GameSceneManager>.Instance.GetCurScene());
                 CgRoleCreate create = (CgRoleCreate)server.Received.First(m => m.Id == (int)CommandDefine.CGRoleCreate).Message;
                 Assert.False(string.IsNullOrEmpty(create.userId));
                 Assert.Equal(create.userId, Singleton<PlayerInfoManager>.Instance.UserID);
