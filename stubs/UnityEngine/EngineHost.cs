@@ -82,6 +82,7 @@ namespace UnityEngine
             Resources.ClearCache();
             PlayerPrefs.ResetCache();
             Application.ResetState();
+            Input.SetTouches();
             sInFrame = false;
         }
 

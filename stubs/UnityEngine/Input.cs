@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): input devices and the screen. No device is attached: nothing is pressed,
-// there are no touches; the mouse position and screen size are settable.
+// Stand-in for the Unity engine (UnityEngine): input devices and the screen. No device is attached: nothing is pressed;
+// the touches on the screen are those a host or a test puts there (SetTouches); the mouse position and screen size are settable.
 using System;
 
 namespace UnityEngine
@@ -29,9 +29,18 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition { get; set; }
-        public static int touchCount { get { return 0; } }
+        private static Touch[] sTouches = new Touch[0];
 
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+        public static int touchCount { get { return sTouches.Length; } }
+
+        public static Touch GetTouch(int index)
+        {
+            if (index < 0 || index >= sTouches.Length) throw new ArgumentException("Index out of bounds.");
+            return sTouches[index];
+        }
+
+        // The fingers on the screen from now on (none: all lifted).
+        public static void SetTouches(params Touch[] touches) { sTouches = touches ?? new Touch[0]; }
 
         public static bool GetKeyDown(KeyCode key) { return false; }
     }

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): builds a prefab asset from its JSON file:
 // { "name", "active", "tag", "layer", "components": [ { "type": "<class>", "<field or property>": value } ], "children": [ ... ] }.
-// References are paths inside the prefab ("", ".", "a/b") with an optional ":Type" for a component on that object.
+// References are paths inside the prefab ("", ".", "a/b") with an optional ":Type" for a component on that object;
+// an asset a field holds (a Material) is written in place as an object of its fields ({} for a plain one).
+// An asset file (.asset) is one such object with its "type": { "type": "<ScriptableObject class>", "<field>": value }.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,6 +47,34 @@ namespace UnityEngine
                 }
             }
             return ctx.Root;
+        }
+
+        internal static Object LoadAsset(string file, string defaultName)
+        {
+            JObject json;
+            try
+            {
+                json = JObject.Parse(File.ReadAllText(file));
+            }
+            catch (Exception e)
+            {
+                Debug.LogError("Asset " + file + " cannot be read: " + e.Message);
+                return null;
+            }
+            Type type = FindType((string)json["type"] ?? string.Empty);
+            if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                Debug.LogError("Asset " + file + ": unknown asset type '" + json["type"] + "'");
+                return null;
+            }
+            Context ctx = new Context { File = file };
+            ScriptableObject asset = ScriptableObject.CreateInstance(type);
+            asset.name = defaultName;
+            foreach (KeyValuePair<string, JToken> member in json)
+            {
+                if (member.Key != "type") SetMember(asset, member.Key, member.Value, ctx);
+            }
+            return asset;
         }
 
         private static GameObject Build(JObject node, Transform parent, string defaultName, Context ctx)
@@ -160,6 +190,12 @@ namespace UnityEngine
         private static object Convert(JToken token, Type type, Context ctx)
         {
             if (token == null || token.Type == JTokenType.Null) return type.IsValueType ? Activator.CreateInstance(type) : null;
+            if (typeof(Object).IsAssignableFrom(type) && token is JObject fields && type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
+            {
+                Object asset = (Object)Cloner.NewInstance(type);
+                foreach (KeyValuePair<string, JToken> member in fields) SetMember(asset, member.Key, member.Value, ctx);
+                return asset;
+            }
             if (typeof(Object).IsAssignableFrom(type)) return ResolveReference((string)token, type, ctx);
             if (type == typeof(string)) return (string)token;
             if (type.IsEnum)

@@ -301,7 +301,14 @@ namespace UnityEngine
 
     public class MeshFilter : Component
     {
-        public Mesh mesh { get; set; }
+        [SerializeField] private Mesh mMesh;
+
+        // Like the engine: reading mesh when none is assigned creates one and assigns it.
+        public Mesh mesh
+        {
+            get { return mMesh ?? (mMesh = new Mesh()); }
+            set { mMesh = value; }
+        }
     }
 
     public class Renderer : Component

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Resources loading from the Assets/Resources folder on disk.
-// <path>.prefab gives a prefab asset (JSON, see PrefabLoader); .txt/.json/.bytes/... a TextAsset; anything else that is
+// <path>.prefab gives a prefab asset (JSON, see PrefabLoader); <path>.asset a ScriptableObject asset (JSON, see
+// PrefabLoader); .txt/.json/.bytes/... a TextAsset; anything else that is
 // missing a blank placeholder of the asked type (untyped or GameObject: an empty prefab). A missing TextAsset is null.
 using System;
 using System.Collections.Generic;
@@ -63,6 +64,12 @@ namespace UnityEngine
                 GameObject prefab = (GameObject)Cached("prefab:" + path, () => PrefabLoader.Load(file + ".prefab", LastSegment(path)));
                 if (type == typeof(Object) || type == typeof(GameObject)) return prefab;
                 return prefab != null ? prefab.GetComponent(type) : null;
+            }
+            bool wantsAsset = type == typeof(Object) || typeof(ScriptableObject).IsAssignableFrom(type);
+            if (wantsAsset && file != null && File.Exists(file + ".asset"))
+            {
+                Object asset = Cached("asset:" + path, () => PrefabLoader.LoadAsset(file + ".asset", LastSegment(path)));
+                return type.IsInstanceOfType(asset) ? asset : null;
             }
             if (wantsText && file != null)
             {

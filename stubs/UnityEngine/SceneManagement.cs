@@ -1,5 +1,11 @@
 // Stand-in for the Unity engine (UnityEngine.SceneManagement): scenes are blank. Loading one (next frame, honouring
-// allowSceneActivation) destroys every root object not kept by DontDestroyOnLoad.
+// allowSceneActivation) destroys every root object not kept by DontDestroyOnLoad, then raises sceneLoaded, where a host
+// or a test puts the objects the engine scene held.
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+}
+
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
@@ -7,17 +13,27 @@ namespace UnityEngine.SceneManagement
         Single = 0
     }
 
+    public struct Scene
+    {
+        public string name { get; internal set; }
+    }
+
     public static class SceneManager
     {
+        public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             SceneLoad op = new SceneLoad();
+            op.mScene.name = sceneName;
             EngineHost.AddAsyncOperation(op);
             return op;
         }
 
         private sealed class SceneLoad : AsyncOperation
         {
+            internal Scene mScene;
+
             internal override void Tick()
             {
                 if (!allowSceneActivation)
@@ -30,6 +46,7 @@ namespace UnityEngine.SceneManagement
                     if (!root.mDontDestroyOnLoad) EngineHost.DestroyNow(root);
                 }
                 Complete();
+                if (sceneLoaded != null) sceneLoaded(mScene, LoadSceneMode.Single);
             }
         }
     }
