@@ -381,6 +381,8 @@ public class SceneData : Singleton<SceneData>, IMessageHandler
         }
         mResultShow = true;
         Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_SnakeToIdle, null);
+        //结算界面的玩家条目从这场战斗的蛇取性别和是否机器人
+        CacheSnake.Intance.SetData(Singleton<SceneSnakeManager>.Instance.mSnakeBaseMap);
         (SingletonExtendMono<GameSceneManager>.Instance.GetCurScene() as FightSceneBase).ClearSceneUIData();
 
         UIManager uiManager = SingletonExtendMono<UIManager>.Instance;
