@@ -147,6 +147,9 @@ public class SceneData : Singleton<SceneData>, IMessageHandler
                 ElementDisappear(data as GcMapElementDisappear);
                 break;
             case GcMapElementMoveId:
+                //服务器转来了移动，自己的蛇可以发下一次移动（往返时间用来修正和显示网络延迟）
+                SnakeSelf.sGetMsgTime = UnityEngine.Time.realtimeSinceStartup;
+                SnakeSelf.sCanSendMoveMsg = true;
                 eventManager.DispachEvent(GameEventDefine.Action_SnakeMove, data);
                 break;
             case GcMapElementUpdateId:
