@@ -1,7 +1,16 @@
 // Stand-in for the game's fight (battle) server: what it does per fight message. The battle-room login the matching
 // screens run on the fight connection (CgRoleCreate, CgRoleLogin, CbEnterBattleRoom, CbBattleMemberInfo, CbBattleRoomSpeed),
 // the heartbeat (NetPing), and the fight messages of the ITEM mode, which come over the room connection.
+// A fight: on the room join (ITEM), the PUBG join or the element enter (team modes) it sends the elements the client
+// builds its map from (its own snake alone first, then the other fighters, a robot snake, food, a pick-up, the bullet
+// count, towers and crystals for the team modes); it passes each fighter's moves, speed-ups, fire and revive on to the
+// fighters of its fight as the move, speed-up, bullet and revive notices, and after the Room table's time from the
+// room start it sends the result, filled from what the client sent. No game rules: collisions, eating, growth, kills
+// and deaths are the client's own or a test's.
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
 using Protocol;
 
 namespace GameServer
@@ -9,6 +18,19 @@ namespace GameServer
     internal sealed class FightService
     {
         private readonly StandInServer mServer;
+        // The clients in a fight, and what the stand-in knows of each one's snake (where its own moves put it).
+        private readonly Dictionary<ClientConnection, Fighter> mFighters = new Dictionary<ClientConnection, Fighter>();
+
+        private sealed class Fighter
+        {
+            public PsRoomType Type;
+            public PsCampType Camp;
+            public float X;
+            public float Y;
+            public float DirX = 1;
+            public float DirY;
+            public Timer End;
+        }
 
         public FightService(StandInServer server)
         {
@@ -67,11 +89,267 @@ namespace GameServer
                     {
                         CgRoomJoin join = (CgRoomJoin)message;
                         client.Send(1241, new GcRoomJoin { room = new PsRoomInfo { roomId = mServer.NextId("room"), type = join.type, createTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() } });
+                        Enter(client, join.type, PsCampType.CAMP_TYPE_UNKNOW);
                         return true;
                     }
+                case (int)CommandDefine.CGPubgJoin:
+                    {
+                        //the poison circle over the whole map, closing to half of it in a minute
+                        GcPubgJoin join = new GcPubgJoin { type = PsRoomType.PUBG, num = Fighters(PsRoomType.PUBG).Count + 1, x = MapCenter, y = MapCenter, r = (int)MapCenter };
+                        join.newX = join.newY = MapCenter;
+                        join.newR = join.r / 2;
+                        join.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 60000;
+                        client.Send(1142, join);
+                        Enter(client, PsRoomType.PUBG, PsCampType.CAMP_TYPE_UNKNOW);
+                        return true;
+                    }
+                case CgMapElementEnter.ID:
+                    //the team modes: every battle-room member plays for the red camp (BcBattleMemberInfo)
+                    client.Send(1208, new GcMapElementEnter());
+                    Enter(client, PsRoomType.FIGHT, PsCampType.CAMP_RED);
+                    return true;
+                case CgRoomStart.ID:
+                    {
+                        client.Send(1135, new GcRoomStart());
+                        Fighter me = Find(client);
+                        if (me != null && me.End == null)
+                        {
+                            me.End = new Timer(EndFight, client, RoomSeconds(me.Type) * 1000, Timeout.Infinite);
+                        }
+                        return true;
+                    }
+                case (int)CommandDefine.CGMapElementMove:
+                    {
+                        CgMapElementMove move = (CgMapElementMove)message;
+                        Fighter me = Find(client);
+                        if (me != null)
+                        {
+                            me.X = move.x;
+                            me.Y = move.y;
+                            me.DirX = move.directX;
+                            me.DirY = move.directY;
+                            GcMapElementMove notice = new GcMapElementMove();
+                            notice.elements.Add(new PsElementMove { elementId = client.Role.RoleId, x = move.x, y = move.y, directX = move.directX, directY = move.directY });
+                            Broadcast(me, 1206, notice);
+                        }
+                        return true;
+                    }
+                case (int)CommandDefine.CGMapElementSpeedup:
+                    {
+                        Fighter me = Find(client);
+                        if (me != null)
+                        {
+                            GcMapElementSpeedup notice = new GcMapElementSpeedup();
+                            notice.psMapElementSpeedup.Add(new PsMapElementSpeedup { elementId = client.Role.RoleId, speed = ((CgMapElementSpeedup)message).speed });
+                            Broadcast(me, 1215, notice);
+                        }
+                        return true;
+                    }
+                case 1213:      //CgMapElementFire: a bullet of the Bullet table's first kind from where the snake is heading
+                    {
+                        Fighter me = Find(client);
+                        if (me != null)
+                        {
+                            GcMapElementAppear notice = new GcMapElementAppear();
+                            notice.bullets.Add(new PsBullet { id = mServer.NextId("bullet"), metaId = "1", elementId = client.Role.RoleId, elementType = PsElementType.ROLE, x = me.X, y = me.Y, directX = me.DirX, directY = me.DirY });
+                            Broadcast(me, 1201, notice);
+                        }
+                        return true;
+                    }
+                case (int)CommandDefine.CGMapElementReborn:
+                    {
+                        Fighter me = Find(client);
+                        if (me != null)
+                        {
+                            Broadcast(me, 1207, new GcMapElementUpdate { elementId = client.Role.RoleId, snake = Snake(me) });
+                        }
+                        return true;
+                    }
+                case 1204:      //CgMapElementLeave
+                    {
+                        Fighter me = Leave(client);
+                        if (me != null)
+                        {
+                            GcMapElementDisappear notice = new GcMapElementDisappear();
+                            notice.roles.Add(client.Role.RoleId);
+                            Broadcast(me, 1202, notice);
+                        }
+                        return true;
+                    }
+                case 1229:      //CgServerMove, the client's answer to a position fix the stand-in never sends
+                    return true;
                 #endregion
             }
             return false;
+        }
+
+        private const float MapCenter = 3072f;
+
+        // A new fighter's snake: alone first (the client waits for its own snake), then the others of its fight, a robot
+        // snake, food around it, a pick-up and its bullets; the team modes get a tower and a crystal for each camp.
+        private void Enter(ClientConnection client, PsRoomType type, PsCampType camp)
+        {
+            Fighter me = new Fighter { Type = type, Camp = camp };
+            List<Fighter> others;
+            List<ClientConnection> otherClients = new List<ClientConnection>();
+            lock (mFighters)
+            {
+                others = new List<Fighter>();
+                foreach (KeyValuePair<ClientConnection, Fighter> pair in mFighters)
+                {
+                    if (SameFight(pair.Value, me) && pair.Key != client)
+                    {
+                        others.Add(pair.Value);
+                        otherClients.Add(pair.Key);
+                    }
+                }
+                me.X = MapCenter + 200 * others.Count;
+                me.Y = MapCenter;
+                mFighters[client] = me;
+            }
+            client.Send(1201, Appear(Role(client.Role.RoleId, client.Role.Name, me, PsElementType.ROLE)));
+
+            GcMapElementAppear world = new GcMapElementAppear();
+            for (int i = 0; i < others.Count; i++)
+            {
+                world.roles.Add(Role(otherClients[i].Role.RoleId, otherClients[i].Role.Name, others[i], PsElementType.ROLE));
+                otherClients[i].Send(1201, Appear(Role(client.Role.RoleId, client.Role.Name, me, PsElementType.ROLE)));
+            }
+            Fighter robot = new Fighter { Type = type, Camp = camp == PsCampType.CAMP_RED ? PsCampType.CAMP_BLUE : camp, X = me.X + 300, Y = me.Y + 300 };
+            world.roles.Add(Role(mServer.NextId("robot"), "robot", robot, PsElementType.ROBOT));
+            for (int i = 0; i < 8; i++)
+            {
+                world.foods.Add(new PsMapFood { metaId = "1001", x = me.X + 40 + 10 * i, y = me.Y + 20 });
+            }
+            world.items.Add(new PsMapItem { element = new PsMapElement { elementId = mServer.NextId("item"), x = me.X - 60, y = me.Y }, metaId = "102" });
+            if (camp == PsCampType.CAMP_RED)
+            {
+                world.towers.Add(new PsMapTower { element = new PsMapElement { elementId = "towerRed", elementType = PsElementType.TOWER, x = 1000, y = 1000 }, metaId = "1", camp = PsCampType.CAMP_RED, hp = 5000 });
+                world.towers.Add(new PsMapTower { element = new PsMapElement { elementId = "towerBlue", elementType = PsElementType.TOWER, x = 5000, y = 5000 }, metaId = "1", camp = PsCampType.CAMP_BLUE, hp = 5000 });
+                world.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "crystalRed", elementType = PsElementType.CRYSTAL, x = 500, y = 500 }, camp = PsCampType.CAMP_RED, hp = 10000, shield = 2000 });
+                world.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "crystalBlue", elementType = PsElementType.CRYSTAL, x = 5600, y = 5600 }, camp = PsCampType.CAMP_BLUE, hp = 10000, shield = 2000 });
+            }
+            client.Send(1201, world);
+            client.Send(1217, new GcMapBulletUpdate { bulletCount = 3 });
+        }
+
+        // The room's time is over: the result, from what the stand-in knows of the fighter (its role and its camp).
+        private void EndFight(object state)
+        {
+            ClientConnection client = (ClientConnection)state;
+            Fighter me = Leave(client);
+            if (me == null)
+            {
+                return;
+            }
+            GcRoomFightResult result = new GcRoomFightResult { type = me.Type };
+            result.owner = new PsFightResultOwner { roleId = client.Role.RoleId, name = client.Role.Name, rank = 1 };
+            result.topInfo.Add(result.owner);
+            if (me.Camp != PsCampType.CAMP_TYPE_UNKNOW)
+            {
+                result.team = new PsFightResultTeam { winCamp = me.Camp };
+                result.team.reds.Add(new PsFightResultTeamMember { roleInfo = client.Role.ToInfo() });
+            }
+            client.Send(1242, result);
+        }
+
+        // The Room table's time of a mode (its expireTime, in seconds), as the client reads it.
+        private static int RoomSeconds(PsRoomType type)
+        {
+            RoomDataManager rooms = new RoomDataManager();
+            rooms.InitData(File.ReadAllText(Path.Combine(UnityEngine.Resources.RootPath, "Data", "Room.txt")));
+            return rooms.GetRoomTime((int)type);
+        }
+
+        private Fighter Find(ClientConnection client)
+        {
+            lock (mFighters)
+            {
+                Fighter me;
+                mFighters.TryGetValue(client, out me);
+                return me;
+            }
+        }
+
+        private Fighter Leave(ClientConnection client)
+        {
+            lock (mFighters)
+            {
+                Fighter me;
+                if (mFighters.TryGetValue(client, out me))
+                {
+                    mFighters.Remove(client);
+                    if (me.End != null)
+                    {
+                        me.End.Dispose();
+                    }
+                }
+                return me;
+            }
+        }
+
+        private List<ClientConnection> Fighters(PsRoomType type)
+        {
+            List<ClientConnection> clients = new List<ClientConnection>();
+            lock (mFighters)
+            {
+                foreach (KeyValuePair<ClientConnection, Fighter> pair in mFighters)
+                {
+                    if (pair.Value.Type == type)
+                    {
+                        clients.Add(pair.Key);
+                    }
+                }
+            }
+            return clients;
+        }
+
+        // A notice to every fighter of the fight, the sender too (its own move notice lets its client send the next move).
+        private void Broadcast(Fighter from, int id, object message)
+        {
+            List<ClientConnection> clients = new List<ClientConnection>();
+            lock (mFighters)
+            {
+                foreach (KeyValuePair<ClientConnection, Fighter> pair in mFighters)
+                {
+                    if (SameFight(pair.Value, from))
+                    {
+                        clients.Add(pair.Key);
+                    }
+                }
+            }
+            foreach (ClientConnection client in clients)
+            {
+                client.Send(id, message);
+            }
+        }
+
+        private static bool SameFight(Fighter a, Fighter b)
+        {
+            return a.Type == b.Type || (a.Camp != PsCampType.CAMP_TYPE_UNKNOW && b.Camp != PsCampType.CAMP_TYPE_UNKNOW);
+        }
+
+        private static GcMapElementAppear Appear(PsMapRole role)
+        {
+            GcMapElementAppear appear = new GcMapElementAppear();
+            appear.roles.Add(role);
+            return appear;
+        }
+
+        private static PsMapRole Role(string id, string name, Fighter fighter, PsElementType type)
+        {
+            PsMapRole role = new PsMapRole { name = name, camp = fighter.Camp, snake = Snake(fighter) };
+            role.element = new PsMapElement { elementId = id, elementType = type, x = fighter.X, y = fighter.Y };
+            role.element.attributes.Add(new PsAttributeInfo { type = PsAttributeType.ATTR_FOOD_EAT_RANGE, value = 5 });
+            return role;
+        }
+
+        // The classic snake (Dress 101001) with the default speed-up effect (Dress 301000) at the fighter's place and heading.
+        private static PsSnake Snake(Fighter fighter)
+        {
+            PsSnake snake = new PsSnake { radius = 3, length = 20, active = true, skin = "101001", skinlevel = 1, dash_effect = "301000" };
+            snake.paths.Add(new PsSnakePath { x = fighter.X, y = fighter.Y, directX = fighter.DirX, directY = fighter.DirY });
+            return snake;
         }
     }
 }
