@@ -124,6 +124,7 @@ namespace GameTests
             TestGame.BootToLoginForm();
             Singleton<JsonManager>.Instance.InitJsonData();
             new GlobalMessageHandler().RegistMessageHandler();
+            BulltinNoticeProxy.Instance = null;
             UIManager.Instance.ShowPopUI<BulltinNoticeProxy>(UI_SkinID.UI_BulltinNotice);
             Assert.True(TestGame.RunUntil(() => BulltinNoticeProxy.Instance != null, 2000));
             BulltinNoticeView bulletin = (BulltinNoticeView)BulltinNoticeProxy.Instance.mView;
