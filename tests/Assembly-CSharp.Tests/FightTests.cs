@@ -1,0 +1,705 @@
+using System.Collections.Generic;
+using System.Linq;
+using FrameBase;
+using GameServer;
+using Protocol;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace GameTests
+{
+    // The fight: a map scene entered as the menu enters it, its server messages fed through the connection's queue and
+    // CommunicationCenter's dispatch to SceneData, the HUD driven by its buttons and the touch screen.
+    public class FightTests
+    {
+        private const string SelfId = "1";
+        private const int GcRoomFightShow = 1126;
+        private const int GcRoomFightCountUpdate = 1127;
+        private const int GcRoomStart = 1135;
+        private const int GcRoleLogin = 1004;
+        private const int GcPubgJoin = 1142;
+        private const int GcMapElementAppear = 1201;
+        private const int GcMapElementMove = 1206;
+        private const int GcMapElementUpdate = 1207;
+        private const int GcMapElementGrowth = 1209;
+        private const int GcMapElementEnter = 1208;
+        private const int GcMapElementDead = 1211;
+        private const int GcMapElementSpeedup = 1215;
+        private const int GcRoomJoin = 1241;
+        private const int GcRoomFightResult = 1242;
+        private const int GcBuffChange = 1243;
+
+        // The engine scene of a fight map held its camera and its FightSceneInitManager with the map's asset data;
+        // engine scenes are not written, so the test puts them into the scene as it loads.
+        private static void BuildFightScene(Scene scene, LoadSceneMode mode)
+        {
+            if (scene.name == "MainScene")
+            {
+                return;
+            }
+            GameObject camera = new GameObject("SceneCamera");
+            camera.tag = "SceneCamera";
+            camera.AddComponent<Camera>();
+
+            GameObject root = new GameObject("FightSceneInitManager");
+            root.SetActive(false);
+            FightSceneInitManager init = root.AddComponent<FightSceneInitManager>();
+            init.mFoodsRoot = Child(root, "Foods");
+            init.mSnakesRoot = Child(root, "Snakes");
+            init.mEffectsRoot = Child(root, "Effects");
+            init.mBulletsRoot = Child(root, "Bullets");
+            init.mTowerRoot = Child(root, "Towers");
+            init.mStaticRoot = Child(root, "Static");
+            init.mWorldRoot = Child(root, "World");
+            NewSceneAsset asset = ScriptableObject.CreateInstance<NewSceneAsset>();
+            asset._MaxLength = 6144;
+            asset._Grid = 32;
+            asset._Map = new List<MapGrid>();
+            init.mChildRoots = new GameObject[asset._Grid * asset._Grid];
+            for (int i = 0; i < init.mChildRoots.Length; i++)
+            {
+                asset._Map.Add(new MapGrid { _sceneBuilds = new List<NewSceneBuild>() });
+                init.mChildRoots[i] = Child(root, "Grid" + i);
+            }
+            asset._WorldBuilds = new List<NewSceneBuild> { new NewSceneBuild { _prefabName = "Ground", _scale = Vector3.one } };
+            asset._WorldTowers = new List<MapTower>();
+            if (scene.name == "3V3BattleMaps" || scene.name == "BattleMap")
+            {
+                // each camp's tower (L blue, H red) and crystal (SJ) on the team maps
+                foreach (string tower in new[] { "L_Tower", "H_Tower", "L_SJ", "H_SJ" })
+                {
+                    asset._WorldTowers.Add(new MapTower { _prefabName = tower, _locPosType = 0, _sceneBuilds = new List<NewSceneBuild>(), _scale = Vector3.one });
+                }
+            }
+            init.mAssetData = asset;
+            root.SetActive(true);
+
+            if (scene.name == "GuideScene")
+            {
+                // the tutorial map: its placed food (grid 0), the food the AI snake leaves (grid 1) and their roots
+                asset._Map[0]._sceneBuilds.Add(new NewSceneBuild { _prefabName = "201011", _pos = new Vector3(200, 0.5f, 94), _scale = Vector3.one });
+                asset._Map[1]._sceneBuilds.Add(new NewSceneBuild { _prefabName = "211001", _pos = new Vector3(700, 0.5f, 94), _scale = Vector3.one });
+                new GameObject("Food");
+                new GameObject("SnakeAI");
+            }
+            if (scene.name == "Pubg")
+            {
+                GameObject ground = new GameObject("Ground");
+                ground.tag = "PubgGround";
+                ground.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
+            }
+        }
+
+        private static GameObject Child(GameObject parent, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.parent = parent.transform;
+            return child;
+        }
+
+        // The game up to its config tables (loaded when the version check ends), the player known and fight maps ready to load.
+        private static void BootToFight(PsRoomType fightType)
+        {
+            GameConfig.versionUrl = null;
+            GameConfig.ReadlyCheckVersion = false;
+            TestGame.Boot();
+            Assert.True(TestGame.RunUntil(() => GameConfig.ReadlyCheckVersion));
+            EngineHost.Frame();
+            TestGame.Errors.Clear();
+            PlayerInfoManager.Instance.RoleId = SelfId;
+            PlayerInfoManager.Instance.Level = 5;
+            PrepareFight(fightType);
+        }
+
+        // What a fight relies on that an earlier test's fight leaves behind (its screens are gone, their static
+        // instances and the fight's static state stay), and the fight maps' scene objects.
+        private static void PrepareFight(PsRoomType fightType)
+        {
+            FightEatProxy.Instance = null;
+            TeamFightMainProxy.Instance = null;
+            FightTipsProxy.Instance = null;
+            GuideProxy.Instance = null;
+            GuideScene.Instance = null;
+            GlobalMessageHandler.BattleReply = null;
+            FightSceneBase._FightType = fightType;
+            FightSceneBase._LoadingOver = false;
+            FightSceneBase._UnLoadIMessage.Clear();
+            SceneData.mReadlyStart = false;
+            SnakeSelf.sCanSendMoveMsg = true;
+            SceneManager.sceneLoaded -= BuildFightScene;
+            SceneManager.sceneLoaded += BuildFightScene;
+        }
+
+        // A message from the server as the socket hands it over, then a frame for the dispatch.
+        private static void Feed(int id, object message)
+        {
+            Send(id, message);
+            EngineHost.Frame();
+        }
+
+        // A message from the server that arrives together with the next ones (dispatched at the next frame).
+        private static void Send(int id, object message)
+        {
+            CommunicationCenter.Instance.AddMsg(new MessageObject { CmdID = id, Obj = message });
+        }
+
+        private static PsMapRole Role(string id, float x, float y, PsCampType camp = PsCampType.CAMP_TYPE_UNKNOW)
+        {
+            PsMapRole role = new PsMapRole { element = new PsMapElement { elementId = id, elementType = PsElementType.ROLE, x = x, y = y }, name = "snake" + id, camp = camp };
+            role.snake = new PsSnake { radius = 3, length = 20, active = true, skin = "101001", skinlevel = 1, dash_effect = "301000" };
+            role.snake.paths.Add(new PsSnakePath { x = x, y = y, directX = 1, directY = 0 });
+            role.element.attributes.Add(new PsAttributeInfo { type = PsAttributeType.ATTR_FOOD_EAT_RANGE, value = 5 });
+            return role;
+        }
+
+        private static GcMapElementAppear Foods(string metaId, float radius, params Vector2[] at)
+        {
+            GcMapElementAppear appear = new GcMapElementAppear();
+            foreach (Vector2 p in at)
+            {
+                appear.foods.Add(new PsMapFood { metaId = metaId, x = p.x, y = p.y, radius = radius });
+            }
+            return appear;
+        }
+
+        private static GcMapElementGrowth Growth(string id, int length, float radius, float hp)
+        {
+            GcMapElementGrowth growth = new GcMapElementGrowth();
+            growth.mapElementGrowth.Add(new PsMapElementGrowth { elementId = id, length = length, radius = radius, hp = hp });
+            return growth;
+        }
+
+        private static GcMapElementDead Dead(string target, string attacker)
+        {
+            GcMapElementDead dead = new GcMapElementDead();
+            dead.psMapElementDead.Add(new PsMapElementDead { targetId = target, targetName = "snake" + target, attackerId = attacker, attackerName = "snake" + attacker });
+            return dead;
+        }
+
+        private static GcMapElementMove Move(string id, float x, float y)
+        {
+            GcMapElementMove move = new GcMapElementMove();
+            move.elements.Add(new PsElementMove { elementId = id, x = x, y = y, directX = 0, directY = 1 });
+            return move;
+        }
+
+        private static GcMapElementSpeedup Speedup(string id, bool speed)
+        {
+            GcMapElementSpeedup speedup = new GcMapElementSpeedup();
+            speedup.psMapElementSpeedup.Add(new PsMapElementSpeedup { elementId = id, speed = speed });
+            return speedup;
+        }
+
+        // The food objects on the map (the eaten ones go back to the pool's parking place).
+        private static List<Transform> FoodsOnMap()
+        {
+            List<Transform> foods = new List<Transform>();
+            foreach (Transform food in GameObject.Find("FightSceneInitManager/Foods").transform)
+            {
+                if (food.position.x < 9999f)
+                {
+                    foods.Add(food);
+                }
+            }
+            return foods;
+        }
+
+        // An object of a shown screen by its name, wherever the screen has moved it.
+        private static GameObject Part(string screen, string name)
+        {
+            foreach (Transform t in GameObject.Find(screen + "(Clone)").GetComponentsInChildren<Transform>(true))
+            {
+                if (t.name == name)
+                {
+                    return t.gameObject;
+                }
+            }
+            return null;
+        }
+
+        // The server stand-in with its account service on the port the login screen asks (8080), which another test run
+        // on this machine may hold for a while.
+        private static StandInServer StartServer()
+        {
+            for (int attempt = 0; ; attempt++)
+            {
+                StandInServer server = new StandInServer(8080, 0, 0);
+                try
+                {
+                    server.Start();
+                    return server;
+                }
+                catch (System.Net.HttpListenerException) when (attempt < 50)
+                {
+                    server.Dispose();
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
+        }
+
+        private static void Click(GameObject button)
+        {
+            UIEventListener.Get(button).onClick(button);
+            EngineHost.Frame();
+        }
+
+        private static float Travel(SnakeBase snake, int frames)
+        {
+            Vector3 from = snake.mPos;
+            EngineHost.Frames(frames);
+            return Vector3.Distance(from, snake.mPos);
+        }
+
+        private static GcMapElementAppear Appear(params PsMapRole[] roles)
+        {
+            GcMapElementAppear appear = new GcMapElementAppear();
+            appear.roles.AddRange(roles);
+            return appear;
+        }
+
+        // The menu's item mode: TimeLimitScene loads, the server answers the room join with the room and the own snake,
+        // then the room start once the client reports its map loaded.
+        private static SnakeSelf EnterTimeLimitFight(params PsMapRole[] others)
+        {
+            StartTimeLimitLoading();
+            if (others.Length > 0)
+            {
+                Send(GcMapElementAppear, Appear(others));
+            }
+            return FinishLoading();
+        }
+
+        private static void StartTimeLimitLoading()
+        {
+            BootToFight(PsRoomType.ITEM);
+            GameSceneManager.Instance.EnterScene<TimeLimitScene>("TimeLimitScene");
+            Assert.True(TestGame.RunUntil(() => LoadingManger.Instance.NextLoadStep == LoadingManger.LoadStep.HandleMessage));
+            Send(GcRoomJoin, new GcRoomJoin { room = new PsRoomInfo { roomId = "room1", type = PsRoomType.ITEM, createTime = GameManager.mNowTime } });
+            Send(GcMapElementAppear, Appear(Role(SelfId, 3000, 3000)));
+        }
+
+        private static SnakeSelf FinishLoading()
+        {
+            Assert.True(TestGame.RunUntil(() => LoadingManger.Instance._LoadStep == LoadingManger.LoadStep.Over));
+            Feed(GcRoomStart, new GcRoomStart());
+            return SceneSnakeManager.Instance.GetSelfSnakeBase();
+        }
+
+        // A team mode as the match found enters it: SceneData registered, the map scene for the mode, the server's
+        // element enter, the own snake (blue) alone, then the others with each camp's tower and crystal, and the room
+        // start once the map is loaded.
+        private static SnakeSelf EnterTeamFight<T>(PsRoomType mode, string map) where T : FightSceneBase
+        {
+            BootToFight(mode);
+            SceneData.Instance.RegistMessageHandler();
+            GameSceneManager.Instance.EnterScene<T>(map);
+            Assert.True(TestGame.RunUntil(() => LoadingManger.Instance.NextLoadStep == LoadingManger.LoadStep.HandleMessage));
+            Feed(GcMapElementEnter, new GcMapElementEnter());
+            Feed(GcMapElementAppear, Appear(Role(SelfId, 500, 500, PsCampType.CAMP_BLUE)));
+            GcMapElementAppear others = Appear(Role("2", 600, 500, PsCampType.CAMP_BLUE), Role("3", 5500, 5500, PsCampType.CAMP_RED), Role("4", 5600, 5500, PsCampType.CAMP_RED));
+            others.towers.Add(new PsMapTower { element = new PsMapElement { elementId = "t1", elementType = PsElementType.TOWER, x = 1000, y = 1000 }, metaId = "1", camp = PsCampType.CAMP_BLUE, hp = 5000 });
+            others.towers.Add(new PsMapTower { element = new PsMapElement { elementId = "t2", elementType = PsElementType.TOWER, x = 5000, y = 5000 }, metaId = "1", camp = PsCampType.CAMP_RED, hp = 5000 });
+            others.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "c1", elementType = PsElementType.CRYSTAL, x = 500, y = 500 }, camp = PsCampType.CAMP_BLUE, hp = 10000, shield = 2000 });
+            others.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "c2", elementType = PsElementType.CRYSTAL, x = 5600, y = 5600 }, camp = PsCampType.CAMP_RED, hp = 10000, shield = 2000 });
+            Feed(GcMapElementAppear, others);
+            Assert.True(TestGame.RunUntil(() => LoadingManger.Instance._LoadStep == LoadingManger.LoadStep.Over));
+            Feed(GcRoomStart, new GcRoomStart());
+            return SceneSnakeManager.Instance.GetSelfSnakeBase();
+        }
+
+        private static PsFightCountMember Member(string id, int kills)
+        {
+            return new PsFightCountMember { roleInfo = new PsRoleInfo { roleId = id, name = "snake" + id }, koCount = kills };
+        }
+
+        private static GcRoomFightResult TeamResult(PsRoomType mode, PsCampType winner)
+        {
+            GcRoomFightResult result = new GcRoomFightResult { type = mode, team = new PsFightResultTeam { winCamp = winner } };
+            result.owner = new PsFightResultOwner { roleId = SelfId, name = "snake" + SelfId, rank = 1 };
+            return result;
+        }
+
+        // A screen is shown when its prefab's copy is in the UI and active.
+        private static bool Shown(string prefab)
+        {
+            return GameObject.Find(prefab + "(Clone)") != null;
+        }
+
+        // Item mode: the map loads behind the loading steps, the HUD opens (joystick, names, main fight view) and the
+        // room start sets the own snake moving with its name over it and its dot on the minimap.
+        [Fact]
+        public void TimeLimitFightLoadsItsMapAndOpensTheHud()
+        {
+            SnakeSelf self = EnterTimeLimitFight(Role("2", 3200, 3000));
+
+            Assert.True(SceneData.mReadlyStart);
+            Assert.Equal(LoadingManger.LoadStep.Over, LoadingManger.Instance._LoadStep);
+            Assert.True(Shown("JoyStickView"));
+            Assert.True(Shown("FightMainView"));
+            Assert.True(Shown("NameViewPanel"));
+            Assert.False(Shown("DeadView"));
+            Assert.Equal(SnakeState.Move, self.mState);
+            Assert.NotNull(SceneSnakeManager.Instance.GetSnakeBase("2"));
+            Assert.NotNull(GameObject.Find("FightMainView(Clone)/_time"));
+            Transform minimap = GameObject.Find("FightMainView(Clone)/_mapPanel/_moveParent").transform;
+            Assert.Equal(2, minimap.childCount);
+            Assert.Empty(TestGame.Errors);
+        }
+
+        // The free joystick: a finger put down on the screen and dragged upward turns the own snake from heading right
+        // to heading up; lifted, the snake keeps its new heading.
+        [Fact]
+        public void OwnSnakeFollowsTheJoystick()
+        {
+            GameConfig.GameJoystickType = GameConfig.JoystickType.Free;
+            SnakeSelf self = EnterTimeLimitFight();
+            Assert.Equal(1f, self.mCurDirX, 3);
+
+            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(200, 200), phase = TouchPhase.Began });
+            EngineHost.Frame();
+            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(200, 400), phase = TouchPhase.Moved });
+            EngineHost.Frames(20);
+            Input.SetTouches();
+            float z = self.mPos.z;
+            EngineHost.Frames(10);
+
+            Assert.Equal(1f, self.mCurDirY, 3);
+            Assert.Equal(0f, self.mCurDirX, 3);
+            Assert.True(self.mPos.z > z);
+        }
+
+        // Food inside the own snake's eating range flies to its head and goes back to the pool, food further off stays;
+        // the server's growth message then makes the snake longer, and the length ranking on the HUD shows it.
+        [Fact]
+        public void OwnSnakeEatsFoodAndGrows()
+        {
+            SnakeSelf self = EnterTimeLimitFight();
+            Feed(GcMapElementAppear, Foods("1001", 0, new Vector2(3006, 3000), new Vector2(3600, 3600)));
+            Assert.Equal(2, FoodsOnMap().Count);
+
+            EngineHost.Frames(20);
+            List<Transform> left = FoodsOnMap();
+            Assert.Single(left);
+            Assert.Equal(3600f, left[0].position.x);
+
+            Feed(GcMapElementGrowth, Growth(SelfId, 32, 3.5f, 45));
+            EngineHost.Frames(50);
+            Assert.Equal(32f, self.GetSnakeData().length);
+            Assert.Equal(45, self.GetHp());
+            Assert.Equal("45", GameObject.Find("FightMainView(Clone)/_rankPanel/_item10/_length").GetComponent<UILabel>().text);
+        }
+
+        // The speed button does nothing for a snake shorter than the sprint length but say so; once the snake has grown
+        // past it, the server's speed-up makes the snake run at its sprint speed, and the release back at its normal speed.
+        [Fact]
+        public void OwnSnakeSpeedsUpAndSlowsDown()
+        {
+            SnakeSelf self = EnterTimeLimitFight();
+            UIEventListener speed = UIEventListener.Get(Part("FightMainView", "_speed"));
+            speed.onPress(speed.gameObject, true);
+            EngineHost.Frames(2);
+            Assert.True(Shown("FightTips"));
+
+            Feed(GcMapElementGrowth, Growth(SelfId, 40, 4f, 60));
+            Assert.Equal(TextData.SpeedSpr, speed.GetComponent<UISprite>().spriteName);
+            speed.onPress(speed.gameObject, true);
+            Feed(GcMapElementSpeedup, Speedup(SelfId, true));
+            Assert.True(self.isSpeedUp);
+            Assert.InRange(Travel(self, 45), 55f, 65f);
+
+            speed.onPress(speed.gameObject, false);
+            Feed(GcMapElementSpeedup, Speedup(SelfId, false));
+            Assert.False(self.isSpeedUp);
+            Assert.InRange(Travel(self, 45), 25f, 35f);
+        }
+
+        // Another snake killed by the own one dies on the map, the kill counter on the HUD goes up, and the food the
+        // server drops where its body lay shows there at the size its radius gives.
+        [Fact]
+        public void AnotherSnakesDeathLeavesFood()
+        {
+            SnakeSelf self = EnterTimeLimitFight(Role("2", 3400, 3400));
+            SnakeBase other = SceneSnakeManager.Instance.GetSnakeBase("2");
+
+            Feed(GcMapElementDead, Dead("2", SelfId));
+            Feed(GcMapElementAppear, Foods("201", 4f, new Vector2(3400, 3400), new Vector2(3395, 3400)));
+            EngineHost.Frames(40);
+
+            Assert.False(other.GetActive());
+            Assert.True(self.GetActive());
+            Assert.Equal("1", Part("FightMainView", "_KillLab").GetComponent<UILabel>().text);
+            List<Transform> foods = FoodsOnMap();
+            Assert.Equal(2, foods.Count);
+            Assert.Equal(2f, foods[0].localScale.x, 3);
+        }
+
+        // The own snake's death: after its dying animation the HUD steps aside and the dead screen names the killer and
+        // counts the revive time down, then closes; the server's revive puts the snake back on the map and the HUD back.
+        [Fact]
+        public void OwnDeathOpensTheDeadScreenAndReviveBringsItBack()
+        {
+            SnakeSelf self = EnterTimeLimitFight(Role("2", 3400, 3400));
+            Feed(GcMapElementDead, Dead(SelfId, "2"));
+            EngineHost.Frames(40);
+
+            Assert.True(Shown("DeadView"));
+            Assert.NotEqual(Vector3.zero, GameObject.Find("FightMainView(Clone)/_this").transform.localPosition);
+            Assert.Equal(TextData.BeKillName.Replace("x", "snake2"), GameObject.Find("DeadView(Clone)/_DJKilledMen").GetComponent<UILabel>().text);
+            Assert.False(self.GetActive());
+            for (int i = 0; i < 400 && Shown("DeadView"); i++)
+            {
+                EngineHost.Frame();
+            }
+            Assert.False(Shown("DeadView"));
+
+            GcMapElementUpdate revive = new GcMapElementUpdate { elementId = SelfId, snake = Role(SelfId, 1000, 1000).snake };
+            Feed(GcMapElementUpdate, revive);
+            EngineHost.Frames(5);
+            Assert.True(self.GetActive());
+            Assert.Equal(SnakeState.Move, self.mState);
+            Assert.InRange(self.mPos.x, 1000f, 1010f);
+            Assert.Equal(Vector3.zero, GameObject.Find("FightMainView(Clone)/_this").transform.localPosition);
+            Assert.Empty(TestGame.Errors);
+        }
+
+        // A buff the server gives the own snake shows its icon on the HUD's buff bar and goes when the server removes it.
+        [Fact]
+        public void BuffShowsOnTheHud()
+        {
+            EnterTimeLimitFight();
+            GcBuffChange buff = new GcBuffChange { elementId = SelfId };
+            buff.buffs.Add(new PsBuffInfo { id = "b1", buffMetaId = "10301", duration = 10000 });
+            Feed(GcBuffChange, buff);
+
+            UISprite icon = GameObject.Find("FightMainView(Clone)/_buffPanel/_icon0/_icon").GetComponent<UISprite>();
+            Assert.Equal("buff_10301", icon.spriteName);
+            Assert.Equal(1f, icon.alpha);
+
+            GcBuffChange removed = new GcBuffChange { elementId = SelfId };
+            removed.removeBuffIds.Add("b1");
+            Feed(GcBuffChange, removed);
+            Assert.True(icon.alpha < 0.01f);
+        }
+
+        // The end of a time-limit fight: the result message stops the snakes and opens the time-limit result with the
+        // own rank; a touch on it opens the final settlement (ranking, then rewards, then grade), whose back button
+        // leaves the fight for the main scene.
+        [Fact]
+        public void EndOfFightOpensTheResultThenTheSettlementAndGoesBackToTheMenu()
+        {
+            SnakeSelf self = EnterTimeLimitFight(Role("2", 3400, 3400));
+            GcRoomFightResult result = new GcRoomFightResult { type = PsRoomType.ITEM };
+            result.owner = new PsFightResultOwner { roleId = SelfId, name = "snake1", rank = 2, length = 40, koCount = 1, gold = 30, exp = 12, score = 5 };
+            result.topInfo.Add(new PsFightResultOwner { roleId = "2", name = "snake2", rank = 1, length = 80 });
+            result.topInfo.Add(result.owner);
+            Feed(GcRoomFightResult, result);
+            EngineHost.Frames(3);
+
+            Assert.Equal(SnakeState.Idle, self.mState);
+            Assert.False(Shown("FightMainView"));
+            Assert.True(Shown("LimitFightOver"));
+            EngineHost.Frames(50);
+            Assert.Equal("2", GameObject.Find("LimitFightOver(Clone)/_text").GetComponent<UILabel>().text);
+
+            Click(Part("LimitFightOver", "_bg"));
+            EngineHost.Frames(60);
+            Assert.True(Shown("FinalView"));
+            Click(Part("FinalView", "_touchBG"));
+            EngineHost.Frames(120);
+            Assert.Equal("40", Part("FinalView", "_number2Dat").GetComponent<UILabel>().text);
+            Click(Part("FinalView", "_GoOnBtn"));
+            EngineHost.Frames(200);
+            Assert.Empty(TestGame.Errors);
+            Click(Part("FinalView", "_back"));
+            Assert.True(TestGame.RunUntil(() => GameSceneManager.Instance.GetCurScene() is MainScene && GameObject.Find("FightSceneInitManager") == null));
+            EngineHost.Frames(5);
+            Assert.Null(GameObject.Find("FinalView(Clone)"));
+            Assert.NotNull(UIManager.Instance.GetUI(UI_SkinID.UI_Menu));
+        }
+
+        // The 3v3 mode (MatchScene): the team HUD opens with the team ranking; the server's fight show and kill count
+        // messages put both teams' kills on the HUD; the result with the own (blue) team winning opens the victory.
+        [Fact]
+        public void TeamFightShowsBothTeamsKillsAndEndsInVictory()
+        {
+            SnakeSelf self = EnterTeamFight<MatchScene>(PsRoomType.FIGHT, "3V3BattleMaps");
+            Assert.True(SceneData.mReadlyStart);
+            Assert.True(Shown("TeamFightMainView"));
+            Assert.Equal(PsCampType.CAMP_BLUE, self.GetSnakeData().camp);
+            Assert.Equal(4, GameObject.Find("TeamFightMainView(Clone)/_mapPanel/_moveParent").transform.childCount);
+            Assert.NotNull(FactoryGameObject.Instance.GetSelfObject("t2"));
+            Assert.NotNull(FactoryGameObject.Instance.GetSelfObject("c1"));
+            Assert.Equal(6, GameObject.Find("TeamFightMainView(Clone)/_mapPanel/_notMoveParent").transform.childCount);
+
+            GcRoomFightShow show = new GcRoomFightShow { team = new PsFightCountTeam() };
+            show.team.blues.Add(Member(SelfId, 0));
+            show.team.blues.Add(Member("2", 0));
+            show.team.reds.Add(Member("3", 0));
+            show.team.reds.Add(Member("4", 0));
+            Feed(GcRoomFightShow, show);
+            GcRoomFightCountUpdate count = new GcRoomFightCountUpdate { team = new PsFightCountTeam { blueKillCount = 3, redKillCount = 2 } };
+            count.team.blues.Add(Member(SelfId, 2));
+            Feed(GcRoomFightCountUpdate, count);
+            Assert.Equal("3", Part("TeamFightMainView", "_zskillLab").GetComponent<UILabel>().text);
+            Assert.Equal("2", Part("TeamFightMainView", "_hskillLab").GetComponent<UILabel>().text);
+            Assert.Equal("2", Part("TeamFightMainView", "_KillLab").GetComponent<UILabel>().text);
+
+            Feed(GcRoomFightResult, TeamResult(PsRoomType.FIGHT, PsCampType.CAMP_BLUE));
+            EngineHost.Frames(3);
+            Assert.True(Shown("FightVic"));
+            Assert.False(Shown("FightDefe"));
+            Assert.False(Shown("TeamFightMainView"));
+            Assert.Equal(SnakeState.Idle, self.mState);
+            Assert.Empty(TestGame.Errors);
+        }
+
+        // The 5v5 mode (FightScene on BattleMap) ends with the red team winning: the own blue snake's team lost.
+        [Fact]
+        public void TeamFightEndsInDefeat()
+        {
+            EnterTeamFight<FightScene>(PsRoomType.MATCH, "BattleMap");
+            Assert.True(Shown("TeamFightMainView"));
+
+            Feed(GcRoomFightResult, TeamResult(PsRoomType.MATCH, PsCampType.CAMP_RED));
+            EngineHost.Frames(3);
+            Assert.True(Shown("FightDefe"));
+            Assert.False(Shown("FightVic"));
+        }
+
+        // PUBG: the fight server's login reply puts up the loading screen and enters the Pubg map; the join reply with
+        // the poison circle lets the loading finish, the eat-chicken HUD shows the players alive and draws the circle
+        // and the next one on the minimap, and the room start takes the loading screen away.
+        [Fact]
+        public void PubgFightLoadsItsMap()
+        {
+            BootToFight(PsRoomType.PUBG);
+            new EatChinkenViewData().RegistMessageHandler();
+            Feed(GcRoleLogin, null);
+            Assert.True(TestGame.RunUntil(() => LoadingManger.Instance.NextLoadStep == LoadingManger.LoadStep.HandleMessage));
+            Assert.True(Shown("ItemLoading"));
+
+            GcPubgJoin join = new GcPubgJoin { type = PsRoomType.PUBG, num = 20, x = 3072, y = 3072, r = 3000, newX = 3000, newY = 3000, newR = 1600, time = GameManager.mNowTime + 60000 };
+            Feed(GcPubgJoin, join);
+            Feed(GcMapElementAppear, Appear(Role(SelfId, 3000, 3000)));
+            Assert.True(TestGame.RunUntil(() => FightSceneBase._LoadingOver));
+            Feed(GcRoomStart, new GcRoomStart());
+
+            Assert.True(SceneData.mReadlyStart);
+            Assert.Equal(PsRoomType.PUBG, FightSceneBase._SceneType);
+            Assert.True(Shown("FightEatView"));
+            Assert.False(Shown("ItemLoading"));
+            Assert.Equal("20", Part("FightEatView", "_live").GetComponent<UILabel>().text);
+            Assert.Equal((int)(3000 * 2 * MiniMapProxy.MINITOMAP), Part("FightEatView", "_miniMapOutter").GetComponent<UISprite>().width);
+            Assert.Equal((int)(1600 * 2 * MiniMapProxy.MINITOMAP), Part("FightEatView", "_miniMapInner").GetComponent<UISprite>().width);
+            Assert.Equal(SnakeState.Move, SceneSnakeManager.Instance.GetSelfSnakeBase().mState);
+            Assert.Empty(TestGame.Errors);
+        }
+
+        // The tutorial: the novice boot of a player whose guide is not done opens the guide, whose first step loads the
+        // tutorial map with the own snake and the AI snake; the welcome talk holds both still until read, then the
+        // joystick shows and the own snake moves, and the next step points the finger at the joystick.
+        [Fact]
+        public void TutorialBattleRunsItsFirstSteps()
+        {
+            BootToFight(PsRoomType.ITEM);
+            GuideDefine.mGuideData.Clear();
+            new GlobalMessageHandler().RegistMessageHandler();
+            Feed((int)MsgIdDefine.NoviceBoot, new GcNoviceBoot { content = string.Empty });
+            Assert.True(TestGame.RunUntil(() => GuideScene.Instance != null && GuideScene.Instance.mSelf != null && GuideScene.Instance.mSnakeAI != null));
+            EngineHost.Frames(30);
+
+            SnakeGuide self = GuideScene.Instance.mSelf;
+            Assert.Equal(GuideType.TimeLimitGuide, GuideProxy.Instance.GetCurGuideType());
+            Assert.Equal("欢迎来到道具赛", Part("Guide", "_talkingInfo").GetComponent<UILabel>().text);
+            Assert.Equal(SnakeState.Idle, self.mState);
+            Assert.False(Shown("JoyStickView"));
+
+            GameObject talk = Part("Guide", "_talingBg");
+            Click(talk);
+            EngineHost.Frames(30);
+            Assert.Equal("吃掉食物让自己变长", Part("Guide", "_talkingInfo").GetComponent<UILabel>().text);
+            Click(talk);
+            Assert.False(Part("Guide", "_talkingPanel").activeSelf);
+            Assert.True(Shown("JoyStickView"));
+            Assert.Equal(SnakeState.Move, self.mState);
+            Assert.True(Travel(self, 20) > 0f);
+
+            EngineHost.Frames(50);
+            Assert.True(Part("Guide", "_figer").activeSelf);
+            Assert.Empty(TestGame.Errors);
+        }
+
+        // A move for a snake that is not on the map yet is kept for it: the far snake loaded after the map starts from
+        // where its move put it, not from where it appeared; a move for an element that never comes, before or
+        // during the fight, changes nothing.
+        [Fact]
+        public void MoveForAMissingElementIsKeptForIt()
+        {
+            StartTimeLimitLoading();
+            Send(GcMapElementAppear, Appear(Role("5", 4000, 4000)));
+            Send(GcMapElementMove, Move("5", 4100, 4050));
+            Send(GcMapElementMove, Move("9", 100, 100));
+            SnakeSelf self = FinishLoading();
+            Assert.True(TestGame.RunUntil(() => SceneSnakeManager.Instance.GetSnakeBase("5") != null));
+
+            SnakeBase far = SceneSnakeManager.Instance.GetSnakeBase("5");
+            Assert.True(Vector3.Distance(far.mPos, new Vector3(4100, 0, 4050)) < 3f);
+            Feed(GcMapElementMove, Move("9", 200, 200));
+            EngineHost.Frames(5);
+            Assert.Null(SceneSnakeManager.Instance.GetSnakeBase("9"));
+            Assert.Equal(SnakeState.Move, self.mState);
+            Assert.Empty(TestGame.Errors);
+        }
+
+        // A time-limit fight against the server stand-in, after a login through the login screen: the server's room
+        // join builds the map (own snake, a robot snake, food), the own snake's moves go to the server and come back as
+        // move notices, which let the next move go; the fire button sends a fire request and the server's bullet comes
+        // back onto the map; the speed button, once the snake is long enough, speeds the snake up through the server.
+        [Fact]
+        public void FightAgainstTheServerPassesMovesFireAndSpeed()
+        {
+            using (StandInServer server = StartServer())
+            {
+                GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
+                GameConfig.versionUrl = "http://127.0.0.1:" + server.HttpPort + "/api/version";
+                GameConfig.ReadlyCheckVersion = false;
+                GameConfig.openGameFirstLogin = true;
+                TestGame.Boot();
+                Assert.True(TestGame.RunUntil(() => UIManager.Instance.CheckUIShow(UI_SkinID.UI_Login)));
+                LoginView login = (LoginView)UIManager.Instance.GetUI(UI_SkinID.UI_Login).m_ViewBaseProxy.mView;
+                Assert.True(TestGame.RunUntil(() => login.loginRoot.activeSelf));
+                login.userIdInput.value = "erin";
+                login.passInput.value = "secret1";
+                Click(login.start);
+                Assert.True(TestGame.RunUntil(() => GameSceneManager.Instance.GetCurScene() is MainScene));
+
+                PrepareFight(PsRoomType.ITEM);
+                GameSceneManager.Instance.EnterScene<TimeLimitScene>("TimeLimitScene");
+                Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart));
+                TestGame.Errors.Clear();
+
+                SnakeSelf self = SceneSnakeManager.Instance.GetSelfSnakeBase();
+                Assert.NotNull(self);
+                Assert.True(TestGame.RunUntil(() => SceneSnakeManager.Instance.mSnakeBaseMap.Count == 2));
+                Assert.Equal(9, FoodsOnMap().Count);
+                Assert.True(TestGame.RunUntil(() => server.Received.Count(m => m.Id == (int)CommandDefine.CGMapElementMove) >= 3));
+                CgMapElementMove move = (CgMapElementMove)server.Received.Last(m => m.Id == (int)CommandDefine.CGMapElementMove).Message;
+                Assert.InRange(move.x, self.mPos.x - 20, self.mPos.x + 1);
+
+                Click(Part("FightMainView", "_bullet"));
+                Assert.True(TestGame.RunUntil(() => server.Received.Any(m => m.Id == 1213)));
+                Assert.True(TestGame.RunUntil(() => GameObject.FindObjectOfType<Bullet>() != null));
+                Assert.Equal("2", Part("FightMainView", "_bulletCount").GetComponent<UILabel>().text);
+
+                server.Push(GcMapElementGrowth, Growth(self.GetRoleID(), 40, 4f, 60));
+                Assert.True(TestGame.RunUntil(() => self.GetHp() == 60));
+                UIEventListener speed = UIEventListener.Get(Part("FightMainView", "_speed"));
+                speed.onPress(speed.gameObject, true);
+                Assert.True(TestGame.RunUntil(() => self.isSpeedUp));
+                Assert.True(((CgMapElementSpeedup)server.Received.Last(m => m.Id == (int)CommandDefine.CGMapElementSpeedup).Message).speed);
+                Assert.Empty(TestGame.Errors);
+            }
+        }
+    }
+}
