@@ -112,17 +112,14 @@ namespace GameTests
             PrepareFight(fightType);
         }
 
-        // What a fight relies on that an earlier test's fight leaves behind (its screens are gone, their static
-        // instances and the fight's static state stay), and the fight maps' scene objects.
+        // What a fight relies on that an earlier test's fight leaves behind (the fight's static state, the tutorial
+        // scene's instance), and the fight maps' scene objects.
         private static void PrepareFight(PsRoomType fightType)
         {
-            FightEatProxy.Instance = null;
-            TeamFightMainProxy.Instance = null;
-            FightTipsProxy.Instance = null;
-            GuideProxy.Instance = null;
             GuideScene.Instance = null;
             GlobalMessageHandler.BattleReply = null;
             FightSceneBase._FightType = fightType;
+            FightSceneBase._SceneType = PsRoomType.ROOM_TYPE_UNKNOW;
             FightSceneBase._LoadingOver = false;
             FightSceneBase._UnLoadIMessage.Clear();
             SceneData.mReadlyStart = false;
@@ -216,26 +213,6 @@ namespace GameTests
                 }
             }
             return null;
-        }
-
-        // The server stand-in with its account service on the port the login screen asks (8080), which another test run
-        // on this machine may hold for a while.
-        private static StandInServer StartServer()
-        {
-            for (int attempt = 0; ; attempt++)
-            {
-                StandInServer server = new StandInServer(8080, 0, 0);
-                try
-                {
-                    server.Start();
-                    return server;
-                }
-                catch (System.Net.HttpListenerException) when (attempt < 50)
-                {
-                    server.Dispose();
-                    System.Threading.Thread.Sleep(100);
-                }
-            }
         }
 
         private static void Click(GameObject button)
@@ -513,9 +490,8 @@ namespace GameTests
             Assert.Empty(TestGame.Errors);
             Click(Part("FinalView", "_back"));
             Assert.True(TestGame.RunUntil(() => GameSceneManager.Instance.GetCurScene() is MainScene && GameObject.Find("FightSceneInitManager") == null));
-            EngineHost.Frames(5);
+            Assert.True(TestGame.RunUntil(() => Shown("MenuView")));
             Assert.Null(GameObject.Find("FinalView(Clone)"));
-            Assert.NotNull(UIManager.Instance.GetUI(UI_SkinID.UI_Menu));
         }
 
         // The 3v3 mode (MatchScene): the team HUD opens with the team ranking; the server's fight show and kill count
@@ -652,35 +628,30 @@ namespace GameTests
             Assert.Empty(TestGame.Errors);
         }
 
-        // A time-limit fight against the server stand-in, after a login through the login screen: the server's room
-        // join builds the map (own snake, a robot snake, food), the own snake's moves go to the server and come back as
-        // move notices, which let the next move go; the fire button sends a fire request and the server's bullet comes
-        // back onto the map; the speed button, once the snake is long enough, speeds the snake up through the server.
+        // A new player's first fight against the server stand-in: the server's NoviceBoot of a player whose guide is not
+        // done starts the tutorial, whose end takes him to the time-limit mode; the server's room join builds the map (own
+        // snake, a robot snake, food, a pick-up), the own snake's moves go to the server and come back as move notices,
+        // which let the next move go; the fire button sends a fire request and the server's bullet comes back onto the
+        // map; the speed button, once the snake is long enough, speeds the snake up through the server.
         [Fact]
         public void FightAgainstTheServerPassesMovesFireAndSpeed()
         {
-            using (StandInServer server = StartServer())
+            using (StandInServer server = TestGame.StartServer())
             {
-                GameConfig._GameType = GameConfig.GameType.InnerLinkMode;
-                GameConfig.versionUrl = "http://127.0.0.1:" + server.HttpPort + "/api/version";
-                GameConfig.ReadlyCheckVersion = false;
-                GameConfig.openGameFirstLogin = true;
-                TestGame.Boot();
-                Assert.True(TestGame.RunUntil(() => UIManager.Instance.CheckUIShow(UI_SkinID.UI_Login)));
-                LoginView login = (LoginView)UIManager.Instance.GetUI(UI_SkinID.UI_Login).m_ViewBaseProxy.mView;
-                Assert.True(TestGame.RunUntil(() => login.loginRoot.activeSelf));
-                login.userIdInput.value = "erin";
-                login.passInput.value = "secret1";
-                Click(login.start);
-                Assert.True(TestGame.RunUntil(() => GameSceneManager.Instance.GetCurScene() is MainScene));
-
+                server.Guide = string.Empty;
+                GuideDefine.mGuideData.Clear();
                 PrepareFight(PsRoomType.ITEM);
-                GameSceneManager.Instance.EnterScene<TimeLimitScene>("TimeLimitScene");
+                TestGame.LogIn(server, "erin");
+                Assert.True(TestGame.RunUntil(() => GuideScene.Instance != null && GuideScene.Instance.mSelf != null));
+                GameObject talk = Part("Guide", "_talingBg");
+                EngineHost.Frames(30);
+                Click(talk);
+                EngineHost.Frames(30);
+                Click(talk);
                 Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart));
-                TestGame.Errors.Clear();
 
                 SnakeSelf self = SceneSnakeManager.Instance.GetSelfSnakeBase();
-                Assert.NotNull(self);
+                Assert.Equal(PlayerInfoManager.Instance.RoleId, self.GetRoleID());
                 Assert.True(TestGame.RunUntil(() => SceneSnakeManager.Instance.mSnakeBaseMap.Count == 2));
                 Assert.Equal(9, FoodsOnMap().Count);
                 Assert.True(TestGame.RunUntil(() => server.Received.Count(m => m.Id == (int)CommandDefine.CGMapElementMove) >= 3));
