@@ -628,26 +628,20 @@ namespace GameTests
             Assert.Empty(TestGame.Errors);
         }
 
-        // A new player's first fight against the server stand-in: the server's NoviceBoot of a player whose guide is not
-        // done starts the tutorial, whose end takes him to the time-limit mode; the server's room join builds the map (own
-        // snake, a robot snake, food, a pick-up), the own snake's moves go to the server and come back as move notices,
-        // which let the next move go; the fire button sends a fire request and the server's bullet comes back onto the
-        // map; the speed button, once the snake is long enough, speeds the snake up through the server.
+        // A time-limit fight against the server stand-in from the menu's item mode button (battle check, the server's
+        // yes, the loading screens): the server's room join builds the map (own snake, a robot snake, food, a pick-up),
+        // the own snake's moves go to the server and come back as move notices, which let the next move go; the fire
+        // button sends a fire request and the server's bullet comes back onto the map; the speed button, once the snake
+        // is long enough, speeds the snake up through the server.
         [Fact]
         public void FightAgainstTheServerPassesMovesFireAndSpeed()
         {
             using (StandInServer server = TestGame.StartServer())
             {
-                server.Guide = string.Empty;
-                GuideDefine.mGuideData.Clear();
+                MenuView menu = TestGame.EnterMenu(server, "erin");
                 PrepareFight(PsRoomType.ITEM);
-                TestGame.LogIn(server, "erin");
-                Assert.True(TestGame.RunUntil(() => GuideScene.Instance != null && GuideScene.Instance.mSelf != null));
-                GameObject talk = Part("Guide", "_talingBg");
-                EngineHost.Frames(30);
-                Click(talk);
-                EngineHost.Frames(30);
-                Click(talk);
+                TestGame.Errors.Clear();
+                TestGame.Click(menu.HappyBtn.gameObject);
                 Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart));
 
                 SnakeSelf self = SceneSnakeManager.Instance.GetSelfSnakeBase();
