@@ -65,6 +65,15 @@ namespace GameServer
                             info.camp = PsCampType.CAMP_RED;
                             reply.info.Add(info);
                         }
+                        //robots fill both camps to the five places of the largest mode's loading screen
+                        for (int red = reply.info.Count; red < 5; red++)
+                        {
+                            reply.info.Add(new PsTeamMemberInfo { roleId = "robotRed" + red, name = "robot", face = mServer.Face, level = 1, camp = PsCampType.CAMP_RED });
+                        }
+                        for (int blue = 0; blue < 5; blue++)
+                        {
+                            reply.info.Add(new PsTeamMemberInfo { roleId = "robotBlue" + blue, name = "robot", face = mServer.Face, level = 1, camp = PsCampType.CAMP_BLUE });
+                        }
                         client.Send(BcGetBattleMemberInfo.MessageID, reply);
                         return true;
                     }
