@@ -11,7 +11,7 @@ namespace GameTests
 {
     // The fight: a map scene entered as the menu enters it, its server messages fed through the connection's queue and
     // CommunicationCenter's dispatch to SceneData, the HUD driven by its buttons and the touch screen.
-    public class FightTests
+    public class FightTests : System.IDisposable
     {
         private const string SelfId = "1";
         private const int GcRoomFightShow = 1126;
@@ -89,6 +89,12 @@ namespace GameTests
                 ground.tag = "PubgGround";
                 ground.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
             }
+        }
+
+        // Other tests' scenes stay blank.
+        public void Dispose()
+        {
+            SceneManager.sceneLoaded -= BuildFightScene;
         }
 
         private static GameObject Child(GameObject parent, string name)
@@ -663,6 +669,33 @@ namespace GameTests
                 speed.onPress(speed.gameObject, true);
                 Assert.True(TestGame.RunUntil(() => self.isSpeedUp));
                 Assert.True(((CgMapElementSpeedup)server.Received.Last(m => m.Id == (int)CommandDefine.CGMapElementSpeedup).Message).speed);
+                Assert.Empty(TestGame.Errors);
+            }
+        }
+    
+
+        // A 3v3 fight against the server stand-in from the menu's team fight button: the team room matches, the match
+        // loading screen logs in to the fight server and enters the 3v3 map; the server's element enter builds the map
+        // with the own snake (red, as the battle room has it), an enemy robot snake and each camp's tower and crystal.
+        [Fact]
+        public void TeamFightAgainstTheServerBuildsTowersAndCrystals()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "fred");
+                PrepareFight(PsRoomType.FIGHT);
+                TestGame.Errors.Clear();
+                TestGame.Click(menu.PiPeiInBtn.gameObject);
+                MatchingView room = (MatchingView)TestGame.Opened<MatchingProxy>(UI_SkinID.UI_Matching).mView;
+                TestGame.Click(room._matchingBtn);
+                Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart, 10000));
+
+                Assert.True(server.Received.Any(m => m.Id == CgMapElementEnter.ID && m.Fight));
+                Assert.True(Shown("TeamFightMainView"));
+                Assert.Equal(PsCampType.CAMP_RED, SceneSnakeManager.Instance.GetSelfSnakeData().camp);
+                Assert.NotNull(FactoryGameObject.Instance.GetSelfObject("towerBlue"));
+                Assert.NotNull(FactoryGameObject.Instance.GetSelfObject("crystalRed"));
+                Assert.True(TestGame.RunUntil(() => SceneSnakeManager.Instance.mSnakeBaseMap.Count == 2));
                 Assert.Empty(TestGame.Errors);
             }
         }
