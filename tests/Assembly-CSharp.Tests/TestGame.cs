@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using FrameBase;
@@ -49,6 +50,7 @@ namespace GameTests
             CommunicationCenter.Instance.CloseAllConnection();
             EngineHost.Reset();
             Errors.Clear();
+            GlobalMessageHandler.BattleReply = null;
             foreach (Type type in typeof(GameManager).Assembly.GetTypes())
             {
                 Type baseType = type.BaseType;
@@ -88,6 +90,35 @@ namespace GameTests
             GameConfig.ReadlyCheckVersion = true;
             GameConfig._GameType = GameConfig.GameType.Outer;
             return Boot();
+        }
+
+        // The game as on the phone until Dispose: the Android platform, and a fresh app folder laid out as on the device
+        // (persistentDataPath <Root>/Android/data/<app>/files) holding the game's files (CommonUtil.AssetsPath) and PlayerPrefs,
+        // beside the phone's picture folder (<Root>/Pictures).
+        public static Device OnDevice()
+        {
+            return new Device();
+        }
+
+        public sealed class Device : IDisposable
+        {
+            private readonly RuntimePlatform mPlatform = Application.platform;
+            private readonly string mDataPath = Application.persistentDataPath;
+            public readonly string Root = Path.Combine(Path.GetTempPath(), "snake-device-" + Guid.NewGuid().ToString("N"));
+
+            public Device()
+            {
+                Application.platform = RuntimePlatform.Android;
+                Application.persistentDataPath = Directory.CreateDirectory(Path.Combine(Root, "Android", "data", "snake", "files")).FullName;
+                Directory.CreateDirectory(Path.Combine(Root, "Pictures"));
+            }
+
+            public void Dispose()
+            {
+                Application.platform = mPlatform;
+                Application.persistentDataPath = mDataPath;
+                Directory.Delete(Root, true);
+            }
         }
 
         // The state the main menu is in after login, without a server: the config tables loaded (as the version check ends),
