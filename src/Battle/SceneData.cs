@@ -147,6 +147,9 @@ public class SceneData : Singleton<SceneData>, IMessageHandler
                 ElementDisappear(data as GcMapElementDisappear);
                 break;
             case GcMapElementMoveId:
+                //服务器转来了移动，自己的蛇可以发下一次移动（往返时间用来修正和显示网络延迟）
+                SnakeSelf.sGetMsgTime = UnityEngine.Time.realtimeSinceStartup;
+                SnakeSelf.sCanSendMoveMsg = true;
                 eventManager.DispachEvent(GameEventDefine.Action_SnakeMove, data);
                 break;
             case GcMapElementUpdateId:
@@ -381,6 +384,8 @@ public class SceneData : Singleton<SceneData>, IMessageHandler
         }
         mResultShow = true;
         Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_SnakeToIdle, null);
+        //结算界面的玩家条目从这场战斗的蛇取性别和是否机器人
+        CacheSnake.Intance.SetData(Singleton<SceneSnakeManager>.Instance.mSnakeBaseMap);
         (SingletonExtendMono<GameSceneManager>.Instance.GetCurScene() as FightSceneBase).ClearSceneUIData();
 
         UIManager uiManager = SingletonExtendMono<UIManager>.Instance;

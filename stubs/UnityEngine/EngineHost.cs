@@ -84,6 +84,7 @@ namespace UnityEngine
             Resources.ClearCache();
             PlayerPrefs.ResetCache();
             Application.ResetState();
+            Input.SetTouches();
             sInFrame = false;
         }
 
