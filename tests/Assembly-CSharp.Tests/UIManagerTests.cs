@@ -29,6 +29,27 @@ namespace GameTests
             return count;
         }
 
+        // Screens opened into the stack (the team room's shop, then the recharge screen a not-enough dialog opens over it)
+        // go back in order: closing the top one makes the one below the current screen again, and open.
+        [Fact]
+        public void ClosingAStackedScreenGoesBackToTheOneBelow()
+        {
+            TestGame.InMenu();
+            UIManager ui = UIManager.Instance;
+            ui.ShowUI<ShopProxy>(UI_SkinID.UI_Shop, UIAnchorType.Center, false, true);
+            Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Shop)));
+            ui.ShowUI<PayPanelProxy>(UI_SkinID.UI_PayPanel, UIAnchorType.Center, false, true);
+            Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_PayPanel)));
+
+            ui.CloseUI(UI_SkinID.UI_PayPanel);
+            Assert.False(ui.CheckUIShow(UI_SkinID.UI_PayPanel));
+            Assert.True(ui.CheckUIShow(UI_SkinID.UI_Shop));
+            Assert.True(ui.GetUI(UI_SkinID.UI_Shop).m_ViewBaseProxy.mView.IsOpen());
+
+            ui.CloseCurUI();
+            Assert.False(ui.CheckUIShow(UI_SkinID.UI_Shop));
+        }
+
         // ShowUI loads the view's prefab from Assets/Resources, binds the view's fields through its ScriptViewSkin and
         // places it under its anchor; CloseUI closes it, and showing it again opens the kept instance.
         [Fact]
