@@ -109,6 +109,7 @@ namespace GameTests
         {
             GameConfig.versionUrl = null;
             GameConfig.ReadlyCheckVersion = false;
+            GameConfig._GameType = GameConfig.GameType.Outer;
             TestGame.Boot();
             Assert.True(TestGame.RunUntil(() => GameConfig.ReadlyCheckVersion));
             EngineHost.Frame();
