@@ -1,3 +1,4 @@
+using System.Collections;
 using FrameBase;
 using Protocol;
 
@@ -209,70 +210,35 @@ public class SceneData : Singleton<SceneData>, IMessageHandler
         }
     }
 
+    // Hands a list the message carries on to its listeners when it holds anything.
+    private static void DispachIfAny(int eventType, ICollection list)
+    {
+        if (list.Count > 0)
+        {
+            Singleton<EventManager>.Instance.DispachEvent(eventType, list);
+        }
+    }
+
     private void ElementAppear(GcMapElementAppear data)
     {
-        EventManager eventManager = Singleton<EventManager>.Instance;
-        if (data.roles.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_CreateSnake, data.roles);
-        }
-        if (data.monsters.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_CreateSnakeMonster, data.monsters);
-        }
-        if (data.towers.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_CreateTower, data.towers);
-        }
-        if (data.crystals.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_CreateCrystal, data.crystals);
-        }
-        if (data.boxs.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_CreateBox, data.boxs);
-        }
-        if (data.foods.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_CreateFood, data.foods);
-        }
-        if (data.items.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_CreateTools, data.items);
-        }
-        if (data.mines.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_CreateLandmine, data.mines);
-        }
-        if (data.bullets.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_BulletCreate, data.bullets);
-        }
+        DispachIfAny(GameEventDefine.Action_CreateSnake, data.roles);
+        DispachIfAny(GameEventDefine.Action_CreateSnakeMonster, data.monsters);
+        DispachIfAny(GameEventDefine.Action_CreateTower, data.towers);
+        DispachIfAny(GameEventDefine.Action_CreateCrystal, data.crystals);
+        DispachIfAny(GameEventDefine.Action_CreateBox, data.boxs);
+        DispachIfAny(GameEventDefine.Action_CreateFood, data.foods);
+        DispachIfAny(GameEventDefine.Action_CreateTools, data.items);
+        DispachIfAny(GameEventDefine.Action_CreateLandmine, data.mines);
+        DispachIfAny(GameEventDefine.Action_BulletCreate, data.bullets);
     }
 
     private void ElementDisappear(GcMapElementDisappear data)
     {
-        EventManager eventManager = Singleton<EventManager>.Instance;
-        if (data.roles.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_DestoryPlayer, data.roles);
-        }
-        if (data.monsters.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_DestoryMonster, data.monsters);
-        }
-        if (data.towers.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_DestoryFightObject, data.towers);
-        }
-        if (data.boxs.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_DestoryFightObject, data.boxs);
-        }
-        if (data.mines.Count > 0)
-        {
-            eventManager.DispachEvent(GameEventDefine.Action_DestoryLandmine, data.mines);
-        }
+        DispachIfAny(GameEventDefine.Action_DestoryPlayer, data.roles);
+        DispachIfAny(GameEventDefine.Action_DestoryMonster, data.monsters);
+        DispachIfAny(GameEventDefine.Action_DestoryFightObject, data.towers);
+        DispachIfAny(GameEventDefine.Action_DestoryFightObject, data.boxs);
+        DispachIfAny(GameEventDefine.Action_DestoryLandmine, data.mines);
     }
 
     /// <summary>
