@@ -280,6 +280,8 @@ namespace GameTests
             LogIn(server, userId);
             MenuView menu = (MenuView)Opened<MenuViewProxy>(UI_SkinID.UI_Menu).mView;
             Assert.True(RunUntil(() => menu.NameLab.text == userId), "the menu did not get the role info");
+            // A player's first click comes after the menu's one-second start-up event (SendLiveReward) has run.
+            EngineHost.Frames(46);
             return menu;
         }
     }
