@@ -23,7 +23,7 @@ namespace GameTests
 
         // The profile asks the server for the role and shows what comes back, and its flower senders (the first ones
         // ranked, empty rows hidden); a new signature is sent and kept once the server accepts it (the next profile
-        // shows it), put back when refused.
+        // shows it), put back when refused; a rename from it says it succeeded.
         [Fact]
         public void ProfileShowsTheRoleItGotAndKeepsAnAcceptedSignature()
         {
@@ -60,6 +60,15 @@ namespace GameTests
                 profile._Sign.value = string.Empty;
                 OpenOwnProfile(menu);
                 Assert.True(TestGame.RunUntil(() => profile._Sign.value == "new words"));
+
+                // A rename from the profile (here the free one) offers no sex choice and says it succeeded.
+                Singleton<PlayerInfoManager>.Instance.Changename = 1;
+                TestGame.Click(profile._ChangeNameBtn);
+                ChangeNameView rename = (ChangeNameView)TestGame.Opened<ChangeNameProxy>(UI_SkinID.UI_ChangeName).mView;
+                Assert.True(TestGame.RunUntil(() => rename.NameLab.value == "finn"));
+                rename.NameLab.value = "fin";
+                TestGame.Click(rename.SureChangeNameBtn);
+                Assert.True(TestGame.RunUntil(() => Tip() == "恭喜改名成功"));
             }
         }
 
