@@ -19,7 +19,7 @@ namespace GameTests
         }
 
         // The rank list shows the ranks it got: one row each (medals for the first three, the rest hidden) and the
-        // player's own place; the all-time ladder shows grades, the flower list plain counts, and a list the player is
+        // player's own place; the day and all-time ladders show grades, the flower list plain counts, and a list the player is
         // not in says so.
         [Fact]
         public void RankListShowsTheRanksItGot()
@@ -30,6 +30,8 @@ namespace GameTests
             Transform rows = rank._scroll.transform.Find("_wrap");
             Transform self = rank._scroll.transform.Find("_item");
 
+            TestGame.Reply(1302, Ranks(4, "Ann"));
+            Assert.Equal("黄金", rows.Find("_item0/_dwname").GetComponent<UILabel>().text);
             TestGame.Click(rank.HistoryBtn.gameObject);
             TestGame.Reply(1302, Ranks(4, "Ann", "Ben", "Cid"));
             Assert.Equal("Ann", rows.Find("_item0/_name").GetComponent<UILabel>().text);

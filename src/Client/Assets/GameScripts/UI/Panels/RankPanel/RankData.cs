@@ -3,8 +3,8 @@ public enum RankData
 {
     NONE,
     DWNOW,
+    DWREAL = DWNOW,
     DWHISTORY,
-    DWREAL,
     JSPWNOW,
     JSPWHISTORY,
     JSDZNOW,
