@@ -83,7 +83,7 @@ namespace GameTests
             }
         }
 
-        // Recommended players fill their rows and one's card follows him; a search by id shows the player found and
+        // Recommended players fill their rows and one's card follows him (his sex, not the viewer's); a search by id shows the player found and
         // his card follows him; a search for nothing or for oneself is refused, and one the server cannot find is told.
         [Fact]
         public void FriendsAreFoundByIdAndRecommended()
@@ -102,9 +102,11 @@ namespace GameTests
             Assert.True(recommended.Find("_Item1/_vip").gameObject.activeSelf);
             Assert.False(recommended.Find("_Item2").gameObject.activeSelf);
 
+            Singleton<PlayerInfoManager>.Instance.Sex = 1;
             TestGame.Click(recommended.Find("_Item0/_icon").gameObject);
             InfoView info = (InfoView)TestGame.Opened<InfoProxy>(UI_SkinID.UI_Info).mView;
             Assert.Equal("Ann", info._name.text);
+            Assert.Equal(TextData.GirlSpr, info._sex.spriteName);
             TestGame.Click(info._guanzhu.gameObject);
             Assert.Equal(TextData.HaveGuanzhi, info._guanzhulab.text);
             TestGame.Click(info._exit);

@@ -195,11 +195,11 @@ public class InfoProxy : BaseViewProxy
         mInfoView._headframe.spriteName = FaceManager.Instance.GetIcon(face[1]);
 
         mInfoView._black.SetActive(false);
-        if (PlayerInfoManager.Instance.Sex == 0)
+        if (mData.sex == 0)
         {
             mInfoView._sex.spriteName = TextData.GirlSpr;
         }
-        else if (PlayerInfoManager.Instance.Sex == 1)
+        else if (mData.sex == 1)
         {
             mInfoView._sex.spriteName = TextData.BoySpr;
         }
