@@ -21,7 +21,8 @@ namespace GameTests
         }
 
         // The recharge screen lists the charge table (price in yuan from fen, first-purchase bonus until bought once);
-        // buying one hands the order to the platform's payment and nothing is credited until the server says paid.
+        // buying one hands the order to the platform's payment and nothing is credited until the server says paid; the
+        // goods tab's crystal-priced box is offered for the crystals the player has.
         [Fact]
         public void RechargeListsItsPackagesAndABuyStaysUnpaid()
         {
@@ -46,6 +47,11 @@ namespace GameTests
             Assert.Equal(5, Singleton<PlayerInfoManager>.Instance.Diamond);
             Assert.Equal("5", ((PayPanelView)pay.mView)._diamondLab.text);
             Assert.False(PayPopPanelProxy.Instance.mView.IsOpen());
+
+            TestGame.Click(((PayPanelView)pay.mView)._paygoodbtn.gameObject);
+            Singleton<PlayerInfoManager>.Instance.Crystal = 60;
+            TestGame.Click(pay.mView.gameObject.transform.Find("_paygoodsv/_item2/_buy").gameObject);
+            Assert.StartsWith("是否花费60水晶购买", ((PopNotView)PopNotProxy.Instance.mView)._desLab.text);
         }
 
         // When the server reports a recharge paid (GcRecharge), the result popup shows the diamonds and, for the first

@@ -137,7 +137,7 @@ public class PayGoodPreProxy : BaseViewProxy
         }
         else if (mData.currencyType == 3)
         {
-            if (Singleton<PlayerInfoManager>.Instance.Diamond >= mData.consume)
+            if (Singleton<PlayerInfoManager>.Instance.Crystal >= mData.consume)
             {
                 PopNotProxy.Instance.SetData(TextData.Cancel, TextData.Confirm, "是否花费" + mData.consume + "水晶购买" + mData.name, SureBuy, null);
             }
