@@ -96,9 +96,9 @@ namespace GameTests
             Assert.Equal(new List<string> { "精华X20" }, TestGame.PopupGoods());
         }
 
-        // Page 0: the attack rune goes into attack slot 1 from the slot's candidates, and the changed page is sent
-        // when the page list opens (1614 keeps it); locked slot 9 opens for 4500 gold (1616); the page is renamed
-        // from the page list (1625) and the screen shows the new name.
+        // Page 0: the attack rune goes into attack slot 1 from the slot's candidates (its property named), and the
+        // changed page is sent when the page list opens (1614 keeps it); locked slot 9 opens for 4500 gold (1616); the
+        // page is renamed from the page list (1625) and the screen shows the new name.
         [Fact]
         public void ARuneIsEquippedOnAPageASlotUnlockedAndThePageRenamed()
         {
@@ -115,6 +115,7 @@ namespace GameTests
             RuneReplacePreView candidate = new RuneReplacePreView(page._chaitem0);
             Assert.Equal("攻击符文", candidate._runename.text);
             Assert.Equal("1", candidate._havenum.text);
+            Assert.Equal("复活时间减少", candidate._gainname.text);
             TestGame.Click(candidate._bg);
             Assert.True(slot1._runespr.gameObject.activeSelf);
             Assert.Contains("r1", GlobalBagManager.DressingRuneList);

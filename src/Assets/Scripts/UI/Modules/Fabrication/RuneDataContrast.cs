@@ -67,6 +67,13 @@ public static class RuneDataContrast
                 return "冲刺速度";
             case PsAttributeType.ATTR_FOOD_EAT_RANGE:
                 return "吞噬范围";
+            // Ids beyond the protocol's, carried by the runes of the Goods table (DeadProxy reads 34).
+            case (PsAttributeType)34:
+                return "复活时间减少";
+            case (PsAttributeType)35:
+                return "防御";
+            case (PsAttributeType)36:
+                return "速度";
         }
         return id;
     }
