@@ -43,6 +43,20 @@ namespace GameTests
             Assert.False(ui.CheckUIShow(UI_SkinID.UI_SetGame));
         }
 
+        // Closing the notice shows the open activity's pop-up (PopActive) over the menu, and its button leads to the
+        // screen the Activity table names (here the warehouse).
+        [Fact]
+        public void ActivityPopUpLeadsToItsScreen()
+        {
+            MenuView menu = TestGame.EnterMenu();
+            TestGame.Reply((int)MsgIdDefine.GcActivityList, new GcActivityList { activity = { new PsActivity { activityId = "1", endTime = 1700000000000 } } });
+            TestGame.Click(menu._Pop0Exit);
+            Assert.True(TestGame.RunUntil(() => menu._Pop.transform.Find("PopActive(Clone)") != null));
+            TestGame.Click(menu._Pop.transform.Find("PopActive(Clone)/Btn").gameObject);
+            Assert.False(menu._PopPanel.gameObject.activeSelf);
+            TestGame.Opened<WareHouseBoxProxy>(UI_SkinID.UI_WareHouseBox);
+        }
+
         // A pushed system notice runs along the ticker with its names filled in; a draw of the player's own is not
         // announced to him; when the queue is empty the ticker closes.
         [Fact]
