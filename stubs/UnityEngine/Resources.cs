@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): Resources loading from the Assets/Resources folder on disk.
 // <path>.prefab gives a prefab asset (JSON, see PrefabLoader); <path>.asset a ScriptableObject asset (JSON, see
-// PrefabLoader); .txt/.json/.bytes/... a TextAsset; anything else that is
+// PrefabLoader); .txt/.json/.bytes/... a TextAsset; .png a Texture2D of the image's size; .wav an AudioClip of the
+// sound's length; anything else that is
 // missing a blank placeholder of the asked type (untyped or GameObject: an empty prefab). A missing TextAsset is null.
 using System;
 using System.Collections.Generic;
@@ -78,6 +79,16 @@ namespace UnityEngine
                     if (File.Exists(file + ext)) return Cached("text:" + path, () => LoadText(file + ext, LastSegment(path)));
                 }
             }
+            bool wantsImage = type == typeof(Object) || type == typeof(Texture) || type == typeof(Texture2D);
+            if (wantsImage && file != null && File.Exists(file + ".png"))
+            {
+                return Cached("image:" + path, () => LoadImage(file + ".png", LastSegment(path)));
+            }
+            bool wantsSound = type == typeof(Object) || type == typeof(AudioClip);
+            if (wantsSound && file != null && File.Exists(file + ".wav"))
+            {
+                return Cached("sound:" + path, () => LoadSound(file + ".wav", LastSegment(path)));
+            }
             if (type == typeof(TextAsset)) return null;
             return Cached("placeholder:" + type.FullName + ":" + path, () => Placeholder(type, LastSegment(path)));
         }
@@ -118,6 +129,38 @@ namespace UnityEngine
             TextAsset asset = new TextAsset(text, bytes);
             asset.name = name;
             return asset;
+        }
+
+        // A PNG file: its size is in the IHDR chunk (width and height, big-endian, at bytes 16 and 20).
+        private static Texture2D LoadImage(string file, string name)
+        {
+            byte[] bytes = File.ReadAllBytes(file);
+            Texture2D texture = new Texture2D(BigEndian(bytes, 16), BigEndian(bytes, 20));
+            texture.name = name;
+            return texture;
+        }
+
+        private static int BigEndian(byte[] bytes, int at)
+        {
+            return (bytes[at] << 24) | (bytes[at + 1] << 16) | (bytes[at + 2] << 8) | bytes[at + 3];
+        }
+
+        // A WAV file: its length is the size of its "data" chunk over the bytes per second of its "fmt " chunk.
+        private static AudioClip LoadSound(string file, string name)
+        {
+            byte[] bytes = File.ReadAllBytes(file);
+            int bytesPerSecond = 0;
+            int dataSize = 0;
+            for (int at = 12; at + 8 <= bytes.Length; at += 8 + BitConverter.ToInt32(bytes, at + 4) + (BitConverter.ToInt32(bytes, at + 4) & 1))
+            {
+                string id = Encoding.ASCII.GetString(bytes, at, 4);
+                if (id == "fmt ") bytesPerSecond = BitConverter.ToInt32(bytes, at + 16);
+                if (id == "data") dataSize = BitConverter.ToInt32(bytes, at + 4);
+            }
+            AudioClip clip = new AudioClip();
+            clip.length = bytesPerSecond > 0 ? (float)dataSize / bytesPerSecond : 0f;
+            clip.name = name;
+            return clip;
         }
 
         private static Object Placeholder(Type type, string name)

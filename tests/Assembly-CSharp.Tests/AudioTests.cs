@@ -11,32 +11,23 @@ namespace GameTests
             return GameObject.Find("UI Root(Clone)").GetComponents<AudioSource>();
         }
 
-        // Sounds ship as no file here (missing art): the clips come in as the scene preloader hands them to AudioManager.
-        private static void Preload(params string[] names)
-        {
-            foreach (string name in names)
-            {
-                AudioManager.Instance.AddAudioClip(name, Resources.Load<AudioClip>("Music/" + name));
-            }
-        }
-
-        // Each kind of sound plays on its own source: music loops until stopped, the others play once.
+        // Each kind of sound plays on its own source, its clip loaded from Music/: music loops until stopped, the others
+        // play once.
         [Fact]
         public void AudioManagerPlaysEachKindOfSoundOnItsSourceAndStopsTheMusic()
         {
             TestGame.BootToLoginForm();
-            Preload("bgm1", "ButtonMusic", "eat", "gun", "DoubleKill", "SpeedUp");
             AudioSource[] sources = Sources();
             Assert.Equal(6, sources.Length);
 
             AudioManager.Instance.PlayAudio(AudioType.BlackAudio, "bgm1");
             AudioManager.Instance.PlayUIAudio();
-            AudioManager.Instance.PlayAudio(AudioType.FoodAudio, "eat");
-            AudioManager.Instance.PlayAudio(AudioType.ToolsAudio, "gun");
+            AudioManager.Instance.PlayAudio(AudioType.FoodAudio, "EatFood");
+            AudioManager.Instance.PlayAudio(AudioType.ToolsAudio, "EatTools");
             AudioManager.Instance.PlayAudio(AudioType.VoiceSound, "DoubleKill");
-            AudioManager.Instance.PlayAudio(AudioType.SpeedVoice, "SpeedUp");
+            AudioManager.Instance.PlayAudio(AudioType.SpeedVoice, "Speed");
 
-            string[] expected = { "ButtonMusic", "eat", "gun", "bgm1", "DoubleKill", "SpeedUp" };
+            string[] expected = { "ButtonMusic", "EatFood", "EatTools", "bgm1", "DoubleKill", "Speed" };
             for (int i = 0; i < sources.Length; i++)
             {
                 Assert.Equal(expected[i], sources[i].clip.name);
@@ -56,7 +47,6 @@ namespace GameTests
         public void SoundSettingsSequenceQueueAndMissingSound()
         {
             TestGame.BootToLoginForm();
-            Preload("bgm1", "ButtonMusic", "Tips1", "Tips2");
             AudioSource[] sources = Sources();
 
             AudioManager.Instance.MusicBG = false;
@@ -75,14 +65,14 @@ namespace GameTests
             Assert.Null(sources[0].clip);
             AudioManager.Instance.MusicSound = true;
 
-            AudioManager.Instance.PlayAudio(AudioType.SequenceAudio, "Tips1");
-            AudioManager.Instance.PlayAudio(AudioType.SequenceAudio, "Tips2");
-            Assert.Equal("Tips1", sources[0].clip.name);
+            AudioManager.Instance.PlayAudio(AudioType.SequenceAudio, "OpenAni2_1");
+            AudioManager.Instance.PlayAudio(AudioType.SequenceAudio, "OpenAni2_2");
+            Assert.Equal("OpenAni2_1", sources[0].clip.name);
             EngineHost.Frames(2);
-            Assert.Equal("Tips2", sources[0].clip.name);
+            Assert.Equal("OpenAni2_2", sources[0].clip.name);
 
             AudioManager.Instance.PlayAudio("NoSuchSound");
-            Assert.Equal("Tips2", sources[0].clip.name);
+            Assert.Equal("OpenAni2_2", sources[0].clip.name);
             Assert.Empty(TestGame.Errors);
         }
     }

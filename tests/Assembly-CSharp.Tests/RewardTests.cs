@@ -91,7 +91,7 @@ namespace GameTests
         }
 
         // Logged in 2 days, nothing taken (GcLoginReward): a later day must wait for the earlier ones; day 1 is taken
-        // (1149), its gold shows in the goods popup and the day reads taken.
+        // (1149), its gold shows in the goods popup and the day reads taken; days 5 and 6 show their pictures.
         [Fact]
         public void LoginDayRewardsAreTakenInOrder()
         {
@@ -113,6 +113,11 @@ namespace GameTests
             Assert.Equal(1, GlobalMessageHandler.GetTimes);
             Assert.Equal(new List<string> { "金币X 1000" }, TestGame.PopupGoods());
             Assert.Equal("已领取", days._GetBtnLab.text);
+
+            TestGame.Click(days._item4);
+            Assert.Equal("dl_tiyanjuan", days._SingleSpr.mainTexture.name);
+            TestGame.Click(days._item5);
+            Assert.Equal("Q_Effect060_2", days._SingleSpr.mainTexture.name);
         }
 
         // The open activity (GcActivityList) gets a button and its missions rows: the done one offers its reward,
