@@ -1,13 +1,18 @@
 // The engine's part and no more: makes the boot object of the first scene with GameManager (and the ShareSDK component
-// that sat beside it), points the server settings at the server stand-in on 127.0.0.1, runs frames until stopped (Ctrl+C or "quit") and
-// says which screens are open. Debug.Log prints to the console. Settings: --http PORT (the stand-in's account and
-// version service, 8080). Input: "login" clicks the login screen's login button, "quit" stops.
+// that sat beside it), puts each fight map's scene objects into the scene as it loads (FightMaps), points the server
+// settings at the server stand-in on 127.0.0.1, runs frames until stopped (Ctrl+C or "quit") and says which screens are
+// open. Debug.Log prints to the console. Settings: --http PORT (the stand-in's account and version service, 8080).
+// Input, as taps on the screen: "login" clicks the login screen's login button; "click NAME" clicks the active object
+// of that name (or path, e.g. FinalView(Clone)/_back); "touch X Y" puts one finger on the screen at that point, or moves
+// it there, and "release" lifts it (the fight's joystick); "show" prints the text of the active labels of the open
+// screens; "quit" stops.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
 using FrameBase;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public static class Program
 {
@@ -40,6 +45,7 @@ public static class Program
         reader.IsBackground = true;
         reader.Start();
 
+        SceneManager.sceneLoaded += FightMaps.Build;
         GameObject boot = new GameObject("GameManager");
         boot.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
         boot.AddComponent<GameManager>();
@@ -54,12 +60,33 @@ public static class Program
                 {
                     return;
                 }
+                string[] words = command.Split(' ');
                 if (command == "login")
                 {
                     ClickLogin();
                 }
+                else if (words[0] == "click" && words.Length == 2)
+                {
+                    Click(words[1]);
+                }
+                else if (words[0] == "touch" && words.Length == 3)
+                {
+                    Vector2 point = new Vector2(float.Parse(words[1]), float.Parse(words[2]));
+                    Input.SetTouches(new Touch { fingerId = 0, position = point, phase = Input.touchCount == 0 ? TouchPhase.Began : TouchPhase.Moved });
+                }
+                else if (command == "release" && Input.touchCount > 0)
+                {
+                    Touch finger = Input.GetTouch(0);
+                    finger.phase = TouchPhase.Ended;
+                    Input.SetTouches(finger);
+                }
+                else if (command == "show")
+                {
+                    Show(open);
+                }
             }
             EngineHost.Frame(FrameTime);
+            HoldTouch();
             ReportScreens(open);
             Thread.Sleep((int)(FrameTime * 1000));
         }
@@ -83,6 +110,60 @@ public static class Program
         if (listener.onClick != null)
         {
             listener.onClick(button);
+        }
+    }
+
+    // The active object of that name (or path), clicked as a tap would: its UIEventListener's onClick.
+    public static void Click(string name)
+    {
+        GameObject button = GameObject.Find(name);
+        if (button == null)
+        {
+            Console.WriteLine("[host] no active object " + name);
+            return;
+        }
+        UIEventListener listener = UIEventListener.Get(button);
+        if (listener.onClick != null)
+        {
+            listener.onClick(button);
+        }
+    }
+
+    // After a frame, a finger put down or moved stays still where it is, and a lifted one has left the screen.
+    private static void HoldTouch()
+    {
+        if (Input.touchCount == 0)
+        {
+            return;
+        }
+        Touch finger = Input.GetTouch(0);
+        if (finger.phase == TouchPhase.Ended)
+        {
+            Input.SetTouches();
+        }
+        else
+        {
+            finger.phase = TouchPhase.Stationary;
+            Input.SetTouches(finger);
+        }
+    }
+
+    // The text of the active labels of the open screens, each after its path in the screen.
+    private static void Show(HashSet<UI_SkinID> open)
+    {
+        UIManager ui = SingletonExtendMono<UIManager>.Instance;
+        foreach (UI_SkinID id in open)
+        {
+            Transform screen = ui.GetUI(id).m_ViewBaseProxy.mView.gameObject.transform;
+            foreach (UILabel label in screen.GetComponentsInChildren<UILabel>())
+            {
+                string path = label.name;
+                for (Transform t = label.transform.parent; t != screen.parent; t = t.parent)
+                {
+                    path = t.name + "/" + path;
+                }
+                Console.WriteLine("[host] " + path + ": " + label.text);
+            }
         }
     }
 

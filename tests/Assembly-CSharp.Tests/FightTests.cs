@@ -30,78 +30,10 @@ namespace GameTests
         private const int GcRoomFightResult = 1242;
         private const int GcBuffChange = 1243;
 
-        // The engine scene of a fight map held its camera and its FightSceneInitManager with the map's asset data;
-        // engine scenes are not written, so the test puts them into the scene as it loads.
-        private static void BuildFightScene(Scene scene, LoadSceneMode mode)
-        {
-            if (scene.name == "MainScene")
-            {
-                return;
-            }
-            GameObject camera = new GameObject("SceneCamera");
-            camera.tag = "SceneCamera";
-            camera.AddComponent<Camera>();
-
-            GameObject root = new GameObject("FightSceneInitManager");
-            root.SetActive(false);
-            FightSceneInitManager init = root.AddComponent<FightSceneInitManager>();
-            init.mFoodsRoot = Child(root, "Foods");
-            init.mSnakesRoot = Child(root, "Snakes");
-            init.mEffectsRoot = Child(root, "Effects");
-            init.mBulletsRoot = Child(root, "Bullets");
-            init.mTowerRoot = Child(root, "Towers");
-            init.mStaticRoot = Child(root, "Static");
-            init.mWorldRoot = Child(root, "World");
-            NewSceneAsset asset = ScriptableObject.CreateInstance<NewSceneAsset>();
-            asset._MaxLength = 6144;
-            asset._Grid = 32;
-            asset._Map = new List<MapGrid>();
-            init.mChildRoots = new GameObject[asset._Grid * asset._Grid];
-            for (int i = 0; i < init.mChildRoots.Length; i++)
-            {
-                asset._Map.Add(new MapGrid { _sceneBuilds = new List<NewSceneBuild>() });
-                init.mChildRoots[i] = Child(root, "Grid" + i);
-            }
-            asset._WorldBuilds = new List<NewSceneBuild> { new NewSceneBuild { _prefabName = "Ground", _scale = Vector3.one } };
-            asset._WorldTowers = new List<MapTower>();
-            if (scene.name == "3V3BattleMaps" || scene.name == "BattleMap")
-            {
-                // each camp's tower (L blue, H red) and crystal (SJ) on the team maps
-                foreach (string tower in new[] { "L_Tower", "H_Tower", "L_SJ", "H_SJ" })
-                {
-                    asset._WorldTowers.Add(new MapTower { _prefabName = tower, _locPosType = 0, _sceneBuilds = new List<NewSceneBuild>(), _scale = Vector3.one });
-                }
-            }
-            init.mAssetData = asset;
-            root.SetActive(true);
-
-            if (scene.name == "GuideScene")
-            {
-                // the tutorial map: its placed food (grid 0), the food the AI snake leaves (grid 1) and their roots
-                asset._Map[0]._sceneBuilds.Add(new NewSceneBuild { _prefabName = "201011", _pos = new Vector3(200, 0.5f, 94), _scale = Vector3.one });
-                asset._Map[1]._sceneBuilds.Add(new NewSceneBuild { _prefabName = "211001", _pos = new Vector3(700, 0.5f, 94), _scale = Vector3.one });
-                new GameObject("Food");
-                new GameObject("SnakeAI");
-            }
-            if (scene.name == "Pubg")
-            {
-                GameObject ground = new GameObject("Ground");
-                ground.tag = "PubgGround";
-                ground.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
-            }
-        }
-
         // Other tests' scenes stay blank.
         public void Dispose()
         {
-            SceneManager.sceneLoaded -= BuildFightScene;
-        }
-
-        private static GameObject Child(GameObject parent, string name)
-        {
-            GameObject child = new GameObject(name);
-            child.transform.parent = parent.transform;
-            return child;
+            SceneManager.sceneLoaded -= FightMaps.Build;
         }
 
         // The game up to its config tables (loaded when the version check ends), the player known and fight maps ready to load.
@@ -120,7 +52,7 @@ namespace GameTests
         }
 
         // What a fight relies on that an earlier test's fight leaves behind (the fight's static state, the tutorial
-        // scene's instance), and the fight maps' scene objects.
+        // scene's instance), and the fight maps' scene objects, put in by the host's FightMaps as the engine loads them.
         private static void PrepareFight(PsRoomType fightType)
         {
             GuideScene.Instance = null;
@@ -131,8 +63,8 @@ namespace GameTests
             FightSceneBase._UnLoadIMessage.Clear();
             SceneData.mReadlyStart = false;
             SnakeSelf.sCanSendMoveMsg = true;
-            SceneManager.sceneLoaded -= BuildFightScene;
-            SceneManager.sceneLoaded += BuildFightScene;
+            SceneManager.sceneLoaded -= FightMaps.Build;
+            SceneManager.sceneLoaded += FightMaps.Build;
         }
 
         // A message from the server as the socket hands it over, then a frame for the dispatch.
@@ -635,8 +567,9 @@ namespace GameTests
             Assert.Empty(TestGame.Errors);
         }
 
-        // A time-limit fight against the server stand-in from the menu's item mode button (battle check, the server's
-        // yes, the loading screens): the server's room join builds the map (own snake, a robot snake, food, a pick-up),
+        // A time-limit fight against the server stand-in as the host plays it: the host's click on the menu's item mode
+        // button (battle check, the server's yes, the loading screens) and the host's map objects (FightMaps, hooked by
+        // PrepareFight); the server's room join builds the map (own snake, a robot snake, food, a pick-up),
         // the own snake's moves go to the server and come back as move notices, which let the next move go; the fire
         // button sends a fire request and the server's bullet comes back onto the map; the speed button, once the snake
         // is long enough, speeds the snake up through the server.
@@ -645,10 +578,10 @@ namespace GameTests
         {
             using (StandInServer server = TestGame.StartServer())
             {
-                MenuView menu = TestGame.EnterMenu(server, "erin");
+                TestGame.EnterMenu(server, "erin");
                 PrepareFight(PsRoomType.ITEM);
                 TestGame.Errors.Clear();
-                TestGame.Click(menu.HappyBtn.gameObject);
+                Program.Click("HappyBtn");
                 Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart));
 
                 SnakeSelf self = SceneSnakeManager.Instance.GetSelfSnakeBase();
