@@ -157,6 +157,10 @@ public static class Program
             Transform screen = ui.GetUI(id).m_ViewBaseProxy.mView.gameObject.transform;
             foreach (UILabel label in screen.GetComponentsInChildren<UILabel>())
             {
+                if (string.IsNullOrEmpty(label.text))
+                {
+                    continue;
+                }
                 string path = label.name;
                 for (Transform t = label.transform.parent; t != screen.parent; t = t.parent)
                 {
