@@ -3,7 +3,7 @@
 // settings at the server stand-in on 127.0.0.1, runs frames until stopped (Ctrl+C or "quit") and says which screens are
 // open. Debug.Log prints to the console. Settings: --http PORT (the stand-in's account and version service, 8080).
 // Input, as taps on the screen: "login" clicks the login screen's login button; "click NAME" clicks the active object
-// of that name (or path, e.g. FinalView(Clone)/_back); "touch X Y" puts one finger on the screen at that point, or moves
+// of that name (or path, e.g. LimitFightOver(Clone)/_bg); "touch X Y" puts one finger on the screen at that point, or moves
 // it there, and "release" lifts it (the fight's joystick); "show" prints the text of the active labels of the open
 // screens; "quit" stops.
 using System;
