@@ -1,7 +1,10 @@
-// Stand-in for the game's room (lobby) server: the login sequence (CgSyncTime, CgRoleCreate, CgRoleLogin, CgRoleInfo and
-// the NoviceBoot push), the heartbeat, and for every other request the reply message of the id its screen waits for,
-// filled only from the request (and the role that sent it). No game rules: nothing is paid, drawn, ranked or rewarded.
+// Stand-in for the game's room (lobby) server: the login sequence (CgSyncTime, CgRoleCreate, CgRoleLogin with the role's
+// records, faces, check-in day and mail count, CgRoleInfo and the NoviceBoot push), the heartbeat, and for every other
+// request the reply message of the id its screen waits for, filled from the request, the role that sent it (what
+// RoleRecord keeps) and the shipped tables (what a draw, a box, a check-in or a mission gives). No game rules: nothing
+// is paid or ranked, and rewards are shown, not added up.
 using System;
+using System.Collections.Generic;
 using Protocol;
 
 namespace GameServer
@@ -35,8 +38,13 @@ namespace GameServer
                 case (int)CommandDefine.CGRoleLogin:
                     {
                         CgRoleLogin login = (CgRoleLogin)message;
-                        client.Role.Area = login.area;
+                        RoleRecord role = client.Role;
+                        role.Area = login.area;
                         client.Send(1004, new GcRoleLogin { roleId = login.roleId });
+                        client.Send((int)MsgIdDefine.GcRoleRecords, new GcRoleRecords { changeNameNum = role.Renames });
+                        client.Send((int)MsgIdDefine.GcFaceId, new GcFaceId { facelist = string.Join(",", role.Faces) });
+                        client.Send((int)MsgIdDefine.GcCheckData, new GcCheckData { dayNum = role.CheckIns, hasChecked = role.CheckedIn == DateTime.UtcNow.Date });
+                        client.Send((int)MsgIdDefine.GcEmailNum, new GcEmailNum { num = role.UnreadMails() });
                         return true;
                     }
                 case (int)CommandDefine.CGRoleInfo:
@@ -64,11 +72,33 @@ namespace GameServer
                 #region role
                 case (int)CommandDefine.CGRoleNameChange:
                     {
+                        //the same request names the role and changes its face: a new name (or the first one) is a naming
                         CgRoleNameChange change = (CgRoleNameChange)message;
-                        client.Role.Name = change.name;
-                        client.Role.Face = change.face;
-                        client.Role.Sex = change.sex;
+                        RoleRecord role = client.Role;
+                        bool renamed = change.name != role.Name || role.Renames == 0;
+                        role.Name = change.name;
+                        role.Face = change.face;
+                        role.Sex = change.sex;
+                        if (renamed)
+                        {
+                            role.Renames++;
+                        }
+                        //the face and frame it wears are its own (a new role's first naming picks them)
+                        bool newFace = false;
+                        foreach (string faceId in change.face.Split(','))
+                        {
+                            if (!role.Faces.Contains(faceId))
+                            {
+                                role.Faces.Add(faceId);
+                                newFace = true;
+                            }
+                        }
                         client.Send(1008, new GcRoleNameChange { errorCode = 1, name = change.name, face = change.face, sex = change.sex });
+                        client.Send((int)MsgIdDefine.GcRoleRecords, new GcRoleRecords { changeNameNum = role.Renames });
+                        if (newFace)
+                        {
+                            client.Send((int)MsgIdDefine.GcFaceId, new GcFaceId { facelist = string.Join(",", role.Faces) });
+                        }
                         return true;
                     }
                 case (int)CommandDefine.CGRoleNameRandom:
@@ -101,14 +131,55 @@ namespace GameServer
                     client.Send(1149, new GcLoginRewardGet { result = 0 });
                     return true;
                 case 1852:      //CgCheckIn
-                    client.Send((int)Actions.SignRwa, new GcCheckIn());
-                    return true;
+                    {
+                        //the next day of the CheckIn table; the check-in screen reads the day count before the reward
+                        RoleRecord role = client.Role;
+                        List<CheckIn> days = Tables.CheckIns;
+                        GcCheckIn reply = new GcCheckIn();
+                        reply.rewards.AddRange(Tables.Rewards(days[role.CheckIns % days.Count].rewards));
+                        role.CheckIns = role.CheckIns % days.Count + 1;
+                        role.CheckedIn = DateTime.UtcNow.Date;
+                        client.Send((int)MsgIdDefine.GcCheckData, new GcCheckData { dayNum = role.CheckIns, hasChecked = true });
+                        client.Send((int)Actions.SignRwa, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGMissionReward:
-                    client.Send((int)Actions.GetDayHyd, new GcMissionReward());
-                    return true;
+                    {
+                        //the mission's rewards and liveness from the Mission table; the mission is then taken
+                        string missionId = ((CgMissionReward)message).missionId;
+                        GcMissionReward reply = new GcMissionReward();
+                        GcMissionUpdate taken = new GcMissionUpdate();
+                        foreach (Mission mission in Tables.Missions)
+                        {
+                            if (mission.id == missionId)
+                            {
+                                client.Role.Liveness += (int)mission.liveness;
+                                reply.rewards.AddRange(Tables.Rewards(mission.rewards));
+                                taken.upMissions.Add(new PsMission { missionId = missionId, progress = (long)mission.target, status = 2 });
+                            }
+                        }
+                        reply.dailyActivity = client.Role.Liveness;
+                        client.Send((int)Actions.GetDayHyd, reply);
+                        client.Send((int)MsgIdDefine.GcMissionUpdate, taken);
+                        return true;
+                    }
                 case (int)Actions.ActivityReward:
-                    client.Send((int)Actions.ActivityBox, new GcActivityReward());
-                    return true;
+                    {
+                        //the liveness box after the last one taken, from the liveness table
+                        GcActivityReward reply = new GcActivityReward { rewardActivity = client.Role.LivenessTaken };
+                        foreach (Liveness box in Tables.Liveness)
+                        {
+                            if (box.threshold > client.Role.LivenessTaken)
+                            {
+                                client.Role.LivenessTaken = (int)box.threshold;
+                                reply.rewards.AddRange(Tables.Rewards(box.rewards));
+                                reply.rewardActivity = client.Role.LivenessTaken;
+                                break;
+                            }
+                        }
+                        client.Send((int)Actions.ActivityBox, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGQuestionnaire:
                     return true;
                 #endregion
@@ -162,30 +233,104 @@ namespace GameServer
                     {
                         CgChatSendMessage chat = (CgChatSendMessage)message;
                         GcChatMessageReceive receive = new GcChatMessageReceive { type = chat.type, roomId = chat.roomId, content = chat.content, voiceId = chat.voiceId, senderInfo = client.Role.ToInfo() };
-                        mServer.Push((int)MsgIdDefine.ChatMessageReceivep, receive, client.Fight);
+                        if (chat.type == PsChatRoomType.CHAT_PERSONAL)
+                        {
+                            //to the addressee only, in the room named after the sender
+                            receive.roomId = client.Role.RoleId;
+                            foreach (ClientConnection to in mServer.Connections(chat.roomId))
+                            {
+                                to.Send((int)MsgIdDefine.ChatMessageReceivep, receive);
+                            }
+                        }
+                        else if (chat.type == PsChatRoomType.CHAT_TEAM)
+                        {
+                            //the room is the team's role ids: to the other members
+                            foreach (string member in chat.roomId.Split(','))
+                            {
+                                if (member == client.Role.RoleId)
+                                {
+                                    continue;
+                                }
+                                foreach (ClientConnection to in mServer.Connections(member))
+                                {
+                                    to.Send((int)MsgIdDefine.ChatMessageReceivep, receive);
+                                }
+                            }
+                        }
+                        else
+                        {
+                            mServer.Push((int)MsgIdDefine.ChatMessageReceivep, receive, client.Fight);
+                        }
                         return true;
                     }
                 #endregion
 
                 #region mail
+                //the role's mails (StandInServer.SendMail); after each action the unread count follows
                 case (int)CommandDefine.CGEmailList:
-                    client.Send(1503, new GcEmailList());
-                    return true;
+                    {
+                        CgEmailList ask = (CgEmailList)message;
+                        GcEmailList reply = new GcEmailList();
+                        List<PsEmail> mails = client.Role.Mails;
+                        for (int i = ask.startIndex; i < mails.Count && (ask.count <= 0 || i < ask.startIndex + ask.count); i++)
+                        {
+                            reply.emails.Add(mails[i]);
+                        }
+                        client.Send(1503, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGEmailOpen:
-                    client.Send(1506, new GcEmailOpen { emailId = ((CgEmailOpen)message).emailId, status = 2 });
-                    return true;
+                    {
+                        string emailId = ((CgEmailOpen)message).emailId;
+                        PsEmail mail = FindMail(client.Role, emailId);
+                        if (mail != null && mail.status == 1)
+                        {
+                            mail.status = 2;
+                        }
+                        client.Send(1506, new GcEmailOpen { emailId = emailId, status = mail != null ? mail.status : 2 });
+                        SendMailCount(client);
+                        return true;
+                    }
                 case (int)CommandDefine.CGEmailReward:
-                    client.Send(1508, new GcEmailReward { emailId = ((CgEmailReward)message).emailId, status = 3 });
-                    return true;
+                    {
+                        string emailId = ((CgEmailReward)message).emailId;
+                        PsEmail mail = FindMail(client.Role, emailId);
+                        if (mail != null)
+                        {
+                            mail.status = 3;
+                        }
+                        client.Send(1508, new GcEmailReward { emailId = emailId, status = 3 });
+                        SendMailCount(client);
+                        return true;
+                    }
                 case (int)CommandDefine.CGEmailDelete:
-                    client.Send(1510, new GcEmailDelete { emailId = ((CgEmailDelete)message).emailId });
-                    return true;
+                    {
+                        string emailId = ((CgEmailDelete)message).emailId;
+                        client.Role.Mails.Remove(FindMail(client.Role, emailId));
+                        client.Send(1510, new GcEmailDelete { emailId = emailId });
+                        SendMailCount(client);
+                        return true;
+                    }
                 case (int)CommandDefine.CGEmailDeleteAll:
+                    client.Role.Mails.Clear();
                     client.Send(1512, new GcEmailDeleteAll { errorCode = 1 });
+                    SendMailCount(client);
                     return true;
                 case (int)CommandDefine.CGEmailRewardAll:
-                    client.Send(1514, new GcEmailRewardAll { errorCode = 1 });
-                    return true;
+                    {
+                        GcEmailRewardAll reply = new GcEmailRewardAll { errorCode = 1 };
+                        foreach (PsEmail mail in client.Role.Mails)
+                        {
+                            if (mail.status != 3 && mail.items.Count > 0)
+                            {
+                                mail.status = 3;
+                                reply.goods.AddRange(mail.items);
+                            }
+                        }
+                        client.Send(1514, reply);
+                        SendMailCount(client);
+                        return true;
+                    }
                 #endregion
 
                 #region shop, dress and runes
@@ -197,14 +342,36 @@ namespace GameServer
                     }
                 case (int)CommandDefine.CGDressBuy:
                     {
-                        //the stand-in keeps no bag: a dress is known by its table id
+                        //a dress is kept by its table id; a rune made (a Dress row of type 0 standing for a rune of
+                        //the Goods table) goes into the bag as one more of that rune
                         string dressId = ((CgDressBuy)message).dressMetaId;
-                        client.Send(1604, new GcDressBuy { info = new PsDressInfo { id = dressId, dressId = dressId, level = 1 } });
+                        RoleRecord role = client.Role;
+                        Dress row = Tables.Dresses.Find(d => d.id == dressId);
+                        Goods rune = row != null && row.type == 0 ? Tables.Goods.Find(g => g.id == row.assert && g.type == 11) : null;
+                        PsDressInfo info = new PsDressInfo { id = dressId, dressId = dressId, level = 1 };
+                        if (rune == null && !role.Dresses.Exists(d => d.dressId == dressId))
+                        {
+                            role.Dresses.Add(info);
+                        }
+                        client.Send(1604, new GcDressBuy { info = info });
+                        if (rune != null)
+                        {
+                            role.Goods.Add(new PsGoodsInfo { id = mServer.NextId("goods"), goodsId = rune.id, goodsCount = 1 });
+                            //the client replaces every rune of that kind with those the update lists
+                            GcBagGoodsUpdate update = new GcBagGoodsUpdate();
+                            update.updateGoods.AddRange(role.Goods.FindAll(g => g.goodsId == rune.id));
+                            client.Send(1405, update);
+                        }
                         return true;
                     }
                 case (int)CommandDefine.CGDressUse:
                     {
                         CgDressUse use = (CgDressUse)message;
+                        PsDressInfo owned = client.Role.Dresses.Find(d => d.dressId == use.dressId);
+                        if (owned != null)
+                        {
+                            owned.dressing = use.wear ? 1 : 0;
+                        }
                         GcDressUse reply = new GcDressUse();
                         reply.changeDress.Add(new PsDressInfo { id = use.dressId, dressId = use.dressId, level = 1, dressing = use.wear ? 1 : 0 });
                         client.Send(1606, reply);
@@ -223,43 +390,145 @@ namespace GameServer
                     {
                         GcRuneSell reply = new GcRuneSell { ret = 0 };
                         reply.id.AddRange(((CgRuneSell)message).id);
+                        client.Role.Goods.RemoveAll(g => reply.id.Contains(g.id));
                         client.Send(1612, reply);
                         return true;
                     }
                 case (int)CommandDefine.CGRuneDress:
-                    client.Send(1614, new GcRuneDress { ret = 0 });
-                    return true;
+                    {
+                        //the runes the page's open slots hold now
+                        CgRuneDress dress = (CgRuneDress)message;
+                        RuneStrc page;
+                        if (client.Role.Pages.TryGetValue(dress.index.ToString(), out page))
+                        {
+                            foreach (PsRuneDress slot in dress.ippos)
+                            {
+                                if (page.data.ContainsKey(slot.position.ToString()))
+                                {
+                                    page.data[slot.position.ToString()] = slot.id ?? string.Empty;
+                                }
+                            }
+                        }
+                        client.Send(1614, new GcRuneDress { ret = 0, idpos = client.Role.PagesJson() });
+                        return true;
+                    }
                 case (int)CommandDefine.CGRunePos:
-                    client.Send(1616, new GcRunePos { ret = 0 });
-                    return true;
+                    {
+                        //a slot of a page opened
+                        CgRunePos pos = (CgRunePos)message;
+                        RuneStrc page;
+                        if (client.Role.Pages.TryGetValue(pos.index.ToString(), out page) && !page.data.ContainsKey(pos.pos.ToString()))
+                        {
+                            page.data[pos.pos.ToString()] = string.Empty;
+                        }
+                        client.Send(1616, new GcRunePos { ret = 0, idpos = client.Role.PagesJson() });
+                        return true;
+                    }
                 case (int)CommandDefine.CGRuneSet:
                     client.Send(1621, new GcRuneSet { ret = 0, set = ((CgRuneSet)message).set });
                     return true;
                 case (int)CommandDefine.CGRunePage:
-                    client.Send(1623, new GcRunePage { result = 0 });
-                    return true;
+                    {
+                        string index = ((CgRunePage)message).index.ToString();
+                        if (!client.Role.Pages.ContainsKey(index))
+                        {
+                            client.Role.OpenPage(index);
+                        }
+                        client.Send(1623, new GcRunePage { result = 0, idpos = client.Role.PagesJson() });
+                        return true;
+                    }
                 case (int)CommandDefine.CGRuneName:
-                    client.Send(1625, new GcRuneName { result = 0 });
-                    return true;
+                    {
+                        CgRuneName name = (CgRuneName)message;
+                        RuneStrc page;
+                        if (client.Role.Pages.TryGetValue(name.index.ToString(), out page))
+                        {
+                            page.name = name.name;
+                        }
+                        client.Send(1625, new GcRuneName { result = 0 });
+                        return true;
+                    }
                 case 1617:      //CgGloablShopList
                     client.Send((int)MsgIdDefine.GcGloablShopList, new GcGloablShopList());
                     return true;
                 case (int)MessageHead.CG_BAG_DRESSLIST:
-                    client.Send(1404, new GcBagDressList());
-                    return true;
+                    {
+                        //the bag, then the dresses and rune pages
+                        GcBagList bag = new GcBagList();
+                        bag.goods.AddRange(client.Role.Goods);
+                        client.Send(1402, bag);
+                        GcBagDressList reply = new GcBagDressList { idpos = client.Role.PagesJson() };
+                        reply.dresses.AddRange(client.Role.Dresses);
+                        client.Send(1404, reply);
+                        return true;
+                    }
                 #endregion
 
                 #region lottery and boxes
                 case (int)CommandDefine.CGLotteryDraw:
-                    client.Send(1702, new GcLotteryDraw());
-                    return true;
+                    {
+                        //runes of the Goods table (type 11), drawn: one for lottery 1, ten for lottery 2 (the rune
+                        //draw screen's one and ten draws)
+                        List<string> runes = Tables.Goods.FindAll(g => g.type == 11).ConvertAll(g => g.id);
+                        GcLotteryDraw reply = new GcLotteryDraw();
+                        int count = ((CgLotteryDraw)message).lotteryId == "2" ? 10 : 1;
+                        for (int i = 0; i < count; i++)
+                        {
+                            reply.normDrops.Add(new PsSimpleGoods { metaId = Tables.Draw(runes), count = 1 });
+                        }
+                        client.Send(1702, reply);
+                        return true;
+                    }
                 case 1703:      //CgLotteryBoxList
-                    client.Send(1704, new GcLotteryBoxList { goldBox = new PsLotteryBox(), crystalBox = new PsLotteryBox() });
-                    return true;
+                    {
+                        //the Box table's boxes paid in gold and in crystal ("currency|price"), and how often the role opened each
+                        GcLotteryBoxList reply = new GcLotteryBoxList();
+                        foreach (Box box in Tables.Boxes)
+                        {
+                            int opened;
+                            client.Role.BoxOpens.TryGetValue(box.id, out opened);
+                            PsLotteryBox entry = new PsLotteryBox { boxId = box.id, openNum = opened };
+                            if (box.param.StartsWith("1|"))
+                            {
+                                reply.goldBox = entry;
+                            }
+                            else if (box.param.StartsWith("3|"))
+                            {
+                                reply.crystalBox = entry;
+                            }
+                        }
+                        client.Send(1704, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGLotteryBoxOpen:
+                    {
+                        //one common and one rare drop of the Box table's box
+                        string boxId = ((CgLotteryBoxOpen)message).boxId;
+                        GcBoxOpenReward reply = new GcBoxOpenReward();
+                        Box box = Tables.Boxes.Find(b => b.id == boxId);
+                        if (box != null)
+                        {
+                            int opened;
+                            client.Role.BoxOpens.TryGetValue(boxId, out opened);
+                            client.Role.BoxOpens[boxId] = opened + 1;
+                            AddDrops(reply, box.commonDrop, box.rareDrop);
+                        }
+                        client.Send(1706, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGBagBoxGoodsOpen:
-                    client.Send(1706, new GcBoxOpenReward());
-                    return true;
+                    {
+                        //one common (param2) and one rare (param3) drop of the Goods table's box
+                        string goodsId = ((CgBagBoxGoodsOpen)message).goodsId;
+                        GcBoxOpenReward reply = new GcBoxOpenReward();
+                        Goods box = Tables.Goods.Find(g => g.id == goodsId);
+                        if (box != null)
+                        {
+                            AddDrops(reply, box.param2, box.param3);
+                        }
+                        client.Send(1706, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGBoxDel:
                     return true;
                 #endregion
@@ -293,6 +562,28 @@ namespace GameServer
                 #endregion
             }
             return false;
+        }
+
+        private static void AddDrops(GcBoxOpenReward reward, params string[] drops)
+        {
+            foreach (string ids in drops)
+            {
+                string drawn = Tables.Draw(ids);
+                if (drawn != null)
+                {
+                    reward.rewards.Add(new PsSimpleGoods { metaId = drawn, count = 1 });
+                }
+            }
+        }
+
+        private static PsEmail FindMail(RoleRecord role, string emailId)
+        {
+            return role.Mails.Find(m => m.id == emailId);
+        }
+
+        private static void SendMailCount(ClientConnection client)
+        {
+            client.Send((int)MsgIdDefine.GcEmailNum, new GcEmailNum { num = client.Role.UnreadMails() });
         }
     }
 }

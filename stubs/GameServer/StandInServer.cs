@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using Protocol;
 
 namespace GameServer
 {
@@ -106,7 +107,8 @@ namespace GameServer
                 created = !mRoles.TryGetValue(userId ?? string.Empty, out role);
                 if (created)
                 {
-                    role = new RoleRecord { UserId = userId, RoleId = NextId("role"), Name = userId, Face = Face, Guide = Guide };
+                    role = new RoleRecord { UserId = userId, RoleId = NextId("role"), Name = userId, Face = Face, Guide = Guide, Renames = NewUser ? 0 : 1 };
+                    role.Start();
                     mRoles.Add(userId ?? string.Empty, role);
                 }
                 return role;
@@ -128,26 +130,53 @@ namespace GameServer
             }
         }
 
-        internal RoleRecord FindUser(string userId)
+        // A role by its account id or its role id (callers send either).
+        internal RoleRecord FindUser(string id)
         {
             lock (mRoles)
             {
                 RoleRecord role;
-                mRoles.TryGetValue(userId ?? string.Empty, out role);
-                return role;
+                mRoles.TryGetValue(id ?? string.Empty, out role);
+                return role ?? FindRole(id);
             }
         }
 
-        internal bool IsOnline(string userId)
+        internal bool IsOnline(string id)
         {
+            return Connections(id).Count > 0;
+        }
+
+        // The room server's clients of a role, by its account id or its role id.
+        internal List<ClientConnection> Connections(string id)
+        {
+            List<ClientConnection> found = new List<ClientConnection>();
             foreach (ClientConnection client in mRoom.Clients())
             {
-                if (client.Role != null && client.Role.UserId == userId)
+                if (client.Role != null && (client.Role.UserId == id || client.Role.RoleId == id))
                 {
-                    return true;
+                    found.Add(client);
                 }
             }
-            return false;
+            return found;
+        }
+
+        // A mail sent to a role (by its account id or role id), as the game's mail sender does: kept with the role,
+        // listed by its mail box, and told to the role if it is online (the new mail notice and the unread count).
+        public void SendMail(string id, PsEmail mail)
+        {
+            RoleRecord role = FindUser(id);
+            int unread;
+            lock (role)
+            {
+                mail.roleId = role.RoleId;
+                role.Mails.Add(mail);
+                unread = role.UnreadMails();
+            }
+            foreach (ClientConnection client in Connections(role.RoleId))
+            {
+                client.Send((int)MsgIdDefine.UpdateEmail, new GcEmailNotice { email = mail });
+                client.Send((int)MsgIdDefine.GcEmailNum, new GcEmailNum { num = unread });
+            }
         }
 
         // The fight server's clients that entered the battle room.

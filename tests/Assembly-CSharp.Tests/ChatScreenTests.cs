@@ -15,9 +15,9 @@ namespace GameTests
             return ((TipsView)TipsProxy.Instance.mView)._text.text;
         }
 
-        private static GcChatMessageReceive Message(PsChatRoomType type, string roomId, PsRoleInfo sender, string content)
+        private static CgChatSendMessage Message(PsChatRoomType type, string roomId, string content)
         {
-            return new GcChatMessageReceive { type = type, roomId = roomId, senderInfo = sender, content = content, voiceId = string.Empty };
+            return new CgChatSendMessage { type = type, roomId = roomId, content = content, voiceId = string.Empty };
         }
 
         private static string Line(Transform list, int index, string label)
@@ -27,28 +27,28 @@ namespace GameTests
         }
 
         // The chats kept from earlier logins are forgotten, and the menu's world chat button opens the chat.
-        private static ChatView OpenChat(out MenuView menu)
+        private static ChatView OpenChat(StandInServer server, string userId, out MenuView menu)
         {
-            TestGame.Reset();
             GlobalMessageHandler.mData.Clear();
             GlobalMessageHandler.SiLiaoDic.Clear();
             GlobalMessageHandler.roomList.Clear();
             GlobalMessageHandler.Teamchats.Clear();
             GlobalMessageHandler.SLChatNotices.Clear();
-            menu = TestGame.EnterMenu();
+            menu = TestGame.EnterMenu(server, userId);
             TestGame.Click(menu._WordChat);
             return (ChatView)TestGame.Opened<ChatProxy>(UI_SkinID.UI_Chat).mView;
         }
 
         // Empty or overlong text is refused; a world message is sent, the field cleared, and it shows once the server
-        // hands it back; a second message within ten seconds is refused. A player's message shows in the chat and in
-        // the menu's preview.
+        // hands it back, to the other players too; a second message within ten seconds is refused. Another player's
+        // message shows in the chat and in the menu's preview.
         [Fact]
         public void WorldChatMessageIsSentAndOneReceivedShowsUp()
         {
             TestGame.Reset();
             GlobalMessageHandler.mData.Clear();
             using (StandInServer server = TestGame.StartServer())
+            using (TestGame.OtherPlayer ann = new TestGame.OtherPlayer(server, "ann"))
             {
                 MenuView menu = TestGame.EnterMenu(server, "lea");
                 TestGame.Click(menu._WordChat);
@@ -69,6 +69,7 @@ namespace GameTests
                 CgChatSendMessage sent = (CgChatSendMessage)server.Received.Single(m => m.Id == (int)CommandDefine.CGChatSendMessage).Message;
                 Assert.Equal(PsChatRoomType.CHAT_WORLD, sent.type);
                 Assert.Equal("hello all", sent.content);
+                Assert.Equal("hello all", ann.Read<GcChatMessageReceive>((int)MsgIdDefine.ChatMessageReceivep).content);
 
                 chat.SendInput.value = "again";
                 TestGame.Click(chat.SendBtn);
@@ -78,70 +79,90 @@ namespace GameTests
                 TestGame.Click(chat.SendBtn);
                 Assert.True(TestGame.RunUntil(() => lines.childCount == 2));
 
-                server.Push((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_WORLD, "world", TestGame.Role("p1", "Ann"), "hi there"));
+                ann.Send((int)CommandDefine.CGChatSendMessage, Message(PsChatRoomType.CHAT_WORLD, string.Empty, "hi there"));
                 Assert.True(TestGame.RunUntil(() => lines.childCount == 3));
                 Assert.Equal("ChatWordLeftPre(Clone) hi there", Line(lines, 2, "ContentLab"));
                 Assert.Equal("ChatPre(Clone) hi there", Line(menu.ChatTable.transform, 2, "ContentLab"));
             }
         }
 
-        // A private chat opened from a player's card lists him and sends to him (the line shows at once on the right);
-        // his answer shows on the left; a message from someone else adds him to the list with a red mark.
+        // A private chat opened from a player's card (the search finds him by his role id) lists him and sends to him
+        // alone (the line shows at once on the right, and reaches him in the room named after the sender); his answer
+        // shows on the left; a message from someone else adds him to the list with a red mark.
         [Fact]
         public void PrivateChatMessageIsSentAndOneReceivedShowsUp()
         {
-            MenuView menu;
-            ChatView chat = OpenChat(out menu);
-            EveryInfoPanelProxy.Instance.SetData("p1");
-            TestGame.Reply(1575, new GcFriendSearch { errorCode = 1, info = TestGame.Role("p1", "Ann") });
-            TestGame.Click(((EveryInfoPanelView)EveryInfoPanelProxy.Instance.mView)._chatBtn);
-            Transform talk = chat.SiLiaoBG.transform;
-            Assert.True(chat.SiLiaoBG.activeSelf);
-            Transform people = talk.Find("_gridList");
-            Assert.Equal(1, people.childCount);
-            Assert.Equal("Ann", people.GetChild(0).Find("_name").GetComponent<UILabel>().text);
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            using (TestGame.OtherPlayer ann = new TestGame.OtherPlayer(server, "ann"))
+            using (TestGame.OtherPlayer ben = new TestGame.OtherPlayer(server, "ben"))
+            {
+                MenuView menu;
+                ChatView chat = OpenChat(server, "mia", out menu);
+                string me = Singleton<PlayerInfoManager>.Instance.RoleId;
+                EveryInfoPanelView card = (EveryInfoPanelView)EveryInfoPanelProxy.Instance.mView;
+                EveryInfoPanelProxy.Instance.SetData(ann.RoleId);
+                Assert.True(TestGame.RunUntil(() => card._name.text == "ann"));
+                TestGame.Click(card._chatBtn);
+                Transform talk = chat.SiLiaoBG.transform;
+                Assert.True(chat.SiLiaoBG.activeSelf);
+                Transform people = talk.Find("_gridList");
+                Assert.Equal(1, people.childCount);
+                Assert.Equal("ann", people.GetChild(0).Find("_name").GetComponent<UILabel>().text);
 
-            talk.Find("_input").GetComponent<UIInput>().value = "psst";
-            TestGame.Click(talk.Find("_sendBtn").gameObject);
-            TestGame.Reply((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_PERSONAL, "p1", TestGame.Role("p1", "Ann"), "yes?"));
-            Transform lines = talk.Find("_gridContent");
-            Assert.Equal("SiLiaoChatPreRight(Clone) psst", Line(lines, 0, "_content"));
-            Assert.Equal("SiLiaoChatPreLift(Clone) yes?", Line(lines, 1, "_content"));
+                talk.Find("_input").GetComponent<UIInput>().value = "psst";
+                TestGame.Click(talk.Find("_sendBtn").gameObject);
+                GcChatMessageReceive got = ann.Read<GcChatMessageReceive>((int)MsgIdDefine.ChatMessageReceivep);
+                Assert.Equal("psst", got.content);
+                Assert.Equal(me, got.roomId);
+                ann.Send((int)CommandDefine.CGChatSendMessage, Message(PsChatRoomType.CHAT_PERSONAL, me, "yes?"));
+                Transform lines = talk.Find("_gridContent");
+                Assert.True(TestGame.RunUntil(() => lines.childCount == 2));
+                Assert.Equal("SiLiaoChatPreRight(Clone) psst", Line(lines, 0, "_content"));
+                Assert.Equal("SiLiaoChatPreLift(Clone) yes?", Line(lines, 1, "_content"));
 
-            TestGame.Reply((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_PERSONAL, "p2", TestGame.Role("p2", "Ben"), "hey"));
-            Assert.Equal(2, lines.childCount);
-            Assert.Equal(2, people.childCount);
-            Assert.Equal("Ben", people.GetChild(1).Find("_name").GetComponent<UILabel>().text);
-            Assert.True(people.GetChild(1).Find("_red").gameObject.activeSelf);
-            Assert.True(menu.ChatNotice.activeSelf);
+                ben.Send((int)CommandDefine.CGChatSendMessage, Message(PsChatRoomType.CHAT_PERSONAL, me, "hey"));
+                Assert.True(TestGame.RunUntil(() => people.childCount == 2));
+                Assert.Equal(2, lines.childCount);
+                Assert.Equal("ben", people.GetChild(1).Find("_name").GetComponent<UILabel>().text);
+                Assert.True(people.GetChild(1).Find("_red").gameObject.activeSelf);
+                Assert.True(menu.ChatNotice.activeSelf);
+            }
         }
 
-        // Without a team nothing is sent; in a team a message is sent and shows on the right, and one from a
-        // teammate shows on the left.
+        // Without a team nothing is sent; in a team a message is sent to the teammate and shows on the right, and one
+        // from the teammate shows on the left.
         [Fact]
         public void TeamChatMessageIsSentAndOneReceivedShowsUp()
         {
-            MenuView menu;
-            ChatView chat = OpenChat(out menu);
-            TestGame.Click(chat.TeamBtn.gameObject);
-            Assert.True(chat.TeamBG.activeSelf);
-            Transform team = chat.TeamBG.transform;
-            UIInput input = team.Find("_chatinput").GetComponent<UIInput>();
-            Transform lines = team.Find("_table");
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            using (TestGame.OtherPlayer ann = new TestGame.OtherPlayer(server, "ann"))
+            {
+                MenuView menu;
+                ChatView chat = OpenChat(server, "ned", out menu);
+                TestGame.Click(chat.TeamBtn.gameObject);
+                Assert.True(chat.TeamBG.activeSelf);
+                Transform team = chat.TeamBG.transform;
+                UIInput input = team.Find("_chatinput").GetComponent<UIInput>();
+                Transform lines = team.Find("_table");
 
-            GlobalMessageHandler.TeamRoleIDs = string.Empty;
-            input.value = "anyone?";
-            TestGame.Click(team.Find("_SendBtn").gameObject);
-            Assert.Equal(TextData.TipsNOSendPersonLab, Tip());
-            Assert.Equal(0, lines.childCount);
+                GlobalMessageHandler.TeamRoleIDs = string.Empty;
+                input.value = "anyone?";
+                TestGame.Click(team.Find("_SendBtn").gameObject);
+                Assert.Equal(TextData.TipsNOSendPersonLab, Tip());
+                Assert.Equal(0, lines.childCount);
 
-            GlobalMessageHandler.TeamRoleIDs = "r1,p1";
-            input.value = "go go";
-            TestGame.Click(team.Find("_SendBtn").gameObject);
-            Assert.Equal("ChatWordRightPre(Clone) go go", Line(lines, 0, "ContentLab"));
-            TestGame.Reply((int)MsgIdDefine.ChatMessageReceivep, Message(PsChatRoomType.CHAT_TEAM, "r1,p1", TestGame.Role("p1", "Ann"), "ok"));
-            Assert.Equal("ChatWordLeftPre(Clone) ok", Line(lines, 1, "ContentLab"));
-            Assert.Equal(2, GlobalMessageHandler.Teamchats.Count);
+                GlobalMessageHandler.TeamRoleIDs = Singleton<PlayerInfoManager>.Instance.RoleId + "," + ann.RoleId;
+                input.value = "go go";
+                TestGame.Click(team.Find("_SendBtn").gameObject);
+                Assert.Equal("ChatWordRightPre(Clone) go go", Line(lines, 0, "ContentLab"));
+                Assert.Equal("go go", ann.Read<GcChatMessageReceive>((int)MsgIdDefine.ChatMessageReceivep).content);
+                ann.Send((int)CommandDefine.CGChatSendMessage, Message(PsChatRoomType.CHAT_TEAM, GlobalMessageHandler.TeamRoleIDs, "ok"));
+                Assert.True(TestGame.RunUntil(() => lines.childCount == 2));
+                Assert.Equal("ChatWordLeftPre(Clone) ok", Line(lines, 1, "ContentLab"));
+                Assert.Equal(2, GlobalMessageHandler.Teamchats.Count);
+            }
         }
     }
 }

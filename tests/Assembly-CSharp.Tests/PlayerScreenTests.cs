@@ -63,8 +63,9 @@ namespace GameTests
             }
         }
 
-        // The avatar panel lists the owned faces before the locked ones and offers the change only for an owned one;
-        // the chosen face is sent, and once the server confirms it is the player's and shows on the profile and the menu.
+        // The avatar panel lists the owned faces (from the server's GcFaceId after login: the worn face and frame and the
+        // Face table's open ones) before the locked ones and offers the change only for an owned one; the chosen face is
+        // sent, and once the server confirms it is the player's and shows on the profile and the menu.
         [Fact]
         public void AvatarChangeShowsOnTheProfileAndTheMenu()
         {
@@ -72,13 +73,13 @@ namespace GameTests
             using (StandInServer server = TestGame.StartServer())
             {
                 MenuView menu = TestGame.EnterMenu(server, "gus");
-                server.Push((int)MsgIdDefine.GcFaceId, new GcFaceId { facelist = "1001,1002,2001" });
-                Assert.True(TestGame.RunUntil(() => GlobalMessageHandler.FaceID == "1001,1002,2001"));
+                Assert.Equal("1001,2001,1003", GlobalMessageHandler.FaceID);
                 PlayerInfoNewView profile = OpenOwnProfile(menu);
                 TestGame.Click(profile._ChangeHeadBtn);
                 ChangeHeadView panel = (ChangeHeadView)TestGame.Opened<ChangeHeadProxy>(UI_SkinID.UI_ChangeFace).mView;
 
-                Assert.Equal("face_1003", panel._item2.transform.Find("_spr").GetComponent<UISprite>().spriteName);
+                Assert.Equal("face_1003", panel._item1.transform.Find("_spr").GetComponent<UISprite>().spriteName);
+                Assert.Equal("face_1002", panel._item2.transform.Find("_spr").GetComponent<UISprite>().spriteName);
                 Assert.False(panel._item3.activeSelf);
                 TestGame.Click(panel._item2.transform.Find("_spr").gameObject);
                 Assert.False(panel._clickChange.activeSelf);
@@ -86,16 +87,52 @@ namespace GameTests
                 Assert.True(panel._clickChange.activeSelf);
 
                 TestGame.Click(panel._clickChange);
-                Assert.True(TestGame.RunUntil(() => Singleton<PlayerInfoManager>.Instance.Face == "1002,2001"));
-                Assert.Equal("1002,2001", ((CgRoleNameChange)server.Received.Last(m => m.Id == (int)CommandDefine.CGRoleNameChange).Message).face);
+                Assert.True(TestGame.RunUntil(() => Singleton<PlayerInfoManager>.Instance.Face == "1003,2001"));
+                Assert.Equal("1003,2001", ((CgRoleNameChange)server.Received.Last(m => m.Id == (int)CommandDefine.CGRoleNameChange).Message).face);
                 Assert.False(panel._clickChange.activeSelf);
                 Assert.True(panel._item1.transform.Find("_use").gameObject.activeSelf);
 
                 TestGame.Click(panel._frame.gameObject);
                 Assert.Equal("frame_2001", panel._item0.transform.Find("_spr").GetComponent<UISprite>().spriteName);
+                Assert.Equal("frame_2002", panel._item1.transform.Find("_spr").GetComponent<UISprite>().spriteName);
+                TestGame.Click(panel._item1.transform.Find("_spr").gameObject);
+                Assert.False(panel._clickChange.activeSelf);
                 TestGame.Click(panel._exit);
-                Assert.Equal("face_1002", profile._HeadSpr.spriteName);
-                Assert.Equal("face_1002", menu.PlayerInfoBtn.spriteName);
+                Assert.Equal("face_1003", profile._HeadSpr.spriteName);
+                Assert.Equal("face_1003", menu.PlayerInfoBtn.spriteName);
+                Assert.Empty(TestGame.Errors);
+            }
+        }
+
+        // A player named at his start renames himself from the profile once for free (the server counts the namings,
+        // GcRoleRecords); the next rename shows its price in diamonds, and is refused on the spot without them.
+        [Fact]
+        public void RenameFromTheProfileIsFreeOnceThenPriced()
+        {
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "ida");
+                PlayerInfoNewView profile = OpenOwnProfile(menu);
+                TestGame.Click(profile._ChangeNameBtn.gameObject);
+                ChangeNameView rename = (ChangeNameView)TestGame.Opened<ChangeNameProxy>(UI_SkinID.UI_ChangeName).mView;
+                Assert.Equal(TextData.Free, rename.SureChangeNameLab.text);
+                Assert.False(rename.RMBSpr.activeSelf);
+                Assert.True(TestGame.RunUntil(() => rename.NameLab.value == "ida"));
+                rename.NameLab.value = "ivy";
+                TestGame.Click(rename.SureChangeNameBtn);
+                Assert.True(TestGame.RunUntil(() => menu.NameLab.text == "ivy" && Singleton<PlayerInfoManager>.Instance.Changename == 2));
+                Assert.False(rename.IsOpen());
+
+                TestGame.Click(profile._ChangeNameBtn.gameObject);
+                Assert.True(TestGame.RunUntil(() => rename.IsOpen()));
+                Assert.True(rename.RMBSpr.activeSelf);
+                Assert.Equal("100", rename.RMBValue.text);
+                Singleton<PlayerInfoManager>.Instance.Diamond = 10;
+                TestGame.Click(rename.SureChangeNameBtn);
+                Assert.Equal("点券不足", Tip());
+                // (The rename also tells the account service on its fixed port, which a test cannot offer.)
+                Assert.DoesNotContain(TestGame.Errors, e => e.Contains("Exception"));
             }
         }
 

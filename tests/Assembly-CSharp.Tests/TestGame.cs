@@ -274,6 +274,72 @@ namespace GameTests
             Connect(server, userId);
         }
 
+        // Another player on the stand-in's room server beside the game, speaking the game's framing (uint32 big-endian
+        // length, uint16 big-endian id, protobuf body): logs in as the game does and reads what the server sends him.
+        public sealed class OtherPlayer : IDisposable
+        {
+            private readonly System.Net.Sockets.TcpClient mClient;
+            public readonly string RoleId;
+
+            public OtherPlayer(StandInServer server, string userId)
+            {
+                mClient = new System.Net.Sockets.TcpClient("127.0.0.1", server.RoomPort);
+                mClient.GetStream().ReadTimeout = 5000;
+                Send((int)CommandDefine.CGRoleCreate, new CgRoleCreate { userId = userId });
+                RoleId = Read<GcRoleCreate>(1002).roleInfo.roleId;
+                Send((int)CommandDefine.CGRoleLogin, new CgRoleLogin { roleId = RoleId });
+                Read<GcRoleLogin>(1004);
+            }
+
+            public void Send(int id, object message)
+            {
+                MemoryStream body = new MemoryStream();
+                ProtoBuf.Serializer.NonGeneric.Serialize(body, message);
+                int length = 2 + (int)body.Length;
+                byte[] frame = new byte[4 + length];
+                frame[0] = (byte)(length >> 24);
+                frame[1] = (byte)(length >> 16);
+                frame[2] = (byte)(length >> 8);
+                frame[3] = (byte)length;
+                frame[4] = (byte)(id >> 8);
+                frame[5] = (byte)id;
+                body.ToArray().CopyTo(frame, 6);
+                mClient.GetStream().Write(frame, 0, frame.Length);
+            }
+
+            // The next message of this id the server sent him (those of other ids before it are passed over).
+            public T Read<T>(int id)
+            {
+                while (true)
+                {
+                    byte[] head = ReadBytes(6);
+                    byte[] body = ReadBytes(((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]) - 2);
+                    if (((head[4] << 8) | head[5]) == id)
+                    {
+                        return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body));
+                    }
+                }
+            }
+
+            public void Dispose()
+            {
+                mClient.Close();
+            }
+
+            private byte[] ReadBytes(int count)
+            {
+                byte[] bytes = new byte[count];
+                int offset = 0;
+                while (offset < count)
+                {
+                    int read = mClient.GetStream().Read(bytes, offset, count - offset);
+                    Assert.True(read > 0);
+                    offset += read;
+                }
+                return bytes;
+            }
+        }
+
         // Logs in to the stand-in and waits for the menu with the answer to its own role info request.
         public static MenuView EnterMenu(StandInServer server, string userId)
         {
