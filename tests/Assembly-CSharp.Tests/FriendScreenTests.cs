@@ -20,7 +20,8 @@ namespace GameTests
             return ((TipsView)TipsProxy.Instance.mView)._text.text;
         }
 
-        // The followed list shows the players the server sends, mutual ones marked and online ones first; unfollowing
+        // The followed list shows the players the server sends, mutual ones marked and online ones first (the server
+        // finds a player online by the role id the list asks with); unfollowing
         // one from his card is sent and takes him off once the server agrees; following a fan from his card is sent and
         // the server's yes is told; the blacklist is empty.
         [Fact]
@@ -28,6 +29,7 @@ namespace GameTests
         {
             TestGame.Reset();
             using (StandInServer server = TestGame.StartServer())
+            using (TestGame.OtherPlayer cid = new TestGame.OtherPlayer(server, "cid"))
             {
                 MenuView menu = TestGame.EnterMenu(server, "jay");
                 TestGame.Click(menu.FriendsBtn);
@@ -38,19 +40,15 @@ namespace GameTests
                 TestGame.Click(social.GuanZhuBtn.gameObject);
                 GcFriendMyFocus focus = new GcFriendMyFocus();
                 focus.focuses.Add(Friend("p1", "Ann", PsFriendRelationType.FRD_RELATION_UNKNOW));
-                focus.focuses.Add(Friend("p2", "Cid", PsFriendRelationType.FRD_RELATION_MUTUAL));
+                focus.focuses.Add(Friend(cid.RoleId, "Cid", PsFriendRelationType.FRD_RELATION_MUTUAL));
                 server.Push(1582, focus);
                 Assert.True(TestGame.RunUntil(() => followed.Find("_item1").gameObject.activeSelf));
-                Assert.Equal("Ann", followed.Find("_item0/_name").GetComponent<UILabel>().text);
-                Assert.False(followed.Find("_item0/_relation").gameObject.activeSelf);
-                Assert.True(followed.Find("_item1/_relation").gameObject.activeSelf);
                 Assert.False(followed.Find("_item2").gameObject.activeSelf);
-
-                GcUserState state = new GcUserState();
-                state.userStageList.Add(new PsUserStage { userId = "p2", userStage = -1 });
-                server.Push(1063, state);
                 Assert.True(TestGame.RunUntil(() => followed.Find("_item0/_name").GetComponent<UILabel>().text == "Cid"));
+                Assert.True(followed.Find("_item0/_relation").gameObject.activeSelf);
+                Assert.False(followed.Find("_item1/_relation").gameObject.activeSelf);
                 Assert.Equal(TextData.OnLine, followed.Find("_item0/_state").GetComponent<UILabel>().text);
+                Assert.NotEqual(TextData.OnLine, followed.Find("_item1/_state").GetComponent<UILabel>().text);
 
                 TestGame.Click(followed.Find("_item1").gameObject);
                 Assert.True(card.gameObject.activeSelf);
