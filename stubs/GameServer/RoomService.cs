@@ -353,15 +353,16 @@ namespace GameServer
                         {
                             role.Dresses.Add(info);
                         }
-                        client.Send(1604, new GcDressBuy { info = info });
                         if (rune != null)
                         {
+                            //the bag first, as the rune screen counts the runes when the reply comes; the client
+                            //replaces every rune of that kind with those the update lists
                             role.Goods.Add(new PsGoodsInfo { id = mServer.NextId("goods"), goodsId = rune.id, goodsCount = 1 });
-                            //the client replaces every rune of that kind with those the update lists
                             GcBagGoodsUpdate update = new GcBagGoodsUpdate();
                             update.updateGoods.AddRange(role.Goods.FindAll(g => g.goodsId == rune.id));
                             client.Send(1405, update);
                         }
+                        client.Send(1604, new GcDressBuy { info = info });
                         return true;
                     }
                 case (int)CommandDefine.CGDressUse:

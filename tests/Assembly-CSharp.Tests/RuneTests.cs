@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using FrameBase;
+using GameServer;
 using Protocol;
 using UnityEngine;
 using Xunit;
@@ -59,92 +60,124 @@ namespace GameTests
             Assert.False(pop.IsOpen());
         }
 
+        // The rune screen, opened from the menu of a player logged in to the stand-in.
+        private static RuneView OpenRunes(StandInServer server, string userId)
+        {
+            MenuView menu = TestGame.EnterMenu(server, userId);
+            TestGame.Click(menu.RuneBtn);
+            return (RuneView)TestGame.Opened<RuneProxy>(UI_SkinID.UI_Rune).mView;
+        }
+
         // Make tab, level-1 attack rune (made for 100 essence, broken down for 20): making needs the essence, then
-        // is sent and the made rune (1604) shows in the goods popup; breaking down the unused one (1612) takes it
-        // out of the bag and shows the essence got.
+        // is sent and the made rune (1604) shows in the goods popup and is counted in the bag; breaking it down (1612)
+        // takes it out of the bag and shows the essence got.
         [Fact]
         public void RunesAreMadeWithEssenceAndBrokenDownForEssence()
         {
-            RuneProxy rune = OpenRunes("r1", "401001");
-            RuneView view = (RuneView)rune.mView;
-            TestGame.Click(view._makebtn);
-            Transform made = view._makebg.transform.Find("_lItem0");
-            Assert.Equal("攻击符文·1级", made.Find("_name").GetComponent<UILabel>().text);
-            Assert.Equal("1", made.Find("_num").GetComponent<UILabel>().text);
-            TestGame.Click(made.Find("_this").gameObject);
-            RuneBuyOrSellView deal = (RuneBuyOrSellView)RuneBuyOrSellProxy.Instance.mView;
-            Assert.True(deal.IsOpen());
-            Assert.Equal("100", deal._buyValue.text);
-            Assert.Equal("20", deal._sellValue.text);
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                RuneView view = OpenRunes(server, "oda");
+                TestGame.Click(view._makebtn);
+                Transform made = view._makebg.transform.Find("_lItem0");
+                Assert.Equal("攻击符文·1级", made.Find("_name").GetComponent<UILabel>().text);
+                Assert.Equal("0", made.Find("_num").GetComponent<UILabel>().text);
+                TestGame.Click(made.Find("_this").gameObject);
+                RuneBuyOrSellView deal = (RuneBuyOrSellView)RuneBuyOrSellProxy.Instance.mView;
+                Assert.True(deal.IsOpen());
+                Assert.Equal("100", deal._buyValue.text);
+                Assert.Equal("20", deal._sellValue.text);
 
-            Singleton<PlayerInfoManager>.Instance.Essence = 50;
-            TestGame.Click(deal._buy.gameObject);
-            Assert.Equal(TextData.RuneNoEssence, ((TipsView)TipsProxy.Instance.mView)._text.text);
-            Singleton<PlayerInfoManager>.Instance.Essence = 100;
-            TestGame.Click(deal._buy.gameObject);
-            TestGame.Reply(1604, new GcDressBuy { info = new PsDressInfo { id = "5", dressId = "501001", level = 1 } });
-            Assert.False(deal.IsOpen());
-            Assert.Equal(new List<string> { "攻击符文·1级" }, TestGame.PopupGoods());
+                Singleton<PlayerInfoManager>.Instance.Essence = 50;
+                TestGame.Click(deal._buy.gameObject);
+                Assert.Equal(TextData.RuneNoEssence, ((TipsView)TipsProxy.Instance.mView)._text.text);
+                Singleton<PlayerInfoManager>.Instance.Essence = 100;
+                TestGame.Click(deal._buy.gameObject);
+                Assert.True(TestGame.RunUntil(() => !deal.IsOpen()));
+                Assert.Equal(new List<string> { "攻击符文·1级" }, TestGame.PopupGoods());
+                Assert.Equal("1", made.Find("_num").GetComponent<UILabel>().text);
+                Assert.Single(GlobalBagManager.BagRune, r => r.goodsId == "401001");
 
-            TestGame.Click(made.Find("_this").gameObject);
-            TestGame.Click(deal._sell.gameObject);
-            GcRuneSell sold = new GcRuneSell { ret = 0 };
-            sold.id.Add("r1");
-            TestGame.Reply(1612, sold);
-            Assert.DoesNotContain(GlobalBagManager.BagRune, r => r.id == "r1");
-            Assert.Equal("0", made.Find("_num").GetComponent<UILabel>().text);
-            Assert.Equal(new List<string> { "精华X20" }, TestGame.PopupGoods());
+                TestGame.Click(made.Find("_this").gameObject);
+                TestGame.Click(deal._sell.gameObject);
+                Assert.True(TestGame.RunUntil(() => GlobalBagManager.BagRune.Count == 0));
+                Assert.Equal("0", made.Find("_num").GetComponent<UILabel>().text);
+                Assert.Equal(new List<string> { "精华X20" }, TestGame.PopupGoods());
+                Assert.Empty(TestGame.Errors);
+            }
         }
 
-        // Page 0: the attack rune goes into attack slot 1 from the slot's candidates, and the changed page is sent
-        // when the page list opens (1614 keeps it); locked slot 9 opens for 4500 gold (1616); the page is renamed
-        // from the page list (1625) and the screen shows the new name.
+        // A new role's page 0 has the slot its level opens (slot 1), the others locked. A made attack rune goes into
+        // slot 1 from the slot's candidates, and the changed page is sent when a slot is opened (1614 keeps it); locked
+        // slot 2 opens for 1000 gold (1616); the page is renamed from the page list (1625). The rune screen opened again
+        // (its bag and pages asked again) shows the page as it was left.
         [Fact]
         public void ARuneIsEquippedOnAPageASlotUnlockedAndThePageRenamed()
         {
-            RuneProxy rune = OpenRunes("r1", "401001");
-            FabricationView page = (FabricationView)FabricationProxy.Instance.mView;
-            Assert.Equal("符文页1", page._RunePageName.text);
-            RunePresView slot1 = new RunePresView(page._blueitem2);
-            RunePresView slot9 = new RunePresView(page._yellowitem2);
-            Assert.False(slot1._runespr.gameObject.activeSelf);
-            Assert.True(slot9._close.gameObject.activeSelf);
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                RuneView view = OpenRunes(server, "pia");
+                TestGame.Click(view._makebtn);
+                TestGame.Click(view._makebg.transform.Find("_lItem0/_this").gameObject);
+                Singleton<PlayerInfoManager>.Instance.Essence = 100;
+                TestGame.Click(((RuneBuyOrSellView)RuneBuyOrSellProxy.Instance.mView)._buy.gameObject);
+                Assert.True(TestGame.RunUntil(() => GlobalBagManager.BagRune.Count == 1));
+                string rune = GlobalBagManager.BagRune[0].id;
+                TestGame.PopupGoods();
+                TestGame.Click(view._gradricationbtn);
 
-            TestGame.Click(slot1._bg);
-            Assert.Equal("可镶嵌符文", page._changedes.text);
-            RuneReplacePreView candidate = new RuneReplacePreView(page._chaitem0);
-            Assert.Equal("攻击符文", candidate._runename.text);
-            Assert.Equal("1", candidate._havenum.text);
-            TestGame.Click(candidate._bg);
-            Assert.True(slot1._runespr.gameObject.activeSelf);
-            Assert.Contains("r1", GlobalBagManager.DressingRuneList);
+                FabricationView page = (FabricationView)FabricationProxy.Instance.mView;
+                Assert.Equal("符文页1", page._RunePageName.text);
+                RunePresView slot1 = new RunePresView(page._blueitem2);
+                RunePresView slot2 = new RunePresView(page._blueitem0);
+                Assert.False(slot1._runespr.gameObject.activeSelf);
+                Assert.False(slot1._close.gameObject.activeSelf);
+                Assert.True(slot2._close.gameObject.activeSelf);
 
-            TipsView tips = (TipsView)TipsProxy.Instance.mView;
-            PopNotView pop = (PopNotView)PopNotProxy.Instance.mView;
-            Singleton<PlayerInfoManager>.Instance.Money = 1000;
-            TestGame.Click(slot9._bg);
-            Assert.Equal(TextData.NoMoney, tips._text.text);
-            Singleton<PlayerInfoManager>.Instance.Money = 5000;
-            TestGame.Click(slot9._bg);
-            Assert.Equal("是否要以4500" + TextData.Glod + "解锁符文", pop._desLab.text);
-            TestGame.Click(pop._payBtn);
-            string open = "{\"0\":{\"name\":\"\",\"data\":{\"1\":\"r1\",\"2\":\"\",\"3\":\"\",\"4\":\"\",\"5\":\"\",\"6\":\"\",\"7\":\"\",\"8\":\"\",\"9\":\"\"}}}";
-            TestGame.Reply(1614, new GcRuneDress { ret = 0, idpos = open });
-            TestGame.Reply(1616, new GcRunePos { ret = 0, idpos = open });
-            Assert.False(slot9._close.gameObject.activeSelf);
-            Assert.Equal("r1", GlobalBagManager.AllJsonRuneDic["0"].data["1"]);
+                TestGame.Click(slot1._bg);
+                Assert.Equal("可镶嵌符文", page._changedes.text);
+                RuneReplacePreView candidate = new RuneReplacePreView(page._chaitem0);
+                Assert.Equal("攻击符文", candidate._runename.text);
+                Assert.Equal("1", candidate._havenum.text);
+                TestGame.Click(candidate._bg);
+                Assert.True(slot1._runespr.gameObject.activeSelf);
+                Assert.Contains(rune, GlobalBagManager.DressingRuneList);
 
-            TestGame.Click(page._RunePageBtn);
-            RuneSelectItemView first = new RuneSelectItemView(page._RunePageSlectPanel.transform.Find("_item0").gameObject);
-            Assert.Equal("符文页1", first._name.text);
-            first._inputName.value = "进攻的符文页";
-            first._inputName.Submit();
-            Assert.Equal(TextData.RuneSignName, tips._text.text);
-            first._inputName.value = "进攻";
-            first._inputName.Submit();
-            TestGame.Reply(1625, new GcRuneName { result = 0 });
-            Assert.Equal("进攻", first._name.text);
-            Assert.Equal("进攻", page._RunePageName.text);
+                TipsView tips = (TipsView)TipsProxy.Instance.mView;
+                PopNotView pop = (PopNotView)PopNotProxy.Instance.mView;
+                Singleton<PlayerInfoManager>.Instance.Money = 500;
+                TestGame.Click(slot2._bg);
+                Assert.Equal(TextData.NoMoney, tips._text.text);
+                Singleton<PlayerInfoManager>.Instance.Money = 5000;
+                TestGame.Click(slot2._bg);
+                Assert.Equal("是否要以1000" + TextData.Glod + "解锁符文", pop._desLab.text);
+                TestGame.Click(pop._payBtn);
+                Assert.True(TestGame.RunUntil(() => !slot2._close.gameObject.activeSelf));
+                Assert.Equal(rune, GlobalBagManager.AllJsonRuneDic["0"].data["1"]);
+                Assert.Equal(string.Empty, GlobalBagManager.AllJsonRuneDic["0"].data["2"]);
+
+                TestGame.Click(page._RunePageBtn);
+                RuneSelectItemView first = new RuneSelectItemView(page._RunePageSlectPanel.transform.Find("_item0").gameObject);
+                Assert.Equal("符文页1", first._name.text);
+                first._inputName.value = "进攻的符文页";
+                first._inputName.Submit();
+                Assert.Equal(TextData.RuneSignName, tips._text.text);
+                first._inputName.value = "进攻";
+                first._inputName.Submit();
+                Assert.True(TestGame.RunUntil(() => first._name.text == "进攻"));
+                Assert.Equal("进攻", page._RunePageName.text);
+
+                TestGame.Click(view._exit);
+                // (What the client holds is forgotten, so that what follows is the server's.)
+                GlobalBagManager.MyRuneIDPos = "{\"0\":{\"name\":\"\",\"data\":{\"1\":\"\"}}}";
+                GlobalBagManager.BagRune.Clear();
+                TestGame.Show<RuneProxy>(UI_SkinID.UI_Rune);
+                Assert.True(TestGame.RunUntil(() => GlobalBagManager.AllJsonRuneDic["0"].name == "进攻"));
+                Assert.Single(GlobalBagManager.BagRune);
+                Assert.Equal(rune, GlobalBagManager.AllJsonRuneDic["0"].data["1"]);
+                Assert.Empty(TestGame.Errors);
+            }
         }
     }
 }
