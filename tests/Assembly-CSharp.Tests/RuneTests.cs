@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using FrameBase;
 using GameServer;
 using Protocol;
@@ -27,37 +28,49 @@ namespace GameTests
         }
 
         // One draw costs 500 gold once the free draw is used: too little gold is told, the draw is sent once
-        // (a second click meanwhile is "busy"), and the drawn rune (1702) is shown by the draw popup.
+        // (a second click meanwhile is "busy"), and the rune drawn (1702, one of the Goods table's runes) is shown by
+        // the draw popup; the ten draw (900 diamonds) then shows its ten runes.
         [Fact]
         public void ARuneIsDrawnForGoldAndShownByTheDrawPopup()
         {
-            TestGame.InMenu();
-            GlobalMessageHandler.OneLotteryDataTime = long.MaxValue;
-            GlobalMessageHandler.TenLotteryDataTime = long.MaxValue;
-            Singleton<PlayerInfoManager>.Instance.Money = 100;
-            TestGame.Show<PopGetRuneProxy>(UI_SkinID.UI_PopGetRune, true);
-            RuneCjView draw = (RuneCjView)TestGame.Show<RuneCjProxy>(UI_SkinID.UI_LuckyCJ).mView;
-            TipsView tips = (TipsView)TipsProxy.Instance.mView;
-            Assert.Equal("500", draw._onelab.text);
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.EnterMenu(server, "quin");
+                GlobalMessageHandler.OneLotteryDataTime = long.MaxValue;
+                GlobalMessageHandler.TenLotteryDataTime = long.MaxValue;
+                Singleton<PlayerInfoManager>.Instance.Money = 100;
+                TestGame.Show<PopGetRuneProxy>(UI_SkinID.UI_PopGetRune, true);
+                RuneCjView draw = (RuneCjView)TestGame.Show<RuneCjProxy>(UI_SkinID.UI_LuckyCJ).mView;
+                TipsView tips = (TipsView)TipsProxy.Instance.mView;
+                Assert.Equal("500", draw._onelab.text);
 
-            TestGame.Click(draw._OneBtn);
-            Assert.Equal(TextData.NoMoney, tips._text.text);
-            Singleton<PlayerInfoManager>.Instance.Money = 600;
-            TestGame.Click(draw._OneBtn);
-            TestGame.Click(draw._OneBtn);
-            Assert.Equal(TextData.Busy, tips._text.text);
+                TestGame.Click(draw._OneBtn);
+                Assert.Equal(TextData.NoMoney, tips._text.text);
+                Singleton<PlayerInfoManager>.Instance.Money = 600;
+                TestGame.Click(draw._OneBtn);
+                TestGame.Click(draw._OneBtn);
+                Assert.Equal(TextData.Busy, tips._text.text);
 
-            GcLotteryDraw drawn = new GcLotteryDraw();
-            drawn.normDrops.Add(new PsSimpleGoods { metaId = "402001", count = 1 });
-            TestGame.Reply(1702, drawn);
-            PopGetRuneView pop = (PopGetRuneView)PopGetRuneProxy.Instance.mView;
-            Assert.True(pop.IsOpen());
-            EngineHost.Frames(110);
-            Assert.Equal("防御符文", pop._hightrankname.text);
-            Assert.True(pop._hightrankname.gameObject.activeSelf);
-            Assert.True(pop._sureBtn.activeSelf);
-            TestGame.Click(pop._sureBtn);
-            Assert.False(pop.IsOpen());
+                PopGetRuneView pop = (PopGetRuneView)PopGetRuneProxy.Instance.mView;
+                Assert.True(TestGame.RunUntil(() => pop.IsOpen()));
+                EngineHost.Frames(110);
+                Assert.Contains(pop._hightrankname.text, new[] { "攻击符文", "防御符文", "速度符文" });
+                Assert.True(pop._hightrankname.gameObject.activeSelf);
+                Assert.True(pop._sureBtn.activeSelf);
+                TestGame.Click(pop._sureBtn);
+                Assert.False(pop.IsOpen());
+
+                EngineHost.Frame();
+                Singleton<PlayerInfoManager>.Instance.Diamond = 900;
+                TestGame.Click(draw._TenBtn);
+                Assert.True(TestGame.RunUntil(() => pop.IsOpen()));
+                EngineHost.Frames(300);
+                Assert.Equal("再抽10次", pop._goonbtnLab.text);
+                Assert.True(pop._item9.activeSelf);
+                Assert.Equal("2", ((CgLotteryDraw)server.Received.Last(m => m.Id == (int)CommandDefine.CGLotteryDraw).Message).lotteryId);
+                Assert.Empty(TestGame.Errors);
+            }
         }
 
         // The rune screen, opened from the menu of a player logged in to the stand-in.
