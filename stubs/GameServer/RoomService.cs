@@ -159,8 +159,8 @@ namespace GameServer
                             }
                         }
                         reply.dailyActivity = client.Role.Liveness;
-                        client.Send((int)Actions.GetDayHyd, reply);
                         client.Send((int)MsgIdDefine.GcMissionUpdate, taken);
+                        client.Send((int)Actions.GetDayHyd, reply);
                         return true;
                     }
                 case (int)Actions.ActivityReward:

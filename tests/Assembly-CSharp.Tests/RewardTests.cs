@@ -10,9 +10,12 @@ namespace GameTests
 {
     public class RewardTests
     {
-        private static PsSimpleGoods Goods(string id, int count)
+        // The goods popup's button, as the player takes what it shows.
+        private static void ClosePopup()
         {
-            return new PsSimpleGoods { metaId = id, count = count };
+            PayPopPanelView pop = (PayPopPanelView)PayPopPanelProxy.Instance.mView;
+            TestGame.Click(pop._Btn1);
+            Assert.True(TestGame.RunUntil(() => !pop.IsOpen()));
         }
 
         private static void Missions(int dailyActivity, params PsMission[] missions)
@@ -22,72 +25,87 @@ namespace GameTests
             TestGame.Reply((int)MsgIdDefine.GcMissionList, list);
         }
 
-        // Third day of the week not signed (GcCheckData): only today's day signs in (CgCheckIn), its reward (1853)
-        // shows in the goods popup; once signed, signing again is told. Daily tasks: a finished task is rewarded
-        // through the server (1863), its rewards shown and the liveness raised.
+        // First day of the week not signed (the server's GcCheckData after login): only today's day signs in
+        // (CgCheckIn), its reward (1853, the CheckIn table's first day) shows in the goods popup; once signed, signing
+        // again is told. Daily tasks: a finished task is rewarded through the server (1863, the Mission table's
+        // rewards), its rewards shown and the liveness raised by the task's; the liveness box it reaches is then taken
+        // (the liveness table's first box) and its own reward shown.
         [Fact]
         public void SignInAndDailyTasksSendTheirRequestAndShowTheRewards()
         {
-            TestGame.InMenu();
-            TestGame.Reply((int)MsgIdDefine.GcCheckData, new GcCheckData { dayNum = 2, hasChecked = false });
-            Missions(10, new PsMission { missionId = "1001", progress = 1, status = 1 }, new PsMission { missionId = "1002", progress = 1, status = 0 });
-            SignInView sign = (SignInView)TestGame.Show<SignInProxy>(UI_SkinID.UI_SignIn).mView;
-            SignItemView today = new SignItemView(sign._item2);
-            Assert.Equal("宝箱钥匙 x 1", today._GoodName.text);
-            Assert.True(today._today.activeSelf);
-            Assert.True(new SignItemView(sign._item0)._Sign.activeSelf);
-
-            TestGame.Click(today._bg.gameObject);
-            TestGame.Reply((int)Actions.SignRwa, new GcCheckIn { rewards = { Goods("204001", 1) } });
-            Assert.Equal(new List<string> { "宝箱钥匙X 1" }, TestGame.PopupGoods());
-            TestGame.Reply((int)MsgIdDefine.GcCheckData, new GcCheckData { dayNum = 3, hasChecked = true });
-            TestGame.Click(today._bg.gameObject);
-            Assert.Equal("今日已签到", ((TipsView)TipsProxy.Instance.mView)._text.text);
-
-            TestGame.Click(sign._TastBtn);
-            EngineHost.Frames(5);
-            TastPreView[] tasks = new TastPreView[2];
-            int n = 0;
-            foreach (ScriptViewSkin row in sign._TastBG.GetComponentsInChildren<ScriptViewSkin>())
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
             {
-                if (row.gameObject != sign._TastBG)
+                TestGame.EnterMenu(server, "tia");
+                Missions(0, new PsMission { missionId = "1001", progress = 1, status = 1 }, new PsMission { missionId = "1002", progress = 1, status = 0 });
+                SignInView sign = (SignInView)TestGame.Show<SignInProxy>(UI_SkinID.UI_SignIn).mView;
+                SignItemView today = new SignItemView(sign._item0);
+                Assert.Equal("金币 x 1000", today._GoodName.text);
+                Assert.True(today._today.activeSelf);
+                Assert.False(new SignItemView(sign._item1)._today.activeSelf);
+
+                TestGame.Click(today._bg.gameObject);
+                Assert.Equal(new List<string> { "金币X 1000" }, TestGame.PopupGoods());
+                Assert.True(today._Sign.activeSelf);
+                ClosePopup();
+                TestGame.Click(today._bg.gameObject);
+                Assert.Equal("今日已签到", ((TipsView)TipsProxy.Instance.mView)._text.text);
+
+                TestGame.Click(sign._TastBtn);
+                EngineHost.Frames(5);
+                TastPreView[] tasks = new TastPreView[2];
+                int n = 0;
+                foreach (ScriptViewSkin row in sign._TastBG.GetComponentsInChildren<ScriptViewSkin>())
                 {
-                    tasks[n++] = new TastPreView(row.gameObject);
+                    if (row.gameObject != sign._TastBG)
+                    {
+                        tasks[n++] = new TastPreView(row.gameObject);
+                    }
                 }
+                Assert.Equal("完成1场战斗", tasks[0]._tastDesLab.text);
+                Assert.True(tasks[0]._GetAward.activeSelf);
+                Assert.False(tasks[1]._GetAward.activeSelf);
+                TestGame.Click(tasks[0]._GetAward);
+                Assert.Equal(new List<string> { "金币X 500" }, TestGame.PopupGoods());
+                Assert.Equal(20, GlobalMessageHandler.DayActivityData);
+                ClosePopup();
+
+                Assert.False(tasks[0]._GetAward.activeSelf);
+
+                TestGame.Click(new QuesyView(sign._TastBG)._HydBox1.gameObject);
+                Assert.Equal(new List<string> { "金币X 500" }, TestGame.PopupGoods());
+                Assert.Equal(20, GlobalMessageHandler.RewardActivityData);
+                Assert.Empty(TestGame.Errors);
             }
-            Assert.Equal("完成1场战斗", tasks[0]._tastDesLab.text);
-            Assert.True(tasks[0]._GetAward.activeSelf);
-            Assert.False(tasks[1]._GetAward.activeSelf);
-            TestGame.Click(tasks[0]._GetAward);
-            TestGame.Reply((int)Actions.GetDayHyd, new GcMissionReward { rewards = { Goods("202001", 500) }, dailyActivity = 30 });
-            Assert.Equal(new List<string> { "金币X 500" }, TestGame.PopupGoods());
-            Assert.Equal(30, GlobalMessageHandler.DayActivityData);
         }
 
-        // Grow-up tab, first stage: "完成3场战斗" done (status 1) offers its reward, taken through the server (1863);
-        // the mission update (status 2) marks it taken; an unfinished one shows its progress.
+        // Grow-up tab, first stage: "完成3场战斗" done (status 1) offers its reward, taken through the server (1863, the
+        // Mission table's rewards); the server's mission update (status 2) marks it taken; an unfinished one shows its
+        // progress.
         [Fact]
         public void GrowUpMissionRewardIsTakenAndMarked()
         {
-            TestGame.InMenu();
-            Singleton<PlayerInfoManager>.Instance.Level = 1;
-            Missions(0, new PsMission { missionId = "2002", progress = 3, status = 1 }, new PsMission { missionId = "2003", progress = 0, status = 0 });
-            SignInView sign = (SignInView)TestGame.Show<SignInProxy>(UI_SkinID.UI_SignIn).mView;
-            TestGame.Click(sign._GrowUpBtn);
-            GrowUpMissionProPreView done = new GrowUpMissionProPreView(sign._GrowBG.transform.Find("_missionpre1").gameObject);
-            GrowUpMissionProPreView next = new GrowUpMissionProPreView(sign._GrowBG.transform.Find("_missionpre2").gameObject);
-            Assert.Equal("完成3场战斗", done._missdes.text);
-            Assert.True(done._getbtn.activeSelf);
-            Assert.False(next._getbtn.activeSelf);
-            Assert.Equal("0", next._progress.text);
-            Assert.Equal("1", next._progressall.text);
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.EnterMenu(server, "uma");
+                Missions(0, new PsMission { missionId = "2002", progress = 3, status = 1 }, new PsMission { missionId = "2003", progress = 0, status = 0 });
+                SignInView sign = (SignInView)TestGame.Show<SignInProxy>(UI_SkinID.UI_SignIn).mView;
+                TestGame.Click(sign._GrowUpBtn);
+                EngineHost.Frames(5);
+                GrowUpMissionProPreView done = new GrowUpMissionProPreView(sign._GrowBG.transform.Find("_missionpre1").gameObject);
+                GrowUpMissionProPreView next = new GrowUpMissionProPreView(sign._GrowBG.transform.Find("_missionpre2").gameObject);
+                Assert.Equal("完成3场战斗", done._missdes.text);
+                Assert.True(done._getbtn.activeSelf);
+                Assert.False(next._getbtn.activeSelf);
+                Assert.Equal("0", next._progress.text);
+                Assert.Equal("1", next._progressall.text);
 
-            TestGame.Click(done._getbtn);
-            TestGame.Reply((int)Actions.GetDayHyd, new GcMissionReward { rewards = { Goods("202001", 300) } });
-            Assert.Equal(new List<string> { "金币X 300" }, TestGame.PopupGoods());
-            TestGame.Reply((int)MsgIdDefine.GcMissionUpdate, new GcMissionUpdate { upMissions = { new PsMission { missionId = "2002", progress = 3, status = 2 } } });
-            Assert.True(done._haveget.activeSelf);
-            Assert.False(done._getbtn.activeSelf);
+                TestGame.Click(done._getbtn);
+                Assert.Equal(new List<string> { "金币X 300" }, TestGame.PopupGoods());
+                Assert.True(done._haveget.activeSelf);
+                Assert.False(done._getbtn.activeSelf);
+            }
         }
 
         // Logged in 2 days, nothing taken (GcLoginReward): a later day must wait for the earlier ones; day 1 is taken
@@ -120,24 +138,26 @@ namespace GameTests
         [Fact]
         public void ActivityMissionRewardIsTaken()
         {
-            TestGame.InMenu();
-            GlobalMessageHandler.ActivityList.Clear();
-            GlobalMessageHandler.DicActivity.Clear();
-            TestGame.Reply((int)MsgIdDefine.GcActivityList, new GcActivityList { activity = { new PsActivity { activityId = "1", endTime = 1700000000000 } } });
-            Missions(0, new PsMission { missionId = "3001", progress = 5, status = 1 }, new PsMission { missionId = "3002", progress = 1, status = 0 });
-            ActivityPanelView panel = TestGame.Show<ActivityPanelProxy>(UI_SkinID.UI_Activity).mActivityPanelView;
-            Assert.Equal("开服活动", panel._LabTitle.text);
-            Assert.Equal("开服活动", panel._btngrid.GetComponentInChildren<UILabel>().text);
-            ActivityMissonPreView done = new ActivityMissonPreView(panel._missongrid.transform.GetChild(0).gameObject);
-            ActivityMissonPreView next = new ActivityMissonPreView(panel._missongrid.transform.GetChild(1).gameObject);
-            Assert.True(done._getbtn.activeSelf);
-            Assert.Equal("活动期间登录3天(1/3)", next._des.text);
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.EnterMenu(server, "vic");
+                GlobalMessageHandler.ActivityList.Clear();
+                GlobalMessageHandler.DicActivity.Clear();
+                TestGame.Reply((int)MsgIdDefine.GcActivityList, new GcActivityList { activity = { new PsActivity { activityId = "1", endTime = 1700000000000 } } });
+                Missions(0, new PsMission { missionId = "3001", progress = 5, status = 1 }, new PsMission { missionId = "3002", progress = 1, status = 0 });
+                ActivityPanelView panel = TestGame.Show<ActivityPanelProxy>(UI_SkinID.UI_Activity).mActivityPanelView;
+                Assert.Equal("开服活动", panel._LabTitle.text);
+                Assert.Equal("开服活动", panel._btngrid.GetComponentInChildren<UILabel>().text);
+                ActivityMissonPreView done = new ActivityMissonPreView(panel._missongrid.transform.GetChild(0).gameObject);
+                ActivityMissonPreView next = new ActivityMissonPreView(panel._missongrid.transform.GetChild(1).gameObject);
+                Assert.True(done._getbtn.activeSelf);
+                Assert.Equal("活动期间登录3天(1/3)", next._des.text);
 
-            TestGame.Click(done._getbtn);
-            TestGame.Reply(1863, new GcMissionReward { rewards = { Goods("202001", 2000) } });
-            Assert.Equal(new List<string> { "金币X 2000" }, TestGame.PopupGoods());
-            TestGame.Reply((int)MsgIdDefine.GcMissionUpdate, new GcMissionUpdate { upMissions = { new PsMission { missionId = "3001", progress = 5, status = 2 } } });
-            Assert.True(done._okbtn.activeSelf);
+                TestGame.Click(done._getbtn);
+                Assert.Equal(new List<string> { "金币X 2000" }, TestGame.PopupGoods());
+                Assert.True(done._okbtn.activeSelf);
+            }
         }
 
         // The questionnaire asks each QuestBook question (single choice, then multiple), refuses to go on without an

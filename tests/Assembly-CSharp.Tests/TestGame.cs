@@ -171,9 +171,11 @@ namespace GameTests
             UIEventListener.Get(go).onClick(go);
         }
 
-        // What the goods popup (PayPopPanelProxy) shows once its items have come in: the text of each shown item.
+        // What the goods popup (PayPopPanelProxy) shows once its items have come in: the text of each shown item
+        // (a server's reward opens it when its answer comes).
         public static List<string> PopupGoods()
         {
+            RunUntil(() => PayPopPanelProxy.Instance.mView.IsOpen());
             EngineHost.Frames(45);
             List<string> shown = new List<string>();
             foreach (UILabel label in PayPopPanelProxy.Instance.mView.gameObject.GetComponentsInChildren<UILabel>())
