@@ -25,9 +25,10 @@ namespace GameTests
             return rows.Find("_item" + index + "/_mailnameLab").GetComponent<UILabel>().text;
         }
 
-        // The mail box lists its mails unread first and taken ones last; opening one marks it read, its reward is
-        // taken and it is deleted, each sent and done once the server answers; taking all is refused while the box
-        // slots are full, then done, and deleting all empties the box.
+        // Mails sent to the player are counted on the menu (the server's unread count). The mail box lists them unread
+        // first and taken ones last; opening one marks it read, its reward is taken and it is deleted, each sent and
+        // done once the server answers, and the count follows; taking all is refused while the box slots are full,
+        // then done, and deleting all empties the box.
         [Fact]
         public void MailListsOpensTakesRewardsAndDeletes()
         {
@@ -39,19 +40,18 @@ namespace GameTests
                 GlobalBagManager.BagOther.Clear();
                 GlobalBagManager.BagOther.Add(new PsGoodsInfo { id = "b1", goodsId = "251001", goodsCount = 6 });
                 GlobalMessageHandler.ChargeInfoInit = null;
-                Singleton<PlayerInfoManager>.Instance.NewMailNum = 2;
+                Assert.Equal(0, Singleton<PlayerInfoManager>.Instance.NewMailNum);
+                Assert.False(menu.NewMailSpr.activeSelf);
+                server.SendMail(role, Mail(role, "m3", "Old", 3, "202001"));
+                server.SendMail(role, Mail(role, "m1", "Gold", 1, "202001"));
+                server.SendMail(role, Mail(role, "m2", "Box", 1, "251001"));
+                Assert.True(TestGame.RunUntil(() => menu.NewMailSpr.activeSelf && Singleton<PlayerInfoManager>.Instance.NewMailNum == 2));
+                EngineHost.Frames(5);
+                Assert.Equal(2, Singleton<PlayerInfoManager>.Instance.NewMailNum);
                 TestGame.Click(menu.MailBtn);
                 MailView box = (MailView)TestGame.Opened<MailProxy>(UI_SkinID.UI_Mail).mView;
                 Transform rows = box.ScrollView.transform.Find("_wrap");
-                Assert.True(TestGame.RunUntil(() => box.MailGrid.mDatas != null));
-                Assert.True(box._isNull.activeSelf);
-
-                GcEmailList list = new GcEmailList();
-                list.emails.Add(Mail(role, "m3", "Old", 3, "202001"));
-                list.emails.Add(Mail(role, "m1", "Gold", 1, "202001"));
-                list.emails.Add(Mail(role, "m2", "Box", 1, "251001"));
-                server.Push(1503, list);
-                Assert.True(TestGame.RunUntil(() => !box._isNull.activeSelf));
+                Assert.True(TestGame.RunUntil(() => box.MailGrid.mDatas != null && !box._isNull.activeSelf));
                 Assert.Equal("Gold", Row(rows, 0));
                 Assert.Equal("Box", Row(rows, 1));
                 Assert.Equal("Old", Row(rows, 2));
@@ -62,7 +62,7 @@ namespace GameTests
                 Assert.Equal("Gold text", box.ClickMailContentLab.text);
                 Assert.Equal("金币X 1", box._item0.transform.Find("_des").GetComponent<UILabel>().text);
                 Assert.True(TestGame.RunUntil(() => rows.Find("_item1/_isreader").GetComponent<UILabel>().text == "已读"));
-                Assert.Equal(1, Singleton<PlayerInfoManager>.Instance.NewMailNum);
+                Assert.True(TestGame.RunUntil(() => Singleton<PlayerInfoManager>.Instance.NewMailNum == 1));
 
                 TestGame.Click(box.ClickMailGetGoodsBtn);
                 Assert.True(TestGame.RunUntil(() => !box.ClickMailGetGoodsBtn.activeSelf));
@@ -87,6 +87,9 @@ namespace GameTests
                 Assert.True(TestGame.RunUntil(() => box._isNull.activeSelf));
                 Assert.False(box.ScrollView.gameObject.activeSelf);
                 Assert.Equal(0, Singleton<PlayerInfoManager>.Instance.NewMailNum);
+                TestGame.Click(box.ExitMailBtn);
+                Assert.False(menu.NewMailSpr.activeSelf);
+                Assert.Empty(TestGame.Errors);
             }
         }
     }
