@@ -28,7 +28,7 @@ namespace GameTests
 
         // Wing tab, the diamond-priced "天使之翼" (100 diamonds): too few diamonds are refused with the recharge dialog;
         // with enough, the confirm sends the purchase (CgDressBuy) and the reply (1604) puts it in the bag and in the
-        // "mine" list.
+        // "mine" list, where the server keeps it for the next time the shop opens.
         [Fact]
         public void BuyingADressNeedsDiamondsAndTheBoughtDressShowsAsOwned()
         {
@@ -64,6 +64,11 @@ namespace GameTests
                 Assert.Equal("天使之翼", first.Find("_name").GetComponent<UILabel>().text);
                 Assert.Equal(TextData.ShopPreHaveThis, first.Find("_have").GetComponent<UISprite>().spriteName);
                 Assert.False(first.parent.Find("_item1").gameObject.activeSelf);
+
+                // The shop opened again asks for the bag again, and the dress is still the player's.
+                SingletonExtendMono<UIManager>.Instance.CloseUI(UI_SkinID.UI_Shop);
+                OpenShop(server);
+                Assert.True(TestGame.RunUntil(() => GlobalBagManager.DressList.Any(d => d.dressId == "201002")));
             }
         }
 
