@@ -220,38 +220,39 @@ namespace GameTests
         }
 
         // Pressing a reward's icon shows its tip (name, description, how many are owned) until released; a skin
-        // bought in the shop (1604) comes up in the won-dress popup, whose "use" puts it on (1606 marks it worn).
+        // bought in the shop (1604) comes up in the won-dress popup, whose "use" puts it on (the server keeps it worn, 1606).
         [Fact]
         public void RewardPopupsShowAnItemTipAndAWonSkin()
         {
-            TestGame.InMenu();
-            Singleton<PlayerInfoManager>.Instance.Diamond = 35;
-            FirstChargeView first = (FirstChargeView)TestGame.Show<FirstChargeProxy>(UI_SkinID.UI_FirstChargeInfo).mView;
-            GoodShowView tip = (GoodShowView)GoodShowProxy.Instance.mView;
-            GameObject icon = new FirstGoodsPreView(first._Item0)._icon.gameObject;
-            UIEventListener.Get(icon).onPress(icon, true);
-            Assert.True(tip.IsOpen());
-            Assert.Equal("点券", tip._name.text);
-            Assert.Equal("35", tip._Num.text);
-            UIEventListener.Get(icon).onPress(icon, false);
-            Assert.False(tip.IsOpen());
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.EnterMenu(server, "wes");
+                Singleton<PlayerInfoManager>.Instance.Diamond = 35;
+                FirstChargeView first = (FirstChargeView)TestGame.Show<FirstChargeProxy>(UI_SkinID.UI_FirstChargeInfo).mView;
+                GoodShowView tip = (GoodShowView)GoodShowProxy.Instance.mView;
+                GameObject icon = new FirstGoodsPreView(first._Item0)._icon.gameObject;
+                UIEventListener.Get(icon).onPress(icon, true);
+                Assert.True(tip.IsOpen());
+                Assert.Equal("点券", tip._name.text);
+                Assert.Equal("35", tip._Num.text);
+                UIEventListener.Get(icon).onPress(icon, false);
+                Assert.False(tip.IsOpen());
 
-            GlobalBagManager.DressList = new List<PsDressInfo>();
-            ShopProxy shop = TestGame.Show<ShopProxy>(UI_SkinID.UI_Shop);
-            TestGame.Reply(1404, new GcBagDressList());
-            TestGame.Click(shop.mShopView._BuyBtn.gameObject);
-            TestGame.Click(((PopNotView)PopNotProxy.Instance.mView)._payBtn);
-            TestGame.Reply(1604, new GcDressBuy { info = new PsDressInfo { id = "8", dressId = "101001", level = 1 } });
-            PopShopView won = (PopShopView)PopShopProxy.Instance.mView;
-            Assert.True(won.IsOpen());
-            Assert.Equal("经典蛇", won._name.text);
-            Assert.Equal(TextData.PopShopGetFirst, won._Des.text);
-            TestGame.Click(won._TwoCDBtn);
-            Assert.False(won.IsOpen());
-            TestGame.Reply(1606, new GcDressUse { changeDress = { new PsDressInfo { id = "8", dressId = "101001", level = 1, dressing = 1 } } });
-            Assert.Equal(1, GlobalBagManager.DressList.Find(d => d.id == "8").dressing);
+                GlobalBagManager.DressList = new List<PsDressInfo>();
+                ShopProxy shop = TestGame.Show<ShopProxy>(UI_SkinID.UI_Shop);
+                Assert.True(TestGame.RunUntil(() => !string.IsNullOrEmpty(shop.mShopView._name.text)));
+                TestGame.Click(shop.mShopView._BuyBtn.gameObject);
+                TestGame.Click(((PopNotView)PopNotProxy.Instance.mView)._payBtn);
+                PopShopView won = (PopShopView)PopShopProxy.Instance.mView;
+                Assert.True(TestGame.RunUntil(() => won.IsOpen()));
+                Assert.Equal("经典蛇", won._name.text);
+                Assert.Equal(TextData.PopShopGetFirst, won._Des.text);
+                TestGame.Click(won._TwoCDBtn);
+                Assert.False(won.IsOpen());
+                Assert.True(TestGame.RunUntil(() => GlobalBagManager.DressList.Exists(d => d.dressId == "101001" && d.dressing == 1)));
+            }
         }
-    
 
         // A level up (GcLevelReward) reveals the new level's reward box over the menu: the levels before and after
         // and the Level table's reward; taking it sends the box to the menu and closes the reveal.
