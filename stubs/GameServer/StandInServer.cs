@@ -1,6 +1,6 @@
 // Stand-in for the game's servers, on 127.0.0.1 only: the HTTP account and version services, the room server and the
 // fight server that GameSocket talks to. Not a game server: it keeps the roles the clients made and answers each
-// request from what the request holds.
+// request from what the request holds, what it keeps of the role (RoleRecord) and the tables the client ships.
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -10,23 +10,6 @@ namespace GameTests
 {
     public class RuneTests
     {
-        // Rune page 0 with slots 1..8 open and empty (slot 9 locked), pages 1 and 2 not opened.
-        private const string OnePage = "{\"0\":{\"name\":\"\",\"data\":{\"1\":\"\",\"2\":\"\",\"3\":\"\",\"4\":\"\",\"5\":\"\",\"6\":\"\",\"7\":\"\",\"8\":\"\"}}}";
-
-        // The rune screen as the menu opens it, with the bag's runes (1402) and dresses and rune pages (1404).
-        private static RuneProxy OpenRunes(params string[] runes)
-        {
-            TestGame.InMenu();
-            GcBagList bag = new GcBagList();
-            for (int i = 0; i < runes.Length; i += 2)
-            {
-                bag.goods.Add(new PsGoodsInfo { id = runes[i], goodsId = runes[i + 1], goodsCount = 1 });
-            }
-            TestGame.Reply(1402, bag);
-            TestGame.Reply(1404, new GcBagDressList { idpos = OnePage });
-            return TestGame.Show<RuneProxy>(UI_SkinID.UI_Rune);
-        }
-
         // One draw costs 500 gold once the free draw is used: too little gold is told, the draw is sent once
         // (a second click meanwhile is "busy"), and the rune drawn (1702, one of the Goods table's runes) is shown by
         // the draw popup; the ten draw (900 diamonds) then shows its ten runes.
