@@ -23,7 +23,7 @@ namespace GameTests
 
         // The profile asks the server for the role and shows what comes back, and its flower senders (the first ones
         // ranked, empty rows hidden); a new signature is sent and kept once the server accepts it (the next profile
-        // shows it), put back when refused; a rename from it says it succeeded.
+        // shows it), put back when refused.
         [Fact]
         public void ProfileShowsTheRoleItGotAndKeepsAnAcceptedSignature()
         {
@@ -60,15 +60,6 @@ namespace GameTests
                 profile._Sign.value = string.Empty;
                 OpenOwnProfile(menu);
                 Assert.True(TestGame.RunUntil(() => profile._Sign.value == "new words"));
-
-                // A rename from the profile (here the free one) offers no sex choice and says it succeeded.
-                Singleton<PlayerInfoManager>.Instance.Changename = 1;
-                TestGame.Click(profile._ChangeNameBtn);
-                ChangeNameView rename = (ChangeNameView)TestGame.Opened<ChangeNameProxy>(UI_SkinID.UI_ChangeName).mView;
-                Assert.True(TestGame.RunUntil(() => rename.NameLab.value == "finn"));
-                rename.NameLab.value = "fin";
-                TestGame.Click(rename.SureChangeNameBtn);
-                Assert.True(TestGame.RunUntil(() => Tip() == "恭喜改名成功"));
             }
         }
 
@@ -114,7 +105,8 @@ namespace GameTests
         }
 
         // A player named at his start renames himself from the profile once for free (the server counts the namings,
-        // GcRoleRecords); the next rename shows its price in diamonds, and is refused on the spot without them.
+        // GcRoleRecords), with no sex choice, and is told it succeeded; the next rename shows its price in diamonds, and
+        // is refused on the spot without them.
         [Fact]
         public void RenameFromTheProfileIsFreeOnceThenPriced()
         {
@@ -126,11 +118,13 @@ namespace GameTests
                 TestGame.Click(profile._ChangeNameBtn.gameObject);
                 ChangeNameView rename = (ChangeNameView)TestGame.Opened<ChangeNameProxy>(UI_SkinID.UI_ChangeName).mView;
                 Assert.Equal(TextData.Free, rename.SureChangeNameLab.text);
+                Assert.False(rename.BoyBtn.activeSelf);
                 Assert.False(rename.RMBSpr.activeSelf);
                 Assert.True(TestGame.RunUntil(() => rename.NameLab.value == "ida"));
                 rename.NameLab.value = "ivy";
                 TestGame.Click(rename.SureChangeNameBtn);
                 Assert.True(TestGame.RunUntil(() => menu.NameLab.text == "ivy" && Singleton<PlayerInfoManager>.Instance.Changename == 2));
+                Assert.Equal("恭喜改名成功", Tip());
                 Assert.False(rename.IsOpen());
 
                 TestGame.Click(profile._ChangeNameBtn.gameObject);
