@@ -1,12 +1,13 @@
 // Stand-in for the game's fight (battle) server: what it does per fight message. The battle-room login the matching
 // screens run on the fight connection (CgRoleCreate, CgRoleLogin, CbEnterBattleRoom, CbBattleMemberInfo, CbBattleRoomSpeed),
 // the heartbeat (NetPing), and the fight messages of the ITEM mode, which come over the room connection.
-// A fight: on the room join (ITEM), the PUBG join or the element enter (team modes) it sends the elements the client
-// builds its map from (its own snake alone first, then the other fighters, a robot snake, food, a pick-up, the bullet
-// count, towers and crystals for the team modes); it passes each fighter's moves, speed-ups, fire and revive on to the
-// fighters of its fight as the move, speed-up, bullet and revive notices, and after the Room table's time from the
-// room start it sends the result, filled from what the client sent. No game rules: collisions, eating, growth, kills
-// and deaths are the client's own or a test's.
+// A fight: on the room join (ITEM), the PUBG join or the element enter (team modes, in the mode the role matched for,
+// with the room the fight's fighters share) it sends the elements the client builds its map from (its own snake alone
+// first, then the other fighters, a robot snake, food, a pick-up, the bullet count, towers and crystals for the team
+// modes); it passes each fighter's moves, speed-ups, fire and revive on to the fighters of its fight as the move,
+// speed-up, bullet and revive notices, and after the Room table's time from the room start it sends the result,
+// filled from what the client sent (a team fight's with both camps: its fighters and the robots they brought).
+// No game rules: collisions, eating, growth, kills and deaths are the client's own or a test's.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,11 +21,15 @@ namespace GameServer
         private readonly StandInServer mServer;
         // The clients in a fight, and what the stand-in knows of each one's snake (where its own moves put it).
         private readonly Dictionary<ClientConnection, Fighter> mFighters = new Dictionary<ClientConnection, Fighter>();
+        // The team fight's room (GcRoomJoin): made as its first fighter enters, shared by the fighters that join it.
+        private PsRoomInfo mTeamRoom;
 
         private sealed class Fighter
         {
             public PsRoomType Type;
             public PsCampType Camp;
+            // The robot snake the stand-in put into the fight with this fighter.
+            public string Robot;
             public float X;
             public float Y;
             public float DirX = 1;
@@ -59,31 +64,27 @@ namespace GameServer
                 case CbBattleMemberInfo.MessageID:
                     {
                         BcBattleMemberInfo reply = new BcBattleMemberInfo();
-                        foreach (ClientConnection member in mServer.BattleRoom())
-                        {
-                            PsTeamMemberInfo info = member.Role.ToMember();
-                            info.camp = PsCampType.CAMP_RED;
-                            reply.info.Add(info);
-                        }
-                        //robots fill both camps to the five places of the largest mode's loading screen
-                        for (int red = reply.info.Count; red < 5; red++)
-                        {
-                            reply.info.Add(new PsTeamMemberInfo { roleId = "robotRed" + red, name = "robot", face = mServer.Face, level = 1, camp = PsCampType.CAMP_RED });
-                        }
-                        for (int blue = 0; blue < 5; blue++)
-                        {
-                            reply.info.Add(new PsTeamMemberInfo { roleId = "robotBlue" + blue, name = "robot", face = mServer.Face, level = 1, camp = PsCampType.CAMP_BLUE });
-                        }
+                        reply.info.AddRange(Places(client, mServer.BattleRoom()));
                         client.Send(BcGetBattleMemberInfo.MessageID, reply);
                         return true;
                     }
                 case (int)CommandDefine.CBBattleRoomSpeed:
                     {
                         client.LoadSpeed = ((CbBattleRoomSpeed)message).speed;
-                        BcBattleRoomSpeedNotice notice = new BcBattleRoomSpeedNotice();
-                        foreach (ClientConnection member in mServer.BattleRoom())
+                        List<ClientConnection> members = mServer.BattleRoom();
+                        //each member's place with its own load progress; the robots' places load with the room, as far
+                        //as its slowest member; the red camp as the source, the blue camp as the target
+                        int roomSpeed = client.LoadSpeed;
+                        foreach (ClientConnection member in members)
                         {
-                            notice.sourceUserLoad.Add(new PsUserLoadSpeed { roleId = member.Role.RoleId, speed = member.LoadSpeed, connetSuc = true });
+                            roomSpeed = Math.Min(roomSpeed, member.LoadSpeed);
+                        }
+                        BcBattleRoomSpeedNotice notice = new BcBattleRoomSpeedNotice();
+                        foreach (PsTeamMemberInfo place in Places(client, members))
+                        {
+                            ClientConnection member = members.Find(m => m.Role.RoleId == place.roleId);
+                            PsUserLoadSpeed load = new PsUserLoadSpeed { roleId = place.roleId, speed = member != null ? member.LoadSpeed : roomSpeed, connetSuc = true };
+                            (place.camp == PsCampType.CAMP_RED ? notice.sourceUserLoad : notice.targetUserLoad).Add(load);
                         }
                         mServer.Push(BcFinishLoadRate.MessageID, notice, true);
                         return true;
@@ -103,8 +104,10 @@ namespace GameServer
                     }
                 case (int)CommandDefine.CGPubgJoin:
                     {
-                        //the poison circle over the whole map, closing to half of it in a minute
-                        GcPubgJoin join = new GcPubgJoin { type = PsRoomType.PUBG, num = Fighters(PsRoomType.PUBG).Count + 1, x = MapCenter, y = MapCenter, r = (int)MapCenter };
+                        //the snakes alive: the other fighters, its own and the robot snake it enters with; the poison circle
+                        //over the whole map, closing to half of it in a minute
+                        int others = Fighters(PsRoomType.PUBG).FindAll(other => other != client).Count;
+                        GcPubgJoin join = new GcPubgJoin { type = PsRoomType.PUBG, num = others + 2, x = MapCenter, y = MapCenter, r = (int)MapCenter };
                         join.newX = join.newY = MapCenter;
                         join.newR = join.r / 2;
                         join.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 60000;
@@ -113,17 +116,25 @@ namespace GameServer
                         return true;
                     }
                 case CgMapElementEnter.ID:
-                    //the team modes: every battle-room member plays for the red camp (BcBattleMemberInfo)
-                    client.Send(1208, new GcMapElementEnter());
-                    Enter(client, PsRoomType.FIGHT, PsCampType.CAMP_RED);
-                    return true;
+                    {
+                        //the team modes: every battle-room member plays for the red camp (BcBattleMemberInfo), in the
+                        //mode it matched for (3v3 when the stand-in does not know it)
+                        PsRoomType type = client.Role.MatchType == PsRoomType.MATCH ? PsRoomType.MATCH : PsRoomType.FIGHT;
+                        PsRoomInfo room = TeamRoom(type);
+                        client.Send(1208, new GcMapElementEnter());
+                        Enter(client, type, PsCampType.CAMP_RED);
+                        //the room once the own snake is out: the team HUD reads its camp for the camp's voice room
+                        client.Send(1241, new GcRoomJoin { room = room });
+                        return true;
+                    }
                 case CgRoomStart.ID:
                     {
                         client.Send(1135, new GcRoomStart());
                         Fighter me = Find(client);
                         if (me != null && me.End == null)
                         {
-                            me.End = new Timer(EndFight, client, RoomSeconds(me.Type) * 1000, Timeout.Infinite);
+                            int seconds = mServer.FightSeconds ?? RoomSeconds(me.Type);
+                            me.End = new Timer(EndFight, client, seconds * 1000, Timeout.Infinite);
                         }
                         return true;
                     }
@@ -225,7 +236,8 @@ namespace GameServer
                 otherClients[i].Send(1201, Appear(Role(client.Role.RoleId, client.Role.Name, me, PsElementType.ROLE)));
             }
             Fighter robot = new Fighter { Type = type, Camp = camp == PsCampType.CAMP_RED ? PsCampType.CAMP_BLUE : camp, X = me.X + 300, Y = me.Y + 300 };
-            world.roles.Add(Role(mServer.NextId("robot"), "robot", robot, PsElementType.ROBOT));
+            me.Robot = mServer.NextId("robot");
+            world.roles.Add(Role(me.Robot, "robot", robot, PsElementType.ROBOT));
             for (int i = 0; i < 8; i++)
             {
                 world.foods.Add(new PsMapFood { metaId = "1001", x = me.X + 40 + 10 * i, y = me.Y + 20 });
@@ -256,8 +268,16 @@ namespace GameServer
             result.topInfo.Add(result.owner);
             if (me.Camp != PsCampType.CAMP_TYPE_UNKNOW)
             {
+                //both camps, as the settlement reads them side by side: the fight's fighters (the red camp, itself
+                //first) and the robots they brought (the blue camp)
                 result.team = new PsFightResultTeam { winCamp = me.Camp };
-                result.team.reds.Add(new PsFightResultTeamMember { roleInfo = client.Role.ToInfo() });
+                List<KeyValuePair<ClientConnection, Fighter>> fight = InFight(me);
+                fight.Insert(0, new KeyValuePair<ClientConnection, Fighter>(client, me));
+                foreach (KeyValuePair<ClientConnection, Fighter> pair in fight)
+                {
+                    result.team.reds.Add(new PsFightResultTeamMember { roleInfo = pair.Key.Role.ToInfo() });
+                    result.team.bules.Add(new PsFightResultTeamMember { roleInfo = new PsRoleInfo { roleId = pair.Value.Robot, name = "robot", face = mServer.Face, level = 1, detail = new PsRoleDetail() } });
+                }
             }
             client.Send(1242, result);
         }
@@ -313,24 +333,72 @@ namespace GameServer
             return clients;
         }
 
-        // A notice to every fighter of the fight, the sender too (its own move notice lets its client send the next move).
-        private void Broadcast(Fighter from, int id, object message)
+        // The fighters of a fighter's fight (itself too while it is in).
+        private List<KeyValuePair<ClientConnection, Fighter>> InFight(Fighter with)
         {
-            List<ClientConnection> clients = new List<ClientConnection>();
+            List<KeyValuePair<ClientConnection, Fighter>> fight = new List<KeyValuePair<ClientConnection, Fighter>>();
             lock (mFighters)
             {
                 foreach (KeyValuePair<ClientConnection, Fighter> pair in mFighters)
                 {
-                    if (SameFight(pair.Value, from))
+                    if (SameFight(pair.Value, with))
                     {
-                        clients.Add(pair.Key);
+                        fight.Add(pair);
                     }
                 }
             }
-            foreach (ClientConnection client in clients)
+            return fight;
+        }
+
+        // A notice to every fighter of the fight, the sender too (its own move notice lets its client send the next move).
+        private void Broadcast(Fighter from, int id, object message)
+        {
+            foreach (KeyValuePair<ClientConnection, Fighter> pair in InFight(from))
             {
-                client.Send(id, message);
+                pair.Key.Send(id, message);
             }
+        }
+
+        // The team fight's room: a new one when no team fighter is in a fight, else the one they are in.
+        private PsRoomInfo TeamRoom(PsRoomType type)
+        {
+            lock (mFighters)
+            {
+                bool going = false;
+                foreach (Fighter fighter in mFighters.Values)
+                {
+                    going |= fighter.Camp != PsCampType.CAMP_TYPE_UNKNOW;
+                }
+                if (!going || mTeamRoom == null)
+                {
+                    mTeamRoom = new PsRoomInfo { roomId = mServer.NextId("room"), type = type, createTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() };
+                }
+                return mTeamRoom;
+            }
+        }
+
+        // The battle room's places, as the match loading screen lays them out (MatchingRunningViewProxy: three a side
+        // in the 3v3 mode, five in the 5v5 mode and when the stand-in does not know the role's mode): the members in
+        // the red camp, then robots filling the red camp and the blue camp.
+        private List<PsTeamMemberInfo> Places(ClientConnection client, List<ClientConnection> members)
+        {
+            int side = client.Role.MatchType == PsRoomType.FIGHT ? 3 : 5;
+            List<PsTeamMemberInfo> places = new List<PsTeamMemberInfo>();
+            foreach (ClientConnection member in members)
+            {
+                PsTeamMemberInfo info = member.Role.ToMember();
+                info.camp = PsCampType.CAMP_RED;
+                places.Add(info);
+            }
+            for (int red = places.Count; red < side; red++)
+            {
+                places.Add(new PsTeamMemberInfo { roleId = "robotRed" + red, name = "robot", face = mServer.Face, level = 1, camp = PsCampType.CAMP_RED });
+            }
+            for (int blue = 0; blue < side; blue++)
+            {
+                places.Add(new PsTeamMemberInfo { roleId = "robotBlue" + blue, name = "robot", face = mServer.Face, level = 1, camp = PsCampType.CAMP_BLUE });
+            }
+            return places;
         }
 
         private static bool SameFight(Fighter a, Fighter b)

@@ -7,6 +7,8 @@ namespace GameServer
     internal sealed class RoleRecord
     {
         public string UserId;
+        // The mode of the role's last match request (CgRoomMatch), which the fight server's battle room plays.
+        public PsRoomType MatchType;
         public string RoleId;
         public string Name;
         public string Face;

@@ -273,6 +273,7 @@ namespace GameServer
                         return true;
                     }
                 case (int)CommandDefine.CGRoomMatch:
+                    client.Role.MatchType = ((CgRoomMatch)message).type;
                     client.Send(MsgCode.ROOM_MATCH_REP, null);
                     client.Send(MsgCode.ROOM_CHALLENGE_ROOM_INFO_REP, new GcRoomMatchSuccessChangeServer { serverIp = "127.0.0.1", serverPort = mServer.FightPort });
                     return true;

@@ -43,6 +43,8 @@ namespace GameServer
         public string UpdateFolder { get; set; }
         public string UpdateVersion { get; set; }
         public bool UpdateRestart { get; set; }
+        // The time from a fight's room start to its result, in seconds; null takes the Room table's time of the mode.
+        public int? FightSeconds { get; set; }
         // Where the stand-in tells what it does (Program prints it); null says nothing.
         public Action<string> Log { get; set; }
 
