@@ -676,19 +676,27 @@ namespace GameTests
     
 
         // A 3v3 fight against the server stand-in from the menu's team fight button: the team room matches, the match
-        // loading screen logs in to the fight server and enters the 3v3 map; the server's element enter builds the map
-        // with the own snake (red, as the battle room has it), an enemy robot snake and each camp's tower and crystal.
+        // loading screen logs in to the fight server, its rows follow the battle room's load progress (the enemy robots'
+        // too, before the own loading is done), and it enters the 3v3 map; the server's element enter builds the map
+        // with the own snake (red, as the battle room has it), an enemy robot snake and each camp's tower and crystal,
+        // and its room join starts the HUD's fight time and puts the player in the red camp's voice room. The result
+        // (the own camp winning, both camps listed) opens the victory and, on a touch, the settlement to its last page.
         [Fact]
         public void TeamFightAgainstTheServerBuildsTowersAndCrystals()
         {
             using (StandInServer server = TestGame.StartServer())
             {
+                server.FightSeconds = 3;
                 MenuView menu = TestGame.EnterMenu(server, "fred");
                 PrepareFight(PsRoomType.FIGHT);
                 TestGame.Errors.Clear();
                 TestGame.Click(menu.PiPeiInBtn.gameObject);
                 MatchingView room = (MatchingView)TestGame.Opened<MatchingProxy>(UI_SkinID.UI_Matching).mView;
                 TestGame.Click(room._matchingBtn);
+                MatchingRunningViewView loading = (MatchingRunningViewView)TestGame.Opened<MatchingRunningViewProxy>(UI_SkinID.UI_MatchRun).mView;
+                UILabel enemyRow = new MathchRunningItemView(loading._item7)._process;
+                Assert.True(TestGame.RunUntil(() => enemyRow.text.EndsWith("%") && enemyRow.text != "0%"));
+                Assert.NotEqual("100%", enemyRow.text);
                 Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart, 10000));
 
                 Assert.True(server.Received.Any(m => m.Id == CgMapElementEnter.ID && m.Fight));
@@ -697,6 +705,18 @@ namespace GameTests
                 Assert.NotNull(FactoryGameObject.Instance.GetSelfObject("towerBlue"));
                 Assert.NotNull(FactoryGameObject.Instance.GetSelfObject("crystalRed"));
                 Assert.True(TestGame.RunUntil(() => SceneSnakeManager.Instance.mSnakeBaseMap.Count == 2));
+                Assert.True(TestGame.RunUntil(() => Part("TeamFightMainView", "_time").activeSelf));
+                Assert.EndsWith("r", SingletonExtendMono<GCVoiceManager>.Instance.TeamID);
+
+                Assert.True(TestGame.RunUntil(() => Shown("FightVic"), 10000));
+                EngineHost.Frames(200);
+                Click(Part("FightVic", "_vic"));
+                Assert.True(TestGame.RunUntil(() => Shown("FinalView")));
+                Click(Part("FinalView", "_touchBG"));
+                EngineHost.Frames(120);
+                Click(Part("FinalView", "_GoOnBtn"));
+                EngineHost.Frames(120);
+                Assert.True(Part("FinalView", "_CHBG").activeSelf);
                 Assert.Empty(TestGame.Errors);
             }
         }
