@@ -17,8 +17,6 @@ namespace GameTests
         private const int GcRoomFightShow = 1126;
         private const int GcRoomFightCountUpdate = 1127;
         private const int GcRoomStart = 1135;
-        private const int GcRoleLogin = 1004;
-        private const int GcPubgJoin = 1142;
         private const int GcMapElementAppear = 1201;
         private const int GcMapElementMove = 1206;
         private const int GcMapElementUpdate = 1207;
@@ -550,33 +548,32 @@ namespace GameTests
             Assert.False(Shown("FightVic"));
         }
 
-        // PUBG: the fight server's login reply puts up the loading screen and enters the Pubg map; the join reply with
-        // the poison circle lets the loading finish, the eat-chicken HUD shows the players alive and draws the circle
-        // and the next one on the minimap, and the room start takes the loading screen away.
+        // PUBG against the server stand-in, from the menu's PUBG button and the lobby's start: the fight server's login
+        // reply puts up the loading screen and enters the Pubg map; the join reply with the poison circle lets the
+        // loading finish, the eat-chicken HUD shows the snakes alive (the own and the robot snake) and draws the circle
+        // (the whole map) and the next one (half of it) on the minimap, and the room start takes the loading screen away.
         [Fact]
         public void PubgFightLoadsItsMap()
         {
-            BootToFight(PsRoomType.PUBG);
-            new EatChinkenViewData().RegistMessageHandler();
-            Feed(GcRoleLogin, null);
-            Assert.True(TestGame.RunUntil(() => LoadingManger.Instance.NextLoadStep == LoadingManger.LoadStep.HandleMessage));
-            Assert.True(Shown("ItemLoading"));
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "ivy");
+                PrepareFight(PsRoomType.PUBG);
+                TestGame.Errors.Clear();
+                TestGame.Click(menu.AwardBtn.gameObject);
+                TestGame.Click(((EatChinkenView)TestGame.Opened<EatChinkenProxy>(UI_SkinID.UI_EatChicken).mView)._Start);
+                Assert.True(TestGame.RunUntil(() => Shown("ItemLoading")));
+                Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart, 10000));
 
-            GcPubgJoin join = new GcPubgJoin { type = PsRoomType.PUBG, num = 20, x = 3072, y = 3072, r = 3000, newX = 3000, newY = 3000, newR = 1600, time = GameManager.mNowTime + 60000 };
-            Feed(GcPubgJoin, join);
-            Feed(GcMapElementAppear, Appear(Role(SelfId, 3000, 3000)));
-            Assert.True(TestGame.RunUntil(() => FightSceneBase._LoadingOver));
-            Feed(GcRoomStart, new GcRoomStart());
-
-            Assert.True(SceneData.mReadlyStart);
-            Assert.Equal(PsRoomType.PUBG, FightSceneBase._SceneType);
-            Assert.True(Shown("FightEatView"));
-            Assert.False(Shown("ItemLoading"));
-            Assert.Equal("20", Part("FightEatView", "_live").GetComponent<UILabel>().text);
-            Assert.Equal((int)(3000 * 2 * MiniMapProxy.MINITOMAP), Part("FightEatView", "_miniMapOutter").GetComponent<UISprite>().width);
-            Assert.Equal((int)(1600 * 2 * MiniMapProxy.MINITOMAP), Part("FightEatView", "_miniMapInner").GetComponent<UISprite>().width);
-            Assert.Equal(SnakeState.Move, SceneSnakeManager.Instance.GetSelfSnakeBase().mState);
-            Assert.Empty(TestGame.Errors);
+                Assert.Equal(PsRoomType.PUBG, FightSceneBase._SceneType);
+                Assert.True(Shown("FightEatView"));
+                Assert.False(Shown("ItemLoading"));
+                Assert.Equal("2", Part("FightEatView", "_live").GetComponent<UILabel>().text);
+                Assert.Equal((int)(3072 * 2 * MiniMapProxy.MINITOMAP), Part("FightEatView", "_miniMapOutter").GetComponent<UISprite>().width);
+                Assert.Equal((int)(1536 * 2 * MiniMapProxy.MINITOMAP), Part("FightEatView", "_miniMapInner").GetComponent<UISprite>().width);
+                Assert.Equal(SnakeState.Move, SceneSnakeManager.Instance.GetSelfSnakeBase().mState);
+                Assert.Empty(TestGame.Errors);
+            }
         }
 
         // The tutorial: the novice boot of a player whose guide is not done opens the guide, whose first step loads the
