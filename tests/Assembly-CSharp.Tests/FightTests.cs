@@ -311,11 +311,17 @@ namespace GameTests
         }
 
         // Item mode: the map loads behind the loading steps, the HUD opens (joystick, names, main fight view) and the
-        // room start sets the own snake moving with its name over it and its dot on the minimap.
+        // room start sets the own snake moving with its name over it and its dot on the minimap; the other snake's wings
+        // come in through the effect loader the login screen starts.
         [Fact]
         public void TimeLimitFightLoadsItsMapAndOpensTheHud()
         {
-            SnakeSelf self = EnterTimeLimitFight(Role("2", 3200, 3000));
+            PsMapRole winged = Role("2", 3200, 3000);
+            winged.snake.wing = "201002";
+            winged.snake.winglevel = 1;
+            SnakeSelf self = EnterTimeLimitFight(winged);
+            SingletonExtendMono<ResourceManager>.Instance.StartLoadEffect();
+            Assert.True(TestGame.RunUntil(() => GameObject.Find("201002(Clone)") != null));
 
             Assert.True(SceneData.mReadlyStart);
             Assert.Equal(LoadingManger.LoadStep.Over, LoadingManger.Instance._LoadStep);

@@ -28,7 +28,7 @@ namespace GameTests
 
         // Wing tab, the diamond-priced "天使之翼" (100 diamonds): too few diamonds are refused with the recharge dialog;
         // with enough, the confirm sends the purchase (CgDressBuy) and the reply (1604) puts it in the bag and in the
-        // "mine" list.
+        // "mine" list. The shop's exit takes the wing's preview (the snake wearing it) away.
         [Fact]
         public void BuyingADressNeedsDiamondsAndTheBoughtDressShowsAsOwned()
         {
@@ -64,6 +64,12 @@ namespace GameTests
                 Assert.Equal("天使之翼", first.Find("_name").GetComponent<UILabel>().text);
                 Assert.Equal(TextData.ShopPreHaveThis, first.Find("_have").GetComponent<UISprite>().spriteName);
                 Assert.False(first.parent.Find("_item1").gameObject.activeSelf);
+
+                // the exit, live a second after the shop shows, takes the preview snake and its wings away
+                EngineHost.Frames(50);
+                TestGame.Click(shop.mShopView.ExitShopBtn);
+                Assert.False(UIManager.Instance.CheckUIShow(UI_SkinID.UI_Shop));
+                Assert.Empty(TestGame.Errors);
             }
         }
 
