@@ -668,6 +668,11 @@ namespace GameTests
                 Click(Part("FightMainView", "_bullet"));
                 Assert.True(TestGame.RunUntil(() => server.Received.Any(m => m.Id == 1213)));
                 Assert.True(TestGame.RunUntil(() => GameObject.FindObjectOfType<Bullet>() != null));
+                Bullet bullet = GameObject.FindObjectOfType<Bullet>();
+                Vector3 shot = bullet.GetPos();
+                EngineHost.Frames(45);
+                Assert.True(bullet.gameObject.activeSelf);
+                Assert.InRange(Vector3.Distance(shot, bullet.GetPos()), 140f, 160f);
                 Assert.Equal("2", Part("FightMainView", "_bulletCount").GetComponent<UILabel>().text);
 
                 server.Push(GcMapElementGrowth, Growth(self.GetRoleID(), 40, 4f, 60));
