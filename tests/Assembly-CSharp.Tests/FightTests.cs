@@ -26,6 +26,7 @@ namespace GameTests
         private const int GcMapElementEnter = 1208;
         private const int GcMapElementDead = 1211;
         private const int GcMapElementSpeedup = 1215;
+        private const int GcMapDrop = 1227;
         private const int GcRoomJoin = 1241;
         private const int GcRoomFightResult = 1242;
         private const int GcBuffChange = 1243;
@@ -405,7 +406,8 @@ namespace GameTests
         }
 
         // Another snake killed by the own one dies on the map, the kill counter on the HUD goes up, and the food the
-        // server drops where its body lay shows there at the size its radius gives.
+        // server drops where its body lay shows there at the size its radius gives; the item it carried flies from
+        // there to its spot, growing.
         [Fact]
         public void AnotherSnakesDeathLeavesFood()
         {
@@ -422,6 +424,16 @@ namespace GameTests
             List<Transform> foods = FoodsOnMap();
             Assert.Equal(2, foods.Count);
             Assert.Equal(2f, foods[0].localScale.x, 3);
+
+            PsMapDrop carried = new PsMapDrop { elementId = "2", sourceX = 3400, sourceY = 3400 };
+            carried.items.Add(new PsMapItem { metaId = "102", element = new PsMapElement { elementId = "i1", x = 3460, y = 3400 } });
+            GcMapDrop drop = new GcMapDrop();
+            drop.psMapDrop.Add(carried);
+            Feed(GcMapDrop, drop);
+            EngineHost.Frames(3);
+            Transform item = FoodsOnMap().Single(f => f.position.x > 3400f);
+            Assert.InRange(item.position.x, 3410f, 3450f);
+            Assert.True(item.localScale.x > 0f);
         }
 
         // The own snake's death: after its dying animation the HUD steps aside and the dead screen names the killer and

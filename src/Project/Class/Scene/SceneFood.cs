@@ -185,7 +185,7 @@ namespace FrameBase
                 mMoveEnd = true;
             }
             else
-                mIsRotate = false;
+                mMoveEnd = false;
 
 
             mIsRotate = false;
