@@ -405,17 +405,21 @@ namespace GameTests
             Assert.InRange(Travel(self, 45), 25f, 35f);
         }
 
-        // Another snake killed by the own one dies on the map, the kill counter on the HUD goes up, and the food the
-        // server drops where its body lay shows there at the size its radius gives; the item it carried flies from
-        // there to its spot, growing.
+        // Another snake killed by the own one dies on the map in view, its death effect rising over it; the kill counter
+        // on the HUD goes up, and the food the server drops where its body lay shows there at the size its radius gives;
+        // the item it carried flies from there to its spot, growing.
         [Fact]
         public void AnotherSnakesDeathLeavesFood()
         {
-            SnakeSelf self = EnterTimeLimitFight(Role("2", 3400, 3400));
+            SnakeSelf self = EnterTimeLimitFight(Role("2", 3000, 3060));
             SnakeBase other = SceneSnakeManager.Instance.GetSnakeBase("2");
+            // the map's camera over the own snake, looking down at the angle CameraFollow keeps it back by (tan 70°)
+            CamerManager.Instance.SceneCamera.transform.eulerAngles = new Vector3(70f, 0f, 0f);
+            CameraFollow._Instance.SetSnakePos(self, true);
+            EngineHost.Frames(3);
 
             Feed(GcMapElementDead, Dead("2", SelfId));
-            Feed(GcMapElementAppear, Foods("201", 4f, new Vector2(3400, 3400), new Vector2(3395, 3400)));
+            Feed(GcMapElementAppear, Foods("201", 4f, new Vector2(3000, 3060), new Vector2(2995, 3060)));
             EngineHost.Frames(40);
 
             Assert.False(other.GetActive());
@@ -425,23 +429,26 @@ namespace GameTests
             Assert.Equal(2, foods.Count);
             Assert.Equal(2f, foods[0].localScale.x, 3);
 
-            PsMapDrop carried = new PsMapDrop { elementId = "2", sourceX = 3400, sourceY = 3400 };
-            carried.items.Add(new PsMapItem { metaId = "102", element = new PsMapElement { elementId = "i1", x = 3460, y = 3400 } });
+            PsMapDrop carried = new PsMapDrop { elementId = "2", sourceX = 3000, sourceY = 3060 };
+            carried.items.Add(new PsMapItem { metaId = "102", element = new PsMapElement { elementId = "i1", x = 3000, y = 3120 } });
             GcMapDrop drop = new GcMapDrop();
             drop.psMapDrop.Add(carried);
             Feed(GcMapDrop, drop);
             EngineHost.Frames(3);
-            Transform item = FoodsOnMap().Single(f => f.position.x > 3400f);
-            Assert.InRange(item.position.x, 3410f, 3450f);
+            Transform item = FoodsOnMap().Single(f => f.position.z > 3065f);
+            Assert.InRange(item.position.z, 3070f, 3110f);
             Assert.True(item.localScale.x > 0f);
+            Assert.Empty(TestGame.Errors);
         }
 
         // The own snake's death: after its dying animation the HUD steps aside and the dead screen names the killer and
-        // counts the revive time down, then closes; the server's revive puts the snake back on the map and the HUD back.
+        // counts the revive time down, then closes; the server's revive puts the snake back on the map and the HUD back,
+        // and the cast effect of its skin's skill (the clown snake's, shown when it comes back) on the effect layer.
         [Fact]
         public void OwnDeathOpensTheDeadScreenAndReviveBringsItBack()
         {
             SnakeSelf self = EnterTimeLimitFight(Role("2", 3400, 3400));
+            self.GetSnakeData().skinID = "101007";
             Feed(GcMapElementDead, Dead(SelfId, "2"));
             EngineHost.Frames(40);
 
