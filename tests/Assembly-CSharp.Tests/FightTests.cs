@@ -562,12 +562,17 @@ namespace GameTests
             Assert.Empty(TestGame.Errors);
         }
 
-        // The 5v5 mode (FightScene on BattleMap) ends with the red team winning: the own blue snake's team lost.
+        // The 5v5 mode (FightScene on BattleMap): a map box the server sends stands on the map; the fight ends with the
+        // red team winning: the own blue snake's team lost.
         [Fact]
         public void TeamFightEndsInDefeat()
         {
             EnterTeamFight<FightScene>(PsRoomType.MATCH, "BattleMap");
             Assert.True(Shown("TeamFightMainView"));
+            GcMapElementAppear box = new GcMapElementAppear();
+            box.boxs.Add(new PsMapBox { id = "1", x = 3000, y = 3000, hp = 1000, element = new PsMapElement { elementId = "b1", elementType = PsElementType.BOX, x = 3000, y = 3000 } });
+            Feed(GcMapElementAppear, box);
+            Assert.True(TestGame.RunUntil(() => FactoryGameObject.Instance.GetSelfObject("b1") != null));
 
             Feed(GcRoomFightResult, TeamResult(PsRoomType.MATCH, PsCampType.CAMP_RED));
             EngineHost.Frames(3);
