@@ -133,11 +133,11 @@ namespace GameTests
 
             Push(MsgIdDefine.GotNotice, new GcNoticeInfo { type = PsNoticeType.NOTICE_BUFF, content = "keyNotice109", data = "[\"Tom\",\"a shield\"]" });
             Push(MsgIdDefine.GotNotice, new GcNoticeInfo { type = PsNoticeType.NOTICE_BUFF, content = "keyNotice305", data = "[\"all hands\"]" });
-            Push(MsgIdDefine.GotNotice, new GcNoticeInfo { type = PsNoticeType.NOTICE_FIGHT, content = "keyNotice203", data = "[\"Tom\"]" });
+            Push(MsgIdDefine.GotNotice, new GcNoticeInfo { type = PsNoticeType.NOTICE_FIGHT, content = "keyNotice203" });
             Assert.True(bulletin.TipsThree.activeSelf);
             Assert.Equal("Tom获得了a shield", three.text);
             Assert.True(bulletin.TipsTwo.activeSelf);
-            Assert.Equal("Tom摧毁了防御塔", two.text);
+            Assert.Equal("[DE4B4BFF]我方防御塔正在遭受攻击[-]", two.text);
 
             EngineHost.Frames(6, 0.5f);
             Assert.True(bulletin.TipsThree.activeSelf);

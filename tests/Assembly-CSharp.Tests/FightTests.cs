@@ -26,6 +26,7 @@ namespace GameTests
         private const int GcMapElementEnter = 1208;
         private const int GcMapElementDead = 1211;
         private const int GcMapElementSpeedup = 1215;
+        private const int GcMapElementAttributeUpdate = 1221;
         private const int GcMapDrop = 1227;
         private const int GcRoomJoin = 1241;
         private const int GcRoomFightResult = 1242;
@@ -552,6 +553,20 @@ namespace GameTests
             Assert.Equal("3", Part("TeamFightMainView", "_zskillLab").GetComponent<UILabel>().text);
             Assert.Equal("2", Part("TeamFightMainView", "_hskillLab").GetComponent<UILabel>().text);
             Assert.Equal("2", Part("TeamFightMainView", "_KillLab").GetComponent<UILabel>().text);
+
+            // the bulletin: a hit on the own team's tower warns of it; the server's double kill notice (through the
+            // handler the login registers) follows
+            new GlobalMessageHandler().RegistMessageHandler();
+            PsMapElementAttributeUpdate towerHit = new PsMapElementAttributeUpdate { elementId = "t1", elementType = PsElementType.TOWER };
+            towerHit.attributes.Add(new PsAttributeInfo { type = PsAttributeType.ATTR_HP, value = 4000 });
+            GcMapElementAttributeUpdate hit = new GcMapElementAttributeUpdate();
+            hit.psMapElementAttributeUpdate.Add(towerHit);
+            Feed(GcMapElementAttributeUpdate, hit);
+            UILabel notice = GameObject.Find("BulltinNoticePanel(Clone)/TipsTwo/_content").GetComponent<UILabel>();
+            Assert.Equal("[DE4B4BFF]我方防御塔正在遭受攻击[-]", notice.text);
+            Feed((int)MsgIdDefine.GotNotice, new GcNoticeInfo { type = PsNoticeType.NOTICE_FIGHT, content = "keyNotice111", data = "[\"snake1\",\"snake3\",2]" });
+            EngineHost.Frames(6, 0.5f);
+            Assert.Equal("[52E72BFF]snake1[-]击杀了[DE4B4BFF]snake3[-]，达成[DE1516FF]2[-]连杀", notice.text);
 
             Feed(GcRoomFightResult, TeamResult(PsRoomType.FIGHT, PsCampType.CAMP_BLUE));
             EngineHost.Frames(3);
