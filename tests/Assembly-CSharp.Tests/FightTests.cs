@@ -528,7 +528,8 @@ namespace GameTests
         }
 
         // The 3v3 mode (MatchScene): the team HUD opens with the team ranking; the server's fight show and kill count
-        // messages put both teams' kills on the HUD; the result with the own (blue) team winning opens the victory.
+        // messages put both teams' kills on the HUD; the bulletin warns of a hit on the own tower and tells a double
+        // kill; the result with the own (blue) team winning opens the victory.
         [Fact]
         public void TeamFightShowsBothTeamsKillsAndEndsInVictory()
         {
