@@ -627,7 +627,9 @@ namespace GameTests
 
         // The tutorial: the novice boot of a player whose guide is not done opens the guide, whose first step loads the
         // tutorial map with the own snake and the AI snake; the welcome talk holds both still until read, then the
-        // joystick shows and the own snake moves, and the next step points the finger at the joystick.
+        // joystick shows and the own snake moves, and the next step points the finger at the joystick. The AI snake
+        // then comes down its path, a talk shows the bullet button, and the own bullet that reaches the AI snake kills
+        // it: its food shows, the victory opens, and the guide is recorded done.
         [Fact]
         public void TutorialBattleRunsItsFirstSteps()
         {
@@ -636,6 +638,10 @@ namespace GameTests
             new GlobalMessageHandler().RegistMessageHandler();
             Feed((int)MsgIdDefine.NoviceBoot, new GcNoviceBoot { content = string.Empty });
             Assert.True(TestGame.RunUntil(() => GuideScene.Instance != null && GuideScene.Instance.mSelf != null && GuideScene.Instance.mSnakeAI != null));
+            // the tutorial map's path for the AI snake (the engine scene held it), down the lane toward the own snake
+            GameObject path = new GameObject("Path");
+            Child(path, "Point1").transform.position = new Vector3(550, 0, 94);
+            Child(path, "Point2").transform.position = new Vector3(400, 0, 94);
             EngineHost.Frames(30);
 
             SnakeGuide self = GuideScene.Instance.mSelf;
@@ -656,7 +662,28 @@ namespace GameTests
 
             EngineHost.Frames(50);
             Assert.True(Part("Guide", "_figer").activeSelf);
+
+            SnakeGuideAI ai = GuideScene.Instance.mSnakeAI;
+            Assert.True(TestGame.RunUntil(() => Part("Guide", "_talkingPanel").activeSelf));
+            Assert.True(ai.mPos.x < 690f);
+            EngineHost.Frames(30);
+            Click(talk);
+            EngineHost.Frames(30);
+            Click(talk);
+            Assert.Equal(SnakeState.Move, ai.mState);
+            Assert.Equal("用子弹击败对手", Part("GuideFight", "_tishiInfo").GetComponent<UILabel>().text);
+            Click(Part("GuideFight", "_bulletIcon"));
+            BulletGuide shot = GameObject.FindObjectsOfType<BulletGuide>().Single(b => b.mSelfBullet);
+            Collider head = ai.mHead.GetComponent<SphereCollider>();
+            Assert.True(TestGame.RunUntil(() => Vector3.Distance(shot.transform.position, head.transform.position) < 5f));
+            // the bullet at the AI snake's head: the trigger the engine's physics calls
+            typeof(BulletGuide).GetMethod("OnTriggerEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(shot, new object[] { head });
+            Assert.False(ai.GetActive());
+            Assert.True(GuideScene.Instance.mAIDieFood.activeSelf);
+
+            Assert.True(TestGame.RunUntil(() => Shown("FightVic")));
             Assert.Empty(TestGame.Errors);
+            Assert.True(TestGame.RunUntil(() => GuideDefine.CheckGuideIsDone(GuideType.TimeLimitGuide)));
         }
 
         // A move for a snake that is not on the map yet is kept for it: the far snake loaded after the map starts from
