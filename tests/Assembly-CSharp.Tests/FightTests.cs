@@ -737,9 +737,9 @@ namespace GameTests
                 Assert.True(TestGame.RunUntil(() => GameObject.FindObjectOfType<Bullet>() != null));
                 Bullet bullet = GameObject.FindObjectOfType<Bullet>();
                 Vector3 shot = bullet.GetPos();
-                EngineHost.Frames(45);
+                EngineHost.Frames(9);
                 Assert.True(bullet.gameObject.activeSelf);
-                Assert.InRange(Vector3.Distance(shot, bullet.GetPos()), 140f, 160f);
+                Assert.InRange(Vector3.Distance(shot, bullet.GetPos()), 29f, 31f);
                 Assert.Equal("2", Part("FightMainView", "_bulletCount").GetComponent<UILabel>().text);
 
                 server.Push(GcMapElementGrowth, Growth(self.GetRoleID(), 40, 4f, 60));
