@@ -24,6 +24,8 @@ namespace GameTests
         private const int GcMapElementEnter = 1208;
         private const int GcMapElementDead = 1211;
         private const int GcMapElementSpeedup = 1215;
+        private const int GcMapElementAttributeUpdate = 1221;
+        private const int GcMapDrop = 1227;
         private const int GcRoomJoin = 1241;
         private const int GcRoomFightResult = 1242;
         private const int GcBuffChange = 1243;
@@ -241,11 +243,17 @@ namespace GameTests
         }
 
         // Item mode: the map loads behind the loading steps, the HUD opens (joystick, names, main fight view) and the
-        // room start sets the own snake moving with its name over it and its dot on the minimap.
+        // room start sets the own snake moving with its name over it and its dot on the minimap; the other snake's wings
+        // come in through the effect loader the login screen starts.
         [Fact]
         public void TimeLimitFightLoadsItsMapAndOpensTheHud()
         {
-            SnakeSelf self = EnterTimeLimitFight(Role("2", 3200, 3000));
+            PsMapRole winged = Role("2", 3200, 3000);
+            winged.snake.wing = "201002";
+            winged.snake.winglevel = 1;
+            SnakeSelf self = EnterTimeLimitFight(winged);
+            SingletonExtendMono<ResourceManager>.Instance.StartLoadEffect();
+            Assert.True(TestGame.RunUntil(() => GameObject.Find("201002(Clone)") != null));
 
             Assert.True(SceneData.mReadlyStart);
             Assert.Equal(LoadingManger.LoadStep.Over, LoadingManger.Instance._LoadStep);
@@ -328,16 +336,21 @@ namespace GameTests
             Assert.InRange(Travel(self, 45), 25f, 35f);
         }
 
-        // Another snake killed by the own one dies on the map, the kill counter on the HUD goes up, and the food the
-        // server drops where its body lay shows there at the size its radius gives.
+        // Another snake killed by the own one dies on the map in view, its death effect rising over it; the kill counter
+        // on the HUD goes up, and the food the server drops where its body lay shows there at the size its radius gives;
+        // the item it carried flies from there to its spot, growing.
         [Fact]
         public void AnotherSnakesDeathLeavesFood()
         {
-            SnakeSelf self = EnterTimeLimitFight(Role("2", 3400, 3400));
+            SnakeSelf self = EnterTimeLimitFight(Role("2", 3000, 3060));
             SnakeBase other = SceneSnakeManager.Instance.GetSnakeBase("2");
+            // the map's camera over the own snake, looking down at the angle CameraFollow keeps it back by (tan 70°)
+            CamerManager.Instance.SceneCamera.transform.eulerAngles = new Vector3(70f, 0f, 0f);
+            CameraFollow._Instance.SetSnakePos(self, true);
+            EngineHost.Frames(3);
 
             Feed(GcMapElementDead, Dead("2", SelfId));
-            Feed(GcMapElementAppear, Foods("201", 4f, new Vector2(3400, 3400), new Vector2(3395, 3400)));
+            Feed(GcMapElementAppear, Foods("201", 4f, new Vector2(3000, 3060), new Vector2(2995, 3060)));
             EngineHost.Frames(40);
 
             Assert.False(other.GetActive());
@@ -346,14 +359,27 @@ namespace GameTests
             List<Transform> foods = FoodsOnMap();
             Assert.Equal(2, foods.Count);
             Assert.Equal(2f, foods[0].localScale.x, 3);
+
+            PsMapDrop carried = new PsMapDrop { elementId = "2", sourceX = 3000, sourceY = 3060 };
+            carried.items.Add(new PsMapItem { metaId = "102", element = new PsMapElement { elementId = "i1", x = 3000, y = 3120 } });
+            GcMapDrop drop = new GcMapDrop();
+            drop.psMapDrop.Add(carried);
+            Feed(GcMapDrop, drop);
+            EngineHost.Frames(3);
+            Transform item = FoodsOnMap().Single(f => f.position.z > 3065f);
+            Assert.InRange(item.position.z, 3070f, 3110f);
+            Assert.True(item.localScale.x > 0f);
+            Assert.Empty(TestGame.Errors);
         }
 
         // The own snake's death: after its dying animation the HUD steps aside and the dead screen names the killer and
-        // counts the revive time down, then closes; the server's revive puts the snake back on the map and the HUD back.
+        // counts the revive time down, then closes; the server's revive puts the snake back on the map and the HUD back,
+        // and the cast effect of its skin's skill (the clown snake's, shown when it comes back) on the effect layer.
         [Fact]
         public void OwnDeathOpensTheDeadScreenAndReviveBringsItBack()
         {
             SnakeSelf self = EnterTimeLimitFight(Role("2", 3400, 3400));
+            self.GetSnakeData().skinID = "101007";
             Feed(GcMapElementDead, Dead(SelfId, "2"));
             EngineHost.Frames(40);
 
@@ -432,7 +458,8 @@ namespace GameTests
         }
 
         // The 3v3 mode (MatchScene): the team HUD opens with the team ranking; the server's fight show and kill count
-        // messages put both teams' kills on the HUD; the result with the own (blue) team winning opens the victory.
+        // messages put both teams' kills on the HUD; the bulletin warns of a hit on the own tower and tells a double
+        // kill; the result with the own (blue) team winning opens the victory.
         [Fact]
         public void TeamFightShowsBothTeamsKillsAndEndsInVictory()
         {
@@ -458,6 +485,20 @@ namespace GameTests
             Assert.Equal("2", Part("TeamFightMainView", "_hskillLab").GetComponent<UILabel>().text);
             Assert.Equal("2", Part("TeamFightMainView", "_KillLab").GetComponent<UILabel>().text);
 
+            // the bulletin: a hit on the own team's tower warns of it; the server's double kill notice (through the
+            // handler the login registers) follows
+            new GlobalMessageHandler().RegistMessageHandler();
+            PsMapElementAttributeUpdate towerHit = new PsMapElementAttributeUpdate { elementId = "t1", elementType = PsElementType.TOWER };
+            towerHit.attributes.Add(new PsAttributeInfo { type = PsAttributeType.ATTR_HP, value = 4000 });
+            GcMapElementAttributeUpdate hit = new GcMapElementAttributeUpdate();
+            hit.psMapElementAttributeUpdate.Add(towerHit);
+            Feed(GcMapElementAttributeUpdate, hit);
+            UILabel notice = GameObject.Find("BulltinNoticePanel(Clone)/TipsTwo/_content").GetComponent<UILabel>();
+            Assert.Equal("[DE4B4BFF]我方防御塔正在遭受攻击[-]", notice.text);
+            Feed((int)MsgIdDefine.GotNotice, new GcNoticeInfo { type = PsNoticeType.NOTICE_FIGHT, content = "keyNotice111", data = "[\"snake1\",\"snake3\",2]" });
+            EngineHost.Frames(6, 0.5f);
+            Assert.Equal("[52E72BFF]snake1[-]击杀了[DE4B4BFF]snake3[-]，达成[DE1516FF]2[-]连杀", notice.text);
+
             Feed(GcRoomFightResult, TeamResult(PsRoomType.FIGHT, PsCampType.CAMP_BLUE));
             EngineHost.Frames(3);
             Assert.True(Shown("FightVic"));
@@ -467,12 +508,17 @@ namespace GameTests
             Assert.Empty(TestGame.Errors);
         }
 
-        // The 5v5 mode (FightScene on BattleMap) ends with the red team winning: the own blue snake's team lost.
+        // The 5v5 mode (FightScene on BattleMap): a map box the server sends stands on the map; the fight ends with the
+        // red team winning: the own blue snake's team lost.
         [Fact]
         public void TeamFightEndsInDefeat()
         {
             EnterTeamFight<FightScene>(PsRoomType.MATCH, "BattleMap");
             Assert.True(Shown("TeamFightMainView"));
+            GcMapElementAppear box = new GcMapElementAppear();
+            box.boxs.Add(new PsMapBox { id = "1", x = 3000, y = 3000, hp = 1000, element = new PsMapElement { elementId = "b1", elementType = PsElementType.BOX, x = 3000, y = 3000 } });
+            Feed(GcMapElementAppear, box);
+            Assert.True(TestGame.RunUntil(() => FactoryGameObject.Instance.GetSelfObject("b1") != null));
 
             Feed(GcRoomFightResult, TeamResult(PsRoomType.MATCH, PsCampType.CAMP_RED));
             EngineHost.Frames(3);
@@ -510,7 +556,9 @@ namespace GameTests
 
         // The tutorial: the novice boot of a player whose guide is not done opens the guide, whose first step loads the
         // tutorial map with the own snake and the AI snake; the welcome talk holds both still until read, then the
-        // joystick shows and the own snake moves, and the next step points the finger at the joystick.
+        // joystick shows and the own snake moves, and the next step points the finger at the joystick. The AI snake
+        // then comes down its path, a talk shows the bullet button, and the own bullet that reaches the AI snake kills
+        // it: its food shows, the victory opens, and the guide is recorded done.
         [Fact]
         public void TutorialBattleRunsItsFirstSteps()
         {
@@ -519,6 +567,10 @@ namespace GameTests
             new GlobalMessageHandler().RegistMessageHandler();
             Feed((int)MsgIdDefine.NoviceBoot, new GcNoviceBoot { content = string.Empty });
             Assert.True(TestGame.RunUntil(() => GuideScene.Instance != null && GuideScene.Instance.mSelf != null && GuideScene.Instance.mSnakeAI != null));
+            // the tutorial map's path for the AI snake (the engine scene held it), down the lane toward the own snake
+            GameObject path = new GameObject("Path");
+            Child(path, "Point1").transform.position = new Vector3(550, 0, 94);
+            Child(path, "Point2").transform.position = new Vector3(400, 0, 94);
             EngineHost.Frames(30);
 
             SnakeGuide self = GuideScene.Instance.mSelf;
@@ -539,7 +591,28 @@ namespace GameTests
 
             EngineHost.Frames(50);
             Assert.True(Part("Guide", "_figer").activeSelf);
+
+            SnakeGuideAI ai = GuideScene.Instance.mSnakeAI;
+            Assert.True(TestGame.RunUntil(() => Part("Guide", "_talkingPanel").activeSelf));
+            Assert.True(ai.mPos.x < 690f);
+            EngineHost.Frames(30);
+            Click(talk);
+            EngineHost.Frames(30);
+            Click(talk);
+            Assert.Equal(SnakeState.Move, ai.mState);
+            Assert.Equal("用子弹击败对手", Part("GuideFight", "_tishiInfo").GetComponent<UILabel>().text);
+            Click(Part("GuideFight", "_bulletIcon"));
+            BulletGuide shot = GameObject.FindObjectsOfType<BulletGuide>().Single(b => b.mSelfBullet);
+            Collider head = ai.mHead.GetComponent<SphereCollider>();
+            Assert.True(TestGame.RunUntil(() => Vector3.Distance(shot.transform.position, head.transform.position) < 5f));
+            // the bullet at the AI snake's head: the trigger the engine's physics calls
+            typeof(BulletGuide).GetMethod("OnTriggerEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(shot, new object[] { head });
+            Assert.False(ai.GetActive());
+            Assert.True(GuideScene.Instance.mAIDieFood.activeSelf);
+
+            Assert.True(TestGame.RunUntil(() => Shown("FightVic")));
             Assert.Empty(TestGame.Errors);
+            Assert.True(TestGame.RunUntil(() => GuideDefine.CheckGuideIsDone(GuideType.TimeLimitGuide)));
         }
 
         // A move for a snake that is not on the map yet is kept for it: the far snake loaded after the map starts from
@@ -568,7 +641,7 @@ namespace GameTests
         // button (battle check, the server's yes, the loading screens) and the host's map objects (FightMaps, hooked by
         // PrepareFight); the server's room join builds the map (own snake, a robot snake, food, a pick-up),
         // the own snake's moves go to the server and come back as move notices, which let the next move go; the fire
-        // button sends a fire request and the server's bullet comes back onto the map; the speed button, once the snake
+        // button sends a fire request and the server's bullet comes back onto the map and flies; the speed button, once the snake
         // is long enough, speeds the snake up through the server.
         [Fact]
         public void FightAgainstTheServerPassesMovesFireAndSpeed()
@@ -592,6 +665,11 @@ namespace GameTests
                 Click(Part("FightMainView", "_bullet"));
                 Assert.True(TestGame.RunUntil(() => server.Received.Any(m => m.Id == 1213)));
                 Assert.True(TestGame.RunUntil(() => GameObject.FindObjectOfType<Bullet>() != null));
+                Bullet bullet = GameObject.FindObjectOfType<Bullet>();
+                Vector3 shot = bullet.GetPos();
+                EngineHost.Frames(9);
+                Assert.True(bullet.gameObject.activeSelf);
+                Assert.InRange(Vector3.Distance(shot, bullet.GetPos()), 29f, 31f);
                 Assert.Equal("2", Part("FightMainView", "_bulletCount").GetComponent<UILabel>().text);
 
                 server.Push(GcMapElementGrowth, Growth(self.GetRoleID(), 40, 4f, 60));

@@ -28,7 +28,8 @@ namespace GameTests
 
         // Wing tab, the diamond-priced "天使之翼" (100 diamonds): too few diamonds are refused with the recharge dialog;
         // with enough, the confirm sends the purchase (CgDressBuy) and the reply (1604) puts it in the bag and in the
-        // "mine" list, where the server keeps it for the next time the shop opens.
+        // "mine" list. The shop's exit takes the wing's preview (the snake wearing it) away; the shop opened again asks
+        // for the bag again, and the dress is still the player's, as the server keeps it.
         [Fact]
         public void BuyingADressNeedsDiamondsAndTheBoughtDressShowsAsOwned()
         {
@@ -65,10 +66,13 @@ namespace GameTests
                 Assert.Equal(TextData.ShopPreHaveThis, first.Find("_have").GetComponent<UISprite>().spriteName);
                 Assert.False(first.parent.Find("_item1").gameObject.activeSelf);
 
-                // The shop opened again asks for the bag again, and the dress is still the player's.
-                SingletonExtendMono<UIManager>.Instance.CloseUI(UI_SkinID.UI_Shop);
+                // the exit, live a second after the shop shows, takes the preview snake and its wings away
+                EngineHost.Frames(50);
+                TestGame.Click(shop.mShopView.ExitShopBtn);
+                Assert.False(UIManager.Instance.CheckUIShow(UI_SkinID.UI_Shop));
                 OpenShop(server);
                 Assert.True(TestGame.RunUntil(() => GlobalBagManager.DressList.Any(d => d.dressId == "201002")));
+                Assert.Empty(TestGame.Errors);
             }
         }
 
