@@ -1,7 +1,8 @@
 // The engine's part of loading a fight map: what the map's engine scene held (scenes are not written), put into the
 // scene as it loads (SceneManager.sceneLoaded), in its plainest form: the camera tagged SceneCamera, the
 // FightSceneInitManager with its roots and the map's NewSceneAsset (size, grid, world builds, the team maps' towers and
-// crystals), the PUBG ground tagged PubgGround, and the tutorial maps' placed food with their Food and SnakeAI objects.
+// crystals), the PUBG ground tagged PubgGround, and the tutorial maps' placed food with their Food and SnakeAI objects
+// and the AI snake's Path.
 // Other scenes (the main scene, the preload scene, the settlement scene) stay blank.
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,6 +22,8 @@ public static class FightMaps
         GameObject camera = new GameObject("SceneCamera");
         camera.tag = "SceneCamera";
         camera.AddComponent<Camera>();
+        // looking down at the angle CameraFollow keeps it back by (tan 70°)
+        camera.transform.eulerAngles = new Vector3(70f, 0f, 0f);
 
         GameObject root = new GameObject("FightSceneInitManager");
         root.SetActive(false);
@@ -57,11 +60,15 @@ public static class FightMaps
 
         if (scene.name == "GuideScene" || scene.name == "GuideMatchScene")
         {
-            // the tutorial maps: their placed food (grid 0), the food the AI snake leaves (grid 1) and their roots
+            // the tutorial maps: their placed food (grid 0), the food the AI snake leaves (grid 1), their roots, and the
+            // AI snake's path down the lane toward the own snake
             asset._Map[0]._sceneBuilds.Add(new NewSceneBuild { _prefabName = "201011", _pos = new Vector3(200, 0.5f, 94), _scale = Vector3.one });
             asset._Map[1]._sceneBuilds.Add(new NewSceneBuild { _prefabName = "211001", _pos = new Vector3(700, 0.5f, 94), _scale = Vector3.one });
             new GameObject("Food");
             new GameObject("SnakeAI");
+            GameObject path = new GameObject("Path");
+            Child(path, "Point1").transform.position = new Vector3(550, 0, 94);
+            Child(path, "Point2").transform.position = new Vector3(400, 0, 94);
         }
         if (scene.name == "Pubg")
         {

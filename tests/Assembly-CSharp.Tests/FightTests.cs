@@ -344,8 +344,7 @@ namespace GameTests
         {
             SnakeSelf self = EnterTimeLimitFight(Role("2", 3000, 3060));
             SnakeBase other = SceneSnakeManager.Instance.GetSnakeBase("2");
-            // the map's camera over the own snake, looking down at the angle CameraFollow keeps it back by (tan 70°)
-            CamerManager.Instance.SceneCamera.transform.eulerAngles = new Vector3(70f, 0f, 0f);
+            // the map's camera over the own snake
             CameraFollow._Instance.SetSnakePos(self, true);
             EngineHost.Frames(3);
 
@@ -567,10 +566,6 @@ namespace GameTests
             new GlobalMessageHandler().RegistMessageHandler();
             Feed((int)MsgIdDefine.NoviceBoot, new GcNoviceBoot { content = string.Empty });
             Assert.True(TestGame.RunUntil(() => GuideScene.Instance != null && GuideScene.Instance.mSelf != null && GuideScene.Instance.mSnakeAI != null));
-            // the tutorial map's path for the AI snake (the engine scene held it), down the lane toward the own snake
-            GameObject path = new GameObject("Path");
-            Child(path, "Point1").transform.position = new Vector3(550, 0, 94);
-            Child(path, "Point2").transform.position = new Vector3(400, 0, 94);
             EngineHost.Frames(30);
 
             SnakeGuide self = GuideScene.Instance.mSelf;
