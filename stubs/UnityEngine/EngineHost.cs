@@ -49,6 +49,7 @@ namespace UnityEngine
                 RunCallback(c => c.FixedUpdate);
                 RunCallback(c => c.Update);
                 CoroutineRunner.RunPhase(false);
+                Animator.UpdateAll(Time.deltaTime);
                 RunCallback(c => c.LateUpdate);
                 CoroutineRunner.RunPhase(true);
                 ProcessDestroyQueue();
@@ -80,6 +81,7 @@ namespace UnityEngine
             sAsyncOps.Clear();
             com.unity3d.player.UnityPlayer.Clear();
             CoroutineRunner.Clear();
+            Animator.Clear();
             Time.ResetClock();
             Resources.ClearCache();
             PlayerPrefs.ResetCache();
@@ -260,6 +262,7 @@ namespace UnityEngine
             {
                 b.mEnableCalled = true;
                 if (cb.OnEnable != null) Call(b, cb.OnEnable, null);
+                if (b is Animator animator) animator.Enabled();
             }
             else if (!want && b.mEnableCalled)
             {

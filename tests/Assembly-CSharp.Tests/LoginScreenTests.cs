@@ -45,7 +45,8 @@ namespace GameTests
             }
         }
 
-        // A new player gets the opening story: each step waits for the end of its animation, and the last one asks for a name.
+        // A new player gets the opening story: each step waits for the end of its animation (the clip's Next event), the
+        // clips' colour events fade the clouds of the first step and the scene of the second, and the last step asks for a name.
         [Fact]
         public void NewPlayerWatchesTheOpeningStoryAndIsAskedForAName()
         {
@@ -64,10 +65,14 @@ namespace GameTests
             Assert.True(story.Find("_step1").gameObject.activeSelf);
             Assert.False(story.Find("_step2").gameObject.activeSelf);
 
+            UITexture cloud = story.Find("_yun1").GetComponent<UITexture>();
+            UITexture scene = story.Find("_left").GetComponent<UITexture>();
             for (int step = 1; step <= 3; step++)
             {
-                story.Find("_step" + step).GetComponent<OpenAnimEvent>().Next();
-                Assert.True(story.Find("_step" + step + "Next").gameObject.activeSelf);
+                GameObject stepNext = story.Find("_step" + step + "Next").gameObject;
+                Assert.True(TestGame.RunUntil(() => stepNext.activeSelf), "step " + step + " did not end");
+                Assert.True(cloud.alpha < 1f);
+                Assert.Equal(step >= 2, scene.alpha < 1f);
                 TestGame.Click(next);
                 EngineHost.Frame();
             }
@@ -93,7 +98,8 @@ namespace GameTests
                 Transform story = GameObject.Find("OpenAnim(Clone)").transform;
                 for (int step = 1; step <= 3; step++)
                 {
-                    story.Find("_step" + step).GetComponent<OpenAnimEvent>().Next();
+                    GameObject stepNext = story.Find("_step" + step + "Next").gameObject;
+                    Assert.True(TestGame.RunUntil(() => stepNext.activeSelf), "step " + step + " did not end");
                     TestGame.Click(story.Find("_btnNext").gameObject);
                 }
                 ChangeNameView view = (ChangeNameView)TestGame.Opened<ChangeNameProxy>(UI_SkinID.UI_ChangeName).mView;
