@@ -26,6 +26,7 @@ namespace GameTests
         private const int GcMapElementEnter = 1208;
         private const int GcMapElementDead = 1211;
         private const int GcMapElementSpeedup = 1215;
+        private const int GcMapElementAttributeUpdate = 1221;
         private const int GcRoomJoin = 1241;
         private const int GcRoomFightResult = 1242;
         private const int GcBuffChange = 1243;
@@ -502,7 +503,9 @@ namespace GameTests
         }
 
         // The 3v3 mode (MatchScene): the team HUD opens with the team ranking; the server's fight show and kill count
-        // messages put both teams' kills on the HUD; the result with the own (blue) team winning opens the victory.
+        // messages put both teams' kills on the HUD; the red crystal's hp going to nothing destroys it (the camera moves
+        // to it, its destroy animation plays), the result with the own (blue) team winning waits for the end of that
+        // animation, whose event opens the victory.
         [Fact]
         public void TeamFightShowsBothTeamsKillsAndEndsInVictory()
         {
@@ -528,9 +531,17 @@ namespace GameTests
             Assert.Equal("2", Part("TeamFightMainView", "_hskillLab").GetComponent<UILabel>().text);
             Assert.Equal("2", Part("TeamFightMainView", "_KillLab").GetComponent<UILabel>().text);
 
+            GcMapElementAttributeUpdate hit = new GcMapElementAttributeUpdate();
+            hit.psMapElementAttributeUpdate.Add(new PsMapElementAttributeUpdate { elementId = "c2", elementType = PsElementType.CRYSTAL });
+            hit.psMapElementAttributeUpdate[0].attributes.Add(new PsAttributeInfo { type = PsAttributeType.ATTR_HP, value = 0 });
+            Feed(GcMapElementAttributeUpdate, hit);
+            GameObject broken = GameObject.Find("c2").transform.Find("Destory").gameObject;
+            Assert.True(TestGame.RunUntil(() => broken.activeSelf));
             Feed(GcRoomFightResult, TeamResult(PsRoomType.FIGHT, PsCampType.CAMP_BLUE));
             EngineHost.Frames(3);
-            Assert.True(Shown("FightVic"));
+            Assert.False(Shown("FightVic"));
+            Assert.True(TestGame.RunUntil(() => Shown("FightVic")));
+            Assert.False(broken.activeSelf);
             Assert.False(Shown("FightDefe"));
             Assert.False(Shown("TeamFightMainView"));
             Assert.Equal(SnakeState.Idle, self.mState);

@@ -146,7 +146,7 @@ public class Crystal : IAttribute
         }
     }
 
-    void TwOver()
+    public void TwOver()
     {
         mPoSuiRoot.gameObject.SetActive(false);
         Singleton<SceneData>.Instance.SetOver();
