@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using FrameBase;
 using Protocol;
 
@@ -222,6 +223,7 @@ public class SceneData : Singleton<SceneData>, IMessageHandler
     private void ElementAppear(GcMapElementAppear data)
     {
         DispachIfAny(GameEventDefine.Action_CreateSnake, data.roles);
+        FollowSelfSnake(data.roles);
         DispachIfAny(GameEventDefine.Action_CreateSnakeMonster, data.monsters);
         DispachIfAny(GameEventDefine.Action_CreateTower, data.towers);
         DispachIfAny(GameEventDefine.Action_CreateCrystal, data.crystals);
@@ -230,6 +232,22 @@ public class SceneData : Singleton<SceneData>, IMessageHandler
         DispachIfAny(GameEventDefine.Action_CreateTools, data.items);
         DispachIfAny(GameEventDefine.Action_CreateLandmine, data.mines);
         DispachIfAny(GameEventDefine.Action_BulletCreate, data.bullets);
+    }
+
+    /// <summary>
+    /// 自己的蛇创建出来，镜头就跟着它（死后复活时由SnakeSelf.OnRevive再跟上）
+    /// </summary>
+    private void FollowSelfSnake(List<PsMapRole> roles)
+    {
+        string selfId = Singleton<PlayerInfoManager>.Instance.RoleId;
+        for (int i = 0; i < roles.Count; i++)
+        {
+            if (roles[i].element.elementId.Equals(selfId))
+            {
+                CameraFollow._Instance.SetSnakePos(Singleton<SceneSnakeManager>.Instance.GetSelfSnakeBase(), true);
+                return;
+            }
+        }
     }
 
     private void ElementDisappear(GcMapElementDisappear data)

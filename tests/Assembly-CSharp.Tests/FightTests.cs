@@ -332,6 +332,22 @@ namespace GameTests
             Assert.Empty(TestGame.Errors);
         }
 
+        // The scene camera follows the own snake from the fight's start (not only after a revive): it comes over the
+        // snake's head and goes along as the snake moves.
+        [Fact]
+        public void CameraFollowsTheOwnSnakeFromTheStart()
+        {
+            SnakeSelf self = EnterTimeLimitFight();
+            Transform camera = CamerManager.Instance.SceneCamera.transform;
+            EngineHost.Frames(45);
+            Assert.InRange(camera.position.x, self.mPos.x - 10f, self.mPos.x);
+
+            float x = camera.position.x;
+            EngineHost.Frames(90);
+            Assert.True(camera.position.x > x + 30f);
+            Assert.InRange(camera.position.x, self.mPos.x - 10f, self.mPos.x);
+        }
+
         // The free joystick: a finger put down on the screen and dragged upward turns the own snake from heading right
         // to heading up; lifted, the snake keeps its new heading.
         [Fact]
