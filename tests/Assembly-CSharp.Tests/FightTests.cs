@@ -702,6 +702,36 @@ namespace GameTests
         }
     
 
+        // The battle reconnect twice over: an unfinished 5v5 fight is rejoined from the menu and its map loads; the fight
+        // connection drops before the fight starts, the error notice takes the player back to the menu, and the next
+        // rejoin logs the role in to the fight server once, as the first did (the dropped fight's loading screen went
+        // with its map, not left to log in again beside the new one).
+        [Fact]
+        public void ARejoinAfterADroppedRejoinLogsInOnce()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.EnterMenu(server, "kim");
+                PrepareFight(PsRoomType.MATCH);
+                UIManager ui = SingletonExtendMono<UIManager>.Instance;
+                for (int round = 1; round <= 2; round++)
+                {
+                    int before = server.Received.Count(m => m.Id == (int)CommandDefine.CGRoleLogin && m.Fight);
+                    server.Push((int)MsgIdDefine.GcBattleReply, new GcBattleReply { type = PsRoomType.MATCH, stageId = "stage1", serverInfo = "127.0.0.1:" + server.FightPort });
+                    Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Notice)));
+                    TestGame.Click(((NoticeView)ui.GetUI(UI_SkinID.UI_Notice).m_ViewBaseProxy.mView)._btnM);
+                    Assert.True(TestGame.RunUntil(() => server.Received.Count(m => m.Id == (int)CommandDefine.CGRoleLogin && m.Fight) > before));
+                    Assert.True(TestGame.RunUntil(() => GameSceneManager.Instance.GetCurScene() is FightScene));
+                    Assert.Equal(before + 1, server.Received.Count(m => m.Id == (int)CommandDefine.CGRoleLogin && m.Fight));
+
+                    server.DropConnections(true);
+                    Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Notice) && ((NoticeView)ui.GetUI(UI_SkinID.UI_Notice).m_ViewBaseProxy.mView)._btnM.activeSelf));
+                    TestGame.Click(((NoticeView)ui.GetUI(UI_SkinID.UI_Notice).m_ViewBaseProxy.mView)._btnM);
+                    Assert.True(TestGame.RunUntil(() => GameSceneManager.Instance.GetCurScene() is MainScene && Shown("MenuView")));
+                }
+            }
+        }
+
         // A 3v3 fight against the server stand-in from the menu's team fight button: the team room matches, the match
         // loading screen logs in to the fight server and enters the 3v3 map; the server's element enter builds the map
         // with the own snake (red, as the battle room has it), an enemy robot snake and each camp's tower and crystal.

@@ -11,6 +11,7 @@ public class MainScene : BaseScene
 
         FightSceneBase._SceneType = PsRoomType.ROOM_TYPE_UNKNOW;
         UIManager.Instance.ClearAll(false);
+        UIManager.Instance.ClearLaterUI();
         if (GameConfig.isUpdate)
 	    {
 
