@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine (UnityEngine): Animator and Animation. No curve is sampled; an Animator's clips are
-// given in the prefab as their plainest stand-in, per state its length and its events ("states": [ { "name", "length",
-// "events": [ { "time", "functionName" } ] } ], the first state the default one). An enabled Animator plays its default
-// state, Play switches to the named state, and over the frames the engine runs each event whose time is reached calls
-// its method on the behaviours of the Animator's object, as the engine's SendMessage does. A clip plays once.
+// given in the prefab as their plainest stand-in, per state its length and its events in time order ("states":
+// [ { "name", "length", "events": [ { "time", "functionName" } ] } ], the first state the default one). An enabled
+// Animator plays its default state, Play switches to the named state, and over the frames the engine runs each event
+// whose time is reached calls its method on the behaviours of the Animator's object, as the engine's SendMessage does.
+// A clip plays once.
 using System;
 using System.Collections.Generic;
 
