@@ -269,6 +269,22 @@ namespace GameTests
             Assert.Empty(TestGame.Errors);
         }
 
+        // The scene camera follows the own snake from the fight's start (not only after a revive): it comes over the
+        // snake's head and goes along as the snake moves.
+        [Fact]
+        public void CameraFollowsTheOwnSnakeFromTheStart()
+        {
+            SnakeSelf self = EnterTimeLimitFight();
+            Transform camera = CamerManager.Instance.SceneCamera.transform;
+            EngineHost.Frames(45);
+            Assert.InRange(camera.position.x, self.mPos.x - 10f, self.mPos.x);
+
+            float x = camera.position.x;
+            EngineHost.Frames(90);
+            Assert.True(camera.position.x > x + 30f);
+            Assert.InRange(camera.position.x, self.mPos.x - 10f, self.mPos.x);
+        }
+
         // The free joystick: a finger put down on the screen and dragged upward turns the own snake from heading right
         // to heading up; lifted, the snake keeps its new heading.
         [Fact]
@@ -344,8 +360,6 @@ namespace GameTests
         {
             SnakeSelf self = EnterTimeLimitFight(Role("2", 3000, 3060));
             SnakeBase other = SceneSnakeManager.Instance.GetSnakeBase("2");
-            // the map's camera over the own snake
-            CameraFollow._Instance.SetSnakePos(self, true);
             EngineHost.Frames(3);
 
             Feed(GcMapElementDead, Dead("2", SelfId));
@@ -458,7 +472,8 @@ namespace GameTests
 
         // The 3v3 mode (MatchScene): the team HUD opens with the team ranking; the server's fight show and kill count
         // messages put both teams' kills on the HUD; the bulletin warns of a hit on the own tower and tells a double
-        // kill; the result with the own (blue) team winning opens the victory.
+        // kill; the red crystal's hp going to nothing destroys it (the camera moves to it, its destroy animation plays),
+        // the result with the own (blue) team winning waits for the end of that animation, whose event opens the victory.
         [Fact]
         public void TeamFightShowsBothTeamsKillsAndEndsInVictory()
         {
@@ -498,9 +513,17 @@ namespace GameTests
             EngineHost.Frames(6, 0.5f);
             Assert.Equal("[52E72BFF]snake1[-]击杀了[DE4B4BFF]snake3[-]，达成[DE1516FF]2[-]连杀", notice.text);
 
+            hit = new GcMapElementAttributeUpdate();
+            hit.psMapElementAttributeUpdate.Add(new PsMapElementAttributeUpdate { elementId = "c2", elementType = PsElementType.CRYSTAL });
+            hit.psMapElementAttributeUpdate[0].attributes.Add(new PsAttributeInfo { type = PsAttributeType.ATTR_HP, value = 0 });
+            Feed(GcMapElementAttributeUpdate, hit);
+            GameObject broken = GameObject.Find("c2").transform.Find("Destory").gameObject;
+            Assert.True(TestGame.RunUntil(() => broken.activeSelf));
             Feed(GcRoomFightResult, TeamResult(PsRoomType.FIGHT, PsCampType.CAMP_BLUE));
             EngineHost.Frames(3);
-            Assert.True(Shown("FightVic"));
+            Assert.False(Shown("FightVic"));
+            Assert.True(TestGame.RunUntil(() => Shown("FightVic")));
+            Assert.False(broken.activeSelf);
             Assert.False(Shown("FightDefe"));
             Assert.False(Shown("TeamFightMainView"));
             Assert.Equal(SnakeState.Idle, self.mState);
@@ -677,6 +700,36 @@ namespace GameTests
             }
         }
     
+
+        // The battle reconnect twice over: an unfinished 5v5 fight is rejoined from the menu and its map loads; the fight
+        // connection drops before the fight starts, the error notice takes the player back to the menu, and the next
+        // rejoin logs the role in to the fight server once, as the first did (the dropped fight's loading screen went
+        // with its map, not left to log in again beside the new one).
+        [Fact]
+        public void ARejoinAfterADroppedRejoinLogsInOnce()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.EnterMenu(server, "kim");
+                PrepareFight(PsRoomType.MATCH);
+                UIManager ui = SingletonExtendMono<UIManager>.Instance;
+                for (int round = 1; round <= 2; round++)
+                {
+                    int before = server.Received.Count(m => m.Id == (int)CommandDefine.CGRoleLogin && m.Fight);
+                    server.Push((int)MsgIdDefine.GcBattleReply, new GcBattleReply { type = PsRoomType.MATCH, stageId = "stage1", serverInfo = "127.0.0.1:" + server.FightPort });
+                    Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Notice)));
+                    TestGame.Click(((NoticeView)ui.GetUI(UI_SkinID.UI_Notice).m_ViewBaseProxy.mView)._btnM);
+                    Assert.True(TestGame.RunUntil(() => server.Received.Count(m => m.Id == (int)CommandDefine.CGRoleLogin && m.Fight) > before));
+                    Assert.True(TestGame.RunUntil(() => GameSceneManager.Instance.GetCurScene() is FightScene));
+                    Assert.Equal(before + 1, server.Received.Count(m => m.Id == (int)CommandDefine.CGRoleLogin && m.Fight));
+
+                    server.DropConnections(true);
+                    Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Notice) && ((NoticeView)ui.GetUI(UI_SkinID.UI_Notice).m_ViewBaseProxy.mView)._btnM.activeSelf));
+                    TestGame.Click(((NoticeView)ui.GetUI(UI_SkinID.UI_Notice).m_ViewBaseProxy.mView)._btnM);
+                    Assert.True(TestGame.RunUntil(() => GameSceneManager.Instance.GetCurScene() is MainScene && Shown("MenuView")));
+                }
+            }
+        }
 
         // A 3v3 fight against the server stand-in from the menu's team fight button: the team room matches, the match
         // loading screen logs in to the fight server, its rows follow the battle room's load progress (the enemy robots'
