@@ -30,12 +30,12 @@ namespace GameTests
                 Assert.Equal("r1", sent.roleId);
                 Assert.Equal("here", sent.area);
 
-                byte[] first = Frame(1004, new GcRoleLogin { roleId = "r1" });
-                byte[] second = Frame((int)MsgIdDefine.GcSyncTime, new GcSyncTime { now = 42 });
+                byte[] first = TestGame.Frame(1004, new GcRoleLogin { roleId = "r1" });
+                byte[] second = TestGame.Frame((int)MsgIdDefine.GcSyncTime, new GcSyncTime { now = 42 });
                 listener.Write(first, 0, 3);
                 Thread.Sleep(50);
                 listener.Write(Join(Sub(first, 3), second));
-                listener.Write(Join(Frame((int)MsgIdDefine.HeartBeat, null), Frame(999, null), Frame(1004, new GcRoleLogin { roleId = "r2" })));
+                listener.Write(Join(TestGame.Frame((int)MsgIdDefine.HeartBeat, null), TestGame.Frame(999, null), TestGame.Frame(1004, new GcRoleLogin { roleId = "r2" })));
 
                 Assert.True(TestGame.RunUntil(() => recorder.Messages.Count == 4));
                 Assert.Equal("r1", ((GcRoleLogin)recorder.Messages[0].Value).roleId);
@@ -101,25 +101,6 @@ namespace GameTests
             return SingletonExtendMono<UIManager>.Instance.CheckUIShow(UI_SkinID.UI_Notice);
         }
 
-        private static byte[] Frame(int id, object message)
-        {
-            MemoryStream body = new MemoryStream();
-            if (message != null)
-            {
-                Serializer.NonGeneric.Serialize(body, message);
-            }
-            int length = 2 + (int)body.Length;
-            byte[] frame = new byte[4 + length];
-            frame[0] = (byte)(length >> 24);
-            frame[1] = (byte)(length >> 16);
-            frame[2] = (byte)(length >> 8);
-            frame[3] = (byte)length;
-            frame[4] = (byte)(id >> 8);
-            frame[5] = (byte)id;
-            body.ToArray().CopyTo(frame, 6);
-            return frame;
-        }
-
         private static byte[] Join(params byte[][] parts)
         {
             List<byte> all = new List<byte>();
@@ -183,10 +164,10 @@ namespace GameTests
 
             public object ReadFrame(int id, System.Type type)
             {
-                byte[] head = Read(6);
+                byte[] head = TestGame.ReadBytes(mClient.GetStream(), 6);
                 int length = (head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3];
                 Assert.Equal(id, (head[4] << 8) | head[5]);
-                return Serializer.NonGeneric.Deserialize(type, new MemoryStream(Read(length - 2)));
+                return Serializer.NonGeneric.Deserialize(type, new MemoryStream(TestGame.ReadBytes(mClient.GetStream(), length - 2)));
             }
 
             public void CloseClient()
@@ -201,19 +182,6 @@ namespace GameTests
                     mClient.Close();
                 }
                 mListener.Stop();
-            }
-
-            private byte[] Read(int count)
-            {
-                byte[] bytes = new byte[count];
-                int offset = 0;
-                while (offset < count)
-                {
-                    int read = mClient.GetStream().Read(bytes, offset, count - offset);
-                    Assert.True(read > 0);
-                    offset += read;
-                }
-                return bytes;
             }
         }
     }

@@ -276,6 +276,41 @@ namespace GameTests
             Connect(server, userId);
         }
 
+        // A message in the game's framing: uint32 big-endian length of what follows, uint16 big-endian id, protobuf-net
+        // body (none for null).
+        public static byte[] Frame(int id, object message)
+        {
+            MemoryStream body = new MemoryStream();
+            if (message != null)
+            {
+                ProtoBuf.Serializer.NonGeneric.Serialize(body, message);
+            }
+            int length = 2 + (int)body.Length;
+            byte[] frame = new byte[4 + length];
+            frame[0] = (byte)(length >> 24);
+            frame[1] = (byte)(length >> 16);
+            frame[2] = (byte)(length >> 8);
+            frame[3] = (byte)length;
+            frame[4] = (byte)(id >> 8);
+            frame[5] = (byte)id;
+            body.ToArray().CopyTo(frame, 6);
+            return frame;
+        }
+
+        // The next count bytes of a connection, whole.
+        public static byte[] ReadBytes(Stream stream, int count)
+        {
+            byte[] bytes = new byte[count];
+            int offset = 0;
+            while (offset < count)
+            {
+                int read = stream.Read(bytes, offset, count - offset);
+                Assert.True(read > 0);
+                offset += read;
+            }
+            return bytes;
+        }
+
         // Another player on the stand-in's room server beside the game, speaking the game's framing (uint32 big-endian
         // length, uint16 big-endian id, protobuf body): logs in as the game does and reads what the server sends him.
         public sealed class OtherPlayer : IDisposable
@@ -295,17 +330,7 @@ namespace GameTests
 
             public void Send(int id, object message)
             {
-                MemoryStream body = new MemoryStream();
-                ProtoBuf.Serializer.NonGeneric.Serialize(body, message);
-                int length = 2 + (int)body.Length;
-                byte[] frame = new byte[4 + length];
-                frame[0] = (byte)(length >> 24);
-                frame[1] = (byte)(length >> 16);
-                frame[2] = (byte)(length >> 8);
-                frame[3] = (byte)length;
-                frame[4] = (byte)(id >> 8);
-                frame[5] = (byte)id;
-                body.ToArray().CopyTo(frame, 6);
+                byte[] frame = Frame(id, message);
                 mClient.GetStream().Write(frame, 0, frame.Length);
             }
 
@@ -314,8 +339,8 @@ namespace GameTests
             {
                 while (true)
                 {
-                    byte[] head = ReadBytes(6);
-                    byte[] body = ReadBytes(((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]) - 2);
+                    byte[] head = ReadBytes(mClient.GetStream(), 6);
+                    byte[] body = ReadBytes(mClient.GetStream(), ((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]) - 2);
                     if (((head[4] << 8) | head[5]) == id)
                     {
                         return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body));
@@ -326,19 +351,6 @@ namespace GameTests
             public void Dispose()
             {
                 mClient.Close();
-            }
-
-            private byte[] ReadBytes(int count)
-            {
-                byte[] bytes = new byte[count];
-                int offset = 0;
-                while (offset < count)
-                {
-                    int read = mClient.GetStream().Read(bytes, offset, count - offset);
-                    Assert.True(read > 0);
-                    offset += read;
-                }
-                return bytes;
             }
         }
 
