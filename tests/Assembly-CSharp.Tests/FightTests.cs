@@ -53,7 +53,7 @@ namespace GameTests
 
         // What a fight relies on that an earlier test's fight leaves behind (the fight's static state, the tutorial
         // scene's instance), and the fight maps' scene objects, put in by the host's FightMaps as the engine loads them.
-        private static void PrepareFight(PsRoomType fightType)
+        internal static void PrepareFight(PsRoomType fightType)
         {
             GuideScene.Instance = null;
             GlobalMessageHandler.BattleReply = null;

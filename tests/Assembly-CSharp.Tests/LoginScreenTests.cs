@@ -94,15 +94,7 @@ namespace GameTests
             {
                 server.NewUser = true;
                 TestGame.LogIn(server, "zoe");
-                Assert.True(TestGame.RunUntil(() => GameObject.Find("OpenAnim(Clone)") != null));
-                Transform story = GameObject.Find("OpenAnim(Clone)").transform;
-                for (int step = 1; step <= 3; step++)
-                {
-                    GameObject stepNext = story.Find("_step" + step + "Next").gameObject;
-                    Assert.True(TestGame.RunUntil(() => stepNext.activeSelf), "step " + step + " did not end");
-                    TestGame.Click(story.Find("_btnNext").gameObject);
-                }
-                ChangeNameView view = (ChangeNameView)TestGame.Opened<ChangeNameProxy>(UI_SkinID.UI_ChangeName).mView;
+                ChangeNameView view = WatchStory();
                 Assert.True(TestGame.RunUntil(() => view.NameLab.value == "zoe"));
                 server.Push(1010, new GcRoleNameRandom { name = "Longsnake" });
                 Assert.True(TestGame.RunUntil(() => view.NameLab.value == "Longs"));
@@ -131,6 +123,42 @@ namespace GameTests
                 Assert.False(Singleton<PlayerInfoManager>.Instance.IsNew);
                 Assert.True(TestGame.RunUntil(() => menu.NameLab.text == "Bob"));
             }
+        }
+
+        // A new player whose tutorial is not done goes from his name into the tutorial battle; the name screen, kept
+        // over the map's loading, goes once the map is built.
+        [Fact]
+        public void ANewPlayersNameLeadsIntoTheTutorial()
+        {
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                server.NewUser = true;
+                server.Guide = string.Empty;
+                TestGame.LogIn(server, "amy");
+                FightTests.PrepareFight(PsRoomType.ITEM);
+                ChangeNameView view = WatchStory();
+                Assert.True(TestGame.RunUntil(() => view.NameLab.value == "amy"));
+                TestGame.Click(view.SureChangeNameBtn);
+                Assert.True(TestGame.RunUntil(() => GuideScene.Instance != null && GuideScene.Instance.mSelf != null));
+                EngineHost.Frames(5);
+                Assert.Null(GameObject.Find("ChangeNamePanel(Clone)"));
+                Assert.True(GameObject.Find("Guide(Clone)").activeInHierarchy);
+            }
+        }
+
+        // The opening story watched to its end, a tap after each step: the name screen it opens.
+        private static ChangeNameView WatchStory()
+        {
+            Assert.True(TestGame.RunUntil(() => GameObject.Find("OpenAnim(Clone)") != null));
+            Transform story = GameObject.Find("OpenAnim(Clone)").transform;
+            for (int step = 1; step <= 3; step++)
+            {
+                GameObject stepNext = story.Find("_step" + step + "Next").gameObject;
+                Assert.True(TestGame.RunUntil(() => stepNext.activeSelf), "step " + step + " did not end");
+                TestGame.Click(story.Find("_btnNext").gameObject);
+            }
+            return (ChangeNameView)TestGame.Opened<ChangeNameProxy>(UI_SkinID.UI_ChangeName).mView;
         }
     }
 }

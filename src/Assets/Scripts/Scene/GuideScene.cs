@@ -318,6 +318,7 @@ public class GuideScene : BaseScene
             {
                 CreateSelfSnake(123, 94, 1.0f, 0);
                 CreateAISnake(700, 94, mUIAssert, string.Empty, true);
+                UIManager.Instance.ClearLaterUI();
                 GuideProxy.Instance.NextStep();
 
                 GameManager.Instance.StartCoroutine(LoadFood());
