@@ -82,7 +82,7 @@ public static class Program
                 }
                 else if (command == "show")
                 {
-                    Show(open);
+                    Show();
                 }
             }
             EngineHost.Frame(FrameTime);
@@ -148,21 +148,22 @@ public static class Program
         }
     }
 
-    // The text of the active labels of the open screens, each after its path in the screen.
-    private static void Show(HashSet<UI_SkinID> open)
+    // The text of the active labels of the open screens, each after its path in the screen: what is shown under the
+    // UI's anchors, with the opening story and the guide, which UIManager no longer counts once their scene changes.
+    private static void Show()
     {
         UIManager ui = SingletonExtendMono<UIManager>.Instance;
-        foreach (UI_SkinID id in open)
+        foreach (UIAnchorType anchor in Enum.GetValues(typeof(UIAnchorType)))
         {
-            Transform screen = ui.GetUI(id).m_ViewBaseProxy.mView.gameObject.transform;
-            foreach (UILabel label in screen.GetComponentsInChildren<UILabel>())
+            Transform screens = ui.GetUIAnchor(anchor).transform;
+            foreach (UILabel label in screens.GetComponentsInChildren<UILabel>())
             {
                 if (string.IsNullOrEmpty(label.text))
                 {
                     continue;
                 }
                 string path = label.name;
-                for (Transform t = label.transform.parent; t != screen.parent; t = t.parent)
+                for (Transform t = label.transform.parent; t != screens; t = t.parent)
                 {
                     path = t.name + "/" + path;
                 }
