@@ -5,7 +5,8 @@
 // with the room the fight's fighters share) it sends the elements the client builds its map from (its own snake alone
 // first, then the other fighters, a robot snake, food, a pick-up, the bullet count, towers and crystals for the team
 // modes); it passes each fighter's moves, speed-ups, fire and revive on to the fighters of its fight as the move,
-// speed-up, bullet and revive notices, and after the Room table's time from the room start it sends the result,
+// speed-up, bullet and revive notices, and after the Room table's time from the room start (a first item fight: the
+// Setting table's firstBattleTime, which the item HUD counts down) it sends the result,
 // filled from what the client sent (a team fight's with both camps: its fighters and the robots they brought).
 // No game rules: collisions, eating, growth, kills and deaths are the client's own or a test's.
 using System;
@@ -133,7 +134,7 @@ namespace GameServer
                         Fighter me = Find(client);
                         if (me != null && me.End == null)
                         {
-                            int seconds = mServer.FightSeconds ?? RoomSeconds(me.Type);
+                            int seconds = mServer.FightSeconds ?? RoomSeconds(me.Type, client.Role);
                             me.End = new Timer(EndFight, client, seconds * 1000, Timeout.Infinite);
                         }
                         return true;
@@ -282,9 +283,16 @@ namespace GameServer
             client.Send(1242, result);
         }
 
-        // The Room table's time of a mode (its expireTime, in seconds), as the client reads it.
-        private static int RoomSeconds(PsRoomType type)
+        // The Room table's time of a mode (its expireTime, in seconds), as the client reads it; the item mode's HUD counts
+        // a role's first fight (level 1 and no exp, as the stand-in keeps every role) from the Setting table's firstBattleTime.
+        private static int RoomSeconds(PsRoomType type, RoleRecord role)
         {
+            if (type == PsRoomType.ITEM && role.Level == 1)
+            {
+                SettingManager settings = new SettingManager();
+                settings.InitData(File.ReadAllText(Path.Combine(UnityEngine.Resources.RootPath, "Data", "Setting.txt")));
+                return int.Parse(settings.GetValueByKey("firstBattleTime"));
+            }
             RoomDataManager rooms = new RoomDataManager();
             rooms.InitData(File.ReadAllText(Path.Combine(UnityEngine.Resources.RootPath, "Data", "Room.txt")));
             return rooms.GetRoomTime((int)type);
