@@ -106,11 +106,7 @@ public static class Program
         GameObject button = GameConfig._GameType == GameConfig.GameType.ThirdSDK
             ? ((Component)skin.GetSingleProperty("bg")).gameObject
             : (GameObject)skin.GetSingleProperty("start");
-        UIEventListener listener = UIEventListener.Get(button);
-        if (listener.onClick != null)
-        {
-            listener.onClick(button);
-        }
+        Tap(button);
     }
 
     // The active object of that name (or path), clicked as a tap would: its UIEventListener's onClick.
@@ -122,6 +118,12 @@ public static class Program
             Console.WriteLine("[host] no active object " + name);
             return;
         }
+        Tap(button);
+    }
+
+    // A tap on an object: its UIEventListener's onClick, as NGUI calls it.
+    private static void Tap(GameObject button)
+    {
         UIEventListener listener = UIEventListener.Get(button);
         if (listener.onClick != null)
         {

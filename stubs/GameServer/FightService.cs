@@ -6,12 +6,11 @@
 // first, then the other fighters, a robot snake, food, a pick-up, the bullet count, towers and crystals for the team
 // modes); it passes each fighter's moves, speed-ups, fire and revive on to the fighters of its fight as the move,
 // speed-up, bullet and revive notices, and after the Room table's time from the room start (a first item fight: the
-// Setting table's firstBattleTime, which the item HUD counts down) it sends the result,
-// filled from what the client sent (a team fight's with both camps: its fighters and the robots they brought).
+// Setting table's firstBattleTime, which the item HUD counts down) it sends the result, filled from what the client
+// sent (a team fight's with both camps: its fighters and the robots they brought).
 // No game rules: collisions, eating, growth, kills and deaths are the client's own or a test's.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using Protocol;
 
@@ -290,11 +289,11 @@ namespace GameServer
             if (type == PsRoomType.ITEM && role.Level == 1)
             {
                 SettingManager settings = new SettingManager();
-                settings.InitData(File.ReadAllText(Path.Combine(UnityEngine.Resources.RootPath, "Data", "Setting.txt")));
+                settings.InitData(Tables.Read("Setting"));
                 return int.Parse(settings.GetValueByKey("firstBattleTime"));
             }
             RoomDataManager rooms = new RoomDataManager();
-            rooms.InitData(File.ReadAllText(Path.Combine(UnityEngine.Resources.RootPath, "Data", "Room.txt")));
+            rooms.InitData(Tables.Read("Room"));
             return rooms.GetRoomTime((int)type);
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the config tables the client ships (Assets/Resources/Data), read with the client's
-// own table classes, for the replies that name a table row (a face, a rune page, a lottery, a box, a mission).
+// own table classes, for the replies that name a table row (a face, a rune page, a lottery, a box, a mission) and
+// the fight's time (the Room and Setting tables).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +22,7 @@ namespace GameServer
         public static List<Liveness> Liveness { get { LivenessManager table = new LivenessManager(); table.InitData(Read("liveness")); return table.mDatas; } }
 
         // A table's text, read afresh from its file.
-        private static string Read(string name)
+        public static string Read(string name)
         {
             return File.ReadAllText(Path.Combine(UnityEngine.Resources.RootPath, "Data", name + ".txt"));
         }
