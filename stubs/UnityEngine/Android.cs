@@ -125,11 +125,7 @@ namespace com.unity3d.player
                     Debug.LogWarning("UnitySendMessage: object " + msg[0] + " not found");
                     continue;
                 }
-                foreach (Component c in go.mComponents.ToArray())
-                {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if (mb != null) EngineHost.InvokeByName(mb, msg[1], msg[2]);
-                }
+                EngineHost.SendMessage(go, msg[1], msg[2]);
             }
         }
 

@@ -128,22 +128,7 @@ namespace UnityEngine
         // As SendMessage: the method on every behaviour of this object that has it; none is an error, as in the engine.
         private void SendEvent(string functionName, string clip)
         {
-            bool received = false;
-            foreach (Component c in mGameObject.mComponents.ToArray())
-            {
-                MonoBehaviour mb = c as MonoBehaviour;
-                if (mb == null || mb.mDestroyed)
-                {
-                    continue;
-                }
-                System.Reflection.MethodInfo m = EngineHost.FindMethod(mb.GetType(), functionName, 0);
-                if (m != null)
-                {
-                    received = true;
-                    EngineHost.Call(mb, m, null);
-                }
-            }
-            if (!received)
+            if (!EngineHost.SendMessage(mGameObject, functionName, null))
             {
                 Debug.LogError("AnimationEvent '" + functionName + "' on animation '" + clip + "' has no receiver! Are you missing a component?");
             }

@@ -437,5 +437,22 @@ namespace UnityEngine
             return Call(target, m, m.GetParameters().Length == 1 ? new[] { value } : null);
         }
 
+        // As SendMessage: the method on every behaviour of the object that has it, not yet destroyed; whether one had it.
+        internal static bool SendMessage(GameObject go, string methodName, object value)
+        {
+            bool received = false;
+            foreach (Component c in go.mComponents.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                MethodInfo m = mb == null || mb.mDestroyed ? null : FindMethod(mb.GetType(), methodName, -1);
+                if (m != null)
+                {
+                    received = true;
+                    Call(mb, m, m.GetParameters().Length == 1 ? new[] { value } : null);
+                }
+            }
+            return received;
+        }
+
     }
 }
