@@ -24,18 +24,24 @@ namespace UnityEngine
             public readonly List<KeyValuePair<Component, JObject>> Components = new List<KeyValuePair<Component, JObject>>();
         }
 
-        internal static GameObject Load(string file, string defaultName)
+        // A prefab's or an asset's JSON; null, the error logged, when the file cannot be read.
+        private static JObject ReadJson(string file, string kind)
         {
-            JObject json;
             try
             {
-                json = JObject.Parse(File.ReadAllText(file));
+                return JObject.Parse(File.ReadAllText(file));
             }
             catch (Exception e)
             {
-                Debug.LogError("Prefab " + file + " cannot be read: " + e.Message);
+                Debug.LogError(kind + " " + file + " cannot be read: " + e.Message);
                 return null;
             }
+        }
+
+        internal static GameObject Load(string file, string defaultName)
+        {
+            JObject json = ReadJson(file, "Prefab");
+            if (json == null) return null;
             Context ctx = new Context { File = file };
             ctx.Root = Build(json, null, defaultName, ctx);
             foreach (KeyValuePair<Component, JObject> p in ctx.Components)
@@ -51,16 +57,8 @@ namespace UnityEngine
 
         internal static Object LoadAsset(string file, string defaultName)
         {
-            JObject json;
-            try
-            {
-                json = JObject.Parse(File.ReadAllText(file));
-            }
-            catch (Exception e)
-            {
-                Debug.LogError("Asset " + file + " cannot be read: " + e.Message);
-                return null;
-            }
+            JObject json = ReadJson(file, "Asset");
+            if (json == null) return null;
             Type type = FindType((string)json["type"] ?? string.Empty);
             if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type))
             {
