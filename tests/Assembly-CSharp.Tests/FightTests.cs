@@ -657,10 +657,10 @@ namespace GameTests
 
         // A time-limit fight against the server stand-in as the host plays it: the host's click on the menu's item mode
         // button (battle check, the server's yes, the loading screens) and the host's map objects (FightMaps, hooked by
-        // PrepareFight); the server's room join builds the map (own snake, a robot snake, food, a pick-up),
-        // the own snake's moves go to the server and come back as move notices, which let the next move go; the fire
-        // button sends a fire request and the server's bullet comes back onto the map and flies; the speed button, once the snake
-        // is long enough, speeds the snake up through the server.
+        // PrepareFight); the server's room join builds the map (own snake, a robot snake, food, a pick-up), the own
+        // snake's moves go to the server and come back as move notices, which let the next move go; the fire button
+        // sends a fire request and the server's bullet comes back onto the map and flies; the speed button, once the
+        // snake is long enough, speeds the snake up through the server.
         [Fact]
         public void FightAgainstTheServerPassesMovesFireAndSpeed()
         {

@@ -104,9 +104,9 @@ namespace GameTests
         }
 
         // A new role's page 0 has the slot its level opens (slot 1), the others locked. A made attack rune goes into
-        // slot 1 from the slot's candidates (its property named), and the changed page is sent when a slot is opened (1614 keeps it); locked
-        // slot 2 opens for 1000 gold (1616); the page is renamed from the page list (1625). The rune screen opened again
-        // (its bag and pages asked again) shows the page as it was left.
+        // slot 1 from the slot's candidates (its property named), and the changed page is sent when a slot is opened
+        // (1614 keeps it); locked slot 2 opens for 1000 gold (1616); the page is renamed from the page list (1625). The
+        // rune screen opened again (its bag and pages asked again) shows the page as it was left.
         [Fact]
         public void ARuneIsEquippedOnAPageASlotUnlockedAndThePageRenamed()
         {
