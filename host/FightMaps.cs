@@ -49,10 +49,13 @@ public static class FightMaps
         asset._WorldTowers = new List<MapTower>();
         if (scene.name == "3V3BattleMaps" || scene.name == "BattleMap")
         {
-            // each camp's tower (L blue, H red) and crystal (SJ) on the team maps
-            foreach (string tower in new[] { "L_Tower", "H_Tower", "L_SJ", "H_SJ" })
+            // each camp's tower (L blue, H red) and crystal (SJ) on the team maps, where the server places them (its y
+            // is the scene's z)
+            string[] towers = { "L_Tower", "H_Tower", "L_SJ", "H_SJ" };
+            float[] places = { 5000, 1000, 5600, 500 };
+            for (int i = 0; i < towers.Length; i++)
             {
-                asset._WorldTowers.Add(new MapTower { _prefabName = tower, _locPosType = 0, _sceneBuilds = new List<NewSceneBuild>(), _scale = Vector3.one });
+                asset._WorldTowers.Add(new MapTower { _prefabName = towers[i], _locPosType = 0, _sceneBuilds = new List<NewSceneBuild>(), _pos = new Vector3(places[i], 0, places[i]), _scale = Vector3.one });
             }
         }
         init.mAssetData = asset;

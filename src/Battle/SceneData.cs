@@ -201,6 +201,7 @@ public class SceneData : Singleton<SceneData>, IMessageHandler
                 break;
             case GcGunGetId:
                 eventManager.DispachEvent(GameEventDefine.Action_GetTools, data);
+                GetTools(data as GcGunGet);
                 break;
             case GcGunTimeoutId:
                 eventManager.DispachEvent(GameEventDefine.Action_GunTimeOut, data);
@@ -293,6 +294,39 @@ public class SceneData : Singleton<SceneData>, IMessageHandler
         else
         {
             Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_UpdateToolsState, data);
+            //蛇的地雷、护盾用完：地雷缩没，护盾飞回家
+            SnakeBase snake = Singleton<SceneSnakeManager>.Instance.GetSnakeBase(data.elementId);
+            for (int i = 0; snake != null && i < data.removes.Count; i++)
+            {
+                if (data.removes[i] == PsStateType.STATE_MINEUSABLE || data.removes[i] == PsStateType.STATE_SHIELD)
+                {
+                    snake.SetTools(null, data.removes[i]);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// 捡到道具：自己的交给战斗界面的地雷按钮（不是地雷就隐藏），地雷、护盾挂到蛇身上
+    /// </summary>
+    private void GetTools(GcGunGet data)
+    {
+        if (data.elementId.Equals(Singleton<PlayerInfoManager>.Instance.RoleId))
+        {
+            Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_SetLandmineCount, data.gunMetaId);
+        }
+        SnakeBase snake = Singleton<SceneSnakeManager>.Instance.GetSnakeBase(data.elementId);
+        if (snake == null)
+        {
+            return;
+        }
+        if (Singleton<LandmineDataManager>.Instance.JudgeHaveID(data.gunMetaId))
+        {
+            snake.SetTools(data.gunMetaId, PsStateType.STATE_MINEUSABLE);
+        }
+        else if (Singleton<SheildDataManager>.Instance.mDatas.Exists(item => item.id == data.gunMetaId))
+        {
+            snake.SetTools(data.gunMetaId, PsStateType.STATE_SHIELD);
         }
     }
 

@@ -29,6 +29,8 @@ namespace GameTests
         private const int GcRoomJoin = 1241;
         private const int GcRoomFightResult = 1242;
         private const int GcBuffChange = 1243;
+        private const int GcGunGet = 1244;
+        private const int GcMapElementStateUpdate = 1223;
 
         // Other tests' scenes stay blank.
         public void Dispose()
@@ -541,6 +543,7 @@ namespace GameTests
             box.boxs.Add(new PsMapBox { id = "1", x = 3000, y = 3000, hp = 1000, element = new PsMapElement { elementId = "b1", elementType = PsElementType.BOX, x = 3000, y = 3000 } });
             Feed(GcMapElementAppear, box);
             Assert.True(TestGame.RunUntil(() => FactoryGameObject.Instance.GetSelfObject("b1") != null));
+            Assert.NotEqual(0f, GameObject.Find("b1").GetComponent<SphereCollider>().radius);
 
             Feed(GcRoomFightResult, TeamResult(PsRoomType.MATCH, PsCampType.CAMP_RED));
             EngineHost.Frames(3);
@@ -699,7 +702,41 @@ namespace GameTests
                 Assert.Empty(TestGame.Errors);
             }
         }
-    
+
+
+        // A mine picked up in a fight against the server stand-in (the server's pick-up pushed): the mine button shows
+        // with the Mine table's count and the snake carries the mine; pressing the button sends its use, and the state
+        // update that ends it takes the mine off the snake.
+        [Fact]
+        public void APickedUpMineShowsTheMineButtonAndIsLaid()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.EnterMenu(server, "mia");
+                PrepareFight(PsRoomType.ITEM);
+                TestGame.Errors.Clear();
+                Program.Click("HappyBtn");
+                Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart));
+                SnakeSelf self = SceneSnakeManager.Instance.GetSelfSnakeBase();
+                GameObject mine = Part("FightMainView", "_landmine");
+                Assert.False(mine.activeInHierarchy);
+
+                server.Push(GcGunGet, new GcGunGet { elementId = self.GetRoleID(), gunMetaId = "201" });
+                Assert.True(TestGame.RunUntil(() => mine.activeInHierarchy));
+                Assert.Equal("3", Part("FightMainView", "_landCount").GetComponent<UILabel>().text);
+                Assert.Equal(PsStateType.STATE_MINEUSABLE, self.GetCurToolsType());
+                Click(mine);
+                Assert.True(TestGame.RunUntil(() => server.Received.Any(m => m.Id == (int)CommandDefine.CGMapMineFire)));
+                Assert.Equal(PsStateType.STATE_MINEUSABLE, ((CgMapMineFire)server.Received.Last(m => m.Id == (int)CommandDefine.CGMapMineFire).Message).type);
+
+                GcMapElementStateUpdate end = new GcMapElementStateUpdate { elementId = self.GetRoleID(), elementType = PsElementType.ROLE };
+                end.removes.Add(PsStateType.STATE_MINEUSABLE);
+                server.Push(GcMapElementStateUpdate, end);
+                Assert.True(TestGame.RunUntil(() => self.GetCurToolsType() == PsStateType.STATE_UNKNOW));
+                // (the gun side looks the pick-up up in the Gun table too, and logs that it is no gun)
+                Assert.Equal(new[] { "not find meta ID = 201 in Data" }, TestGame.Errors.Distinct());
+            }
+        }
 
         // The battle reconnect twice over: an unfinished 5v5 fight is rejoined from the menu and its map loads; the fight
         // connection drops before the fight starts, the error notice takes the player back to the menu, and the next
@@ -758,8 +795,8 @@ namespace GameTests
                 Assert.True(server.Received.Any(m => m.Id == CgMapElementEnter.ID && m.Fight));
                 Assert.True(Shown("TeamFightMainView"));
                 Assert.Equal(PsCampType.CAMP_RED, SceneSnakeManager.Instance.GetSelfSnakeData().camp);
-                Assert.NotNull(FactoryGameObject.Instance.GetSelfObject("towerBlue"));
-                Assert.NotNull(FactoryGameObject.Instance.GetSelfObject("crystalRed"));
+                Assert.Equal(new Vector3(5000, 0, 5000), GameObject.Find("towerBlue").transform.position);
+                Assert.Equal(new Vector3(500, 0, 500), GameObject.Find("crystalRed").transform.position);
                 Assert.True(TestGame.RunUntil(() => SceneSnakeManager.Instance.mSnakeBaseMap.Count == 2));
                 Assert.True(TestGame.RunUntil(() => Part("TeamFightMainView", "_time").activeSelf));
                 Assert.EndsWith("r", SingletonExtendMono<GCVoiceManager>.Instance.TeamID);
