@@ -55,7 +55,7 @@ namespace GameServer
             {
                 if (page.levelunlock <= Level)
                 {
-                    OpenPage((int.Parse(page.id) - 1).ToString());
+                    OpenPage(page.id);
                 }
             }
         }

@@ -157,6 +157,7 @@ namespace GameTests
                 TestGame.Click(page._RunePageBtn);
                 RuneSelectItemView first = new RuneSelectItemView(page._RunePageSlectPanel.transform.Find("_item0").gameObject);
                 Assert.Equal("符文页1", first._name.text);
+                Assert.Equal("符文页未解锁,5级自动解锁", new RuneSelectItemView(page._RunePageSlectPanel.transform.Find("_item1").gameObject)._belockDes.text);
                 first._inputName.value = "进攻的符文页";
                 first._inputName.Submit();
                 Assert.Equal(TextData.RuneSignName, tips._text.text);
