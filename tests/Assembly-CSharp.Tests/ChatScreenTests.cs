@@ -88,7 +88,7 @@ namespace GameTests
 
         // A private chat opened from a player's card (the search finds him by his role id) lists him and sends to him
         // alone (the line shows at once on the right, and reaches him in the room named after the sender); his answer
-        // shows on the left; a message from someone else adds him to the list with a red mark.
+        // shows on the left; a message from someone else adds him to the list with a red mark, and his row opens his talk.
         [Fact]
         public void PrivateChatMessageIsSentAndOneReceivedShowsUp()
         {
@@ -127,6 +127,9 @@ namespace GameTests
                 Assert.Equal("ben", people.GetChild(1).Find("_name").GetComponent<UILabel>().text);
                 Assert.True(people.GetChild(1).Find("_red").gameObject.activeSelf);
                 Assert.True(menu.ChatNotice.activeSelf);
+                TestGame.Click(people.GetChild(1).Find("_btnpre").gameObject);
+                Assert.True(TestGame.RunUntil(() => lines.childCount == 1));
+                Assert.Equal("SiLiaoChatPreLift(Clone) hey", Line(lines, 0, "_content"));
             }
         }
 
