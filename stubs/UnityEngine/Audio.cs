@@ -17,6 +17,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         [SerializeField] private bool mPlaying;
+        [SerializeField] private float mStartTime;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
@@ -26,9 +27,10 @@ namespace UnityEngine
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
         public AudioRolloffMode rolloffMode { get; set; }
-        public bool isPlaying { get { return mPlaying && clip != null; } }
+        // A clip played without loop has stopped once its length has passed (real time, as sound keeps it).
+        public bool isPlaying { get { return mPlaying && clip != null && (loop || Time.unscaledTime <= mStartTime + clip.length); } }
 
-        public void Play() { mPlaying = true; }
+        public void Play() { mPlaying = true; mStartTime = Time.unscaledTime; }
         public void Stop() { mPlaying = false; }
     }
 

@@ -12,7 +12,7 @@ namespace GameTests
         }
 
         // Each kind of sound plays on its own source, its clip loaded from Music/: music loops until stopped, the others
-        // play once.
+        // play once, and again when asked after their clip ends.
         [Fact]
         public void AudioManagerPlaysEachKindOfSoundOnItsSourceAndStopsTheMusic()
         {
@@ -35,6 +35,12 @@ namespace GameTests
                 Assert.Equal(i == 3, sources[i].loop);
                 Assert.Equal(0.7f, sources[i].volume);
             }
+            // once a clip's length has passed (the placeholders last 0 s) its source is free for the next sound; music goes on
+            EngineHost.Frame();
+            Assert.False(sources[1].isPlaying);
+            Assert.True(sources[3].isPlaying);
+            AudioManager.Instance.PlayAudio(AudioType.FoodAudio, "EatFood");
+            Assert.True(sources[1].isPlaying);
 
             AudioManager.Instance.PlayStopAudio(AudioType.BlackAudio);
             Assert.False(sources[3].isPlaying);
