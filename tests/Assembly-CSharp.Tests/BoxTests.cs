@@ -99,7 +99,7 @@ namespace GameTests
                 TestGame.Click(week._goldBtn.gameObject);
                 Assert.Equal(TextData.Busy, tips._text.text);
                 Assert.False(PayPopPanelProxy.Instance.mView.IsOpen());
-                EngineHost.Frames(140);
+                Assert.True(TestGame.RunUntil(() => server.Received.Any(m => m.Id == (int)CommandDefine.CGLotteryBoxOpen)));
                 Assert.Equal("1", ((CgLotteryBoxOpen)server.Received.Single(m => m.Id == (int)CommandDefine.CGLotteryBoxOpen).Message).boxId);
                 List<string> got = TestGame.PopupGoods();
                 Assert.Equal(2, got.Count);
