@@ -669,13 +669,7 @@ namespace GameTests
         {
             using (StandInServer server = TestGame.StartServer())
             {
-                TestGame.EnterMenu(server, "erin");
-                PrepareFight(PsRoomType.ITEM);
-                TestGame.Errors.Clear();
-                Program.Click("HappyBtn");
-                Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart));
-
-                SnakeSelf self = SceneSnakeManager.Instance.GetSelfSnakeBase();
+                SnakeSelf self = EnterItemFightFromMenu(server, "erin");
                 Assert.Equal(PlayerInfoManager.Instance.RoleId, self.GetRoleID());
                 Assert.True(TestGame.RunUntil(() => SceneSnakeManager.Instance.mSnakeBaseMap.Count == 2));
                 Assert.Equal(9, FoodsOnMap().Count);
@@ -703,6 +697,16 @@ namespace GameTests
             }
         }
 
+        // The menu's item mode against the server stand-in, entered with the host's click, until the fight starts.
+        private static SnakeSelf EnterItemFightFromMenu(StandInServer server, string userId)
+        {
+            TestGame.EnterMenu(server, userId);
+            PrepareFight(PsRoomType.ITEM);
+            TestGame.Errors.Clear();
+            Program.Click("HappyBtn");
+            Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart));
+            return SceneSnakeManager.Instance.GetSelfSnakeBase();
+        }
 
         // A mine picked up in a fight against the server stand-in (the server's pick-up pushed): the mine button shows
         // with the Mine table's count and the snake carries the mine; pressing the button sends its use, and the state
@@ -712,12 +716,7 @@ namespace GameTests
         {
             using (StandInServer server = TestGame.StartServer())
             {
-                TestGame.EnterMenu(server, "mia");
-                PrepareFight(PsRoomType.ITEM);
-                TestGame.Errors.Clear();
-                Program.Click("HappyBtn");
-                Assert.True(TestGame.RunUntil(() => SceneData.mReadlyStart));
-                SnakeSelf self = SceneSnakeManager.Instance.GetSelfSnakeBase();
+                SnakeSelf self = EnterItemFightFromMenu(server, "mia");
                 GameObject mine = Part("FightMainView", "_landmine");
                 Assert.False(mine.activeInHierarchy);
 
