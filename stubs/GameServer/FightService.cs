@@ -203,6 +203,12 @@ namespace GameServer
             return false;
         }
 
+        // A closed connection's fighter leaves its fight (a rejoin enters it anew).
+        public void Closed(ClientConnection client)
+        {
+            Leave(client);
+        }
+
         private const float MapCenter = 3072f;
 
         // A new fighter's snake: alone first (the client waits for its own snake), then the others of its fight, a robot
@@ -288,9 +294,7 @@ namespace GameServer
         {
             if (type == PsRoomType.ITEM && role.Level == 1)
             {
-                SettingManager settings = new SettingManager();
-                settings.InitData(Tables.Read("Setting"));
-                return int.Parse(settings.GetValueByKey("firstBattleTime"));
+                return int.Parse(Tables.Setting("firstBattleTime"));
             }
             RoomDataManager rooms = new RoomDataManager();
             rooms.InitData(Tables.Read("Room"));

@@ -41,7 +41,7 @@ namespace GameServer
                         RoleRecord role = client.Role;
                         role.Area = login.area;
                         client.Send(1004, new GcRoleLogin { roleId = login.roleId });
-                        client.Send((int)MsgIdDefine.GcRoleRecords, new GcRoleRecords { changeNameNum = role.Renames });
+                        client.Send((int)MsgIdDefine.GcRoleRecords, role.ToRecords());
                         client.Send((int)MsgIdDefine.GcFaceId, new GcFaceId { facelist = string.Join(",", role.Faces) });
                         client.Send((int)MsgIdDefine.GcCheckData, new GcCheckData { dayNum = role.CheckIns, hasChecked = role.CheckedIn == DateTime.UtcNow.Date });
                         client.Send((int)MsgIdDefine.GcEmailNum, new GcEmailNum { num = role.UnreadMails() });
@@ -94,7 +94,7 @@ namespace GameServer
                             }
                         }
                         client.Send(1008, new GcRoleNameChange { errorCode = 1, name = change.name, face = change.face, sex = change.sex });
-                        client.Send((int)MsgIdDefine.GcRoleRecords, new GcRoleRecords { changeNameNum = role.Renames });
+                        client.Send((int)MsgIdDefine.GcRoleRecords, role.ToRecords());
                         if (newFace)
                         {
                             client.Send((int)MsgIdDefine.GcFaceId, new GcFaceId { facelist = string.Join(",", role.Faces) });
@@ -342,9 +342,10 @@ namespace GameServer
                     }
                 case (int)CommandDefine.CGDressBuy:
                     {
-                        //a dress is kept by its table id; a rune made (a Dress row of type 0 standing for a rune of
-                        //the Goods table) goes into the bag as one more of that rune
-                        string dressId = ((CgDressBuy)message).dressMetaId;
+                        //a dress is kept by its table id; the runes made (a Dress row of type 0 standing for a rune of
+                        //the Goods table) go into the bag, as many as asked
+                        CgDressBuy buy = (CgDressBuy)message;
+                        string dressId = buy.dressMetaId;
                         RoleRecord role = client.Role;
                         Dress row = Tables.Dresses.Find(d => d.id == dressId);
                         Goods rune = row != null && row.type == 0 ? Tables.Goods.Find(g => g.id == row.assert && g.type == 11) : null;
@@ -355,9 +356,13 @@ namespace GameServer
                         }
                         if (rune != null)
                         {
-                            //the bag first, as the rune screen counts the runes when the reply comes; the client
-                            //replaces every rune of that kind with those the update lists
-                            role.Goods.Add(new PsGoodsInfo { id = mServer.NextId("goods"), goodsId = rune.id, goodsCount = 1 });
+                            //the bag first, as the rune screen counts the runes when the reply comes; each rune is one
+                            //of the bag (a page holds it by its id); the client replaces every rune of that kind with
+                            //those the update lists
+                            for (int i = 0; i < buy.count; i++)
+                            {
+                                role.Goods.Add(new PsGoodsInfo { id = mServer.NextId("goods"), goodsId = rune.id, goodsCount = 1 });
+                            }
                             GcBagGoodsUpdate update = new GcBagGoodsUpdate();
                             update.updateGoods.AddRange(role.Goods.FindAll(g => g.goodsId == rune.id));
                             client.Send(1405, update);
@@ -380,8 +385,15 @@ namespace GameServer
                     }
                 case (int)CommandDefine.CGDressUpLevel:
                     {
+                        //the dress is kept as a bought one is (the Dress table's dresses have one level)
                         string dressId = ((CgDressUpLevel)message).dressId;
-                        client.Send(1608, new GcDressUpLevel { ret = 0, changeDress = new PsDressInfo { id = dressId, dressId = dressId } });
+                        PsDressInfo owned = client.Role.Dresses.Find(d => d.dressId == dressId);
+                        if (owned == null)
+                        {
+                            owned = new PsDressInfo { id = dressId, dressId = dressId, level = 1 };
+                            client.Role.Dresses.Add(owned);
+                        }
+                        client.Send(1608, new GcDressUpLevel { ret = 0, changeDress = owned });
                         return true;
                     }
                 case (int)CommandDefine.CGItemUniversalChip:
@@ -469,10 +481,17 @@ namespace GameServer
                 case (int)CommandDefine.CGLotteryDraw:
                     {
                         //runes of the Goods table (type 11), drawn: one for lottery 1, ten for lottery 2 (the rune
-                        //draw screen's one and ten draws)
+                        //draw screen's one and ten draws); a one draw while it is free makes the next one free after the
+                        //Setting table's wait, which the client reads from the role's records before the draw
                         List<string> runes = Tables.Goods.FindAll(g => g.type == 11).ConvertAll(g => g.id);
                         GcLotteryDraw reply = new GcLotteryDraw();
                         int count = ((CgLotteryDraw)message).lotteryId == "2" ? 10 : 1;
+                        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                        if (count == 1 && client.Role.FreeDraw < now)
+                        {
+                            client.Role.FreeDraw = now + 1000L * int.Parse(Tables.Setting("oneLotteryFreeTime"));
+                            client.Send((int)MsgIdDefine.GcRoleRecords, client.Role.ToRecords());
+                        }
                         for (int i = 0; i < count; i++)
                         {
                             reply.normDrops.Add(new PsSimpleGoods { metaId = Tables.Draw(runes), count = 1 });

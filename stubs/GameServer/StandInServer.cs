@@ -219,6 +219,7 @@ namespace GameServer
 
         private void Closed(ClientConnection client)
         {
+            mFightService.Closed(client);
             Print((client.Fight ? "fight" : "room") + " client left");
         }
     }

@@ -10,9 +10,10 @@ namespace GameTests
 {
     public class RuneTests
     {
-        // One draw costs 500 gold once the free draw is used: too little gold is told, the draw is sent once
-        // (a second click meanwhile is "busy"), and the rune drawn (1702, one of the Goods table's runes) is shown by
-        // the draw popup; the ten draw (900 diamonds) then shows its ten runes.
+        // A new player's one draw is free; the next costs 500 gold (the server's records give the next free time):
+        // too little gold is told, the draw is sent once (a second click meanwhile is "busy"), and the rune drawn
+        // (1702, one of the Goods table's runes) is shown by the draw popup; the ten draw (900 diamonds) then shows its
+        // ten runes.
         [Fact]
         public void ARuneIsDrawnForGoldAndShownByTheDrawPopup()
         {
@@ -20,12 +21,16 @@ namespace GameTests
             using (StandInServer server = TestGame.StartServer())
             {
                 TestGame.EnterMenu(server, "quin");
-                GlobalMessageHandler.OneLotteryDataTime = long.MaxValue;
-                GlobalMessageHandler.TenLotteryDataTime = long.MaxValue;
                 Singleton<PlayerInfoManager>.Instance.Money = 100;
                 TestGame.Show<PopGetRuneProxy>(UI_SkinID.UI_PopGetRune, true);
                 RuneCjView draw = (RuneCjView)TestGame.Show<RuneCjProxy>(UI_SkinID.UI_LuckyCJ).mView;
                 TipsView tips = (TipsView)TipsProxy.Instance.mView;
+                PopGetRuneView pop = (PopGetRuneView)PopGetRuneProxy.Instance.mView;
+                Assert.Equal(TextData.Free, draw._oneMid.text);
+                TestGame.Click(draw._OneBtn);
+                Assert.True(TestGame.RunUntil(() => pop.IsOpen()));
+                EngineHost.Frames(110);
+                TestGame.Click(pop._sureBtn);
                 Assert.Equal("500", draw._onelab.text);
 
                 TestGame.Click(draw._OneBtn);
@@ -35,7 +40,6 @@ namespace GameTests
                 TestGame.Click(draw._OneBtn);
                 Assert.Equal(TextData.Busy, tips._text.text);
 
-                PopGetRuneView pop = (PopGetRuneView)PopGetRuneProxy.Instance.mView;
                 Assert.True(TestGame.RunUntil(() => pop.IsOpen()));
                 EngineHost.Frames(110);
                 Assert.Contains(pop._hightrankname.text, new[] { "攻击符文", "防御符文", "速度符文" });
@@ -45,6 +49,7 @@ namespace GameTests
                 Assert.False(pop.IsOpen());
 
                 EngineHost.Frame();
+                GlobalMessageHandler.TenLotteryDataTime = long.MaxValue;
                 Singleton<PlayerInfoManager>.Instance.Diamond = 900;
                 TestGame.Click(draw._TenBtn);
                 Assert.True(TestGame.RunUntil(() => pop.IsOpen()));
@@ -64,9 +69,9 @@ namespace GameTests
             return (RuneView)TestGame.Opened<RuneProxy>(UI_SkinID.UI_Rune).mView;
         }
 
-        // Make tab, level-1 attack rune (made for 100 essence, broken down for 20): making needs the essence, then
-        // is sent and the made rune (1604) shows in the goods popup and is counted in the bag; breaking it down (1612)
-        // takes it out of the bag and shows the essence got.
+        // Make tab, level-1 attack rune (made for 100 essence, broken down for 20): making two needs the essence, then
+        // is sent and the made rune (1604) shows in the goods popup and both are counted in the bag; breaking one down
+        // (1612) takes it out of the bag and shows the essence got.
         [Fact]
         public void RunesAreMadeWithEssenceAndBrokenDownForEssence()
         {
@@ -83,21 +88,23 @@ namespace GameTests
                 Assert.True(deal.IsOpen());
                 Assert.Equal("100", deal._buyValue.text);
                 Assert.Equal("20", deal._sellValue.text);
+                TestGame.Click(deal._add);
+                Assert.Equal("200", deal._buyValue.text);
 
-                Singleton<PlayerInfoManager>.Instance.Essence = 50;
+                Singleton<PlayerInfoManager>.Instance.Essence = 150;
                 TestGame.Click(deal._buy.gameObject);
                 Assert.Equal(TextData.RuneNoEssence, ((TipsView)TipsProxy.Instance.mView)._text.text);
-                Singleton<PlayerInfoManager>.Instance.Essence = 100;
+                Singleton<PlayerInfoManager>.Instance.Essence = 200;
                 TestGame.Click(deal._buy.gameObject);
                 Assert.True(TestGame.RunUntil(() => !deal.IsOpen()));
-                Assert.Equal(new List<string> { "攻击符文·1级" }, TestGame.PopupGoods());
-                Assert.Equal("1", made.Find("_num").GetComponent<UILabel>().text);
-                Assert.Single(GlobalBagManager.BagRune, r => r.goodsId == "401001");
+                Assert.Equal(new List<string> { "攻击符文·1级 X2" }, TestGame.PopupGoods());
+                Assert.Equal("2", made.Find("_num").GetComponent<UILabel>().text);
+                Assert.Equal(2, GlobalBagManager.BagRune.Count(r => r.goodsId == "401001"));
 
                 TestGame.Click(made.Find("_this").gameObject);
                 TestGame.Click(deal._sell.gameObject);
-                Assert.True(TestGame.RunUntil(() => GlobalBagManager.BagRune.Count == 0));
-                Assert.Equal("0", made.Find("_num").GetComponent<UILabel>().text);
+                Assert.True(TestGame.RunUntil(() => GlobalBagManager.BagRune.Count == 1));
+                Assert.Equal("1", made.Find("_num").GetComponent<UILabel>().text);
                 Assert.Equal(new List<string> { "精华X20" }, TestGame.PopupGoods());
                 Assert.Empty(TestGame.Errors);
             }
