@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: a role as the stand-in keeps it, made on the account's first CgRoleCreate and
 // holding only what the client sent since (its name and rename count, face, sex, signature, area, guide record, the
-// dresses it bought and the runes it made, its rune pages, check-ins, liveness and boxes taken, weekly boxes opened,
-// its next free rune draw) and the mails sent to it. What it starts with comes from the shipped tables: the faces and frames the Face table
+// dresses it bought and the runes it made, its rune pages, check-ins, liveness, missions and boxes taken, weekly boxes
+// opened, its next free rune draw, login days and login rewards taken) and the mails sent to it. What it starts with comes from the shipped tables: the faces and frames the Face table
 // opens to every player, and the rune pages and slots the RunePage and rune tables open at its level.
 using System;
 using System.Collections.Generic;
@@ -36,6 +36,12 @@ namespace GameServer
         // Liveness of the daily missions taken, and the threshold of the last liveness box taken.
         public int Liveness;
         public int LivenessTaken;
+        // Missions of the Mission table whose reward was taken.
+        public readonly List<string> MissionsTaken = new List<string>();
+        // Days it logged in (counted once a day), the last of them, and how many login rewards it took.
+        public int LoginDays;
+        public DateTime LoggedIn;
+        public int LoginRewards;
         // When the one rune draw is free again (ms since 1970, GcRoleRecords.oneLotteryDataTime).
         public long FreeDraw;
         public readonly Dictionary<string, int> BoxOpens = new Dictionary<string, int>();

@@ -1,8 +1,8 @@
 // Stand-in for the game's room (lobby) server: the login sequence (CgSyncTime, CgRoleCreate, CgRoleLogin with the role's
-// records, faces, check-in day and mail count, CgRoleInfo and the NoviceBoot push), the heartbeat, and for every other
-// request the reply message of the id its screen waits for, filled from the request, the role that sent it (what
-// RoleRecord keeps) and the shipped tables (what a draw, a box, a check-in or a mission gives). No game rules: nothing
-// is paid or ranked, and rewards are shown, not added up.
+// records, faces, check-in day, missions, activities, login days and mail count, CgRoleInfo and the NoviceBoot push),
+// the heartbeat, and for every other request the reply message of the id its screen waits for, filled from the request,
+// the role that sent it (what RoleRecord keeps) and the shipped tables (what a draw, a box, a check-in or a mission
+// gives). No game rules: nothing is paid or ranked, and rewards are shown, not added up.
 using System;
 using System.Collections.Generic;
 using Protocol;
@@ -40,10 +40,31 @@ namespace GameServer
                         CgRoleLogin login = (CgRoleLogin)message;
                         RoleRecord role = client.Role;
                         role.Area = login.area;
+                        if (role.LoggedIn != DateTime.UtcNow.Date)
+                        {
+                            role.LoggedIn = DateTime.UtcNow.Date;
+                            role.LoginDays++;
+                        }
                         client.Send(1004, new GcRoleLogin { roleId = login.roleId });
                         client.Send((int)MsgIdDefine.GcRoleRecords, role.ToRecords());
                         client.Send((int)MsgIdDefine.GcFaceId, new GcFaceId { facelist = string.Join(",", role.Faces) });
                         client.Send((int)MsgIdDefine.GcCheckData, new GcCheckData { dayNum = role.CheckIns, hasChecked = role.CheckedIn == DateTime.UtcNow.Date });
+                        //the Mission table's missions (the stand-in counts no progress: those taken are done), the
+                        //Activity table's activities, and the login days with the login rewards taken
+                        GcMissionList missions = new GcMissionList { dailyActivity = role.Liveness, rewardActivity = role.LivenessTaken };
+                        foreach (Mission mission in Tables.Missions)
+                        {
+                            bool taken = role.MissionsTaken.Contains(mission.id);
+                            missions.missions.Add(new PsMission { missionId = mission.id, progress = taken ? (long)mission.target : 0, status = taken ? 2 : 0 });
+                        }
+                        client.Send((int)MsgIdDefine.GcMissionList, missions);
+                        GcActivityList activities = new GcActivityList();
+                        foreach (Activity activity in Tables.Activities)
+                        {
+                            activities.activity.Add(new PsActivity { activityId = activity.id });
+                        }
+                        client.Send((int)MsgIdDefine.GcActivityList, activities);
+                        client.Send((int)MsgIdDefine.GcLoginReward, new GcLoginReward { getTimes = role.LoginRewards, loginTimes = role.LoginDays });
                         client.Send((int)MsgIdDefine.GcEmailNum, new GcEmailNum { num = role.UnreadMails() });
                         return true;
                     }
@@ -128,6 +149,8 @@ namespace GameServer
                     client.Send((int)MsgIdDefine.GcRechargeGet, new GcRechargeGet { errorCode = 1 });
                     return true;
                 case (int)CommandDefine.CGLoginRewardGet:
+                    //the day's reward is taken (the client counts it on the yes)
+                    client.Role.LoginRewards = Math.Max(client.Role.LoginRewards, ((CgLoginRewardGet)message).times);
                     client.Send(1149, new GcLoginRewardGet { result = 0 });
                     return true;
                 case 1852:      //CgCheckIn
@@ -154,6 +177,7 @@ namespace GameServer
                             if (mission.id == missionId)
                             {
                                 client.Role.Liveness += (int)mission.liveness;
+                                client.Role.MissionsTaken.Add(missionId);
                                 reply.rewards.AddRange(Tables.Rewards(mission.rewards));
                                 taken.upMissions.Add(new PsMission { missionId = missionId, progress = (long)mission.target, status = 2 });
                             }

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the config tables the client ships (Assets/Resources/Data), read with the client's
-// own table classes, for the replies that name a table row (a face, a rune page, a lottery, a box, a mission), the
-// fight's time and the free rune draw's wait (the Room and Setting tables).
+// own table classes, for the replies that name a table row (a face, a rune page, a lottery, a box, a mission, an
+// activity), the fight's time and the free rune draw's wait (the Room and Setting tables).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +20,7 @@ namespace GameServer
         public static List<CheckIn> CheckIns { get { CheckInManager table = new CheckInManager(); table.InitData(Read("CheckIn")); return table.mDatas; } }
         public static List<Mission> Missions { get { MissionManager table = new MissionManager(); table.InitData(Read("Mission")); return table.mDatas; } }
         public static List<Liveness> Liveness { get { LivenessManager table = new LivenessManager(); table.InitData(Read("liveness")); return table.mDatas; } }
+        public static List<Activity> Activities { get { ActivityManager table = new ActivityManager(); table.InitData(Read("Activity")); return table.mDatas; } }
 
         // A value of the Setting table.
         public static string Setting(string key)

@@ -108,48 +108,48 @@ namespace GameTests
             }
         }
 
-        // Logged in 2 days, nothing taken (GcLoginReward): a later day must wait for the earlier ones; day 1 is taken
-        // (1149), its gold shows in the goods popup and the day reads taken; days 5 and 6 show their pictures.
+        // A new player has logged in one day, nothing taken (GcLoginReward after the login): the menu's login-days
+        // button opens the days, day 2 is not reached; day 1 is taken (1149), its gold shows in the goods popup and the
+        // day reads taken; days 5 and 6 show their pictures.
         [Fact]
         public void LoginDayRewardsAreTakenInOrder()
         {
-            TestGame.InMenu();
-            TestGame.Reply((int)MsgIdDefine.GcLoginReward, new GcLoginReward { getTimes = 0, loginTimes = 2 });
-            LoginMoreDayView days = (LoginMoreDayView)TestGame.Show<LoginMoreDayProxy>(UI_SkinID.UI_LoginMordDay).mView;
-            EngineHost.Frames(5);
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.Click(TestGame.EnterMenu(server, "lia").LoginDay);
+                LoginMoreDayView days = (LoginMoreDayView)TestGame.Opened<LoginMoreDayProxy>(UI_SkinID.UI_LoginMordDay).mView;
+                EngineHost.Frames(5);
+                Assert.Equal(1, GlobalMessageHandler.LoginTimes);
+                TestGame.Click(days._item1);
+                Assert.False(days._GetBtn.gameObject.activeSelf);
 
-            TestGame.Click(days._item1);
-            Assert.Equal("领取奖励", days._GetBtnLab.text);
-            TestGame.Click(days._GetBtn.gameObject);
-            Assert.Equal("请领取之前奖励", ((TipsView)TipsProxy.Instance.mView)._text.text);
-            TestGame.Click(days._item2);
-            Assert.False(days._GetBtn.gameObject.activeSelf);
+                TestGame.Click(days._item0);
+                Assert.Equal("领取奖励", days._GetBtnLab.text);
+                TestGame.Click(days._GetBtn.gameObject);
+                Assert.Equal(new List<string> { "金币X 1000" }, TestGame.PopupGoods());
+                Assert.Equal(1, GlobalMessageHandler.GetTimes);
+                Assert.Equal("已领取", days._GetBtnLab.text);
 
-            TestGame.Click(days._item0);
-            TestGame.Click(days._GetBtn.gameObject);
-            TestGame.Reply(1149, new GcLoginRewardGet { result = 0 });
-            Assert.Equal(1, GlobalMessageHandler.GetTimes);
-            Assert.Equal(new List<string> { "金币X 1000" }, TestGame.PopupGoods());
-            Assert.Equal("已领取", days._GetBtnLab.text);
-
-            TestGame.Click(days._item4);
-            Assert.Equal("dl_tiyanjuan", days._SingleSpr.mainTexture.name);
-            TestGame.Click(days._item5);
-            Assert.Equal("Q_Effect060_2", days._SingleSpr.mainTexture.name);
+                TestGame.Click(days._item4);
+                Assert.Equal("dl_tiyanjuan", days._SingleSpr.mainTexture.name);
+                TestGame.Click(days._item5);
+                Assert.Equal("Q_Effect060_2", days._SingleSpr.mainTexture.name);
+            }
         }
 
-        // The open activity (GcActivityList) gets a button and its missions rows: the done one offers its reward,
-        // taken through the server (1863) and shown in the goods popup; the other shows its progress.
+        // The Activity table's activity (GcActivityList after the login) gets a button and its missions rows: the done
+        // one offers its reward, taken through the server (1863) and shown in the goods popup; the other shows its
+        // progress.
         [Fact]
         public void ActivityMissionRewardIsTaken()
         {
             TestGame.Reset();
             using (StandInServer server = TestGame.StartServer())
             {
-                TestGame.EnterMenu(server, "vic");
                 GlobalMessageHandler.ActivityList.Clear();
-                GlobalMessageHandler.DicActivity.Clear();
-                TestGame.Reply((int)MsgIdDefine.GcActivityList, new GcActivityList { activity = { new PsActivity { activityId = "1", endTime = 1700000000000 } } });
+                TestGame.EnterMenu(server, "vic");
+                Assert.Equal("1", GlobalMessageHandler.ActivityList.Single().activityId);
                 Missions(0, new PsMission { missionId = "3001", progress = 5, status = 1 }, new PsMission { missionId = "3002", progress = 1, status = 0 });
                 ActivityPanelView panel = TestGame.Show<ActivityPanelProxy>(UI_SkinID.UI_Activity).mActivityPanelView;
                 Assert.Equal("开服活动", panel._LabTitle.text);
