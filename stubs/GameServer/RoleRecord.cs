@@ -1,8 +1,9 @@
 // Stand-in for the game's servers: a role as the stand-in keeps it, made on the account's first CgRoleCreate and
 // holding only what the client sent since (its name and rename count, face, sex, signature, area, guide record, the
 // dresses it bought and the runes it made, its rune pages, check-ins, liveness, missions and boxes taken, weekly boxes
-// opened, its next free rune draw, login days and login rewards taken) and the mails sent to it. What it starts with comes from the shipped tables: the faces and frames the Face table
-// opens to every player, and the rune pages and slots the RunePage and rune tables open at its level.
+// opened, its next free rune draw, login days and login rewards taken, the players it follows) and the mails sent to
+// it. What it starts with comes from the shipped tables: the faces and frames the Face table opens to every player, and
+// the rune pages and slots the RunePage and rune tables open at its level.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -44,6 +45,8 @@ namespace GameServer
         public int LoginRewards;
         // When the one rune draw is free again (ms since 1970, GcRoleRecords.oneLotteryDataTime).
         public long FreeDraw;
+        // Role ids of the players it follows.
+        public readonly List<string> Follows = new List<string>();
         public readonly Dictionary<string, int> BoxOpens = new Dictionary<string, int>();
         public readonly List<PsEmail> Mails = new List<PsEmail>();
 
@@ -120,6 +123,12 @@ namespace GameServer
             info.level = Level;
             info.detail = new PsRoleDetail();
             return info;
+        }
+
+        // The role in a friend list (its relation and online state are the list's).
+        public PsFriendInfo ToFriend()
+        {
+            return new PsFriendInfo { userId = UserId, roleId = RoleId, name = Name, face = Face, area = Area, signature = Sign, sex = Sex };
         }
 
         public PsTeamMemberInfo ToMember()

@@ -222,21 +222,49 @@ namespace GameServer
                     client.Send((int)GameProtocol.S2C_ROLE_SEND_FLOWER, new GcFriendSendGift());
                     return true;
                 case (int)CommandDefine.CGFriendAdd:
+                    //the role follows the players it names (by account or role id)
+                    foreach (string friendId in ((CgFriendAdd)message).friendId)
+                    {
+                        RoleRecord friend = mServer.FindUser(friendId);
+                        if (friend != null && friend != client.Role && !client.Role.Follows.Contains(friend.RoleId))
+                        {
+                            client.Role.Follows.Add(friend.RoleId);
+                        }
+                    }
                     client.Send((int)PacketDefine.GC_FRIEND_ADD, new GcFriendAdd { errorCode = 1 });
                     return true;
                 case (int)CommandDefine.CGFriendDelete:
-                    client.Send(0x61C, new GcFriendDelete { errorCode = 1 });
-                    return true;
+                    {
+                        RoleRecord friend = mServer.FindUser(((CgFriendDelete)message).friendId);
+                        if (friend != null)
+                        {
+                            client.Role.Follows.Remove(friend.RoleId);
+                        }
+                        client.Send(0x61C, new GcFriendDelete { errorCode = 1 });
+                        return true;
+                    }
                 case (int)CommandDefine.CGFriendList:
-                    client.Send(0x622, new GcFriendList());
-                    return true;
+                    {
+                        //the role's fans: the players that follow it
+                        CgFriendList ask = (CgFriendList)message;
+                        GcFriendList reply = new GcFriendList { errorCode = 1 };
+                        reply.friends.AddRange(Friends(client.Role, mServer.Roles().FindAll(r => r.Follows.Contains(client.Role.RoleId)), ask.mutual, ask.fbegin, ask.fend));
+                        client.Send(0x622, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGFriendMyFocus:
-                    client.Send(MsgCode.ROOM_CAHAT_MESSAGE_REP, new GcFriendMyFocus());
-                    return true;
+                    {
+                        //the players the role follows
+                        CgFriendMyFocus ask = (CgFriendMyFocus)message;
+                        GcFriendMyFocus reply = new GcFriendMyFocus();
+                        reply.focuses.AddRange(Friends(client.Role, client.Role.Follows.ConvertAll(mServer.FindRole), ask.mutual, ask.fbegin, ask.fend));
+                        client.Send(MsgCode.ROOM_CAHAT_MESSAGE_REP, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGFriendSearch:
                     {
                         RoleRecord found = mServer.FindUser(((CgFriendSearch)message).friendUserId);
-                        client.Send(0x627, found != null ? new GcFriendSearch { errorCode = 1, info = found.ToInfo() } : new GcFriendSearch { errorCode = -1 });
+                        client.Send(0x627, found != null ? new GcFriendSearch { errorCode = 1, info = found.ToInfo(), focus = client.Role.Follows.Contains(found.RoleId) } : new GcFriendSearch { errorCode = -1 });
                         return true;
                     }
                 case (int)CommandDefine.CGFriendSuggestList:
@@ -619,6 +647,27 @@ namespace GameServer
                     reward.rewards.Add(new PsSimpleGoods { metaId = drawn, count = 1 });
                 }
             }
+        }
+
+        // Players of a friend list as the list asks for them (only those following back when mutual, from the begin'th to
+        // the end'th), each marked mutual when he and the role follow each other, and online or not.
+        private List<PsFriendInfo> Friends(RoleRecord role, List<RoleRecord> players, bool mutual, long begin, long end)
+        {
+            List<PsFriendInfo> friends = new List<PsFriendInfo>();
+            foreach (RoleRecord player in players)
+            {
+                bool both = player != null && player.Follows.Contains(role.RoleId) && role.Follows.Contains(player.RoleId);
+                if (player == null || (mutual && !both))
+                {
+                    continue;
+                }
+                PsFriendInfo friend = player.ToFriend();
+                friend.relation = both ? PsFriendRelationType.FRD_RELATION_MUTUAL : PsFriendRelationType.FRD_RELATION_UNKNOW;
+                friend.state = mServer.IsOnline(player.RoleId) ? PsStateType.STATE_ONLINE : PsStateType.STATE_OFFLINE;
+                friends.Add(friend);
+            }
+            int from = (int)Math.Min(begin, friends.Count);
+            return friends.GetRange(from, (int)Math.Max(from, Math.Min(end + 1, friends.Count)) - from);
         }
 
         private static PsEmail FindMail(RoleRecord role, string emailId)

@@ -132,6 +132,14 @@ namespace GameServer
             }
         }
 
+        internal List<RoleRecord> Roles()
+        {
+            lock (mRoles)
+            {
+                return new List<RoleRecord>(mRoles.Values);
+            }
+        }
+
         // A role by its account id or its role id (callers send either).
         internal RoleRecord FindUser(string id)
         {

@@ -10,20 +10,16 @@ namespace GameTests
     // The friends screen: followed players, fans, blacklist, recommended players and the search by id.
     public class FriendScreenTests
     {
-        private static PsFriendInfo Friend(string roleId, string name, PsFriendRelationType relation)
-        {
-            return new PsFriendInfo { roleId = roleId, userId = "u" + roleId, name = name, face = string.Empty, relation = relation };
-        }
-
         private static string Tip()
         {
             return ((TipsView)TipsProxy.Instance.mView)._text.text;
         }
 
-        // The followed list shows the players the server sends, mutual ones marked and online ones first (the server
-        // finds a player online by the role id the list asks with); unfollowing
-        // one from his card is sent and takes him off once the server agrees; following a fan from his card is sent and
-        // the server's yes is told; the blacklist is empty.
+        // The followed list shows the players the role follows on the server, mutual ones marked and online ones first
+        // (the server finds a player online by the role id the list asks with); unfollowing one from his card is sent
+        // and takes him off once the server agrees; the fans list shows those following the role, and following a fan
+        // from his card is sent and the server's yes is told; the blacklist is empty; a followed player found by his
+        // id reads followed.
         [Fact]
         public void FriendsAreFollowedUnfollowedAndListed()
         {
@@ -32,19 +28,27 @@ namespace GameTests
             using (TestGame.OtherPlayer cid = new TestGame.OtherPlayer(server, "cid"))
             {
                 MenuView menu = TestGame.EnterMenu(server, "jay");
+                string ann, dee;
+                using (TestGame.OtherPlayer away = new TestGame.OtherPlayer(server, "ann"))
+                {
+                    ann = away.RoleId;
+                }
+                using (TestGame.OtherPlayer away = new TestGame.OtherPlayer(server, "dee"))
+                {
+                    away.Follow(Singleton<PlayerInfoManager>.Instance.RoleId);
+                    dee = away.RoleId;
+                }
+                cid.Follow(Singleton<PlayerInfoManager>.Instance.RoleId);
+                TestGame.Follow(ann, cid.RoleId);
                 TestGame.Click(menu.FriendsBtn);
                 SocialView social = (SocialView)TestGame.Opened<SocialProxy>(UI_SkinID.UI_SocialPanel).mView;
                 Transform followed = social.GuanZhu.transform.Find("_scrollview/_wrap");
                 Transform card = social.Info.transform;
 
                 TestGame.Click(social.GuanZhuBtn.gameObject);
-                GcFriendMyFocus focus = new GcFriendMyFocus();
-                focus.focuses.Add(Friend("p1", "Ann", PsFriendRelationType.FRD_RELATION_UNKNOW));
-                focus.focuses.Add(Friend(cid.RoleId, "Cid", PsFriendRelationType.FRD_RELATION_MUTUAL));
-                server.Push(1582, focus);
                 Assert.True(TestGame.RunUntil(() => followed.Find("_item1").gameObject.activeSelf));
                 Assert.False(followed.Find("_item2").gameObject.activeSelf);
-                Assert.True(TestGame.RunUntil(() => followed.Find("_item0/_name").GetComponent<UILabel>().text == "Cid"));
+                Assert.True(TestGame.RunUntil(() => followed.Find("_item0/_name").GetComponent<UILabel>().text == "cid"));
                 Assert.True(followed.Find("_item0/_relation").gameObject.activeSelf);
                 Assert.False(followed.Find("_item1/_relation").gameObject.activeSelf);
                 Assert.Equal(TextData.OnLine, followed.Find("_item0/_state").GetComponent<UILabel>().text);
@@ -52,32 +56,38 @@ namespace GameTests
 
                 TestGame.Click(followed.Find("_item1").gameObject);
                 Assert.True(card.gameObject.activeSelf);
-                Assert.Equal("Ann", card.Find("_name").GetComponent<UILabel>().text);
+                Assert.Equal("ann", card.Find("_name").GetComponent<UILabel>().text);
                 TestGame.Click(card.Find("_recordbtn").gameObject);
                 TestGame.Click(card.Find("_cancelgzBtn").gameObject);
                 Assert.False(card.gameObject.activeSelf);
                 Assert.True(TestGame.RunUntil(() => !followed.Find("_item1").gameObject.activeSelf));
-                Assert.Equal("Cid", followed.Find("_item0/_name").GetComponent<UILabel>().text);
-                Assert.Equal("p1", ((CgFriendDelete)server.Received.Single(m => m.Id == (int)CommandDefine.CGFriendDelete).Message).friendId);
+                Assert.Equal("cid", followed.Find("_item0/_name").GetComponent<UILabel>().text);
+                Assert.Equal(ann, ((CgFriendDelete)server.Received.Single(m => m.Id == (int)CommandDefine.CGFriendDelete).Message).friendId);
 
                 TestGame.Click(social.FenSiBtn.gameObject);
-                GcFriendList fans = new GcFriendList();
-                fans.friends.Add(Friend("p3", "Dee", PsFriendRelationType.FRD_RELATION_UNKNOW));
-                server.Push(1570, fans);
-                Transform fan = social.FenSi.transform.Find("_fensiSv/_wrap/_item0");
+                Transform fan = social.FenSi.transform.Find("_fensiSv/_wrap/_item1");
                 Assert.True(TestGame.RunUntil(() => fan.gameObject.activeSelf));
-                Assert.Equal("Dee", fan.Find("_name").GetComponent<UILabel>().text);
+                Assert.True(TestGame.RunUntil(() => fan.Find("_name").GetComponent<UILabel>().text == "dee"));
                 TestGame.Click(fan.gameObject);
                 Assert.Equal(TextData.Guanzhu, card.Find("_gzLab").GetComponent<UILabel>().text);
+                TipsProxy.Instance.SetData(string.Empty);
                 TestGame.Click(card.Find("_gzbtn").gameObject);
                 Assert.Equal(TextData.HaveGuanzhi, card.Find("_gzLab").GetComponent<UILabel>().text);
                 Assert.True(TestGame.RunUntil(() => Tip() == TextData.OneKeyGZ));
-                Assert.Equal(new[] { "p3" }, ((CgFriendAdd)server.Received.Single(m => m.Id == (int)CommandDefine.CGFriendAdd).Message).friendId);
+                Assert.Equal(new[] { dee }, ((CgFriendAdd)server.Received.Last(m => m.Id == (int)CommandDefine.CGFriendAdd).Message).friendId);
 
                 TestGame.Click(social.BlackListBtn.gameObject);
                 Assert.True(social.BlackList.activeSelf);
                 Assert.False(social.GuanZhu.activeSelf);
                 Assert.False(social.BlackList.transform.Find("_scrollView/_grid/_item0").gameObject.activeSelf);
+
+                TestGame.Click(social.InviteBtn.gameObject);
+                InviteView find = new InviteView(social.Invite);
+                find._searchlab.value = "cid";
+                TestGame.Click(find._searchbtn);
+                Assert.True(TestGame.RunUntil(() => find._item.activeSelf));
+                TestGame.Click(find._item);
+                Assert.Equal(TextData.HaveGuanzhi, card.Find("_gzLab").GetComponent<UILabel>().text);
             }
         }
 

@@ -183,23 +183,22 @@ namespace GameTests
         {
             TestGame.Reset();
             using (StandInServer server = TestGame.StartServer())
+            using (TestGame.OtherPlayer ann = new TestGame.OtherPlayer(server, "ann"))
             {
                 MenuView menu = TestGame.EnterMenu(server, "hal");
+                TestGame.Follow(ann.RoleId);
                 GlobalBagManager.BagOther.Clear();
                 GlobalBagManager.BagOther.Add(new PsGoodsInfo { id = "g1", goodsId = "206003", goodsCount = 4 });
                 TestGame.Click(menu.FriendsBtn);
                 SocialView social = (SocialView)TestGame.Opened<SocialProxy>(UI_SkinID.UI_SocialPanel).mView;
                 TestGame.Click(social.GuanZhuBtn.gameObject);
-                GcFriendMyFocus focus = new GcFriendMyFocus();
-                focus.focuses.Add(new PsFriendInfo { roleId = "p1", userId = "up1", name = "Ann", face = string.Empty });
-                server.Push(1582, focus);
                 Transform row = social.GuanZhu.transform.Find("_scrollview/_wrap/_item0");
                 Assert.True(TestGame.RunUntil(() => row.gameObject.activeSelf));
                 TestGame.Click(row.gameObject);
                 TestGame.Click(social.Info.transform.Find("_flower").gameObject);
                 SendFlowerView flowers = (SendFlowerView)SendFlowerProxy.Instnace.mView;
                 Assert.True(flowers.IsOpen());
-                Assert.Equal("Ann", flowers._NameLab.text);
+                Assert.Equal("ann", flowers._NameLab.text);
                 Assert.Equal("4", flowers._flowerhaveLab3.text);
 
                 TestGame.Click(flowers._flower3);
@@ -213,7 +212,7 @@ namespace GameTests
                 TestGame.Click(flowers._GiveBtn);
                 Assert.True(TestGame.RunUntil(() => Tip() == TextData.GiveFlowerSuccess));
                 CgFriendSendGift gift = (CgFriendSendGift)server.Received.Single(m => m.Id == (int)CommandDefine.CGFriendSendGift).Message;
-                Assert.Equal("p1", gift.receiverRoleId);
+                Assert.Equal(ann.RoleId, gift.receiverRoleId);
                 Assert.Equal("3", gift.giftMetaId);
                 Assert.Equal(9, gift.count);
             }

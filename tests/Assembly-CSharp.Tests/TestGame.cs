@@ -328,6 +328,13 @@ namespace GameTests
                 Read<GcRoleLogin>(1004);
             }
 
+            // Follows a player (CgFriendAdd), once the server has taken it.
+            public void Follow(string roleId)
+            {
+                Send((int)CommandDefine.CGFriendAdd, new CgFriendAdd { friendId = { roleId } });
+                Read<GcFriendAdd>((int)PacketDefine.GC_FRIEND_ADD);
+            }
+
             public void Send(int id, object message)
             {
                 byte[] frame = Frame(id, message);
@@ -352,6 +359,12 @@ namespace GameTests
             {
                 mClient.Close();
             }
+        }
+
+        // The player follows others, as a card's follow button sends it.
+        public static void Follow(params string[] roleIds)
+        {
+            Singleton<NetMessageSendManager>.Instance.SendAddFriends(Singleton<PlayerInfoManager>.Instance.RoleId, new List<string>(roleIds));
         }
 
         // Logs in to the stand-in and waits for the menu with the answer to its own role info request.
