@@ -1,8 +1,8 @@
 // Stand-in for the game's room (lobby) server: the login sequence (CgSyncTime, CgRoleCreate, CgRoleLogin with the role's
 // records, faces, check-in day, missions, activities, login days and mail count, CgRoleInfo and the NoviceBoot push),
 // the heartbeat, and for every other request the reply message of the id its screen waits for, filled from the request,
-// the role that sent it (what RoleRecord keeps) and the shipped tables (what a draw, a box, a check-in or a mission
-// gives). No game rules: nothing is paid or ranked, and rewards are shown, not added up.
+// the role that sent it (what RoleRecord keeps), the teams it made and joined, and the shipped tables (what a draw, a
+// box, a check-in or a mission gives). No game rules: nothing is paid or ranked, and rewards are shown, not added up.
 using System;
 using System.Collections.Generic;
 using Protocol;
@@ -12,6 +12,8 @@ namespace GameServer
     internal sealed class RoomService
     {
         private readonly StandInServer mServer;
+        // The teams CgRoomTeamCreate made, with the members that joined them; a role is in one team at a time.
+        private readonly List<PsTeamInfo> mTeams = new List<PsTeamInfo>();
 
         public RoomService(StandInServer server)
         {
@@ -610,6 +612,11 @@ namespace GameServer
                     {
                         PsTeamInfo team = new PsTeamInfo { id = mServer.NextId("team"), leaderId = client.Role.RoleId, roomType = ((CgRoomTeamCreate)message).roomType };
                         team.members.Add(client.Role.ToMember());
+                        lock (mTeams)
+                        {
+                            LeaveTeam(client.Role.RoleId);
+                            mTeams.Add(team);
+                        }
                         client.Send(1114, new GcRoomTeamCreate { teamInfo = team });
                         return true;
                     }
@@ -621,20 +628,105 @@ namespace GameServer
                 case (int)MsgCode.ROOM_MATCH_CANCEl_REQ:
                     return true;
                 case (int)CommandDefine.CGRoomInvite:
-                    client.Send(MsgCode.ROOM_INVITE_RESULT_NTF, new GcRoomInvite { status = 0 });
-                    return true;
+                    {
+                        //the invitation to the inviter's team goes to the invited player if he is online; the inviter is
+                        //told whether he is (0, or 1: not online)
+                        List<ClientConnection> invited = mServer.Connections(((CgRoomInvite)message).roleId);
+                        PsTeamInfo team = TeamOf(client.Role.RoleId);
+                        if (team != null)
+                        {
+                            foreach (ClientConnection to in invited)
+                            {
+                                to.Send((int)MsgIdDefine.GcRoomInviteNotice, new GcRoomInviteNotice { inviterInfo = client.Role.ToInfo(), teamId = team.id, roomType = (int)team.roomType });
+                            }
+                        }
+                        client.Send(MsgCode.ROOM_INVITE_RESULT_NTF, new GcRoomInvite { status = invited.Count > 0 ? 0 : 1 });
+                        return true;
+                    }
                 case (int)CommandDefine.CGRoomInviteAgree:
-                    client.Send((int)MsgIdDefine.GcRoomInviteAgree, new GcRoomInviteAgree { status = 1 });
-                    return true;
+                    {
+                        //the player joins the team and every member gets the team (-2: the team is no more)
+                        string teamId = ((CgRoomInviteAgree)message).teamId;
+                        PsTeamInfo team;
+                        lock (mTeams)
+                        {
+                            team = mTeams.Find(t => t.id == teamId);
+                            if (team != null)
+                            {
+                                LeaveTeam(client.Role.RoleId);
+                                team.members.Add(client.Role.ToMember());
+                            }
+                        }
+                        client.Send((int)MsgIdDefine.GcRoomInviteAgree, new GcRoomInviteAgree { status = team != null ? 1 : -2 });
+                        SendTeam(team);
+                        return true;
+                    }
                 case (int)CommandDefine.CGRoomTeamMemerRemove:
-                    client.Send(MsgCode.ROOM_TEAM_MEMBER_REMOVE_REP, new GcRoomTeamMemberRemove { errorCode = 1, memberId = ((CgRoomTeamMemerRemove)message).memberId });
-                    return true;
+                    {
+                        //the member leaves its team (or is put out of it, and told); the members left get the team
+                        string memberId = ((CgRoomTeamMemerRemove)message).memberId;
+                        PsTeamInfo team;
+                        lock (mTeams)
+                        {
+                            team = LeaveTeam(memberId);
+                        }
+                        GcRoomTeamMemberRemove reply = new GcRoomTeamMemberRemove { errorCode = 1, memberId = memberId };
+                        client.Send(MsgCode.ROOM_TEAM_MEMBER_REMOVE_REP, reply);
+                        if (memberId != client.Role.RoleId)
+                        {
+                            foreach (ClientConnection to in mServer.Connections(memberId))
+                            {
+                                to.Send(MsgCode.ROOM_TEAM_MEMBER_REMOVE_REP, reply);
+                            }
+                        }
+                        SendTeam(team);
+                        return true;
+                    }
                 case (int)MessageHead.CG_BATTLE_CHECK:
                     client.Send(1123, null);
                     return true;
                 #endregion
             }
             return false;
+        }
+
+        private PsTeamInfo TeamOf(string roleId)
+        {
+            lock (mTeams)
+            {
+                return mTeams.Find(t => t.members.Exists(m => m.roleId == roleId));
+            }
+        }
+
+        // Takes a role out of its team (a team left empty goes); the team it was in, or null. Called under mTeams.
+        private PsTeamInfo LeaveTeam(string roleId)
+        {
+            PsTeamInfo team = mTeams.Find(t => t.members.Exists(m => m.roleId == roleId));
+            if (team != null)
+            {
+                team.members.RemoveAll(m => m.roleId == roleId);
+                if (team.members.Count == 0)
+                {
+                    mTeams.Remove(team);
+                }
+            }
+            return team;
+        }
+
+        // The team as it is now, to each of its members.
+        private void SendTeam(PsTeamInfo team)
+        {
+            if (team == null)
+            {
+                return;
+            }
+            foreach (PsTeamMemberInfo member in team.members.ToArray())
+            {
+                foreach (ClientConnection to in mServer.Connections(member.roleId))
+                {
+                    to.Send((int)MsgIdDefine.GcRoomTeamUpdate, new GcRoomTeamUpdate { teamInfo = team });
+                }
+            }
         }
 
         private static void AddDrops(GcBoxOpenReward reward, params string[] drops)

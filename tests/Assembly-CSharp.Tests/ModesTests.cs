@@ -22,30 +22,30 @@ namespace GameTests
         }
 
         // The menu's team fight button asks for a battle (CgBattleCheck); the server's yes (1123) makes a team
-        // (CgRoomTeamCreate, 1114) and the team room opens with the player as leader. An online friend (from the
-        // follow list) is invited (CgRoomInvite); matching starts (CgRoomMatch, the wait counter shows) and the match
-        // found, with the fight server's address, opens the loading screen, which logs the role in to the fight server.
+        // (CgRoomTeamCreate, 1114) and the team room opens with the player as leader. An online friend (one following
+        // each other) is invited (CgRoomInvite) and gets the invitation; matching starts (CgRoomMatch, the wait counter
+        // shows) and the match found, with the fight server's address, opens the loading screen, which logs the role in
+        // to the fight server.
         [Fact]
         public void TheTeamFightButtonMakesATeamThatInvitesAFriendMatchesAndLoads()
         {
             using (StandInServer server = TestGame.StartServer())
+            using (TestGame.OtherPlayer frank = new TestGame.OtherPlayer(server, "frank"))
             {
                 MenuView menu = TestGame.EnterMenu(server, "erin");
+                frank.Follow(Singleton<PlayerInfoManager>.Instance.RoleId);
+                TestGame.Follow(frank.RoleId);
                 TestGame.Click(menu.PiPeiInBtn.gameObject);
                 MatchingView room = (MatchingView)TestGame.Opened<MatchingProxy>(UI_SkinID.UI_Matching).mView;
                 Assert.True(Sent(server, (int)MessageHead.CG_BATTLE_CHECK));
                 Assert.Equal(PsRoomType.FIGHT, Last<CgRoomTeamCreate>(server, (int)CommandDefine.CGRoomTeamCreate).roomType);
                 Assert.True(TestGame.RunUntil(() => new MathchItemView(room._item0)._name.text == "erin"));
 
-                Assert.True(TestGame.RunUntil(() => Sent(server, (int)CommandDefine.CGFriendMyFocus)));
-                GcFriendMyFocus focus = new GcFriendMyFocus();
-                focus.focuses.Add(new PsFriendInfo { roleId = "role77", userId = "frank", name = "frank", face = "1001,2001", state = PsStateType.STATE_ONLINE });
-                server.Push(MsgCode.ROOM_CAHAT_MESSAGE_REP, focus);
                 MatchingFriendItemView friend = new MatchingFriendItemView(room._matchFriendPanel.transform.Find("_wrap/_item0").gameObject);
                 Assert.True(TestGame.RunUntil(() => friend._name.text == "frank"));
                 TestGame.Click(friend._inviteBtn);
                 Assert.True(TestGame.RunUntil(() => Sent(server, (int)CommandDefine.CGRoomInvite)));
-                Assert.Equal("role77", Last<CgRoomInvite>(server, (int)CommandDefine.CGRoomInvite).roleId);
+                Assert.Equal("erin", frank.Read<GcRoomInviteNotice>((int)MsgIdDefine.GcRoomInviteNotice).inviterInfo.name);
 
                 TestGame.Click(room._matchingBtn);
                 UIManager ui = SingletonExtendMono<UIManager>.Instance;
@@ -58,41 +58,51 @@ namespace GameTests
         }
     
 
-        // A friend's invitation (GcRoomInviteNotice) asks to join; agreeing sends the team's id (CgRoomInviteAgree),
-        // the server's yes closes the question and the team (GcRoomTeamUpdate) opens the team room with both; a
-        // refusal (the team full) is told by the invite notice.
+        // Hank makes a team (CgRoomTeamCreate) and invites the player (CgRoomInvite), told that she is online; her
+        // client asks her to join (GcRoomInviteNotice).
+        private static NoticeView Invite(TestGame.OtherPlayer hank, out string teamId)
+        {
+            hank.Send((int)CommandDefine.CGRoomTeamCreate, new CgRoomTeamCreate { roomType = PsRoomType.FIGHT });
+            teamId = hank.Read<GcRoomTeamCreate>(1114).teamInfo.id;
+            hank.Send((int)CommandDefine.CGRoomInvite, new CgRoomInvite { roleId = Singleton<PlayerInfoManager>.Instance.RoleId });
+            Assert.Equal(0, hank.Read<GcRoomInvite>(MsgCode.ROOM_INVITE_RESULT_NTF).status);
+            UIManager ui = SingletonExtendMono<UIManager>.Instance;
+            Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Notice)));
+            NoticeView notice = (NoticeView)ui.GetUI(UI_SkinID.UI_Notice).m_ViewBaseProxy.mView;
+            Assert.Equal("[1665D1FF]hank[-]" + TextData.Invite_To_Join, notice._info.text);
+            return notice;
+        }
+
+        // Another player's invitation to a team he has since left is refused when agreed to (the team over), told by
+        // the invite notice. Agreeing to his next team sends its id (CgRoomInviteAgree), the server's yes closes the
+        // question and the team (GcRoomTeamUpdate, to both) opens the team room with both.
         [Fact]
         public void AnInvitationIsAnsweredAndARefusalTold()
         {
             using (StandInServer server = TestGame.StartServer())
+            using (TestGame.OtherPlayer hank = new TestGame.OtherPlayer(server, "hank"))
             {
                 TestGame.EnterMenu(server, "gina");
                 UIManager ui = SingletonExtendMono<UIManager>.Instance;
-                server.Push((int)MsgIdDefine.GcRoomInviteNotice, new GcRoomInviteNotice { inviterInfo = new PsRoleInfo { roleId = "role9", name = "hank" }, teamId = "team9", roomType = 4 });
-                Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_Notice)));
-                NoticeView notice = (NoticeView)ui.GetUI(UI_SkinID.UI_Notice).m_ViewBaseProxy.mView;
-                Assert.Equal("[1665D1FF]hank[-]" + TextData.Invite_To_Join, notice._info.text);
-
+                string teamId;
+                NoticeView notice = Invite(hank, out teamId);
+                hank.Send((int)CommandDefine.CGRoomTeamMemerRemove, new CgRoomTeamMemerRemove { memberId = hank.RoleId });
+                hank.Read<GcRoomTeamMemberRemove>(MsgCode.ROOM_TEAM_MEMBER_REMOVE_REP);
                 TestGame.Click(notice._btnL);
-                Assert.True(TestGame.RunUntil(() => Sent(server, (int)CommandDefine.CGRoomInviteAgree)));
-                Assert.Equal("team9", Last<CgRoomInviteAgree>(server, (int)CommandDefine.CGRoomInviteAgree).teamId);
-                Assert.Equal(PsRoomType.FIGHT, FightSceneBase._FightType);
-                Assert.True(TestGame.RunUntil(() => !ui.CheckUIShow(UI_SkinID.UI_Notice)));
+                Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_NoInviteNotice)));
+                NoInviteNoticeView refused = (NoInviteNoticeView)ui.GetUI(UI_SkinID.UI_NoInviteNotice).m_ViewBaseProxy.mView;
+                Assert.Equal(TextData.Team_Over, refused._info.text);
+                TestGame.Click(refused._btn);
+                Assert.False(ui.CheckUIShow(UI_SkinID.UI_NoInviteNotice));
 
-                PsTeamInfo team = new PsTeamInfo { id = "team9", leaderId = "role9", roomType = PsRoomType.FIGHT };
-                team.members.Add(new PsTeamMemberInfo { roleId = "role9", name = "hank", face = "1001,2001", level = 1 });
-                team.members.Add(new PsTeamMemberInfo { roleId = Singleton<PlayerInfoManager>.Instance.RoleId, name = "gina", face = "1001,2001", level = 1 });
-                server.Push((int)MsgIdDefine.GcRoomTeamUpdate, new GcRoomTeamUpdate { teamInfo = team });
+                TestGame.Click(Invite(hank, out teamId)._btnL);
+                Assert.True(TestGame.RunUntil(() => !ui.CheckUIShow(UI_SkinID.UI_Notice)));
+                Assert.Equal(teamId, Last<CgRoomInviteAgree>(server, (int)CommandDefine.CGRoomInviteAgree).teamId);
+                Assert.Equal(PsRoomType.FIGHT, FightSceneBase._FightType);
                 MatchingView room = (MatchingView)TestGame.Opened<MatchingProxy>(UI_SkinID.UI_Matching).mView;
                 Assert.True(TestGame.RunUntil(() => new MathchItemView(room._item0)._name.text == "hank"));
                 Assert.Equal("gina", new MathchItemView(room._item1)._name.text);
-
-                server.Push((int)MsgIdDefine.GcRoomInviteAgree, new GcRoomInviteAgree { status = -1 });
-                Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_NoInviteNotice)));
-                NoInviteNoticeView refused = (NoInviteNoticeView)ui.GetUI(UI_SkinID.UI_NoInviteNotice).m_ViewBaseProxy.mView;
-                Assert.Equal(TextData.Team_Full, refused._info.text);
-                TestGame.Click(refused._btn);
-                Assert.False(ui.CheckUIShow(UI_SkinID.UI_NoInviteNotice));
+                Assert.Equal(2, hank.Read<GcRoomTeamUpdate>((int)MsgIdDefine.GcRoomTeamUpdate).teamInfo.members.Count);
             }
         }
 
