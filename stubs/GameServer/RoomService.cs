@@ -1,8 +1,8 @@
 // Stand-in for the game's room (lobby) server: the login sequence (CgSyncTime, CgRoleCreate, CgRoleLogin with the role's
-// records, faces, check-in day and mail count, CgRoleInfo and the NoviceBoot push), the heartbeat, and for every other
-// request the reply message of the id its screen waits for, filled from the request, the role that sent it (what
-// RoleRecord keeps) and the shipped tables (what a draw, a box, a check-in or a mission gives). No game rules: nothing
-// is paid or ranked, and rewards are shown, not added up.
+// records, faces, check-in day, missions, activities, login days and mail count, CgRoleInfo and the NoviceBoot push),
+// the heartbeat, and for every other request the reply message of the id its screen waits for, filled from the request,
+// the role that sent it (what RoleRecord keeps), the teams it made and joined, and the shipped tables (what a draw, a
+// box, a check-in or a mission gives). No game rules: nothing is paid or ranked, and rewards are shown, not added up.
 using System;
 using System.Collections.Generic;
 using Protocol;
@@ -12,6 +12,8 @@ namespace GameServer
     internal sealed class RoomService
     {
         private readonly StandInServer mServer;
+        // The teams CgRoomTeamCreate made, with the members that joined them; a role is in one team at a time.
+        private readonly List<PsTeamInfo> mTeams = new List<PsTeamInfo>();
 
         public RoomService(StandInServer server)
         {
@@ -40,10 +42,31 @@ namespace GameServer
                         CgRoleLogin login = (CgRoleLogin)message;
                         RoleRecord role = client.Role;
                         role.Area = login.area;
+                        if (role.LoggedIn != DateTime.UtcNow.Date)
+                        {
+                            role.LoggedIn = DateTime.UtcNow.Date;
+                            role.LoginDays++;
+                        }
                         client.Send(1004, new GcRoleLogin { roleId = login.roleId });
-                        client.Send((int)MsgIdDefine.GcRoleRecords, new GcRoleRecords { changeNameNum = role.Renames });
+                        client.Send((int)MsgIdDefine.GcRoleRecords, role.ToRecords());
                         client.Send((int)MsgIdDefine.GcFaceId, new GcFaceId { facelist = string.Join(",", role.Faces) });
                         client.Send((int)MsgIdDefine.GcCheckData, new GcCheckData { dayNum = role.CheckIns, hasChecked = role.CheckedIn == DateTime.UtcNow.Date });
+                        //the Mission table's missions (the stand-in counts no progress: those taken are done), the
+                        //Activity table's activities, and the login days with the login rewards taken
+                        GcMissionList missions = new GcMissionList { dailyActivity = role.Liveness, rewardActivity = role.LivenessTaken };
+                        foreach (Mission mission in Tables.Missions)
+                        {
+                            bool taken = role.MissionsTaken.Contains(mission.id);
+                            missions.missions.Add(new PsMission { missionId = mission.id, progress = taken ? (long)mission.target : 0, status = taken ? 2 : 0 });
+                        }
+                        client.Send((int)MsgIdDefine.GcMissionList, missions);
+                        GcActivityList activities = new GcActivityList();
+                        foreach (Activity activity in Tables.Activities)
+                        {
+                            activities.activity.Add(new PsActivity { activityId = activity.id });
+                        }
+                        client.Send((int)MsgIdDefine.GcActivityList, activities);
+                        client.Send((int)MsgIdDefine.GcLoginReward, new GcLoginReward { getTimes = role.LoginRewards, loginTimes = role.LoginDays });
                         client.Send((int)MsgIdDefine.GcEmailNum, new GcEmailNum { num = role.UnreadMails() });
                         return true;
                     }
@@ -94,7 +117,7 @@ namespace GameServer
                             }
                         }
                         client.Send(1008, new GcRoleNameChange { errorCode = 1, name = change.name, face = change.face, sex = change.sex });
-                        client.Send((int)MsgIdDefine.GcRoleRecords, new GcRoleRecords { changeNameNum = role.Renames });
+                        client.Send((int)MsgIdDefine.GcRoleRecords, role.ToRecords());
                         if (newFace)
                         {
                             client.Send((int)MsgIdDefine.GcFaceId, new GcFaceId { facelist = string.Join(",", role.Faces) });
@@ -128,6 +151,8 @@ namespace GameServer
                     client.Send((int)MsgIdDefine.GcRechargeGet, new GcRechargeGet { errorCode = 1 });
                     return true;
                 case (int)CommandDefine.CGLoginRewardGet:
+                    //the day's reward is taken (the client counts it on the yes)
+                    client.Role.LoginRewards = Math.Max(client.Role.LoginRewards, ((CgLoginRewardGet)message).times);
                     client.Send(1149, new GcLoginRewardGet { result = 0 });
                     return true;
                 case 1852:      //CgCheckIn
@@ -154,6 +179,7 @@ namespace GameServer
                             if (mission.id == missionId)
                             {
                                 client.Role.Liveness += (int)mission.liveness;
+                                client.Role.MissionsTaken.Add(missionId);
                                 reply.rewards.AddRange(Tables.Rewards(mission.rewards));
                                 taken.upMissions.Add(new PsMission { missionId = missionId, progress = (long)mission.target, status = 2 });
                             }
@@ -198,21 +224,49 @@ namespace GameServer
                     client.Send((int)GameProtocol.S2C_ROLE_SEND_FLOWER, new GcFriendSendGift());
                     return true;
                 case (int)CommandDefine.CGFriendAdd:
+                    //the role follows the players it names (by account or role id)
+                    foreach (string friendId in ((CgFriendAdd)message).friendId)
+                    {
+                        RoleRecord friend = mServer.FindUser(friendId);
+                        if (friend != null && friend != client.Role && !client.Role.Follows.Contains(friend.RoleId))
+                        {
+                            client.Role.Follows.Add(friend.RoleId);
+                        }
+                    }
                     client.Send((int)PacketDefine.GC_FRIEND_ADD, new GcFriendAdd { errorCode = 1 });
                     return true;
                 case (int)CommandDefine.CGFriendDelete:
-                    client.Send(0x61C, new GcFriendDelete { errorCode = 1 });
-                    return true;
+                    {
+                        RoleRecord friend = mServer.FindUser(((CgFriendDelete)message).friendId);
+                        if (friend != null)
+                        {
+                            client.Role.Follows.Remove(friend.RoleId);
+                        }
+                        client.Send(0x61C, new GcFriendDelete { errorCode = 1 });
+                        return true;
+                    }
                 case (int)CommandDefine.CGFriendList:
-                    client.Send(0x622, new GcFriendList());
-                    return true;
+                    {
+                        //the role's fans: the players that follow it
+                        CgFriendList ask = (CgFriendList)message;
+                        GcFriendList reply = new GcFriendList { errorCode = 1 };
+                        reply.friends.AddRange(Friends(client.Role, mServer.Roles().FindAll(r => r.Follows.Contains(client.Role.RoleId)), ask.mutual, ask.fbegin, ask.fend));
+                        client.Send(0x622, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGFriendMyFocus:
-                    client.Send(MsgCode.ROOM_CAHAT_MESSAGE_REP, new GcFriendMyFocus());
-                    return true;
+                    {
+                        //the players the role follows
+                        CgFriendMyFocus ask = (CgFriendMyFocus)message;
+                        GcFriendMyFocus reply = new GcFriendMyFocus();
+                        reply.focuses.AddRange(Friends(client.Role, client.Role.Follows.ConvertAll(mServer.FindRole), ask.mutual, ask.fbegin, ask.fend));
+                        client.Send(MsgCode.ROOM_CAHAT_MESSAGE_REP, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGFriendSearch:
                     {
                         RoleRecord found = mServer.FindUser(((CgFriendSearch)message).friendUserId);
-                        client.Send(0x627, found != null ? new GcFriendSearch { errorCode = 1, info = found.ToInfo() } : new GcFriendSearch { errorCode = -1 });
+                        client.Send(0x627, found != null ? new GcFriendSearch { errorCode = 1, info = found.ToInfo(), focus = client.Role.Follows.Contains(found.RoleId) } : new GcFriendSearch { errorCode = -1 });
                         return true;
                     }
                 case (int)CommandDefine.CGFriendSuggestList:
@@ -342,9 +396,10 @@ namespace GameServer
                     }
                 case (int)CommandDefine.CGDressBuy:
                     {
-                        //a dress is kept by its table id; a rune made (a Dress row of type 0 standing for a rune of
-                        //the Goods table) goes into the bag as one more of that rune
-                        string dressId = ((CgDressBuy)message).dressMetaId;
+                        //a dress is kept by its table id; the runes made (a Dress row of type 0 standing for a rune of
+                        //the Goods table) go into the bag, as many as asked
+                        CgDressBuy buy = (CgDressBuy)message;
+                        string dressId = buy.dressMetaId;
                         RoleRecord role = client.Role;
                         Dress row = Tables.Dresses.Find(d => d.id == dressId);
                         Goods rune = row != null && row.type == 0 ? Tables.Goods.Find(g => g.id == row.assert && g.type == 11) : null;
@@ -355,9 +410,13 @@ namespace GameServer
                         }
                         if (rune != null)
                         {
-                            //the bag first, as the rune screen counts the runes when the reply comes; the client
-                            //replaces every rune of that kind with those the update lists
-                            role.Goods.Add(new PsGoodsInfo { id = mServer.NextId("goods"), goodsId = rune.id, goodsCount = 1 });
+                            //the bag first, as the rune screen counts the runes when the reply comes; each rune is one
+                            //of the bag (a page holds it by its id); the client replaces every rune of that kind with
+                            //those the update lists
+                            for (int i = 0; i < buy.count; i++)
+                            {
+                                role.Goods.Add(new PsGoodsInfo { id = mServer.NextId("goods"), goodsId = rune.id, goodsCount = 1 });
+                            }
                             GcBagGoodsUpdate update = new GcBagGoodsUpdate();
                             update.updateGoods.AddRange(role.Goods.FindAll(g => g.goodsId == rune.id));
                             client.Send(1405, update);
@@ -380,8 +439,15 @@ namespace GameServer
                     }
                 case (int)CommandDefine.CGDressUpLevel:
                     {
+                        //the dress is kept as a bought one is (the Dress table's dresses have one level)
                         string dressId = ((CgDressUpLevel)message).dressId;
-                        client.Send(1608, new GcDressUpLevel { ret = 0, changeDress = new PsDressInfo { id = dressId, dressId = dressId } });
+                        PsDressInfo owned = client.Role.Dresses.Find(d => d.dressId == dressId);
+                        if (owned == null)
+                        {
+                            owned = new PsDressInfo { id = dressId, dressId = dressId, level = 1 };
+                            client.Role.Dresses.Add(owned);
+                        }
+                        client.Send(1608, new GcDressUpLevel { ret = 0, changeDress = owned });
                         return true;
                     }
                 case (int)CommandDefine.CGItemUniversalChip:
@@ -469,10 +535,17 @@ namespace GameServer
                 case (int)CommandDefine.CGLotteryDraw:
                     {
                         //runes of the Goods table (type 11), drawn: one for lottery 1, ten for lottery 2 (the rune
-                        //draw screen's one and ten draws)
+                        //draw screen's one and ten draws); a one draw while it is free makes the next one free after the
+                        //Setting table's wait, which the client reads from the role's records before the draw
                         List<string> runes = Tables.Goods.FindAll(g => g.type == 11).ConvertAll(g => g.id);
                         GcLotteryDraw reply = new GcLotteryDraw();
                         int count = ((CgLotteryDraw)message).lotteryId == "2" ? 10 : 1;
+                        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                        if (count == 1 && client.Role.FreeDraw < now)
+                        {
+                            client.Role.FreeDraw = now + 1000L * int.Parse(Tables.Setting("oneLotteryFreeTime"));
+                            client.Send((int)MsgIdDefine.GcRoleRecords, client.Role.ToRecords());
+                        }
                         for (int i = 0; i < count; i++)
                         {
                             reply.normDrops.Add(new PsSimpleGoods { metaId = Tables.Draw(runes), count = 1 });
@@ -539,6 +612,11 @@ namespace GameServer
                     {
                         PsTeamInfo team = new PsTeamInfo { id = mServer.NextId("team"), leaderId = client.Role.RoleId, roomType = ((CgRoomTeamCreate)message).roomType };
                         team.members.Add(client.Role.ToMember());
+                        lock (mTeams)
+                        {
+                            LeaveTeam(client.Role.RoleId);
+                            mTeams.Add(team);
+                        }
                         client.Send(1114, new GcRoomTeamCreate { teamInfo = team });
                         return true;
                     }
@@ -550,20 +628,105 @@ namespace GameServer
                 case (int)MsgCode.ROOM_MATCH_CANCEl_REQ:
                     return true;
                 case (int)CommandDefine.CGRoomInvite:
-                    client.Send(MsgCode.ROOM_INVITE_RESULT_NTF, new GcRoomInvite { status = 0 });
-                    return true;
+                    {
+                        //the invitation to the inviter's team goes to the invited player if he is online; the inviter is
+                        //told whether he is (0, or 1: not online)
+                        List<ClientConnection> invited = mServer.Connections(((CgRoomInvite)message).roleId);
+                        PsTeamInfo team = TeamOf(client.Role.RoleId);
+                        if (team != null)
+                        {
+                            foreach (ClientConnection to in invited)
+                            {
+                                to.Send((int)MsgIdDefine.GcRoomInviteNotice, new GcRoomInviteNotice { inviterInfo = client.Role.ToInfo(), teamId = team.id, roomType = (int)team.roomType });
+                            }
+                        }
+                        client.Send(MsgCode.ROOM_INVITE_RESULT_NTF, new GcRoomInvite { status = invited.Count > 0 ? 0 : 1 });
+                        return true;
+                    }
                 case (int)CommandDefine.CGRoomInviteAgree:
-                    client.Send((int)MsgIdDefine.GcRoomInviteAgree, new GcRoomInviteAgree { status = 1 });
-                    return true;
+                    {
+                        //the player joins the team and every member gets the team (-2: the team is no more)
+                        string teamId = ((CgRoomInviteAgree)message).teamId;
+                        PsTeamInfo team;
+                        lock (mTeams)
+                        {
+                            team = mTeams.Find(t => t.id == teamId);
+                            if (team != null)
+                            {
+                                LeaveTeam(client.Role.RoleId);
+                                team.members.Add(client.Role.ToMember());
+                            }
+                        }
+                        client.Send((int)MsgIdDefine.GcRoomInviteAgree, new GcRoomInviteAgree { status = team != null ? 1 : -2 });
+                        SendTeam(team);
+                        return true;
+                    }
                 case (int)CommandDefine.CGRoomTeamMemerRemove:
-                    client.Send(MsgCode.ROOM_TEAM_MEMBER_REMOVE_REP, new GcRoomTeamMemberRemove { errorCode = 1, memberId = ((CgRoomTeamMemerRemove)message).memberId });
-                    return true;
+                    {
+                        //the member leaves its team (or is put out of it, and told); the members left get the team
+                        string memberId = ((CgRoomTeamMemerRemove)message).memberId;
+                        PsTeamInfo team;
+                        lock (mTeams)
+                        {
+                            team = LeaveTeam(memberId);
+                        }
+                        GcRoomTeamMemberRemove reply = new GcRoomTeamMemberRemove { errorCode = 1, memberId = memberId };
+                        client.Send(MsgCode.ROOM_TEAM_MEMBER_REMOVE_REP, reply);
+                        if (memberId != client.Role.RoleId)
+                        {
+                            foreach (ClientConnection to in mServer.Connections(memberId))
+                            {
+                                to.Send(MsgCode.ROOM_TEAM_MEMBER_REMOVE_REP, reply);
+                            }
+                        }
+                        SendTeam(team);
+                        return true;
+                    }
                 case (int)MessageHead.CG_BATTLE_CHECK:
                     client.Send(1123, null);
                     return true;
                 #endregion
             }
             return false;
+        }
+
+        private PsTeamInfo TeamOf(string roleId)
+        {
+            lock (mTeams)
+            {
+                return mTeams.Find(t => t.members.Exists(m => m.roleId == roleId));
+            }
+        }
+
+        // Takes a role out of its team (a team left empty goes); the team it was in, or null. Called under mTeams.
+        private PsTeamInfo LeaveTeam(string roleId)
+        {
+            PsTeamInfo team = mTeams.Find(t => t.members.Exists(m => m.roleId == roleId));
+            if (team != null)
+            {
+                team.members.RemoveAll(m => m.roleId == roleId);
+                if (team.members.Count == 0)
+                {
+                    mTeams.Remove(team);
+                }
+            }
+            return team;
+        }
+
+        // The team as it is now, to each of its members.
+        private void SendTeam(PsTeamInfo team)
+        {
+            if (team == null)
+            {
+                return;
+            }
+            foreach (PsTeamMemberInfo member in team.members.ToArray())
+            {
+                foreach (ClientConnection to in mServer.Connections(member.roleId))
+                {
+                    to.Send((int)MsgIdDefine.GcRoomTeamUpdate, new GcRoomTeamUpdate { teamInfo = team });
+                }
+            }
         }
 
         private static void AddDrops(GcBoxOpenReward reward, params string[] drops)
@@ -576,6 +739,27 @@ namespace GameServer
                     reward.rewards.Add(new PsSimpleGoods { metaId = drawn, count = 1 });
                 }
             }
+        }
+
+        // Players of a friend list as the list asks for them (only those following back when mutual, from the begin'th to
+        // the end'th), each marked mutual when he and the role follow each other, and online or not.
+        private List<PsFriendInfo> Friends(RoleRecord role, List<RoleRecord> players, bool mutual, long begin, long end)
+        {
+            List<PsFriendInfo> friends = new List<PsFriendInfo>();
+            foreach (RoleRecord player in players)
+            {
+                bool both = player != null && player.Follows.Contains(role.RoleId) && role.Follows.Contains(player.RoleId);
+                if (player == null || (mutual && !both))
+                {
+                    continue;
+                }
+                PsFriendInfo friend = player.ToFriend();
+                friend.relation = both ? PsFriendRelationType.FRD_RELATION_MUTUAL : PsFriendRelationType.FRD_RELATION_UNKNOW;
+                friend.state = mServer.IsOnline(player.RoleId) ? PsStateType.STATE_ONLINE : PsStateType.STATE_OFFLINE;
+                friends.Add(friend);
+            }
+            int from = (int)Math.Min(begin, friends.Count);
+            return friends.GetRange(from, (int)Math.Max(from, Math.Min(end + 1, friends.Count)) - from);
         }
 
         private static PsEmail FindMail(RoleRecord role, string emailId)

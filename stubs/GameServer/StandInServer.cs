@@ -132,6 +132,14 @@ namespace GameServer
             }
         }
 
+        internal List<RoleRecord> Roles()
+        {
+            lock (mRoles)
+            {
+                return new List<RoleRecord>(mRoles.Values);
+            }
+        }
+
         // A role by its account id or its role id (callers send either).
         internal RoleRecord FindUser(string id)
         {
@@ -219,6 +227,7 @@ namespace GameServer
 
         private void Closed(ClientConnection client)
         {
+            mFightService.Closed(client);
             Print((client.Fight ? "fight" : "room") + " client left");
         }
     }
