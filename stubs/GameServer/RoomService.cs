@@ -14,6 +14,8 @@ namespace GameServer
         private readonly StandInServer mServer;
         // The teams CgRoomTeamCreate made, with the members that joined them; a role is in one team at a time.
         private readonly List<PsTeamInfo> mTeams = new List<PsTeamInfo>();
+        // How long after a free one rune draw the next is free (ms): no shipped table says, so a day.
+        private const long FreeDrawWait = 24 * 3600 * 1000L;
 
         public RoomService(StandInServer server)
         {
@@ -536,14 +538,15 @@ namespace GameServer
                     {
                         //runes of the Goods table (type 11), drawn: one for lottery 1, ten for lottery 2 (the rune
                         //draw screen's one and ten draws); a one draw while it is free makes the next one free after the
-                        //Setting table's wait, which the client reads from the role's records before the draw
+                        //stand-in's wait (no shipped table gives one: a day), which the client reads from the role's
+                        //records before the draw
                         List<string> runes = Tables.Goods.FindAll(g => g.type == 11).ConvertAll(g => g.id);
                         GcLotteryDraw reply = new GcLotteryDraw();
                         int count = ((CgLotteryDraw)message).lotteryId == "2" ? 10 : 1;
                         long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
                         if (count == 1 && client.Role.FreeDraw < now)
                         {
-                            client.Role.FreeDraw = now + 1000L * int.Parse(Tables.Setting("oneLotteryFreeTime"));
+                            client.Role.FreeDraw = now + FreeDrawWait;
                             client.Send((int)MsgIdDefine.GcRoleRecords, client.Role.ToRecords());
                         }
                         for (int i = 0; i < count; i++)

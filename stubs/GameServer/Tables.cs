@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the config tables the client ships (Assets/Resources/Data), read with the client's
 // own table classes, for the replies that name a table row (a face, a rune page, a lottery, a box, a mission, an
-// activity), the fight's time and the free rune draw's wait (the Room and Setting tables).
+// activity) and the fight's time (the Room and Setting tables).
 using System;
 using System.Collections.Generic;
 using System.IO;
