@@ -624,10 +624,31 @@ namespace GameServer
                         return true;
                     }
                 case (int)CommandDefine.CGRoomMatch:
-                    client.Role.MatchType = ((CgRoomMatch)message).type;
-                    client.Send(MsgCode.ROOM_MATCH_REP, null);
-                    client.Send(MsgCode.ROOM_CHALLENGE_ROOM_INFO_REP, new GcRoomMatchSuccessChangeServer { serverIp = "127.0.0.1", serverPort = mServer.FightPort });
-                    return true;
+                    {
+                        //the match found at once: the sender, or each member of his team, starts matching and is sent to
+                        //the fight server, in the mode asked
+                        PsRoomType type = ((CgRoomMatch)message).type;
+                        PsTeamInfo team = TeamOf(client.Role.RoleId);
+                        List<ClientConnection> players = new List<ClientConnection>();
+                        if (team == null)
+                        {
+                            players.Add(client);
+                        }
+                        else
+                        {
+                            foreach (PsTeamMemberInfo member in team.members.ToArray())
+                            {
+                                players.AddRange(mServer.Connections(member.roleId));
+                            }
+                        }
+                        foreach (ClientConnection player in players)
+                        {
+                            player.Role.MatchType = type;
+                            player.Send(MsgCode.ROOM_MATCH_REP, null);
+                            player.Send(MsgCode.ROOM_CHALLENGE_ROOM_INFO_REP, new GcRoomMatchSuccessChangeServer { serverIp = "127.0.0.1", serverPort = mServer.FightPort });
+                        }
+                        return true;
+                    }
                 case (int)MsgCode.ROOM_MATCH_CANCEl_REQ:
                     return true;
                 case (int)CommandDefine.CGRoomInvite:

@@ -75,7 +75,8 @@ namespace GameTests
 
         // Another player's invitation to a team he has since left is refused when agreed to (the team over), told by
         // the invite notice. Agreeing to his next team sends its id (CgRoomInviteAgree), the server's yes closes the
-        // question and the team (GcRoomTeamUpdate, to both) opens the team room with both.
+        // question and the team (GcRoomTeamUpdate, to both) opens the team room with both. His match (CgRoomMatch) takes
+        // her too: her loading screen opens and enters the fight server's battle room.
         [Fact]
         public void AnInvitationIsAnsweredAndARefusalTold()
         {
@@ -103,6 +104,10 @@ namespace GameTests
                 Assert.True(TestGame.RunUntil(() => new MathchItemView(room._item0)._name.text == "hank"));
                 Assert.Equal("gina", new MathchItemView(room._item1)._name.text);
                 Assert.Equal(2, hank.Read<GcRoomTeamUpdate>((int)MsgIdDefine.GcRoomTeamUpdate).teamInfo.members.Count);
+
+                hank.Send((int)CommandDefine.CGRoomMatch, new CgRoomMatch { type = PsRoomType.FIGHT });
+                Assert.True(TestGame.RunUntil(() => ui.CheckUIShow(UI_SkinID.UI_MatchRun)));
+                Assert.True(TestGame.RunUntil(() => Sent(server, (int)CommandDefine.CBEnterBattleRoom, true)));
             }
         }
 
