@@ -23,9 +23,9 @@ namespace GameTests
 
         // The menu's team fight button asks for a battle (CgBattleCheck); the server's yes (1123) makes a team
         // (CgRoomTeamCreate, 1114) and the team room opens with the player as leader. An online friend (one following
-        // each other) is invited (CgRoomInvite) and gets the invitation; matching starts (CgRoomMatch, the wait counter
-        // shows) and the match found, with the fight server's address, opens the loading screen, which logs the role in
-        // to the fight server.
+        // each other) is invited (CgRoomInvite) and gets the invitation; he joins and leaves, and his slot no longer
+        // shows him; matching starts (CgRoomMatch, the wait counter shows) and the match found, with the fight server's
+        // address, opens the loading screen, which logs the role in to the fight server.
         [Fact]
         public void TheTeamFightButtonMakesATeamThatInvitesAFriendMatchesAndLoads()
         {
@@ -45,7 +45,13 @@ namespace GameTests
                 Assert.True(TestGame.RunUntil(() => friend._name.text == "frank"));
                 TestGame.Click(friend._inviteBtn);
                 Assert.True(TestGame.RunUntil(() => Sent(server, (int)CommandDefine.CGRoomInvite)));
-                Assert.Equal("erin", frank.Read<GcRoomInviteNotice>((int)MsgIdDefine.GcRoomInviteNotice).inviterInfo.name);
+                GcRoomInviteNotice invitation = frank.Read<GcRoomInviteNotice>((int)MsgIdDefine.GcRoomInviteNotice);
+                Assert.Equal("erin", invitation.inviterInfo.name);
+                frank.Send((int)CommandDefine.CGRoomInviteAgree, new CgRoomInviteAgree { teamId = invitation.teamId });
+                MathchItemView slot = new MathchItemView(room._item1);
+                Assert.True(TestGame.RunUntil(() => slot._name.text == "frank"));
+                frank.Send((int)CommandDefine.CGRoomTeamMemerRemove, new CgRoomTeamMemerRemove { memberId = frank.RoleId });
+                Assert.True(TestGame.RunUntil(() => !slot._name.gameObject.activeInHierarchy));
 
                 TestGame.Click(room._matchingBtn);
                 UIManager ui = SingletonExtendMono<UIManager>.Instance;
