@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: a role as the stand-in keeps it, made on the account's first CgRoleCreate and
 // holding only what the client sent since (its name and rename count, face, sex, signature, area, guide record, the
 // dresses it bought and the runes it made, its rune pages, check-ins, liveness, missions and boxes taken, weekly boxes
-// opened, its next free rune draw, login days and login rewards taken, the players it follows) and the mails sent to
+// opened, its next free rune draws, login days and login rewards taken, the players it follows) and the mails sent to
 // it. What it starts with comes from the shipped tables: the faces and frames the Face table opens to every player, and
 // the rune pages and slots the RunePage and rune tables open at its level.
 using System;
@@ -43,8 +43,10 @@ namespace GameServer
         public int LoginDays;
         public DateTime LoggedIn;
         public int LoginRewards;
-        // When the one rune draw is free again (ms since 1970, GcRoleRecords.oneLotteryDataTime).
+        // When the one rune draw is free again (ms since 1970, GcRoleRecords.oneLotteryDataTime), and the ten draw
+        // (tenLotteryDataTime).
         public long FreeDraw;
+        public long FreeTenDraw;
         // Role ids of the players it follows.
         public readonly List<string> Follows = new List<string>();
         public readonly Dictionary<string, int> BoxOpens = new Dictionary<string, int>();
@@ -107,7 +109,7 @@ namespace GameServer
         // What the client keeps of the role's records (GlobalMessageHandler, GcRoleRecords).
         public GcRoleRecords ToRecords()
         {
-            return new GcRoleRecords { changeNameNum = Renames, oneLotteryDataTime = FreeDraw };
+            return new GcRoleRecords { changeNameNum = Renames, oneLotteryDataTime = FreeDraw, tenLotteryDataTime = FreeTenDraw };
         }
 
         public PsRoleInfo ToInfo()

@@ -14,7 +14,7 @@ namespace GameServer
         private readonly StandInServer mServer;
         // The teams CgRoomTeamCreate made, with the members that joined them; a role is in one team at a time.
         private readonly List<PsTeamInfo> mTeams = new List<PsTeamInfo>();
-        // How long after a free one rune draw the next is free (ms): no shipped table says, so a day.
+        // How long after a free one (or ten) rune draw the next is free (ms): no shipped table says, so a day.
         private const long FreeDrawWait = 24 * 3600 * 1000L;
 
         public RoomService(StandInServer server)
@@ -537,9 +537,9 @@ namespace GameServer
                 case (int)CommandDefine.CGLotteryDraw:
                     {
                         //runes of the Goods table (type 11), drawn: one for lottery 1, ten for lottery 2 (the rune
-                        //draw screen's one and ten draws); a one draw while it is free makes the next one free after the
-                        //stand-in's wait (no shipped table gives one: a day), which the client reads from the role's
-                        //records before the draw
+                        //draw screen's one and ten draws); a one or ten draw while it is free makes the next one free
+                        //after the stand-in's wait (no shipped table gives one: a day), which the client reads from the
+                        //role's records before the draw
                         List<string> runes = Tables.Goods.FindAll(g => g.type == 11).ConvertAll(g => g.id);
                         GcLotteryDraw reply = new GcLotteryDraw();
                         int count = ((CgLotteryDraw)message).lotteryId == "2" ? 10 : 1;
@@ -547,6 +547,11 @@ namespace GameServer
                         if (count == 1 && client.Role.FreeDraw < now)
                         {
                             client.Role.FreeDraw = now + FreeDrawWait;
+                            client.Send((int)MsgIdDefine.GcRoleRecords, client.Role.ToRecords());
+                        }
+                        else if (count == 10 && client.Role.FreeTenDraw < now)
+                        {
+                            client.Role.FreeTenDraw = now + FreeDrawWait;
                             client.Send((int)MsgIdDefine.GcRoleRecords, client.Role.ToRecords());
                         }
                         for (int i = 0; i < count; i++)

@@ -12,8 +12,8 @@ namespace GameTests
     {
         // A new player's one draw is free; the next costs 500 gold (the server's records give the next free time):
         // too little gold is told, the draw is sent once (a second click meanwhile is "busy"), and the rune drawn
-        // (1702, one of the Goods table's runes) is shown by the draw popup; the ten draw (900 diamonds) then shows its
-        // ten runes.
+        // (1702, one of the Goods table's runes) is shown by the draw popup; the ten draw, free too, then shows its ten
+        // runes, and the next costs 900 diamonds.
         [Fact]
         public void ARuneIsDrawnForGoldAndShownByTheDrawPopup()
         {
@@ -49,14 +49,16 @@ namespace GameTests
                 Assert.False(pop.IsOpen());
 
                 EngineHost.Frame();
-                GlobalMessageHandler.TenLotteryDataTime = long.MaxValue;
-                Singleton<PlayerInfoManager>.Instance.Diamond = 900;
+                Assert.Equal(TextData.Free, draw._tenMid.text);
                 TestGame.Click(draw._TenBtn);
                 Assert.True(TestGame.RunUntil(() => pop.IsOpen()));
                 EngineHost.Frames(300);
                 Assert.Equal("再抽10次", pop._goonbtnLab.text);
                 Assert.True(pop._item9.activeSelf);
                 Assert.Equal("2", ((CgLotteryDraw)server.Received.Last(m => m.Id == (int)CommandDefine.CGLotteryDraw).Message).lotteryId);
+                TestGame.Click(pop._sureBtn);
+                Assert.False(draw._tenMid.gameObject.activeSelf);
+                Assert.Equal("900", draw._tenlab.text);
                 Assert.Empty(TestGame.Errors);
             }
         }
