@@ -16,6 +16,10 @@ namespace GameServer
         private readonly List<PsTeamInfo> mTeams = new List<PsTeamInfo>();
         // How long after a free one (or ten) rune draw the next is free (ms): no shipped table says, so a day.
         private const long FreeDrawWait = 24 * 3600 * 1000L;
+        // When the activities sent after the role login end (ms since 1970): the Activity table's only row is the
+        // server's opening activity and no shipped table says how long it lasts, so the stand-in's own period, seven
+        // days after it started.
+        private readonly long mActivitiesEnd = DateTimeOffset.UtcNow.AddDays(7).ToUnixTimeMilliseconds();
 
         public RoomService(StandInServer server)
         {
@@ -65,7 +69,7 @@ namespace GameServer
                         GcActivityList activities = new GcActivityList();
                         foreach (Activity activity in Tables.Activities)
                         {
-                            activities.activity.Add(new PsActivity { activityId = activity.id });
+                            activities.activity.Add(new PsActivity { activityId = activity.id, endTime = mActivitiesEnd });
                         }
                         client.Send((int)MsgIdDefine.GcActivityList, activities);
                         client.Send((int)MsgIdDefine.GcLoginReward, new GcLoginReward { getTimes = role.LoginRewards, loginTimes = role.LoginDays });
