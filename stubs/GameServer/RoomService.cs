@@ -276,8 +276,22 @@ namespace GameServer
                         return true;
                     }
                 case (int)CommandDefine.CGFriendSuggestList:
-                    client.Send(0x632, new GcFriendSuggestList());
-                    return true;
+                    {
+                        //the other roles the stand-in keeps that the role does not follow yet, with their infos as the
+                        //search gives them, none with a card (nothing is paid); it ranks nobody, so both suggestion
+                        //types get the same list
+                        GcFriendSuggestList reply = new GcFriendSuggestList();
+                        foreach (RoleRecord other in mServer.Roles())
+                        {
+                            if (other != client.Role && !client.Role.Follows.Contains(other.RoleId))
+                            {
+                                reply.suggestInfo.Add(other.ToInfo());
+                                reply.cardLevel.Add(0);
+                            }
+                        }
+                        client.Send(0x632, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGGetUserState:
                     {
                         GcUserState reply = new GcUserState();

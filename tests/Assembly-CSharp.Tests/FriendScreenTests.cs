@@ -18,8 +18,9 @@ namespace GameTests
         // The followed list shows the players the role follows on the server, mutual ones marked and online ones first
         // (the server finds a player online by the role id the list asks with); unfollowing one from his card is sent
         // and takes him off once the server agrees; the fans list shows those following the role, and following a fan
-        // from his card is sent and the server's yes is told; the blacklist is empty; a followed player found by his
-        // id reads followed.
+        // from his card is sent and the server's yes is told; the recommended players are those the server keeps that
+        // the role does not follow: the fan at first, then the unfollowed player and no longer the fan; the blacklist
+        // is empty; a followed player found by his id reads followed.
         [Fact]
         public void FriendsAreFollowedUnfollowedAndListed()
         {
@@ -44,6 +45,9 @@ namespace GameTests
                 SocialView social = (SocialView)TestGame.Opened<SocialProxy>(UI_SkinID.UI_SocialPanel).mView;
                 Transform followed = social.GuanZhu.transform.Find("_scrollview/_wrap");
                 Transform card = social.Info.transform;
+                Transform recommended = social.TuiJian.transform;
+                Assert.True(TestGame.RunUntil(() => recommended.Find("_Item0/_OneLab").GetComponent<UILabel>().text == "dee"));
+                Assert.False(recommended.Find("_Item1").gameObject.activeSelf);
 
                 TestGame.Click(social.GuanZhuBtn.gameObject);
                 Assert.True(TestGame.RunUntil(() => followed.Find("_item1").gameObject.activeSelf));
@@ -75,6 +79,9 @@ namespace GameTests
                 Assert.Equal(TextData.HaveGuanzhi, card.Find("_gzLab").GetComponent<UILabel>().text);
                 Assert.True(TestGame.RunUntil(() => Tip() == TextData.OneKeyGZ));
                 Assert.Equal(new[] { dee }, ((CgFriendAdd)server.Received.Last(m => m.Id == (int)CommandDefine.CGFriendAdd).Message).friendId);
+                TestGame.Click(social.TuiJianBtn.gameObject);
+                Assert.True(TestGame.RunUntil(() => recommended.Find("_Item0/_OneLab").GetComponent<UILabel>().text == "ann"));
+                Assert.False(recommended.Find("_Item1").gameObject.activeSelf);
 
                 TestGame.Click(social.BlackListBtn.gameObject);
                 Assert.True(social.BlackList.activeSelf);
