@@ -251,10 +251,19 @@ namespace GameServer
             world.items.Add(new PsMapItem { element = new PsMapElement { elementId = mServer.NextId("item"), x = me.X - 60, y = me.Y }, metaId = "102" });
             if (camp == PsCampType.CAMP_RED)
             {
-                world.towers.Add(new PsMapTower { element = new PsMapElement { elementId = "towerRed", elementType = PsElementType.TOWER, x = 1000, y = 1000 }, metaId = "1", camp = PsCampType.CAMP_RED, hp = 5000 });
-                world.towers.Add(new PsMapTower { element = new PsMapElement { elementId = "towerBlue", elementType = PsElementType.TOWER, x = 5000, y = 5000 }, metaId = "1", camp = PsCampType.CAMP_BLUE, hp = 5000 });
-                world.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "crystalRed", elementType = PsElementType.CRYSTAL, x = 500, y = 500 }, camp = PsCampType.CAMP_RED, hp = 10000, shield = 2000 });
-                world.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "crystalBlue", elementType = PsElementType.CRYSTAL, x = 5600, y = 5600 }, camp = PsCampType.CAMP_BLUE, hp = 10000, shield = 2000 });
+                //full, as the client reads their maximum: the Belt table's row of the role's grade (of the score its
+                //role info sends, as FightSceneBase.sBelt is picked), the mode's 3v3 or 5v5 columns
+                BeltManager belts = new BeltManager();
+                belts.InitData(Tables.Read("Belt"));
+                Belt belt = belts.GetBelt(client.Role.ToInfo().score);
+                bool five = type == PsRoomType.MATCH;
+                float towerHp = five ? belt.hpTower5 : belt.hpTower3;
+                float crystalHp = five ? belt.crystalHp5 : belt.crystalHp3;
+                float shield = five ? belt.shieldMax5 : belt.shieldMax3;
+                world.towers.Add(new PsMapTower { element = new PsMapElement { elementId = "towerRed", elementType = PsElementType.TOWER, x = 1000, y = 1000 }, metaId = "1", camp = PsCampType.CAMP_RED, hp = towerHp });
+                world.towers.Add(new PsMapTower { element = new PsMapElement { elementId = "towerBlue", elementType = PsElementType.TOWER, x = 5000, y = 5000 }, metaId = "1", camp = PsCampType.CAMP_BLUE, hp = towerHp });
+                world.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "crystalRed", elementType = PsElementType.CRYSTAL, x = 500, y = 500 }, camp = PsCampType.CAMP_RED, hp = crystalHp, shield = shield });
+                world.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "crystalBlue", elementType = PsElementType.CRYSTAL, x = 5600, y = 5600 }, camp = PsCampType.CAMP_BLUE, hp = crystalHp, shield = shield });
             }
             client.Send(1201, world);
             client.Send(1217, new GcMapBulletUpdate { bulletCount = 3 });
