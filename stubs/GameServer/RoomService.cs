@@ -14,8 +14,12 @@ namespace GameServer
         private readonly StandInServer mServer;
         // The teams CgRoomTeamCreate made, with the members that joined them; a role is in one team at a time.
         private readonly List<PsTeamInfo> mTeams = new List<PsTeamInfo>();
-        // How long after a free one rune draw the next is free (ms): no shipped table says, so a day.
+        // How long after a free one (or ten) rune draw the next is free (ms): no shipped table says, so a day.
         private const long FreeDrawWait = 24 * 3600 * 1000L;
+        // When the activities sent after the role login end (ms since 1970): the Activity table's only row is the
+        // server's opening activity and no shipped table says how long it lasts, so the stand-in's own period, seven
+        // days after it started.
+        private readonly long mActivitiesEnd = DateTimeOffset.UtcNow.AddDays(7).ToUnixTimeMilliseconds();
 
         public RoomService(StandInServer server)
         {
@@ -65,7 +69,7 @@ namespace GameServer
                         GcActivityList activities = new GcActivityList();
                         foreach (Activity activity in Tables.Activities)
                         {
-                            activities.activity.Add(new PsActivity { activityId = activity.id });
+                            activities.activity.Add(new PsActivity { activityId = activity.id, endTime = mActivitiesEnd });
                         }
                         client.Send((int)MsgIdDefine.GcActivityList, activities);
                         client.Send((int)MsgIdDefine.GcLoginReward, new GcLoginReward { getTimes = role.LoginRewards, loginTimes = role.LoginDays });
@@ -272,8 +276,22 @@ namespace GameServer
                         return true;
                     }
                 case (int)CommandDefine.CGFriendSuggestList:
-                    client.Send(0x632, new GcFriendSuggestList());
-                    return true;
+                    {
+                        //the other roles the stand-in keeps that the role does not follow yet, with their infos as the
+                        //search gives them, none with a card (nothing is paid); it ranks nobody, so both suggestion
+                        //types get the same list
+                        GcFriendSuggestList reply = new GcFriendSuggestList();
+                        foreach (RoleRecord other in mServer.Roles())
+                        {
+                            if (other != client.Role && !client.Role.Follows.Contains(other.RoleId))
+                            {
+                                reply.suggestInfo.Add(other.ToInfo());
+                                reply.cardLevel.Add(0);
+                            }
+                        }
+                        client.Send(0x632, reply);
+                        return true;
+                    }
                 case (int)CommandDefine.CGGetUserState:
                     {
                         GcUserState reply = new GcUserState();
@@ -537,9 +555,9 @@ namespace GameServer
                 case (int)CommandDefine.CGLotteryDraw:
                     {
                         //runes of the Goods table (type 11), drawn: one for lottery 1, ten for lottery 2 (the rune
-                        //draw screen's one and ten draws); a one draw while it is free makes the next one free after the
-                        //stand-in's wait (no shipped table gives one: a day), which the client reads from the role's
-                        //records before the draw
+                        //draw screen's one and ten draws); a one or ten draw while it is free makes the next one free
+                        //after the stand-in's wait (no shipped table gives one: a day), which the client reads from the
+                        //role's records before the draw
                         List<string> runes = Tables.Goods.FindAll(g => g.type == 11).ConvertAll(g => g.id);
                         GcLotteryDraw reply = new GcLotteryDraw();
                         int count = ((CgLotteryDraw)message).lotteryId == "2" ? 10 : 1;
@@ -547,6 +565,11 @@ namespace GameServer
                         if (count == 1 && client.Role.FreeDraw < now)
                         {
                             client.Role.FreeDraw = now + FreeDrawWait;
+                            client.Send((int)MsgIdDefine.GcRoleRecords, client.Role.ToRecords());
+                        }
+                        else if (count == 10 && client.Role.FreeTenDraw < now)
+                        {
+                            client.Role.FreeTenDraw = now + FreeDrawWait;
                             client.Send((int)MsgIdDefine.GcRoleRecords, client.Role.ToRecords());
                         }
                         for (int i = 0; i < count; i++)
@@ -624,10 +647,31 @@ namespace GameServer
                         return true;
                     }
                 case (int)CommandDefine.CGRoomMatch:
-                    client.Role.MatchType = ((CgRoomMatch)message).type;
-                    client.Send(MsgCode.ROOM_MATCH_REP, null);
-                    client.Send(MsgCode.ROOM_CHALLENGE_ROOM_INFO_REP, new GcRoomMatchSuccessChangeServer { serverIp = "127.0.0.1", serverPort = mServer.FightPort });
-                    return true;
+                    {
+                        //the match found at once: the sender, or each member of his team, starts matching and is sent to
+                        //the fight server, in the mode asked
+                        PsRoomType type = ((CgRoomMatch)message).type;
+                        PsTeamInfo team = TeamOf(client.Role.RoleId);
+                        List<ClientConnection> players = new List<ClientConnection>();
+                        if (team == null)
+                        {
+                            players.Add(client);
+                        }
+                        else
+                        {
+                            foreach (PsTeamMemberInfo member in team.members.ToArray())
+                            {
+                                players.AddRange(mServer.Connections(member.roleId));
+                            }
+                        }
+                        foreach (ClientConnection player in players)
+                        {
+                            player.Role.MatchType = type;
+                            player.Send(MsgCode.ROOM_MATCH_REP, null);
+                            player.Send(MsgCode.ROOM_CHALLENGE_ROOM_INFO_REP, new GcRoomMatchSuccessChangeServer { serverIp = "127.0.0.1", serverPort = mServer.FightPort });
+                        }
+                        return true;
+                    }
                 case (int)MsgCode.ROOM_MATCH_CANCEl_REQ:
                     return true;
                 case (int)CommandDefine.CGRoomInvite:
