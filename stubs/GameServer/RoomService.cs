@@ -572,10 +572,16 @@ namespace GameServer
                             client.Role.FreeTenDraw = now + FreeDrawWait;
                             client.Send((int)MsgIdDefine.GcRoleRecords, client.Role.ToRecords());
                         }
+                        //the runes drawn go into the bag, as made ones do
+                        GcBagGoodsUpdate update = new GcBagGoodsUpdate();
                         for (int i = 0; i < count; i++)
                         {
-                            reply.normDrops.Add(new PsSimpleGoods { metaId = Tables.Draw(runes), count = 1 });
+                            string drawn = Tables.Draw(runes);
+                            reply.normDrops.Add(new PsSimpleGoods { metaId = drawn, count = 1 });
+                            client.Role.Goods.Add(new PsGoodsInfo { id = mServer.NextId("goods"), goodsId = drawn, goodsCount = 1 });
                         }
+                        update.updateGoods.AddRange(client.Role.Goods.FindAll(g => runes.Contains(g.goodsId)));
+                        client.Send(1405, update);
                         client.Send(1702, reply);
                         return true;
                     }
