@@ -636,6 +636,113 @@ namespace GameTests
             Assert.True(TestGame.RunUntil(() => GuideDefine.CheckGuideIsDone(GuideType.TimeLimitGuide)));
         }
 
+        // Taps the guide's box (over its target, as a player taps the pointed button) until the guide goes past the step.
+        private static void TapGuide(GuideType type, int step)
+        {
+            Assert.True(TestGame.RunUntil(() => GuideProxy.Instance != null && GuideProxy.Instance.GuideCheckStep(type, step)), type + " did not reach step " + step);
+            GameObject box = Part("Guide", "_box");
+            Assert.True(TestGame.RunUntil(() =>
+            {
+                UIEventListener.Get(box).onClick(box);
+                return !GuideProxy.Instance.GuideCheckStep(type, step);
+            }), type + " step " + step + " was not tapped");
+        }
+
+        // The box tutorial (OpenBox), from the first item fight's settlement: once the rewards have come in it points at
+        // the settlement's go-on and back buttons, then at the menu's warehouse, where it waits for the box the server
+        // gives; the box's info, its opening (the server's reward: a dress, shown in the dress popup), the popup's
+        // button, the shop's owned dresses and the wear button (the server's answer shows the dress worn), the shop's
+        // exit and the menu's item mode follow, and the guide is recorded done.
+        [Fact]
+        public void OpenBoxGuideLeadsFromTheSettlementToTheBoxAndItsDress()
+        {
+            EnterTimeLimitFight();
+            new GlobalMessageHandler().RegistMessageHandler();
+            new GlobalBagManager().RegistMessageHandler();
+            GuideDefine.SetGuideData("1|-1;");
+            PlayerInfoManager.Instance.Level = 1;
+            GcRoomFightResult result = new GcRoomFightResult { type = PsRoomType.ITEM };
+            result.owner = new PsFightResultOwner { roleId = SelfId, name = "snake1", rank = 1, length = 40 };
+            result.topInfo.Add(result.owner);
+            Feed(GcRoomFightResult, result);
+            EngineHost.Frames(50);
+            Click(Part("LimitFightOver", "_bg"));
+            Assert.True(TestGame.RunUntil(() => Shown("FinalView")));
+            Click(Part("FinalView", "_touchBG"));
+            TapGuide(GuideType.OpenBox, 1);
+            TapGuide(GuideType.OpenBox, 3);
+            Assert.True(TestGame.RunUntil(() => Shown("MenuView")));
+            // the server's answer to the menu's level reward question: nothing to give
+            TestGame.Reply((int)MsgIdDefine.GcLevelReward, new GcLevelReward());
+            TapGuide(GuideType.OpenBox, 5);
+            Assert.True(TestGame.RunUntil(() => Shown("WarehouseBox")));
+            EngineHost.Frames(60);
+            Assert.True(GuideProxy.Instance.GuideCheckStep(GuideType.OpenBox, 7));
+
+            GcBagGoodsUpdate box = new GcBagGoodsUpdate();
+            box.updateGoods.Add(new PsGoodsInfo { id = "b1", goodsId = "251001", goodsCount = 1 });
+            box.updateGoods.Add(new PsGoodsInfo { id = "k1", goodsId = "204001", goodsCount = 1 });
+            TestGame.Reply(1405, box);
+            TapGuide(GuideType.OpenBox, 7);
+            TapGuide(GuideType.OpenBox, 9);
+            GcBoxOpenReward reward = new GcBoxOpenReward();
+            reward.rewards.Add(new PsSimpleGoods { metaId = "111007", count = 1 });
+            TestGame.Reply(1706, reward);
+            Assert.True(TestGame.RunUntil(() => PopShopProxy.Instance != null && PopShopProxy.Instance.mView.IsOpen()));
+            TapGuide(GuideType.OpenBox, 12);
+            Assert.False(Shown("WarehouseBox"));
+            TapGuide(GuideType.OpenBox, 13);
+            Assert.True(TestGame.RunUntil(() => Shown("ShopPanel")));
+            // the server's answer to the shop's bag request: the box's dress, for a time
+            GcBagDressList dresses = new GcBagDressList();
+            dresses.dresses.Add(new PsDressInfo { id = "d1", dressId = "101007", level = 1, expireTime = GameManager.mNowTime + 86400000 });
+            TestGame.Reply(1404, dresses);
+            TapGuide(GuideType.OpenBox, 15);
+            TapGuide(GuideType.OpenBox, 16);
+            GcDressUse worn = new GcDressUse();
+            worn.changeDress.Add(new PsDressInfo { id = "d1", dressId = "101007", level = 1, dressing = 1, expireTime = GameManager.mNowTime + 86400000 });
+            TestGame.Reply(1606, worn);
+            // (the shop's exit is live a second after the shop shows)
+            EngineHost.Frames(50);
+            TapGuide(GuideType.OpenBox, 18);
+            Assert.False(Shown("ShopPanel"));
+            TapGuide(GuideType.OpenBox, 19);
+            Assert.True(GuideDefine.CheckGuideIsDone(GuideType.OpenBox));
+            Assert.Empty(TestGame.Errors);
+        }
+
+        // The rune tutorial (OpenCJRune), at the menu of a player who has come to level 5 (the server's role info) with
+        // the earlier guides done: it points at the lottery, whose one draw is free, at the draw, at the drawn rune's
+        // confirm and the lottery's exit, then at the rune screen and at the rune page's place for the drawn rune's
+        // colour; its last talk read, the guide is recorded done.
+        [Fact]
+        public void RuneGuideDrawsAFreeRuneAndPointsAtItsPlace()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                server.Guide = "1|-1;2|-1;3|-1;4|-1;";
+                TestGame.LogIn(server, "una");
+                TestGame.Opened<MenuViewProxy>(UI_SkinID.UI_Menu);
+                PsRoleInfo levelled = TestGame.Role(PlayerInfoManager.Instance.RoleId, "una");
+                levelled.level = 5;
+                server.Push((int)MsgIdDefine.RoleInfo, new GcRoleInfo { roleInfo = levelled });
+                TapGuide(GuideType.OpenCJRune, 1);
+                TapGuide(GuideType.OpenCJRune, 3);
+                Assert.True(TestGame.RunUntil(() => server.Received.Any(m => m.Id == (int)CommandDefine.CGLotteryDraw)));
+                TapGuide(GuideType.OpenCJRune, 5);
+                TapGuide(GuideType.OpenCJRune, 6);
+                TapGuide(GuideType.OpenCJRune, 8);
+                TapGuide(GuideType.OpenCJRune, 10);
+                Assert.True(TestGame.RunUntil(() => Part("Guide", "_talkingPanel").activeSelf));
+                Assert.True(TestGame.RunUntil(() =>
+                {
+                    Click(Part("Guide", "_talingBg"));
+                    return GuideDefine.CheckGuideIsDone(GuideType.OpenCJRune);
+                }));
+                Assert.Empty(TestGame.Errors);
+            }
+        }
+
         // A move for a snake that is not on the map yet is kept for it: the far snake loaded after the map starts from
         // where its move put it, not from where it appeared; a move for an element that never comes, before or
         // during the fight, changes nothing.

@@ -11,6 +11,7 @@ public class OpenBoxProxy : BaseViewProxy
     private FirstGoodsPreProxy[] mGoods;
     private OpenBoxInfo mInfo;
     private bool mCanClose;
+    private string mDressId;
 
     public OpenBoxProxy()
     {
@@ -70,8 +71,32 @@ public class OpenBoxProxy : BaseViewProxy
         {
             mGoods[i].OnOpen();
             mGoods[i].SetData(mInfo.reward.rewards[i]);
+            if (Singleton<GoodsDataManager>.Instance.GetGoodsType(mInfo.reward.rewards[i].metaId) == 1)
+            {
+                // 开出的皮肤在 PopShop 里展示, 同 LuckSpPreProxy
+                mDressId = mInfo.reward.rewards[i].metaId;
+                SingletonExtendMono<TimeEventManger>.Instance.AddTimeEvent(0.2f, OpenPopShop, 0, false, false);
+            }
         }
         mCanClose = true;
+    }
+
+    private void OpenPopShop()
+    {
+        SingletonExtendMono<TimeEventManger>.Instance.RemoveTimeEvent(OpenPopShop);
+        if (PopShopProxy.Instance == null)
+        {
+            SingletonExtendMono<UIManager>.Instance.ShowPopUI<PopShopProxy>(UI_SkinID.UI_PopShop, LoadPopShop);
+        }
+        else
+        {
+            PopShopProxy.Instance.SetGetIDData(mDressId);
+        }
+    }
+
+    private void LoadPopShop(UIInfo info)
+    {
+        PopShopProxy.Instance.SetGetIDData(mDressId);
     }
 
     private void OnClickBG(GameObject go)
@@ -86,6 +111,7 @@ public class OpenBoxProxy : BaseViewProxy
     public override void OnClose()
     {
         SingletonExtendMono<TimeEventManger>.Instance.RemoveTimeEvent(ShowGoods);
+        SingletonExtendMono<TimeEventManger>.Instance.RemoveTimeEvent(OpenPopShop);
         base.OnClose();
     }
 
