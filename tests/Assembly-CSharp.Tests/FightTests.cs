@@ -874,11 +874,11 @@ namespace GameTests
             }
         }
 
-        // A 3v3 fight against the server stand-in from the menu's team fight button: the team room matches, the match
-        // loading screen logs in to the fight server, its rows follow the battle room's load progress (the enemy robots'
-        // too, before the own loading is done), and it enters the 3v3 map; the server's element enter builds the map
-        // with the own snake (red, as the battle room has it), an enemy robot snake and each camp's tower and crystal
-        // (full, as the client's Belt row has them), and its room join starts the HUD's fight time and puts the player
+        // A 5v5 fight against the server stand-in from the menu's 5v5 button: the team room matches, the match loading
+        // screen logs in to the fight server, its rows follow the battle room's load progress (the enemy robots' too,
+        // before the own loading is done), and it enters BattleMap; the server's element enter builds the map with the
+        // own snake (red, as the battle room has it), an enemy robot snake and each camp's tower and crystal (full, as
+        // the client's Belt row for 5v5 has them), and its room join starts the HUD's fight time and puts the player
         // in the red camp's voice room. The result (the own camp winning, both camps listed) opens the victory and, on a
         // touch, the settlement to its last page.
         [Fact]
@@ -888,9 +888,9 @@ namespace GameTests
             {
                 server.FightSeconds = 3;
                 MenuView menu = TestGame.EnterMenu(server, "fred");
-                PrepareFight(PsRoomType.FIGHT);
+                PrepareFight(PsRoomType.MATCH);
                 TestGame.Errors.Clear();
-                TestGame.Click(menu.PiPeiInBtn.gameObject);
+                TestGame.Click(menu.FightInBtn.gameObject);
                 MatchingView room = (MatchingView)TestGame.Opened<MatchingProxy>(UI_SkinID.UI_Matching).mView;
                 TestGame.Click(room._matchingBtn);
                 MatchingRunningViewView loading = (MatchingRunningViewView)TestGame.Opened<MatchingRunningViewProxy>(UI_SkinID.UI_MatchRun).mView;
@@ -904,7 +904,7 @@ namespace GameTests
                 Assert.Equal(PsCampType.CAMP_RED, SceneSnakeManager.Instance.GetSelfSnakeData().camp);
                 Assert.Equal(new Vector3(5000, 0, 5000), GameObject.Find("towerBlue").transform.position);
                 Assert.Equal(new Vector3(500, 0, 500), GameObject.Find("crystalRed").transform.position);
-                float full = FightSceneBase.sBelt.crystalHp3;
+                float full = FightSceneBase.sBelt.crystalHp5;
                 Assert.Equal(full + "/" + full, GameObject.Find("CrystalNameView(Clone)/_hpLabel").GetComponent<UILabel>().text);
                 Assert.True(TestGame.RunUntil(() => SceneSnakeManager.Instance.mSnakeBaseMap.Count == 2));
                 Assert.True(TestGame.RunUntil(() => Part("TeamFightMainView", "_time").activeSelf));
