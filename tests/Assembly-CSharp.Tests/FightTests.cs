@@ -636,6 +636,27 @@ namespace GameTests
             Assert.True(TestGame.RunUntil(() => GuideDefine.CheckGuideIsDone(GuideType.TimeLimitGuide)));
         }
 
+        // The tutorial that sends a player who has had the team-fight one to a real match (MatchRealGuide): the menu
+        // opens it, taps on the guide's box go on to the fight button and the team fight button, which ends the guide,
+        // and the server's team opens the match screen.
+        [Fact]
+        public void MatchRealTutorialLeadsToTheMatchScreen()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                server.Guide = "1|-1;2|-1;";
+                TestGame.EnterMenu(server, "mona");
+                Assert.True(TestGame.RunUntil(() => GuideProxy.Instance != null && GuideProxy.Instance.GuideCheckStep(GuideType.MatchRealGuide, 1)));
+                GameObject box = Part("Guide", "_box");
+                Click(box);
+                Assert.True(TestGame.RunUntil(() => GuideProxy.Instance.GuideCheckStep(GuideType.MatchRealGuide, 3) && box.activeSelf));
+                Click(box);
+                Assert.True(GuideDefine.CheckGuideIsDone(GuideType.MatchRealGuide));
+                TestGame.Opened<MatchingProxy>(UI_SkinID.UI_Matching);
+                Assert.Empty(TestGame.Errors);
+            }
+        }
+
         // A move for a snake that is not on the map yet is kept for it: the far snake loaded after the map starts from
         // where its move put it, not from where it appeared; a move for an element that never comes, before or
         // during the fight, changes nothing.
