@@ -1,8 +1,8 @@
 // The engine's part of loading a fight map: what the map's engine scene held (scenes are not written), put into the
 // scene as it loads (SceneManager.sceneLoaded), in its plainest form: the camera tagged SceneCamera, the
-// FightSceneInitManager with its roots and the map's NewSceneAsset (size, grid, world builds, the team maps' towers and
-// crystals), the PUBG ground tagged PubgGround, and the tutorial maps' placed food with their Food and SnakeAI objects
-// and the AI snake's Path.
+// FightSceneInitManager with its roots and the map's NewSceneAsset (size, grid, world builds, the team maps' and the
+// match tutorial's towers and crystals), the PUBG ground tagged PubgGround, the item-mode tutorial's placed food with
+// its Food and SnakeAI objects, and the tutorial maps' AI snake Path.
 // Other scenes (the main scene, the preload scene, the settlement scene) stay blank.
 using System.Collections.Generic;
 using UnityEngine;
@@ -47,6 +47,13 @@ public static class FightMaps
         }
         asset._WorldBuilds = new List<NewSceneBuild> { new NewSceneBuild { _prefabName = "Ground", _scale = Vector3.one } };
         asset._WorldTowers = new List<MapTower>();
+        if (scene.name == "GuideMatchScene")
+        {
+            // the match tutorial's red crystal and red tower (_locPosType -1, as GuideScene.CreateBuild asks it), up
+            // the lane the own snake at (207, 200) faces
+            asset._WorldTowers.Add(new MapTower { _prefabName = "H_SJ", _locPosType = 0, _sceneBuilds = new List<NewSceneBuild>(), _pos = new Vector3(480, 0, 473), _scale = Vector3.one });
+            asset._WorldTowers.Add(new MapTower { _prefabName = "H_Tower", _locPosType = -1, _sceneBuilds = new List<NewSceneBuild>(), _pos = new Vector3(400, 0, 393), _scale = Vector3.one });
+        }
         if (scene.name == "3V3BattleMaps" || scene.name == "BattleMap")
         {
             // each camp's tower (L blue, H red) and crystal (SJ) on the team maps, where the server places them (its y
@@ -61,10 +68,10 @@ public static class FightMaps
         init.mAssetData = asset;
         root.SetActive(true);
 
-        if (scene.name == "GuideScene" || scene.name == "GuideMatchScene")
+        if (scene.name == "GuideScene")
         {
-            // the tutorial maps: their placed food (grid 0), the food the AI snake leaves (grid 1), their roots, and the
-            // AI snake's path down the lane toward the own snake
+            // the item-mode tutorial's map: its placed food (grid 0), the food the AI snake leaves (grid 1), their
+            // roots, and the AI snake's path down the lane toward the own snake
             asset._Map[0]._sceneBuilds.Add(new NewSceneBuild { _prefabName = "201011", _pos = new Vector3(200, 0.5f, 94), _scale = Vector3.one });
             asset._Map[1]._sceneBuilds.Add(new NewSceneBuild { _prefabName = "211001", _pos = new Vector3(700, 0.5f, 94), _scale = Vector3.one });
             new GameObject("Food");
@@ -72,6 +79,15 @@ public static class FightMaps
             GameObject path = new GameObject("Path");
             Child(path, "Point1").transform.position = new Vector3(550, 0, 94);
             Child(path, "Point2").transform.position = new Vector3(400, 0, 94);
+        }
+        if (scene.name == "GuideMatchScene")
+        {
+            // the match tutorial's AI teammate's path from (206, 271) up the lane toward the red tower: the Guide
+            // table's AIMove 1 to 3 (index 0 is the Path root itself)
+            GameObject path = new GameObject("Path");
+            Child(path, "Point1").transform.position = new Vector3(240, 0, 285);
+            Child(path, "Point2").transform.position = new Vector3(300, 0, 310);
+            Child(path, "Point3").transform.position = new Vector3(380, 0, 370);
         }
         if (scene.name == "Pubg")
         {
