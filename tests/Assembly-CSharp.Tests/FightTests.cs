@@ -636,6 +636,65 @@ namespace GameTests
             Assert.True(TestGame.RunUntil(() => GuideDefine.CheckGuideIsDone(GuideType.TimeLimitGuide)));
         }
 
+        // The team-fight tutorial (MatchGuide) for a player the server raises to level 3: once its level reward is taken
+        // the menu opens the guide, taps on the guide's box go on to the fight button and the team fight button, and
+        // the tutorial map loads with the own snake, the AI teammate, the red crystal and tower. The start text is
+        // tapped away, the talks read, four own bullets that reach the tower bring it down, the teammate walks its
+        // path, and the victory's tap ends the guide and goes back to the menu.
+        [Fact]
+        public void MatchTutorialRunsFromTheMenuToItsEnd()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.EnterMenu(server, "nina");
+                PrepareFight(PsRoomType.FIGHT);
+                server.Push(1006, new GcRoleInfo { roleInfo = TestGame.Role(PlayerInfoManager.Instance.RoleId, "nina") });
+                server.Push((int)MsgIdDefine.GcLevelReward, new GcLevelReward { level = 3 });
+                Assert.True(TestGame.RunUntil(() => PopGoodsShowProxy.Instance != null && ((PopGoodsShowView)PopGoodsShowProxy.Instance.mView)._SureBtn.activeSelf));
+                Assert.Equal(3, PlayerInfoManager.Instance.Level);
+                TestGame.Click(((PopGoodsShowView)PopGoodsShowProxy.Instance.mView)._SureBtn);
+                Assert.True(TestGame.RunUntil(() => GuideProxy.Instance != null && GuideProxy.Instance.GuideCheckStep(GuideType.MatchGuide, 1)));
+                GameObject box = Part("Guide", "_box");
+                Click(box);
+                Assert.True(TestGame.RunUntil(() => GuideProxy.Instance.GuideCheckStep(GuideType.MatchGuide, 3) && box.activeSelf));
+                Click(box);
+                Assert.True(TestGame.RunUntil(() => GuideProxy.Instance.GuideCheckStep(GuideType.MatchGuide, 6) && box.activeSelf, 10000));
+                Assert.Equal(new[] { "2", "4" }, GuideScene.Instance.mAllObject.Keys.OrderBy(k => k));
+                Click(box);
+                Assert.False(Part("GuideFight", "_guideStart").activeSelf);
+
+                Assert.True(Shown("JoyStickView"));
+                ReadTalk(1);
+                Assert.True(Part("GuideFight", "_speed").activeSelf);
+                ReadTalk(2);
+                Assert.True(Part("GuideFight", "_bulletAll").activeSelf);
+                Assert.Equal("摧毁敌方防御塔", Part("GuideFight", "_tishiInfo").GetComponent<UILabel>().text);
+                Tower tower = (Tower)GuideScene.Instance.mAllObject["2"].mObj;
+                Collider towerCollider = tower.mBuild.transform.Find("Collider").GetComponent<SphereCollider>();
+                for (int hp = 75; hp >= 0; hp -= 25)
+                {
+                    Click(Part("GuideFight", "_bulletIcon"));
+                    BulletGuide shot = GameObject.FindObjectsOfType<BulletGuide>().Single(b => b.mSelfBullet && b.gameObject.activeSelf);
+                    Assert.True(TestGame.RunUntil(() => Vector3.Distance(shot.transform.position, towerCollider.transform.position) < 5f));
+                    // the bullet at the tower: the trigger the engine's physics calls
+                    typeof(BulletGuide).GetMethod("OnTriggerEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(shot, new object[] { towerCollider });
+                    Assert.Equal(hp, tower.GetHp());
+                    EngineHost.Frames(50);
+                }
+                ReadTalk(2);
+                ReadTalk(1);
+                Assert.InRange(GuideScene.Instance.mSnakeAI.mPos.x, 300f, 310f);
+                ReadTalk(2);
+                Assert.InRange(GuideScene.Instance.mSnakeAI.mPos.x, 380f, 390f);
+                ReadTalk(2);
+                Assert.True(TestGame.RunUntil(() => GuideProxy.Instance.GuideCheckStep(GuideType.MatchGuide, 22) && box.activeSelf));
+                Click(box);
+                Assert.True(GuideDefine.CheckGuideIsDone(GuideType.MatchGuide));
+                Assert.True(TestGame.RunUntil(() => Shown("MenuView")));
+                Assert.Empty(TestGame.Errors);
+            }
+        }
+
         // The tutorial that sends a player who has had the team-fight one to a real match (MatchRealGuide): the menu
         // opens it, taps on the guide's box go on to the fight button and the team fight button, which ends the guide,
         // and the server's team opens the match screen.
@@ -654,6 +713,17 @@ namespace GameTests
                 Assert.True(GuideDefine.CheckGuideIsDone(GuideType.MatchRealGuide));
                 TestGame.Opened<MatchingProxy>(UI_SkinID.UI_Matching);
                 Assert.Empty(TestGame.Errors);
+            }
+        }
+
+        // Reads the guide's next talk of so many lines, each tapped once it is written out.
+        private static void ReadTalk(int lines)
+        {
+            Assert.True(TestGame.RunUntil(() => Part("Guide", "_talkingPanel").activeSelf));
+            for (int i = 0; i < lines; i++)
+            {
+                EngineHost.Frames(30);
+                Click(Part("Guide", "_talingBg"));
             }
         }
 
