@@ -636,10 +636,93 @@ namespace GameTests
             Assert.True(TestGame.RunUntil(() => GuideDefine.CheckGuideIsDone(GuideType.TimeLimitGuide)));
         }
 
+        // The team-fight tutorial (MatchGuide) for a player the server raises to level 3: once its level reward is taken
+        // the menu opens the guide, taps on the guide's box go on to the fight button and the team fight button, and
+        // the tutorial map loads with the own snake, the AI teammate, the red crystal and tower. The start text is
+        // tapped away, the talks read, four own bullets that reach the tower bring it down, the teammate walks its
+        // path, and the victory's tap ends the guide and goes back to the menu.
+        [Fact]
+        public void MatchTutorialRunsFromTheMenuToItsEnd()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                TestGame.EnterMenu(server, "nina");
+                PrepareFight(PsRoomType.FIGHT);
+                server.Push(1006, new GcRoleInfo { roleInfo = TestGame.Role(PlayerInfoManager.Instance.RoleId, "nina") });
+                server.Push((int)MsgIdDefine.GcLevelReward, new GcLevelReward { level = 3 });
+                Assert.True(TestGame.RunUntil(() => PopGoodsShowProxy.Instance != null && ((PopGoodsShowView)PopGoodsShowProxy.Instance.mView)._SureBtn.activeSelf));
+                Assert.Equal(3, PlayerInfoManager.Instance.Level);
+                TestGame.Click(((PopGoodsShowView)PopGoodsShowProxy.Instance.mView)._SureBtn);
+                TapGuide(GuideType.MatchGuide, 1);
+                TapGuide(GuideType.MatchGuide, 3);
+                TapGuide(GuideType.MatchGuide, 6);
+                Assert.Equal(new[] { "2", "4" }, GuideScene.Instance.mAllObject.Keys.OrderBy(k => k));
+                Assert.False(Part("GuideFight", "_guideStart").activeSelf);
+
+                Assert.True(Shown("JoyStickView"));
+                ReadTalk(1);
+                Assert.True(Part("GuideFight", "_speed").activeSelf);
+                ReadTalk(2);
+                Assert.True(Part("GuideFight", "_bulletAll").activeSelf);
+                Assert.Equal("摧毁敌方防御塔", Part("GuideFight", "_tishiInfo").GetComponent<UILabel>().text);
+                Tower tower = (Tower)GuideScene.Instance.mAllObject["2"].mObj;
+                Collider towerCollider = tower.mBuild.transform.Find("Collider").GetComponent<SphereCollider>();
+                for (int hp = 75; hp >= 0; hp -= 25)
+                {
+                    Click(Part("GuideFight", "_bulletIcon"));
+                    BulletGuide shot = GameObject.FindObjectsOfType<BulletGuide>().Single(b => b.mSelfBullet && b.gameObject.activeSelf);
+                    Assert.True(TestGame.RunUntil(() => Vector3.Distance(shot.transform.position, towerCollider.transform.position) < 5f));
+                    // the bullet at the tower: the trigger the engine's physics calls
+                    typeof(BulletGuide).GetMethod("OnTriggerEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(shot, new object[] { towerCollider });
+                    Assert.Equal(hp, tower.GetHp());
+                    EngineHost.Frames(50);
+                }
+                ReadTalk(2);
+                ReadTalk(1);
+                Assert.InRange(GuideScene.Instance.mSnakeAI.mPos.x, 300f, 310f);
+                ReadTalk(2);
+                Assert.InRange(GuideScene.Instance.mSnakeAI.mPos.x, 380f, 390f);
+                ReadTalk(2);
+                TapGuide(GuideType.MatchGuide, 22);
+                Assert.True(GuideDefine.CheckGuideIsDone(GuideType.MatchGuide));
+                Assert.True(TestGame.RunUntil(() => Shown("MenuView")));
+                Assert.Empty(TestGame.Errors);
+            }
+        }
+
+        // The tutorial that sends a player who has had the team-fight one to a real match (MatchRealGuide): the menu
+        // opens it, taps on the guide's box go on to the fight button and the team fight button, which ends the guide,
+        // and the server's team opens the match screen.
+        [Fact]
+        public void MatchRealTutorialLeadsToTheMatchScreen()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                server.Guide = "1|-1;2|-1;";
+                TestGame.EnterMenu(server, "mona");
+                TapGuide(GuideType.MatchRealGuide, 1);
+                TapGuide(GuideType.MatchRealGuide, 3);
+                Assert.True(GuideDefine.CheckGuideIsDone(GuideType.MatchRealGuide));
+                TestGame.Opened<MatchingProxy>(UI_SkinID.UI_Matching);
+                Assert.Empty(TestGame.Errors);
+            }
+        }
+
+        // Reads the guide's next talk of so many lines, each tapped once it is written out.
+        private static void ReadTalk(int lines)
+        {
+            Assert.True(TestGame.RunUntil(() => Part("Guide", "_talkingPanel").activeSelf));
+            for (int i = 0; i < lines; i++)
+            {
+                EngineHost.Frames(30);
+                Click(Part("Guide", "_talingBg"));
+            }
+        }
+
         // Taps the guide's box (over its target, as a player taps the pointed button) until the guide goes past the step.
         private static void TapGuide(GuideType type, int step)
         {
-            Assert.True(TestGame.RunUntil(() => GuideProxy.Instance != null && GuideProxy.Instance.GuideCheckStep(type, step)), type + " did not reach step " + step);
+            Assert.True(TestGame.RunUntil(() => GuideProxy.Instance != null && GuideProxy.Instance.GuideCheckStep(type, step), 10000), type + " did not reach step " + step);
             GameObject box = Part("Guide", "_box");
             Assert.True(TestGame.RunUntil(() =>
             {
@@ -733,12 +816,8 @@ namespace GameTests
                 TapGuide(GuideType.OpenCJRune, 6);
                 TapGuide(GuideType.OpenCJRune, 8);
                 TapGuide(GuideType.OpenCJRune, 10);
-                Assert.True(TestGame.RunUntil(() => Part("Guide", "_talkingPanel").activeSelf));
-                Assert.True(TestGame.RunUntil(() =>
-                {
-                    Click(Part("Guide", "_talingBg"));
-                    return GuideDefine.CheckGuideIsDone(GuideType.OpenCJRune);
-                }));
+                ReadTalk(1);
+                Assert.True(GuideDefine.CheckGuideIsDone(GuideType.OpenCJRune));
                 Assert.Empty(TestGame.Errors);
             }
         }
