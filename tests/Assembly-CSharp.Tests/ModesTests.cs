@@ -104,6 +104,7 @@ namespace GameTests
 
                 TestGame.Click(Invite(hank, out teamId)._btnL);
                 Assert.True(TestGame.RunUntil(() => !ui.CheckUIShow(UI_SkinID.UI_Notice)));
+                Assert.True(TestGame.RunUntil(() => server.Received.Count(m => m.Id == (int)CommandDefine.CGRoomInviteAgree) == 2));
                 Assert.Equal(teamId, Last<CgRoomInviteAgree>(server, (int)CommandDefine.CGRoomInviteAgree).teamId);
                 Assert.Equal(PsRoomType.FIGHT, FightSceneBase._FightType);
                 MatchingView room = (MatchingView)TestGame.Opened<MatchingProxy>(UI_SkinID.UI_Matching).mView;
