@@ -269,13 +269,13 @@ public class FightFinalFourthProxy : FrameBase.BaseViewProxy
         }
         else  if (result.type == PsRoomType.MATCH || result.type == PsRoomType.FIGHT)
         {
-            int roleNum = result.team.reds.Count;
+            int roleNum = Math.Max(result.team.reds.Count, result.team.bules.Count);
             mFightFinalFourthView._JCBG.text = "基础";
             mFightFinalFourthView._BXBG.text = "表现";
             mFightFinalFourthView._CHBG.text = "称号";
             for (int i = 0; i < roleNum; i++)
             {
-                if (result.team.bules[i].roleInfo.roleId == Singleton<PlayerInfoManager>.Instance.RoleId)
+                if (i < result.team.bules.Count && result.team.bules[i].roleInfo.roleId == Singleton<PlayerInfoManager>.Instance.RoleId)
                 {
                     Debug.Log(result.team.bules[i].rankP + "全服排名");
                     mFightFinalFourthView._RankP.text = "您已超过全服  " + (result.team.bules[i].rankP / 100f).ToString() +"%  玩家"; 
@@ -316,7 +316,7 @@ public class FightFinalFourthProxy : FrameBase.BaseViewProxy
                     }
                     break;
                 }
-                else if (result.team.reds[i].roleInfo.roleId == Singleton<PlayerInfoManager>.Instance.RoleId)
+                else if (i < result.team.reds.Count && result.team.reds[i].roleInfo.roleId == Singleton<PlayerInfoManager>.Instance.RoleId)
                 {
                     Debug.Log(result.team.reds[i].rankP + "全服排名");
                     mFightFinalFourthView._RankP.text = "您已超过全服  " + (result.team.reds[i].rankP / 100f).ToString() + "%  玩家"; 
