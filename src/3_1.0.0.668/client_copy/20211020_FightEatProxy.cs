@@ -474,7 +474,7 @@ public class FightEatProxy : FrameBase.BaseViewProxy
         if (mFightEatView._bullet.fillAmount < 1)
         {
             CanBtnBullet = false;
-            mFightEatView._bullet.fillAmount =mFightEatView._bullet.fillAmount+BucdfilCD;
+            mFightEatView._bullet.fillAmount =mFightEatView._bullet.fillAmount+1f/20f;
     
         }
         else
@@ -492,7 +492,7 @@ public class FightEatProxy : FrameBase.BaseViewProxy
         if (mFightEatView._landmine.fillAmount < 1)
         {
             CanBtnMine = false;
-            mFightEatView._landmine.fillAmount = mFightEatView._landmine.fillAmount + MinecdfilCD;
+            mFightEatView._landmine.fillAmount = mFightEatView._landmine.fillAmount + 1f / 20f;
         }
         else
         {
@@ -920,6 +920,10 @@ public class FightEatProxy : FrameBase.BaseViewProxy
         {
             cache--;
             LiveNum--;
+            if (LiveNum == 1)
+            {
+                FrameBase.Singleton<SceneData>.Instance.FightResultPubg();
+            }
             mFightEatView._live.text = LiveNum + "";
             FrameBase.Singleton<AudioManager>.Instance.PlayAudio(AudioType.ImmediatelyAudio, "PubgSurvive");//击倒人数语音
             mFightEatView._liveTween.ResetToBeginning();
