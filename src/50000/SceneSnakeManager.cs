@@ -563,6 +563,8 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 		for (int i = 0; i < count; i++)
 		{
 			PsMapElementDead psMapElementDead2 = psMapElementDead[i];
+			snakeBase = null;
+			snakeBase2 = null;
 			if (mSnakeBaseMap.ContainsKey(psMapElementDead2.attackerId))
 			{
 				snakeBase2 = mSnakeBaseMap[psMapElementDead2.attackerId];
@@ -683,7 +685,9 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 		for (int i = 0; i < count; i++)
 		{
 			PsMapMonster psMapMonster = list[i];
-			mSnakeBaseID.Add(psMapMonster.element.elementId);
+			part = string.Empty;
+			speedAction = string.Empty;
+			empty = string.Empty;
 			Dress dress = instance.GetDress(psMapMonster.snake.skin);
 			if (dress == null)
 			{
@@ -730,6 +734,7 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 					List<PsAttributeInfo> attributes = psMapMonster.element.attributes;
 					count2 = attributes.Count;
 					mSnakeBaseMap.Add(psMapMonster.element.elementId, snakeMonster);
+					mSnakeBaseID.Add(psMapMonster.element.elementId);
 					mMiniMapProxy.AddSnakeItem(snakeMonster, Singleton<FactoryGameObject>.Instance.mMiniMapTemplent);
 					FightNameItemProxy fightNameItemProxy = NamePanelProxy.Instance.AddSnakeNameUI(snakeMonster, true);
 					fightNameItemProxy.SetUpdate();
@@ -779,6 +784,7 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 			List<PsAttributeInfo> attributes2 = psMapMonster.element.attributes;
 			count2 = attributes2.Count;
 			mSnakeBaseMap.Add(psMapMonster.element.elementId, mMonster);
+			mSnakeBaseID.Add(psMapMonster.element.elementId);
 			if (FightSceneBase._FightType != PsRoomType.PUBG)
 			{
 				mMiniMapProxy.AddSnakeItem(mMonster, Singleton<FactoryGameObject>.Instance.mMiniMapTemplent);
@@ -795,6 +801,7 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 			}
 			mMonster.gameObject.transform.localPosition = CommonUtil.V3Zero;
 			mMonster.gameObject.SetActive(true);
+			mMonster = null;
 		}
 	}
 
@@ -812,6 +819,9 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 		for (int i = 0; i < count; i++)
 		{
 			psMapRole = list[i];
+			part = string.Empty;
+			speedAction = string.Empty;
+			empty = string.Empty;
 			if (mSnakeBaseMap.ContainsKey(psMapRole.element.elementId))
 			{
 				continue;
@@ -824,7 +834,6 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 			}
 			string skinID = instance.GetSkinID(dress.assert, psMapRole.snake.skinlevel);
 			string speedEffect = instance.GetSkinEffectID(dress.effect, psMapRole.snake.skinlevel);
-			mSnakeBaseID.Add(psMapRole.element.elementId);
 			if (psMapRole.element.elementId.Equals(Singleton<PlayerInfoManager>.Instance.RoleId))
 			{
 				gameObject = SingletonExtendMono<ResourceManager>.Instance.LoadResourcesAndInstantiate(string.Format("{0}_Snake", skinID), LoadType.Type_SnakeSkin, TextData.Asset_Prefab);
@@ -901,6 +910,7 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 				}
 				mSnakeSelf = snakeSelf;
 				mSnakeBaseMap.Add(psMapRole.element.elementId, snakeSelf);
+				mSnakeBaseID.Add(psMapRole.element.elementId);
 				continue;
 			}
 			if (mSnakeSelf == null)
@@ -981,6 +991,7 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 				PsSnakePath psSnakePath2 = psMapRole.snake.paths[0];
 				snakePlayer.InitPosAndDir(psSnakePath2.x, psSnakePath2.y, psSnakePath2.directX, psSnakePath2.directY);
 				mSnakeBaseMap.Add(psMapRole.element.elementId, snakePlayer);
+				mSnakeBaseID.Add(psMapRole.element.elementId);
 				if (FightSceneBase._FightType != PsRoomType.PUBG)
 				{
 					mMiniMapProxy.AddSnakeItem(snakePlayer, Singleton<FactoryGameObject>.Instance.mMiniMapTemplent);
@@ -1048,7 +1059,6 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 		}
 		string skinID = instance.GetSkinID(dress.assert, psMapRole.snake.skinlevel);
 		string speedEffect = instance.GetSkinEffectID(dress.effect, psMapRole.snake.skinlevel);
-		mSnakeBaseID.Add(psMapRole.element.elementId);
 		if (mSnakeSelf == null)
 		{
 			Debug.LogError("SceneSnakeManager Create Snake Error : Not Create Self Snake!");
@@ -1126,6 +1136,7 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 			snakePlayer.isSpeedUp = false;
 		}
 		mSnakeBaseMap.Add(psMapRole.element.elementId, snakePlayer);
+		mSnakeBaseID.Add(psMapRole.element.elementId);
 		if (FightSceneBase._FightType != PsRoomType.PUBG)
 		{
 			mMiniMapProxy.AddSnakeItem(snakePlayer, Singleton<FactoryGameObject>.Instance.mMiniMapTemplent);
@@ -1276,7 +1287,14 @@ public class SceneSnakeManager : Singleton<SceneSnakeManager>, ISceneManger
 		}
 		if (mRadarProxy != null)
 		{
-			mRadarProxy.SetSelfSnakeBase(snakeBase);
+			if (elementId.Equals(Singleton<PlayerInfoManager>.Instance.RoleId))
+			{
+				mRadarProxy.SetSelfSnakeBase(snakeBase);
+			}
+			else
+			{
+				mRadarProxy.AddRadarUI(snakeBase);
+			}
 		}
 		if (mLoadingSnakeSpeedState.ContainsKey(elementId))
 		{
