@@ -200,6 +200,7 @@ public class GuideProxy : BaseViewProxy
         if (mTarget != null)
         {
             SingletonExtendMono<TimeEventManger>.Instance.RemoveTimeEvent(FindTarget);
+            mSkipEvent = true;
             SetGuide();
         }
     }
@@ -440,12 +441,19 @@ public class GuideProxy : BaseViewProxy
 
     private float mFixedTime = 0.0f;
 
+    //目标延迟找到后重新设置引导时不再运行事件
+    private bool mSkipEvent = false;
+
 
     public void SetGuide()
     {
         GuideStepType type = mCurGuideItem.GetGuideStepType();
 
-        CheckEvent();
+        if (!mSkipEvent)
+        {
+            CheckEvent();
+        }
+        mSkipEvent = false;
 
         switch (type)
         {
