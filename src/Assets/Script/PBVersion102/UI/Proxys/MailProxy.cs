@@ -300,7 +300,7 @@ public class MailProxy : BaseViewProxy
 			if ((mail.items != null) && (mail.items.Count > 0)) {
 				mMailView.ClickMailGetGoodsBtn.gameObject.SetActive (true);
 
-				for (int i = 0, j = mail.items.Count; i < j; i++) {
+				for (int i = 0, j = Mathf.Min (mail.items.Count, mGoods.Length); i < j; i++) {
 					mGoods [i].OnOpen ();
 					mGoods [i].SetData (mail.items [i]);
 				}	
