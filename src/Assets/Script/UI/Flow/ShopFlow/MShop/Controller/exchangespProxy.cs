@@ -91,12 +91,14 @@ public class exchangespProxy : BaseViewProxy
 
     public void SetSP()
     {
-        if (Mygoods == null) return;
-     
-        if (MygoodsSuiPian.Count < 1) return;
         if ((CanExchangeSP.Count != 0)||(CanExchangeSP != null) )
         {
             CanExchangeSP.Clear();
+        }
+        if (Mygoods == null || MygoodsSuiPian.Count < 1)
+        {
+            mexchangeScrollProxy.SetData(CanExchangeSP);
+            return;
         }
         SetSortByQun(1);
         SetSortByQun(2);
