@@ -34,6 +34,7 @@ public class AudioManager : Singleton<AudioManager>
     /// 音乐播放列表
     /// </summary>
     List<string> mPlayList = new List<string>();
+    Coroutine mClipEndCoroutine;
 
     public void Init()
     {
@@ -168,12 +169,16 @@ public class AudioManager : Singleton<AudioManager>
             mSpeedVoice.clip = ac;
             mSpeedVoice.loop = false;
             mSpeedVoice.volume = volumeNum;
-            SingletonExtendMono<GameManager>.Instance.StartCoroutine(PlayClipEnd(ac));
+            SingletonExtendMono<GameManager>.Instance.StartCoroutine(PlayFoodClipEnd(ac));
             mSpeedVoice.Play();
         }
         else
         {
-            SingletonExtendMono<GameManager>.Instance.StopCoroutine("PlayClipEnd");
+            if (mClipEndCoroutine != null)
+            {
+                SingletonExtendMono<GameManager>.Instance.StopCoroutine(mClipEndCoroutine);
+                mClipEndCoroutine = null;
+            }
             PlayStopAudio(AudioType.SequenceAudio);
             PlayAudio(name);
         }
@@ -280,7 +285,7 @@ public class AudioManager : Singleton<AudioManager>
         mUIAudioSource.clip = ac;
         mUIAudioSource.loop = false;
         mUIAudioSource.volume = volumeNum;
-        SingletonExtendMono<GameManager>.Instance.StartCoroutine(PlayClipEnd(ac));
+        mClipEndCoroutine = SingletonExtendMono<GameManager>.Instance.StartCoroutine(PlayClipEnd(ac));
         mUIAudioSource.Play();
     }
 
@@ -349,10 +354,6 @@ Instance.LoadResources(name, LoadType.Type_Audio, TextData.Asset_Ogg) as AudioCl
         if (audioclip != null)
         {
             yield return new WaitForSeconds(audioclip.length * Time.timeScale);
-            if (mPlayList.Count > 0)
-            {
-                mPlayList.RemoveAt(0);
-            }
         }
     }
 }
