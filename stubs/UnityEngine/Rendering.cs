@@ -132,6 +132,7 @@ namespace UnityEngine
         public RenderTextureFormat format { get; set; }
         public bool isPowerOfTwo { get; set; }
 
+        public void Release() { }
     }
 
     public class Shader : Object

@@ -20,6 +20,10 @@ public class CamerManager : Singleton<CamerManager>
     /// </summary>
     private Camera mRenderTextureCamera;
     /// <summary>
+    /// 截屏纹理
+    /// </summary>
+    private RenderTexture mCaptureTexture;
+    /// <summary>
     /// 远平面
     /// </summary>
     private float mFarClipPlane;
@@ -173,6 +177,13 @@ public class CamerManager : Singleton<CamerManager>
         }
         t2D.ReadPixels(captureCaptureRect, 0, 0);
         t2D.Apply();
+        RenderTexture.active = null;
+        if (mCaptureTexture != null)
+        {
+            mCaptureTexture.Release();
+            UnityEngine.Object.Destroy(mCaptureTexture);
+        }
+        mCaptureTexture = rt;
         return t2D;
     }
 
