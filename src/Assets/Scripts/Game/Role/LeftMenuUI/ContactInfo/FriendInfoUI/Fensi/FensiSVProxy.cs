@@ -63,13 +63,14 @@ public class FensiSVProxy :BaseViewProxy
     {
        int count = msg.Count;
        Friends = msg;
+       FriendsTogger.Clear();
        for (int i = 0; i < count; i++)
        {
            if (msg[i].relation == PsFriendRelationType.FRD_RELATION_MUTUAL)
            {
                if (FriendsTogger.Contains(msg[i]))
                {
-                   break;
+                   continue;
                }
                FriendsTogger.Add(msg[i]);
            }
