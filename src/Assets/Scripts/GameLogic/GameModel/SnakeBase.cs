@@ -625,10 +625,10 @@ public abstract class SnakeBase : MonoBehaviour , IFightObject
 		int length = _list.Count;
 		int i = 0;
 		bool bo = false;
-		for(; i < length ; i += length)
+		for(; i < length ; i ++)
 		{
 			Vector4 vec = (Vector4)_list[i];
-			float dis = CommonUtil.Magnitude(vec.x - mPos.x , vec.z - mPos.z);
+			float dis = CommonUtil.Magnitude(vec.x - mPos.x , vec.y - mPos.z);
 			if(dis < mSnakeData.R)
 			{
 				bo = true;
@@ -640,7 +640,7 @@ public abstract class SnakeBase : MonoBehaviour , IFightObject
 		if(i >= length && length > 0)
 		{
 			Vector4 vec = (Vector4)_list[length - 1];
-			float dis = CommonUtil.Magnitude(vec.x - mPos.x , vec.z - mPos.z);
+			float dis = CommonUtil.Magnitude(vec.x - mPos.x , vec.y - mPos.z);
 			if(dis < mSnakeData.R)
 			{
 				bo = true;
