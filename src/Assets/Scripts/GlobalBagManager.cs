@@ -404,7 +404,7 @@ public class GlobalBagManager : IMessageHandler, IUIData
                         }
                     }
                     int count4 = this.BagRuneBug.Count;
-                    if (GlobalBagManager.MyRuneIDPos != string.Empty)
+                    if (count4 > 0)
                     {
                         for (int l = 0; l < count4; l++)
                         {
