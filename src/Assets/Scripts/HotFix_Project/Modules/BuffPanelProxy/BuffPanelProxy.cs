@@ -141,21 +141,29 @@ public class BuffPanelProxy : BaseViewProxy
             if (GetBuff.Contains(curbuff.buffMetaId))
             {
                 string team = Singleton<SceneSnakeManager>.Instance.GetTeamPlayerElementID();
-                if (team == null)
+                if (team != null)
                 {
-                    return;
+                    Singleton<NetMessageSendManager>.Instance.SentChat(PsChatRoomType.CHAT_TEAM_BATTLE, TextData.FightGainTip, team);
                 }
-                Singleton<NetMessageSendManager>.Instance.SentChat(PsChatRoomType.CHAT_TEAM_BATTLE, TextData.FightGainTip, team);
             }
+            int slot = -1;
             for(int j = 0; j < maxnum; j++)
             {
                 em = mBuffs[j] as BuffInfoProxy;
-                if (em.mUsing && em.GetID().Equals(curid) || !em.mUsing)
+                if (em.mUsing && em.GetID().Equals(curid))
                 {
-                    em.SetBuff(curbuff);
+                    slot = j;
                     break;
                 }
+                if (!em.mUsing && slot < 0)
+                {
+                    slot = j;
+                }
             }            
+            if (slot >= 0)
+            {
+                mBuffs[slot].SetBuff(curbuff);
+            }
         }
         int realindex = 0; 
         Vector3 pos = CommonUtil.V3Zero;
