@@ -394,7 +394,7 @@ public class CommunicationCenter
         }
         else
         {
-            if (_socketMap[GameSocketType.Room].IsConnected())
+            if (_socketMap.ContainsKey(GameSocketType.Room) && _socketMap[GameSocketType.Room].IsConnected())
             {
                 CloseFightConnection();
                 SingletonExtendMono<GameSceneManager>.Instance.EnterScene<MainScene>("MainScene");
