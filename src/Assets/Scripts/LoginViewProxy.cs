@@ -130,15 +130,15 @@ public class LoginViewProxy : BaseViewProxy
 
                 ServerList.Add(key, content);
             }
-
-            UIEventListener.Get(mLoginView.rigisterCommitButton).onClick += this.OnClickRigisterCommitButton;
-            UIEventListener.Get(mLoginView.rigisterButton).onClick += this.OnClickRigisterButton;
-            UIEventListener.Get(mLoginView.start).onClick += this.OnClickStartButton;
-            UIEventListener.Get(mLoginView.rigisterClose).onClick += this.OnClickRigisterButton;
-            UIEventListener.Get(mLoginView.msgChoose).onClick += this.OnClickMsgChoose;
-            UIEventListener.Get(mLoginView.msgClose).onClick += this.OnCloseMsgRoot;
-            UIEventListener.Get(mLoginView.openMsgBtn).onClick += this.OnClickOpenMsgRoot;
         }
+
+        UIEventListener.Get(mLoginView.rigisterCommitButton).onClick += this.OnClickRigisterCommitButton;
+        UIEventListener.Get(mLoginView.rigisterButton).onClick += this.OnClickRigisterButton;
+        UIEventListener.Get(mLoginView.start).onClick += this.OnClickStartButton;
+        UIEventListener.Get(mLoginView.rigisterClose).onClick += this.OnClickRigisterButton;
+        UIEventListener.Get(mLoginView.msgChoose).onClick += this.OnClickMsgChoose;
+        UIEventListener.Get(mLoginView.msgClose).onClick += this.OnCloseMsgRoot;
+        UIEventListener.Get(mLoginView.openMsgBtn).onClick += this.OnClickOpenMsgRoot;
         float scalePre = SingletonExtendMono<UIManager>.Instance.GetScalePre();
         mLoginView.bg.height = mLoginView.rigisterBg.height =Mathf.CeilToInt (Screen.height * scalePre);
         mLoginView.bg.width = mLoginView.rigisterBg.width = Mathf.CeilToInt (Screen.width * scalePre);
@@ -578,7 +578,7 @@ public class LoginViewProxy : BaseViewProxy
 
     private string GetCreate()
     {
-        if (GameConfig._GameType == GameConfig.GameType.ThirdSDK)
+        if (GameConfig._GameType == GameConfig.GameType.ThirdSDK || ServerList.Count == 0)
         {
             return "http://login2.game-api.example/api/createRole";
         }
@@ -616,7 +616,7 @@ public class LoginViewProxy : BaseViewProxy
 
     private string GetServerLogin()
     {
-        if (GameConfig._GameType == GameConfig.GameType.ThirdSDK)
+        if (GameConfig._GameType == GameConfig.GameType.ThirdSDK || ServerList.Count == 0)
         {
             return "http://login2.game-api.example/api/login";
         }
