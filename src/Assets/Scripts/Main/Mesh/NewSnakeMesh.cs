@@ -268,7 +268,7 @@ public class NewSnakeMesh
             }
             for (i = 0; i < max; ++i)
             {
-                if (vids + 1 >= nodeCount)
+                if (vids >= nodeCount)
                 {
                     break;
                 }
@@ -282,9 +282,9 @@ public class NewSnakeMesh
                 }
                 else
                 {
-                    posInfo2 = nodeList[vids + 1];
-                    dirx = posInfo.x - posInfo2.x;
-                    diry = posInfo.y - posInfo2.y;
+                    posInfo2 = nodeList[vids - 1];
+                    dirx = posInfo2.x - posInfo.x;
+                    diry = posInfo2.y - posInfo.y;
                 }
                 Normalize(dirx, diry);
                 x = -diry * Snake_R;
@@ -789,6 +789,10 @@ public class NewSnakeMesh
         float halfLength = length / 2;
         posIndex = 0;
         float v1 = 1.0f / (_ActorAsset.SnakeRepeatCount - 1);
+        while (nodeCount * 4 > _vertices.Length)
+        {
+            expendPathSize();
+        }
         Vector2[] uvs = null;
         int resetIndex = 0;
         float Snake_R = 1.852f * R;
@@ -953,6 +957,10 @@ public class NewSnakeMesh
         float halfLength = length / 2;
         posIndex = 0;
         float v1 = 1.0f / (_ActorAsset.SnakeRepeatCount - 1);
+        while (nodeCount * 4 > _vertices.Length)
+        {
+            expendPathSize();
+        }
         float Snake_R = 1.852f * R;
         Vector3 centerVector = Vector3.zero;
         for (int i = 0; i < nodeCount; ++i)
