@@ -42,7 +42,7 @@ public class SnakeEatCollider : MonoBehaviour
         }
         //查看将要吃的食物
         SceneFood food = collision.GetComponent<SceneFood>();
-        if (mData.GetSnakeData().updateMesh)
+        if (food != null && mData.GetSnakeData().updateMesh)
         {
             food.Init(mData, false);
         }
