@@ -133,7 +133,7 @@ public class GameEventDefine
     public static readonly int Action_TransmitchargeId = 516;
     public static readonly int Action_ReceiveRechargeGet = 517;
     public static readonly int Action_CloseFirst = 518;
-    public static readonly int Action_TransmitDress = 519;
+    public static readonly int Action_TransmitDress = 522;
     public static readonly int Action_TransmitSIRed = 520;
     public static readonly int Action_TransmitSlNotice = 521;
     public static readonly int Action_TransmitDeletRoomid = 523;
