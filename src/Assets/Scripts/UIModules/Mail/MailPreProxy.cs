@@ -79,9 +79,9 @@ public class MailPreProxy : FrameBase.BaseViewProxy
         string[] dateParts = dateText.Split('/');
         string[] timeParts = timeText.Split(':');
         mStringBuilder.Remove(0, mStringBuilder.Length);
-        mStringBuilder.Append(dateParts[0]);
+        mStringBuilder.Append(targetDt.Month);
         mStringBuilder.Append(TextData.Month);
-        mStringBuilder.Append(dateParts[1]);
+        mStringBuilder.Append(targetDt.Day);
         mStringBuilder.Append(TextData.Day);
         return mStringBuilder.ToString();
     }
