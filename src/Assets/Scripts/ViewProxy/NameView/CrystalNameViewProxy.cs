@@ -117,12 +117,12 @@ public class CrystalNameViewProxy : FrameBase.BaseViewProxy, FightSceneNameViewB
     public int GetHp()
     {
 
-        return int.Parse(mCrystalNameView._hpLabel.text.Split('/')[0]);
+        return (int)mHp;
     }
     //------------------------------------------------------------
     public int GetSheild()
     {
-        return (int)(mCrystalNameView._hd.width * 100 / 281 * mMaxShield) / 100;
+        return (int)mShield;
     }
     //------------------------------------------------------------
     public void SetShieldMax(float hd)
