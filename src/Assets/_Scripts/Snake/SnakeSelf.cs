@@ -155,6 +155,8 @@ public class SnakeSelf : SnakeBase
         if (!Singleton<BattleCollisionManager>.Instance.mMapDatas.ContainsKey(name))
         {
             Debug.LogError(FightSceneBase._FightType + " " + name);
+            mJoystickLock = false;
+            return;
         }
 
         //障碍物
