@@ -205,7 +205,11 @@ public class RankPanelProxy : FrameBase.BaseViewProxy {
             {
                 mRankData = RankData.DWHISTORY;
                 if (mDWHistoryRank == null || mDWHistoryRank.Count == 0 || MyDataDWHistoryRank.selfInfo == null)
+                {
+                    if (mDWHistoryRank != null)
+                        mDWHistoryRank.Clear();
                     FrameBase.Singleton<FrameBase.NetMessageSendManager>.Instance.SendRankList(PsRankGroup.RANK_ALL, PsRankType.RANK_LADDER, 0, 0, 19);
+                }
                 else
                 {
                     mransv.SetData(mDWHistoryRank, mRankData, true);
