@@ -380,12 +380,12 @@ public class SecondPanelProxy : FrameBase.BaseViewProxy
             mSecondPanelView._vicde.transform.localScale = Vector3.zero;
 
             //计算红蓝方
-            int Count = result.team.bules.Count;
+            int Count = Mathf.Max(result.team.bules.Count, result.team.reds.Count);
 
             int isCH = 0;
             for ( int i = 0; i < Count; i++)
             {
-                if (result.team.bules[i].roleInfo.roleId == FrameBase.Singleton<PlayerInfoManager>.Instance.RoleId)
+                if (i < result.team.bules.Count && result.team.bules[i].roleInfo.roleId == FrameBase.Singleton<PlayerInfoManager>.Instance.RoleId)
                 {
                     mFightResult = result.team.bules[i];
                     if (result.team.winCamp == PsCampType.CAMP_BLUE)
@@ -469,7 +469,7 @@ public class SecondPanelProxy : FrameBase.BaseViewProxy
                     }
                     break;
                 }
-                if (result.team.reds[i].roleInfo.roleId == FrameBase.Singleton<PlayerInfoManager>.Instance.RoleId)
+                if (i < result.team.reds.Count && result.team.reds[i].roleInfo.roleId == FrameBase.Singleton<PlayerInfoManager>.Instance.RoleId)
                 {
                     mFightResult = result.team.reds[i];
                     if (result.team.winCamp == PsCampType.CAMP_RED)
