@@ -102,6 +102,7 @@ public class PayPopPanelProxy : BaseViewProxy
         mPayPopPanelView._Btn2lab.text = btn2lab;
         mPayPopPanelView._Btn3lab.text = btn3lab;
         Click2 = click2;
+        Click3 = click3;
         SetGetGoods();
     }
     /// <summary>
