@@ -102,9 +102,11 @@ public class FightSceneInitManager : MonoBehaviour
             if (count > 0)
             {
                 SingletonExtendMono<ResourceManager>.Instance.NewLoadResourcesAndInstanceAsync(mAssetData._WorldBuilds[0]._prefabName, LoadType.Type_Build, LoadWorldOver, TextData.Asset_Prefab, 0);
-
+                return;
             }
         }
+        if (mCallBack != null)
+            mCallBack(-1);
     }
 
     public void LoadStaticMap(BattleGridLoadOver func)
@@ -149,7 +151,7 @@ public class FightSceneInitManager : MonoBehaviour
     public void LoadAllMap(BattleGridLoadOver func)
     {
         mCallBack = func;
-        mCurLoadIndex = -1;
+        mCurLoadIndex = 0;
         LoadStaticBuild();
     }
 
