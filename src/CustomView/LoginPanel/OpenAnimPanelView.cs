@@ -207,7 +207,9 @@ public class OpenAnimPanelProxy : FrameBase.BaseViewProxy
     }
     public override void OnDestroy()
     {
-        FrameBase.Singleton<FrameBase.EventManager>.Instance.DispachEvent(GameEventDefine.Action_OpenAnimChangeColor);
+        FrameBase.Singleton<FrameBase.EventManager>.Instance.RemoveEventListener(GameEventDefine.Action_OpenAnimChangeColor, ChangeColor);
+        FrameBase.Singleton<FrameBase.EventManager>.Instance.RemoveEventListener(GameEventDefine.Action_OpenAnimShowNext, ShowNext);
+        FrameBase.Singleton<FrameBase.EventManager>.Instance.RemoveEventListener(GameEventDefine.Action_OpenAnimChangeColor2, ChangeColor2);
         base.OnDestroy();
         mOpenAnimPanelView = null;
     }
