@@ -66,7 +66,7 @@ public class DeadProxy : BaseViewProxy
                     string key = (i + 1) + string.Empty;
                     if (fullrunePage.ContainsKey(key))
                     {
-                        for (int j = 0; j < listCount; j++)
+                        for (int j = 0; j < listrune; j++)
                         {
                             if (j >= listrune)
                             {
@@ -151,7 +151,10 @@ public class DeadProxy : BaseViewProxy
         AudioManager.Instance.PlayStopAudio(AudioType.BlackAudio);
         // 关闭音效
         SnakeBase face = SceneSnakeManager.Instance.GetSnakeBase(FrameBase.PlayerInfoManager.Instance.RoleId);
-        face.GetComponentInChildren<AudioListener>().enabled = false;
+        if (face != null)
+        {
+            face.GetComponentInChildren<AudioListener>().enabled = false;
+        }
         SceneData.Instance.Clear();
         if (FightSceneBase._FightType == PsRoomType.ITEM)
         {
