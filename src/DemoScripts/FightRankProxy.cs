@@ -152,11 +152,12 @@ public class FightRankProxy : BaseViewProxy
         SnakeBase item = null;
         bool isHave = false;
         string roleid = Singleton<PlayerInfoManager>.Instance.RoleId;
-        for (int i = 0; i < maxindex; i++)
+        for (int i = 0; i < 10; i++)
         {
-            if (i >= 10 || i >= mRankSnakeList.Count)
+            if (i >= mRankSnakeList.Count)
             {
-                break;
+                mRankList[i].SetHiden();
+                continue;
             }
             item = mRankSnakeList[i];
             mRankList[i].SetRankData(item);
@@ -241,9 +242,14 @@ public class FightRankProxy : BaseViewProxy
         string roleid = Singleton<PlayerInfoManager>.Instance.RoleId;
         for (int i = mFrameIndex; i < mFrameIndex + 3; i++)
         {
-            if (i >= 10 || i >= mRankSnakeList.Count)
+            if (i >= 10)
             {
                 break;
+            }
+            if (i >= mRankSnakeList.Count)
+            {
+                mRankList[i].SetHiden();
+                continue;
             }
             item = mRankSnakeList[i];
             mRankList[i].SetRankData(item);
