@@ -811,13 +811,25 @@ public class RuneCjProxy : BaseViewProxy
         {
             PsSimpleGoods psG = goods[0];
             goods.RemoveAt(0);
-            goods.Insert(ran.Next(2, goods.Count), psG);
+            goods.Insert(ran.Next(Math.Min(2, goods.Count), goods.Count), psG);
         }
 
-        if (Singleton<GoodsDataManager>.Instance.GetGoodItemLv(goods[0].metaId) >= 3)
+        if (Singleton<GoodsDataManager>.Instance.GetGoodItemLv(goods[0].metaId) >= 3 && HasLowLevelGoods())
         {
             SortGoods();
         }
+    }
+
+    private bool HasLowLevelGoods()
+    {
+        for (int i = 0; i < goods.Count; i++)
+        {
+            if (Singleton<GoodsDataManager>.Instance.GetGoodItemLv(goods[i].metaId) < 3)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     void LuckyDraw(object obj)
