@@ -78,7 +78,10 @@ public class RadarProxy : FrameBase.BaseViewProxy
         {
             snake = mList[i].mSnake;
             if (!snake.GetSnakeData().active)
+            {
+                mList[i].mIcon.transform.localPosition = CommonUtil.V3Out;
                 continue;
+            }
             item = mList[i];
             pos = snake.mPos - selfPos;
             dis = CommonUtil.Magnitude(pos.x, pos.z);
@@ -110,7 +113,7 @@ public class RadarProxy : FrameBase.BaseViewProxy
                     pos.y = k * pos.x;
 
                     pos.x -= 50;
-                    rotate = 90;
+                    rotate = -90;
                 }
                 else if (angle > mAngleOne && angle <= mAngleOther)
                 {
