@@ -39,7 +39,7 @@ public class SnakePlayer : SnakeBase
 
         Vector3 dir = CommonUtil.V3Zero;
         dir.x = data.directX;
-        dir.y = data.directY;
+        dir.z = data.directY;
         dir = dir.normalized;
 
         float angle = Vector3.Angle(dir, Vector3.right);
