@@ -6,6 +6,8 @@ public class ShadowMatrix : MonoBehaviour
     public Camera       mShadowCamer;
     public Projector    mProjector;
     public Matrix4x4    mMatrix4x4;
+    private RenderTexture mShadowTexture;
+    private Material     mShadowMaterial;
      
     // ReSharper disable once UnusedMember.Local
     private void Awake()
@@ -42,6 +44,7 @@ public class ShadowMatrix : MonoBehaviour
         ShadowTexture.wrapMode = TextureWrapMode.Clamp;
         ShadowTexture.filterMode = FilterMode.Bilinear;
         mShadowCamer.targetTexture = ShadowTexture;
+        mShadowTexture = ShadowTexture;
 
         //基于此摄影机的投影机。 
         var projectorGo = new GameObject("Projector");
@@ -62,5 +65,14 @@ public class ShadowMatrix : MonoBehaviour
         mat.SetTexture("_ShadowTex", ShadowTexture);
         mat.SetFloat("_shadowfactor", 0.68f);
         mProjector.material = mat;
+        mShadowMaterial = mat;
+    }
+
+    // ReSharper disable once UnusedMember.Local
+    private void OnDestroy()
+    {
+        if (mShadowCamer != null) mShadowCamer.targetTexture = null;
+        if (mShadowTexture != null) Destroy(mShadowTexture);
+        if (mShadowMaterial != null) Destroy(mShadowMaterial);
     }
 }
