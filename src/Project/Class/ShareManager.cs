@@ -136,10 +136,12 @@ public class ShareManager : SingletonExtendMono<ShareManager>
         content.SetImagePath(CommonUtil.AssetsPath + "/Assetbundle/" + imageName);
         content.SetText(titleData);
         content.SetTitle(title);
-        content.SetTitleUrl(_URL);
+        if (url == null || url.Length == 0)
+            url = _URL;
+        content.SetTitleUrl(url);
         content.SetSite(title);
-        content.SetSiteUrl(_URL);
-        content.SetUrl(_URL);
+        content.SetSiteUrl(url);
+        content.SetUrl(url);
         content.SetComment("功能测试：qq空间评论");
         if (type == 0)
             content.SetShareType((int) ContentType.Image);
