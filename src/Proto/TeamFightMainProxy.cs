@@ -637,7 +637,7 @@ public class TeamFightMainProxy : BaseViewProxy
         if (mTeamFightMainView._bulletCD.fillAmount < 1)
         {
             CanBtnBullet = false;
-            mTeamFightMainView._bulletCD.fillAmount += BucdfilCD;
+            mTeamFightMainView._bulletCD.fillAmount += 1f / 20f;
         }
         else
         {
@@ -651,7 +651,7 @@ public class TeamFightMainProxy : BaseViewProxy
         if (mTeamFightMainView._landmine.fillAmount < 1)
         {
             CanBtnMine = false;
-            mTeamFightMainView._landmine.fillAmount += MinecdfilCD;
+            mTeamFightMainView._landmine.fillAmount += 1f / 20f;
         }
         else
         {
