@@ -20,6 +20,7 @@ public class HpHudManager : FrameBase.Singleton<HpHudManager>
     {
         mSkillCount = null;
         mUnUseing.Clear();
+        mUnBloodUseing.Clear();
         mRoot = null;
     }
 
