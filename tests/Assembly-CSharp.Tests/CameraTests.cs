@@ -76,8 +76,6 @@ namespace GameTests
             EngineHost.Frames(12);
             Assert.Equal(0f, effects.darkPercent);
             Assert.Equal(Color.white, effects.color);
-            Assert.False(done);
-            EngineHost.Frames(25);
             Assert.True(done);
             Assert.False(effects.enabled);
 

@@ -91,7 +91,7 @@ public class SceneEffects : MonoBehaviour
             time += Time.deltaTime;
             darkPercent = Mathf.Lerp(1, 0, time / runTime);
             color = Color.Lerp(Color.white, Color.black, darkPercent);
-            if (time >= 1)
+            if (time >= runTime)
             {
                 start = false;
                 enabled = false;
