@@ -461,7 +461,10 @@ public class SceneFoodManager : FrameBase.Singleton<SceneFoodManager>, ISceneMan
                     {
                         Debug.LogError(index);
                     }
-                    mFoodList[index].Add(Item);
+                    else
+                    {
+                        mFoodList[index].Add(Item);
+                    }
                 }
                 tempPos.x = food.x;
                 tempPos.z = food.y;
@@ -550,6 +553,7 @@ public class SceneFoodManager : FrameBase.Singleton<SceneFoodManager>, ISceneMan
 			trans = Item.mTran;
 			tempPos.x = tool.element.x;
 			tempPos.z = tool.element.y;
+			tempPos.y = 0f;
             trans.position = tempPos;
 			Item.mTran.gameObject.layer = 15;
 			if (trans.parent == null)
