@@ -184,6 +184,7 @@ public class EveryInfoPanelProxy : FrameBase.BaseViewProxy
             //搜索为空
             TipsProxy.Instance.SetData(TextData.NotFoundPlayer);
             OnClose();
+            return;
         }
         else if (mcsearch.errorCode == 1)
         {
