@@ -240,6 +240,8 @@ public class SnakeGuide : SnakeBase
         if (false == BattleCollisionManager.Instance.mMapDatas.ContainsKey(str))
         {
             Debug.LogError("" + FightSceneBase._FightType + " " + str);
+            mJoystickLock = false;
+            return;
         }
         MapColliderClient2 mapCollider = BattleCollisionManager.Instance.mMapDatas[str];
         Vector3 pos = collision.ClosestPointOnBounds(mPos);
@@ -264,6 +266,8 @@ public class SnakeGuide : SnakeBase
             CollisionDir = CollisionDir.normalized;
 
             mForbiddenJoystick = ForbiddenJoystick.Right;
+            InCollisionDirList.Add(CollisionDir);
+            ForbiddenJoystickList.Add(mForbiddenJoystick);
             ChangeAngle(CollisionDir);
             mState = SnakeState.Collision;
             mJoystickLock = false;
@@ -476,6 +480,7 @@ public class SnakeGuide : SnakeBase
             mTime += Time.deltaTime;
             if (mTime >= 1)
             {
+                mTime = 0;
                 mSnakeData.ToLength = mSnakeData.length - 5;
                 if (mSnakeData.ToLength < 37)
                 {
