@@ -902,8 +902,9 @@ namespace FrameBase
 
                 if (obj == null)
                 {
-
+                    AddAssetBundleData(curAssetBundle, assetBundleName);
                     Debug.LogError(fileName + " is null");
+                    func(null, data);
                 }
                 else
                 {
@@ -1057,10 +1058,7 @@ namespace FrameBase
 
                 obj = curAssetBundle.LoadAsset(fileName + fileExtend, typeof(Object));
 
-                if (!fileExtend.Equals(TextData.Asset_Prefab))
-                {
-                    AddAssetBundleData(curAssetBundle, assetBundleName);
-                }
+                AddAssetBundleData(curAssetBundle, assetBundleName);
 
             }
             if (obj == null)
