@@ -439,6 +439,11 @@ public class SceneBulletManger : Singleton<SceneBulletManger>, ISceneManger
             if (mLandmineMap.ContainsKey(id))
             {
                 SceneFood landmine = mLandmineMap[id];
+                if (landmine == null)
+                {
+                    mLandmineMap.Remove(id);
+                    continue;
+                }
 
                 if (Vector3.Distance(landmine.mTran.position, Singleton<SceneSnakeManager>.Instance.GetSelfSnakeBase().mPos) < 500)
                 {
@@ -696,6 +701,7 @@ public class SceneBulletManger : Singleton<SceneBulletManger>, ISceneManger
         if (mBulletMap.ContainsKey(ps.id))
         {
             GameObject.DestroyImmediate(obj);
+            return;
         }
 
         Bullet temp = goBullet.AddComponent<Bullet>();
