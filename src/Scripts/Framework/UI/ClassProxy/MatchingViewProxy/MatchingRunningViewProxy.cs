@@ -202,6 +202,7 @@ public class MatchingRunningViewProxy : BaseViewProxy
                 break;
             case ConnectionState.Disconnected:
                 Debug.LogError("尝试连接失败 "+count);
+                mMatchingRunningViewView.SetUpdateDelegate(UpdateConnect);
                 if (count >= 7)
                 {
                     showTishi = true;
