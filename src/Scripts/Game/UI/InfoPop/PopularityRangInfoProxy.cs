@@ -31,6 +31,7 @@ public class PopularityRangInfoProxy : BaseViewProxy
     private void OnclickExitPopularityBtn(GameObject go)
     {
         Singleton<AudioManager>.Instance.PlayUIAudio("ButtonMusic");
+        this.OnClose();
     }
 
     public override void OnOpen()
