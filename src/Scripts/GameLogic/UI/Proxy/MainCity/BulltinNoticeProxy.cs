@@ -659,6 +659,9 @@ public class BulltinNoticeProxy : BaseViewProxy
         SingletonExtendMono<TimeEventManger>.Instance.RemoveTimeEvent(this.AginTweenThree);
         SingletonExtendMono<TimeEventManger>.Instance.RemoveTimeEvent(this.AginTweenTwo);
         SingletonExtendMono<TimeEventManger>.Instance.RemoveTimeEvent(this.AginTweenOne);
+        isRollOne = false;
+        isRollTwo = false;
+        isRollThree = false;
     }
 
     public override void OnClose()
