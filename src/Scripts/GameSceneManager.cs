@@ -90,7 +90,7 @@ namespace FrameBase
         IEnumerator LoadScene(LoadSceneMode loadtype)
         {
             _MainAssetBundle = LoadAssetBundle(CommonUtil.AssetsPath + "/Assetbundle/" + _nextSceneName + ".unity3d");
-            _AsyncOperation = SceneManager.LoadSceneAsync(_nextSceneName);
+            _AsyncOperation = SceneManager.LoadSceneAsync(_nextSceneName, loadtype);
             _AsyncOperation.allowSceneActivation = false;
             yield return _AsyncOperation;
             yield break;

@@ -30,6 +30,11 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            return LoadSceneAsync(sceneName);
+        }
+
         private sealed class SceneLoad : AsyncOperation
         {
             internal Scene mScene;
