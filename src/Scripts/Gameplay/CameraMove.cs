@@ -36,8 +36,9 @@ public class CameraMove : MonoBehaviour {
                 mMoving = false;
                 if (mCallBack != null)
                 {
-                    mCallBack();
+                    MoveEndCallBack callBack = mCallBack;
                     mCallBack = null;
+                    callBack();
                 }
             }
         }
