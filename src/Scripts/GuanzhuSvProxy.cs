@@ -59,6 +59,7 @@ public class GuanzhuSvProxy : BaseViewProxy
 	{
 		var count = msg.Count;
 		Friends = msg;
+		FriendsTogger.Clear();
 		//循环遍历互相关注的数据
 		for (int i = 0; i < count; i++)
 		{
@@ -66,7 +67,7 @@ public class GuanzhuSvProxy : BaseViewProxy
 			{
 				if (FriendsTogger.Contains(msg[i]))
 				{
-					break;
+					continue;
 				}
 				else
 				{
