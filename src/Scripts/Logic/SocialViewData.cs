@@ -128,12 +128,14 @@ public class SocialViewData : IMessageHandler, IUIData
                         continue;
                     MyAllState.Add(statemsg.userStageList[j]);
                 }
+                bool gzSorted = false;
                 if(FriendsGz.Count>0)
                 {
                     SetState(FriendsGz);
                     if (NeedSort)
                     {
                         SortState(FriendsGz);
+                        gzSorted = true;
                     }
                 }
                 if (FriendsFs.Count > 0)
@@ -144,7 +146,7 @@ public class SocialViewData : IMessageHandler, IUIData
                         SortState(FriendsFs);
                     }
                 }
-                if (NeedSort)
+                if (NeedSort || gzSorted)
                 {
                     Singleton<EventManager>.Instance.DispachEvent(GameEventDefine.Action_ReceiveUseState, null);
                 }
