@@ -14,7 +14,7 @@ using System.Collections.Generic;
                 {
                     return -1;
                 }
-                return 0;
+                return left.quality < right.quality ? 1 : 0;
             }
             else
             {
