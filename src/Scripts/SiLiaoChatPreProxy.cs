@@ -412,6 +412,8 @@ public class SiLiaoChatPreProxy : BaseViewProxy
 	}
 	public override void OnDestroy()
 	{
+		SingletonExtendMono<TimeEventManger>.Instance.RemoveTimeEvent(UpDataSpr);
+		ISUpData = false;
 		base.OnDestroy();
 		mSiLiaoChatPreView = null;
 	}
