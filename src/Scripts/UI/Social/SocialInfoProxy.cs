@@ -75,6 +75,7 @@ public class SocialInfoProxy:BaseViewProxy
         type = mData.type;
         NowState = mData.state;
         mSocialInfoView._gzbtn.gameObject.SetActive(true);
+        mSocialInfoView._chat.SetActive(true);
         mSocialInfoView._fensiLab.text = ShowNumText.Intance.ByNumToString(mData.FriendInfo.fans);
         mSocialInfoView._popularityLab.text = ShowNumText.Intance.ByNumToString(mData.FriendInfo.flowers);
         mSocialInfoView._local.text = mData.FriendInfo.area;
@@ -189,6 +190,7 @@ public class SocialInfoProxy:BaseViewProxy
         {
             friendids.Add(mData.info.roleId);
         }
+        IsGuanzhu = false;
         mDataRoleinfo = mData;
         RoleID = mData.info.roleId;
         type = SendMsgType.Invite;
