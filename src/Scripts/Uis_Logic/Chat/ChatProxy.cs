@@ -329,10 +329,9 @@ public class ChatProxy : BaseViewProxy
             }
             else
             {
-                for (int i = 0; i < mData.Count; i++)
-                {
-                    mChatPres[i].SetWordmData(mData[i]);
-                }
+                ResettingPre();
+                CreatInit();
+                return;
             }
         }
     
