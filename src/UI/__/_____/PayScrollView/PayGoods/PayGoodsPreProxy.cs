@@ -71,6 +71,7 @@ public class PayGoodsPreProxy : BaseViewProxy
     {
         Transform tran = data[0] as Transform;
         GameObject k = Object.Instantiate(obj) as GameObject;
+        Q_Effect044 = k;
         Transform tran1 = k.transform;
         tran1.SetParent(tran.transform);
         tran1.localPosition = CommonUtil.V3Zero;
