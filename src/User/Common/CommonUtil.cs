@@ -526,6 +526,10 @@ public static class CommonUtil
                         Debug.LogError(ex.ToString());
                     }
                 }
+                else
+                {
+                    sendSuccess = true;
+                }
             }
             else if (resultCallback != null)
             {
