@@ -177,7 +177,7 @@ public class FightMainProxy : BaseViewProxy
         if (mFightMainView._landmine.fillAmount < 1)
         {
             CanBtnMine = false;
-            mFightMainView._landmine.fillAmount = mFightMainView._landmine.fillAmount + MinecdfilCD;
+            mFightMainView._landmine.fillAmount = mFightMainView._landmine.fillAmount + 1f / 20f;
 
         }
         else
@@ -191,7 +191,8 @@ public class FightMainProxy : BaseViewProxy
     {
         Singleton<AudioManager>.Instance.PlayStopAudio(AudioType.BlackAudio);
         Singleton<NetMessageSendManager>.Instance.SendNullMessage<CgMapElementLeave>(1204);
-        AudioListener listener = Singleton<SceneSnakeManager>.Instance.GetSnakeBase(Singleton<PlayerInfoManager>.Instance.RoleId).GetComponentInChildren<AudioListener>();
+        var selfSnake = Singleton<SceneSnakeManager>.Instance.GetSnakeBase(Singleton<PlayerInfoManager>.Instance.RoleId);
+        AudioListener listener = selfSnake != null ? selfSnake.GetComponentInChildren<AudioListener>() : null;
         if (listener != null)
         {
             listener.enabled = false;
@@ -368,7 +369,7 @@ public class FightMainProxy : BaseViewProxy
         if (mFightMainView._bulletCD.fillAmount < 1)
         {
             CanBtnBullet = false;
-            mFightMainView._bulletCD.fillAmount = mFightMainView._bulletCD.fillAmount + BucdfilCD;
+            mFightMainView._bulletCD.fillAmount = mFightMainView._bulletCD.fillAmount + 1f / 20f;
         }
         else
         {
