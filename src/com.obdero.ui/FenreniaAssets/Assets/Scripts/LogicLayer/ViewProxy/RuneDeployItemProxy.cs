@@ -171,6 +171,10 @@ public class RuneDeployItemProxy : BaseViewProxy
     {
         if(GlobalBagManager.RuneDeploytDic == null || GlobalBagManager.RuneDeploytDic.Count < 1)
         {
+            if (GlobalBagManager.RuneDeploytDic == null)
+            {
+                GlobalBagManager.RuneDeploytDic = new Dictionary<string, string>();
+            }
             GlobalBagManager.RuneDeploytDic.Add((((int)(PsRoomType.PUBG))).ToString(), "0");
             GlobalBagManager.RuneDeploytDic.Add((((int)(PsRoomType.MATCH))).ToString(), "0");
             GlobalBagManager.RuneDeploytDic.Add((((int)(PsRoomType.FIGHT))).ToString(), "0");
