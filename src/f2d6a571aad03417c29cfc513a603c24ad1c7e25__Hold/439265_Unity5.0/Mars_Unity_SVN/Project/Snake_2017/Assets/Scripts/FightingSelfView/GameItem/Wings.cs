@@ -91,7 +91,11 @@ public class Wings
             l.transform.parent = this._wingsTranR;
             l.transform.localPosition = CommonUtil.V3Zero;
             l.transform.localScale = CommonUtil.V3One;
-            mParticles = l.GetComponentsInChildren<ParticleSystem>();
+            ParticleSystem[] tempRight = l.GetComponentsInChildren<ParticleSystem>();
+            Array.Resize(ref mParticles, tempCount + tempRight.Length);
+            Array.Copy(tempRight, 0, mParticles, tempCount, tempRight.Length);
+            Array.Resize(ref mOldStartSize, tempCount + tempRight.Length);
+            Array.Copy(mOldStartSize, 0, mOldStartSize, tempCount, tempRight.Length);
         }
     }
     /// <summary>
