@@ -51,7 +51,7 @@ public class ConverTime
         }
         else
         {
-            chectCount = int.Parse(xx[0]);
+            chectCount = dtResult.Hour;
         }
         return chectCount;
     }
@@ -70,17 +70,17 @@ public class ConverTime
         mStringBuilder.Remove(0, mStringBuilder.Length);
         if (dtResult.ToString().Contains("PM") && yy[0] != "12")
         {
-            mStringBuilder.Append(xx[2] + ".");
-            mStringBuilder.Append(xx[0] + ".");
-            mStringBuilder.Append(xx[1] + ".");
+            mStringBuilder.Append(dtResult.Year + ".");
+            mStringBuilder.Append(dtResult.Month + ".");
+            mStringBuilder.Append(dtResult.Day + ".");
             mStringBuilder.Append(int.Parse(yy[0]) + 12 + ":");
             mStringBuilder.Append(yy[1]);
         }else
         {
-            mStringBuilder.Append(xx[2] + ".");
-            mStringBuilder.Append(xx[0] + ".");
-            mStringBuilder.Append(xx[1] + ".");
-            mStringBuilder.Append(yy[0] + ":");
+            mStringBuilder.Append(dtResult.Year + ".");
+            mStringBuilder.Append(dtResult.Month + ".");
+            mStringBuilder.Append(dtResult.Day + ".");
+            mStringBuilder.Append(dtResult.Hour + ":");
             mStringBuilder.Append(yy[1]);
         }
         return mStringBuilder.ToString();
