@@ -311,6 +311,7 @@ namespace FrameBase
                 else
                 {
                     info.m_ViewBaseProxy.OnOpen();
+                    mAutoDeleteUIs.Remove(info);
                     switch (info.m_ViewBaseProxy.mView.GetViewType())
                     {
                         case ViewType.Normal:
@@ -342,6 +343,7 @@ namespace FrameBase
                             break;
                         case ViewType.Guide:
                             info.m_ViewBaseProxy.mView.SetPanelDepth(GuideDepth);
+                            mShowUIs.Add(uiID, info);
                             break;
                     }
                     if (func != null)
@@ -481,6 +483,7 @@ namespace FrameBase
             if (mAllUIs.ContainsKey(uiID))
             {
                 UIInfo info = mAllUIs[uiID];
+                mAutoDeleteUIs.Remove(info);
                 if (info.m_InStack)
                 {
                     for (int i = 0; i < mAutoDeleteUIs.Count; i++)
@@ -496,7 +499,22 @@ namespace FrameBase
                 {
                     mShowUIs.Remove(uiID);
                 }
-                info.m_ViewBaseProxy.OnDestroy();
+                if (mCurUI == info)
+                {
+                    mCurUI = null;
+                }
+                mShowIsPopUI.Remove(uiID);
+                if (info.m_InStack)
+                {
+                    List<UIInfo> stackList = new List<UIInfo>(mSequeue);
+                    stackList.RemoveAll(x => x == info);
+                    stackList.Reverse();
+                    mSequeue = new Stack<UIInfo>(stackList);
+                }
+                if (info.m_ViewBaseProxy != null)
+                {
+                    info.m_ViewBaseProxy.OnDestroy();
+                }
                 info.m_ViewBaseProxy = null;
             }
         }
@@ -513,6 +531,10 @@ namespace FrameBase
             }
             foreach (var item in mAllUIs)
             {
+                if (item.Value.m_ViewBaseProxy == null)
+                {
+                    continue;
+                }
                 if (catchCur)
                 {
                     if (item.Value.m_SkinID != mCurUI.m_SkinID)
