@@ -136,6 +136,7 @@ public class EatChinkenProxy : BaseViewProxy
                 break;
             case ConnectionState.Disconnected:
                 Debug.LogError("尝试连接失败 "+count);
+                mEatChinkenView.SetUpdateDelegate(UpdateConnect);
                 if (count >= 7)
                 {
                     showTishi = true;
