@@ -300,10 +300,8 @@ public class TeamChatProxy : BaseViewProxy
         }
         else
         {
-            for (int i = 0; i < TeamDatas.Count; i++)
-            {
-                mChatPres[i].SetWordmData(TeamDatas[i]);
-            }
+            CreatInit();
+            return;
         }
         mTeamChatView.gameObject.SetActive(false);
         mTeamChatView.gameObject.SetActive(true);
