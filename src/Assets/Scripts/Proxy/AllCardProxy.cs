@@ -597,9 +597,9 @@ public class AllCardProxy : BaseViewProxy
         mStringBuilder.Remove(0, mStringBuilder.Length);
         if (dt1.ToString().Contains("PM") && datelist1[0] != "12")
         {
-            mStringBuilder.Append(datelist[0]);
+            mStringBuilder.Append(dt1.Month);
             mStringBuilder.Append(TextData.Month);
-            mStringBuilder.Append(datelist[1]);
+            mStringBuilder.Append(dt1.Day);
             mStringBuilder.Append(TextData.Day);
             mStringBuilder.Append(System.Convert.ToInt32(datelist1[0]) + 12);
             mStringBuilder.Append(TextData.Hour);
@@ -608,11 +608,11 @@ public class AllCardProxy : BaseViewProxy
         }
         else
         {
-            mStringBuilder.Append(datelist[0]);
+            mStringBuilder.Append(dt1.Month);
             mStringBuilder.Append(TextData.Month);
-            mStringBuilder.Append(datelist[1]);
+            mStringBuilder.Append(dt1.Day);
             mStringBuilder.Append(TextData.Day);
-            mStringBuilder.Append(datelist1[0]);
+            mStringBuilder.Append(dt1.Hour);
             mStringBuilder.Append(TextData.Hour);
             mStringBuilder.Append(datelist1[1]);
             mStringBuilder.Append(TextData.Minute);
