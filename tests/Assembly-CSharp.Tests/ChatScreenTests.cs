@@ -86,6 +86,32 @@ namespace GameTests
             }
         }
 
+        // The world chat keeps fifty messages: with the player's own the oldest, the next one drops it, and every
+        // other player's message shows on the left.
+        [Fact]
+        public void WorldChatFullDropsTheOldestAndKeepsSides()
+        {
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            using (TestGame.OtherPlayer ann = new TestGame.OtherPlayer(server, "ann"))
+            {
+                MenuView menu;
+                ChatView chat = OpenChat(server, "ora", out menu);
+                Transform lines = chat.WordTable.transform;
+                chat.SendInput.value = "mine";
+                TestGame.Click(chat.SendBtn);
+                Assert.True(TestGame.RunUntil(() => lines.childCount == 1));
+                for (int i = 1; i <= 50; i++)
+                {
+                    ann.Send((int)CommandDefine.CGChatSendMessage, Message(PsChatRoomType.CHAT_WORLD, string.Empty, "a" + i));
+                }
+                Assert.True(TestGame.RunUntil(() => GlobalMessageHandler.mData.Last().content == "a50"));
+                Assert.Equal(50, lines.childCount);
+                Assert.Equal("ChatWordLeftPre(Clone) a1", Line(lines, 0, "ContentLab"));
+                Assert.Equal("ChatWordLeftPre(Clone) a50", Line(lines, 49, "ContentLab"));
+            }
+        }
+
         // A private chat opened from a player's card (the search finds him by his role id) lists him and sends to him
         // alone (the line shows at once on the right, and reaches him in the room named after the sender); his answer
         // shows on the left; a message from someone else adds him to the list with a red mark, and his row opens his talk.

@@ -20,7 +20,8 @@ namespace GameTests
         // and takes him off once the server agrees; the fans list shows those following the role, and following a fan
         // from his card is sent and the server's yes is told; the recommended players are those the server keeps that
         // the role does not follow: the fan at first, then the unfollowed player and no longer the fan; the blacklist
-        // is empty; a followed player found by his id reads followed.
+        // is empty; a followed player found by his id reads followed and his card has no chat, which his card from the
+        // followed list has.
         [Fact]
         public void FriendsAreFollowedUnfollowedAndListed()
         {
@@ -95,6 +96,40 @@ namespace GameTests
                 Assert.True(TestGame.RunUntil(() => find._item.activeSelf));
                 TestGame.Click(find._item);
                 Assert.Equal(TextData.HaveGuanzhi, card.Find("_gzLab").GetComponent<UILabel>().text);
+                Assert.False(card.Find("_chat").gameObject.activeSelf);
+                TestGame.Click(social.GuanZhuBtn.gameObject);
+                TestGame.Click(followed.Find("_item0").gameObject);
+                Assert.Equal("cid", card.Find("_name").GetComponent<UILabel>().text);
+                Assert.True(card.Find("_chat").gameObject.activeSelf);
+            }
+        }
+
+        // The followed list's mutual view lists a followed player who follows back, and no longer once he is
+        // unfollowed.
+        [Fact]
+        public void UnfollowedPlayerLeavesTheMutualView()
+        {
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            using (TestGame.OtherPlayer cid = new TestGame.OtherPlayer(server, "cid"))
+            {
+                MenuView menu = TestGame.EnterMenu(server, "kai");
+                cid.Follow(Singleton<PlayerInfoManager>.Instance.RoleId);
+                TestGame.Follow(cid.RoleId);
+                TestGame.Click(menu.FriendsBtn);
+                SocialView social = (SocialView)TestGame.Opened<SocialProxy>(UI_SkinID.UI_SocialPanel).mView;
+                TestGame.Click(social.GuanZhuBtn.gameObject);
+                Transform row = social.GuanZhu.transform.Find("_scrollview/_wrap/_item0");
+                Assert.True(TestGame.RunUntil(() => row.gameObject.activeSelf));
+                GameObject mutual = social.GuanZhu.transform.Find("_Together").gameObject;
+                mutual.GetComponent<UIToggle>().value = true;
+                TestGame.Click(mutual);
+                Assert.Equal("cid", row.Find("_name").GetComponent<UILabel>().text);
+
+                TestGame.Click(row.gameObject);
+                TestGame.Click(social.Info.transform.Find("_recordbtn").gameObject);
+                TestGame.Click(social.Info.transform.Find("_cancelgzBtn").gameObject);
+                Assert.True(TestGame.RunUntil(() => !row.gameObject.activeSelf));
             }
         }
 

@@ -92,5 +92,34 @@ namespace GameTests
                 Assert.Empty(TestGame.Errors);
             }
         }
+
+        // A mail with more rewards than the detail panel's five slots opens with the first five shown.
+        [Fact]
+        public void MailWithMoreThanFiveRewardsOpens()
+        {
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "lou");
+                string role = GameConfig.roleId;
+                PsEmail mail = Mail(role, "m1", "Gifts", 1, "202001");
+                for (int i = 0; i < 5; i++)
+                {
+                    mail.items.Add(new PsSimpleGoods { metaId = "202002", count = 1 });
+                }
+                server.SendMail(role, mail);
+                Assert.True(TestGame.RunUntil(() => Singleton<PlayerInfoManager>.Instance.NewMailNum == 1));
+                TestGame.Click(menu.MailBtn);
+                MailView box = (MailView)TestGame.Opened<MailProxy>(UI_SkinID.UI_Mail).mView;
+                Transform rows = box.ScrollView.transform.Find("_wrap");
+                Assert.True(TestGame.RunUntil(() => box.MailGrid.mDatas != null && !box._isNull.activeSelf));
+
+                TestGame.Click(rows.Find("_item0").gameObject);
+                Assert.Equal("Gifts text", box.ClickMailContentLab.text);
+                Assert.Equal("金币X 1", box._item0.transform.Find("_des").GetComponent<UILabel>().text);
+                Assert.Equal("点券X 1", box._item4.transform.Find("_des").GetComponent<UILabel>().text);
+                Assert.Empty(TestGame.Errors);
+            }
+        }
     }
 }

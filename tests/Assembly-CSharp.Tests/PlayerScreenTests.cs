@@ -140,7 +140,7 @@ namespace GameTests
         }
 
         // A click on another player's row of a rank opens his card with what the search found, the card leads to
-        // his profile; the player's own row opens nothing and a player the server cannot find closes the card.
+        // his profile; the player's own row opens nothing.
         [Fact]
         public void PlayerCardOpensFromARank()
         {
@@ -169,11 +169,31 @@ namespace GameTests
             TestGame.Click(card._detailInfo);
             Assert.False(card.IsOpen());
             TestGame.Opened<PlayerInfoNewProxy>(UI_SkinID.UI_PlayerInfo);
+        }
 
-            TestGame.Click(rows.Find("_item0/_bgspr").gameObject);
-            TestGame.Reply(1575, new GcFriendSearch { errorCode = -1, info = TestGame.Role("p1", "Ann") });
-            Assert.False(card.IsOpen());
-            Assert.Equal(TextData.NotFoundPlayer, Tip());
+        // The card of a ranked player the server cannot find (it answers the search without a player) closes and
+        // says so.
+        [Fact]
+        public void PlayerCardOfAPlayerNotFoundCloses()
+        {
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "jon");
+                TestGame.Click(menu.RankBtn.gameObject);
+                RankPanelView rank = (RankPanelView)TestGame.Opened<RankPanelProxy>(UI_SkinID.UI_RankList).mView;
+                GcRankGet list = new GcRankGet { selfRank = -1 };
+                list.members.Add(new PsRoleRankInfo { roleId = "gone", name = "Gus", face = string.Empty, score = 90 });
+                server.Push(1302, list);
+                Transform row = rank._scroll.transform.Find("_wrap/_item0");
+                Assert.True(TestGame.RunUntil(() => row.Find("_name").GetComponent<UILabel>().text == "Gus"));
+                EveryInfoPanelView card = (EveryInfoPanelView)EveryInfoPanelProxy.Instance.mView;
+                TestGame.Click(row.Find("_bgspr").gameObject);
+                Assert.True(card.IsOpen());
+                Assert.True(TestGame.RunUntil(() => !card.IsOpen()));
+                Assert.Equal(TextData.NotFoundPlayer, Tip());
+                Assert.Empty(TestGame.Errors);
+            }
         }
 
         // Flowers are sent from a followed player's card: the price counts only the flowers not already in the bag, a

@@ -56,5 +56,25 @@ namespace GameTests
             Assert.Equal(TextData.RankNoRankLab, self.Find("_rank").GetComponent<UILabel>().text);
             Assert.Equal(TextData.NoMsg, self.Find("_allscore").GetComponent<UILabel>().text);
         }
+
+        // The all-time ladder of a player not ranked in it (no own info) is asked again each time its tab is shown,
+        // and its answer replaces the rows instead of being added after them.
+        [Fact]
+        public void AllTimeLadderAskedAgainIsNotListedTwice()
+        {
+            MenuView menu = TestGame.EnterMenu();
+            TestGame.Click(menu.RankBtn.gameObject);
+            RankPanelView rank = (RankPanelView)TestGame.Opened<RankPanelProxy>(UI_SkinID.UI_RankList).mView;
+            Transform rows = rank._scroll.transform.Find("_wrap");
+            GcRankGet unranked = Ranks(-1, "Ben", "Cid");
+            unranked.selfInfo = null;
+            TestGame.Click(rank.HistoryBtn.gameObject);
+            TestGame.Reply(1302, unranked);
+            TestGame.Click(rank.NowBtn.gameObject);
+            TestGame.Click(rank.HistoryBtn.gameObject);
+            TestGame.Reply(1302, unranked);
+            Assert.Equal("Cid", rows.Find("_item1/_name").GetComponent<UILabel>().text);
+            Assert.False(rows.Find("_item2").gameObject.activeSelf);
+        }
     }
 }

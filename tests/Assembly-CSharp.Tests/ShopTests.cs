@@ -77,7 +77,8 @@ namespace GameTests
         }
 
         // Owned fragment-bought "小丑蛇" with 5 of its fragments (1 per universal fragment): nothing picked is refused,
-        // the picked fragments are sent for exchange and the reply (1610) shows the universal fragments got.
+        // the picked fragments are sent for exchange and the reply (1610) shows the universal fragments got; with no
+        // fragments left in the bag the exchange opens empty.
         [Fact]
         public void FragmentsOfOwnedDressesAreExchangedForUniversalFragments()
         {
@@ -111,6 +112,13 @@ namespace GameTests
                 Assert.True(TestGame.RunUntil(() => !exchange.gameObject.activeInHierarchy));
                 Assert.True(PayPopPanelProxy.Instance.mView.IsOpen());
                 Assert.Equal("300000|5", PayPopPanelProxy.Instance.GetPopGoods0.des);
+
+                // (the bag the server sends next, the fragments gone)
+                server.Push(1402, new GcBagList());
+                Assert.True(TestGame.RunUntil(() => GlobalBagManager.BagSp.Count == 0));
+                TestGame.Click(shop.mShopView._AddallCanSpNum);
+                Assert.True(exchange.gameObject.activeInHierarchy);
+                Assert.False(item.gameObject.activeSelf);
             }
         }
     }
