@@ -43,6 +43,13 @@ namespace GameTests
             Assert.Equal(new Vector3(300f, 360f, 200f), cameraObject.transform.position);
             Assert.False(CamerManager.Instance.IsPointInCamera(new Vector3(100f, 0f, 100f)));
 
+            // A move whose end starts the next move, as two camera steps of the guide in a row: the next one reports its end too.
+            bool chainArrived = false;
+            move.SetMove(new Vector3(200f, 360f, 200f), 0.5f, () => move.SetMove(new Vector3(100f, 360f, 100f), 0.5f, () => chainArrived = true));
+            EngineHost.Frames(50);
+            Assert.True(chainArrived);
+            Assert.Equal(new Vector3(100f, 360f, 100f), cameraObject.transform.position);
+
             // The shop's snake preview: a camera rendering one layer into the UISnake texture.
             RenderTexture texture = CamerManager.Instance.GetTexture(5, "UISnake", 20, new Vector3(0f, 1f, -5f), Vector3.zero);
             Camera render = GameObject.Find("_RenderCamera").GetComponent<Camera>();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using FrameBase;
 using Protocol;
 using UnityEngine;
@@ -49,6 +50,21 @@ namespace GameTests
             Assert.True(rooms.GetEatCanOpen(21));
             Assert.False(rooms.GetEatCanOpen(14));
             Assert.False(rooms.GetEatCanOpen(8));
+
+            // The server time at half past midnight, read under a 12-hour clock (en-US), is the closed hour 0, not 12.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                long halfPastMidnight = new DateTimeOffset(DateTime.Today.AddMinutes(30)).ToUnixTimeMilliseconds();
+                int hour = ConverTime.Intance.GetEatChectTime(halfPastMidnight.ToString());
+                Assert.Equal(0, hour);
+                Assert.False(rooms.GetEatCanOpen(hour));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal("6", rooms.GetRoom(PsRoomType.PUBG).id);
             Assert.Equal(300, rooms.GetRoomTime((int)PsRoomType.PUBG));
         }

@@ -73,15 +73,21 @@ namespace GameTests
                 Assert.IsType<CgHeart>(listener.ReadFrame((int)CommandDefine.CGHeart, typeof(CgHeart)));
                 Assert.IsType<CgHeart>(listener.ReadFrame((int)CommandDefine.CGHeart, typeof(CgHeart)));
                 Assert.Equal("[5C5C5CFF]协议发送超时", WaitForNotice());
+
+                // a fight connection lost with no room connection: the notice's button goes back to the login screen
+                Connect(listener, GameSocketType.Fight);
+                listener.CloseClient();
+                Assert.Equal("[5C5C5CFF]与服务器断开连接", WaitForNotice());
+                Assert.True(TestGame.RunUntil(() => SingletonExtendMono<UIManager>.Instance.CheckUIShow(UI_SkinID.UI_Login)));
             }
         }
 
-        // Connects the room socket once the login screen is up, and closes that screen so that the connection is the test's alone.
-        private static void Connect(Listener listener)
+        // Connects the room socket (or another) once the login screen is up, and closes that screen so that the connection is the test's alone.
+        private static void Connect(Listener listener, GameSocketType type = GameSocketType.Room)
         {
             Assert.True(TestGame.RunUntil(() => SingletonExtendMono<UIManager>.Instance.CheckUIShow(UI_SkinID.UI_Login)));
             SingletonExtendMono<UIManager>.Instance.CloseUI(UI_SkinID.UI_Login);
-            CommunicationCenter.Instance.CreateConnect(GameSocketType.Room, "127.0.0.1", listener.Port.ToString());
+            CommunicationCenter.Instance.CreateConnect(type, "127.0.0.1", listener.Port.ToString());
             listener.Accept();
         }
 

@@ -45,6 +45,27 @@ namespace GameTests
             }
         }
 
+        // The outer build's form (no editor server list) logs in at the official account host, here the stand-in.
+        [Fact]
+        public void OuterLoginFormLogsInAtTheAccountHost()
+        {
+            TestGame.Reset();
+            using (StandInServer server = TestGame.StartServer())
+            {
+                WWW.Hosts["login2.game-api.example"] = server.HttpPort;
+                GameConfig._GameType = GameConfig.GameType.Outer;
+                TestGame.Boot();
+                LoginView login = (LoginView)TestGame.Opened<LoginViewProxy>(UI_SkinID.UI_Login).mView;
+                Assert.True(TestGame.RunUntil(() => login.loginRoot.activeSelf));
+
+                login.userIdInput.value = "olga";
+                login.passInput.value = "secret1";
+                TestGame.Click(login.start);
+                MenuView menu = (MenuView)TestGame.Opened<MenuViewProxy>(UI_SkinID.UI_Menu).mView;
+                Assert.True(TestGame.RunUntil(() => menu.NameLab.text == "olga"));
+            }
+        }
+
         // A new player gets the opening story: each step waits for the end of its animation (the clip's Next event), the
         // clips' colour events fade the clouds of the first step and the scene of the second, and the last step asks for a name.
         [Fact]

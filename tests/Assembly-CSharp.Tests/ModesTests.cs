@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using FrameBase;
 using GameServer;
 using Protocol;
@@ -141,6 +143,36 @@ namespace GameTests
                 Assert.True(TestGame.RunUntil(() => Sent(server, (int)CommandDefine.CGRoleLogin, true)));
                 Assert.Equal(server.FightPort, GameConfig.fightPort);
                 Assert.True(TestGame.RunUntil(() => SingletonExtendMono<GameSceneManager>.Instance.GetCurScene() is PubgScene));
+            }
+        }
+
+        // The PUBG lobby, once connected to a fight server the room server named (1128), is sent to it again after it
+        // has gone: it retries, tells at the eighth failure that it cannot connect, and that notice's button leaves the lobby.
+        [Fact]
+        public void ThePubgLobbyTellsAFightServerItCannotReachAfterAnEarlierConnection()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                MenuView menu = TestGame.EnterMenu(server, "kim");
+                EngineHost.Frames(45);
+                TestGame.Click(menu.AwardBtn.gameObject);
+                TestGame.Opened<EatChinkenProxy>(UI_SkinID.UI_EatChicken);
+                TcpListener fight = new TcpListener(IPAddress.Loopback, 0);
+                fight.Start();
+                GcRoomMatchSuccessChangeServer address = new GcRoomMatchSuccessChangeServer { serverIp = "127.0.0.1", serverPort = ((IPEndPoint)fight.LocalEndpoint).Port };
+                server.Push(MsgCode.ROOM_CHALLENGE_ROOM_INFO_REP, address);
+                Assert.True(TestGame.RunUntil(fight.Pending));
+                using (TcpClient connection = fight.AcceptTcpClient())
+                {
+                    Assert.True(TestGame.RunUntil(() => connection.Available > 0), "no role login on the fight connection");
+                    fight.Stop();
+                    server.Push(MsgCode.ROOM_CHALLENGE_ROOM_INFO_REP, address);
+                    PopNotView pop = (PopNotView)PopNotProxy.Instance.mView;
+                    Assert.True(TestGame.RunUntil(() => pop.IsOpen()));
+                    Assert.Equal("[5C5C5CFF]无法连接服务器", pop._desLab.text);
+                    TestGame.Click(pop._sureBtn);
+                    Assert.False(SingletonExtendMono<UIManager>.Instance.CheckUIShow(UI_SkinID.UI_EatChicken));
+                }
             }
         }
 
