@@ -437,6 +437,78 @@ namespace GameTests
             Assert.True(icon.alpha < 0.01f);
         }
 
+        // A buff the server renews after an earlier buff has gone keeps its one icon on the buff bar.
+        [Fact]
+        public void ARenewedBuffKeepsOneIcon()
+        {
+            EnterTimeLimitFight();
+            GcBuffChange buffs = new GcBuffChange { elementId = SelfId };
+            buffs.buffs.Add(new PsBuffInfo { id = "b1", buffMetaId = "10301", duration = 10000 });
+            buffs.buffs.Add(new PsBuffInfo { id = "b2", buffMetaId = "10302", duration = 10000 });
+            Feed(GcBuffChange, buffs);
+            GcBuffChange removed = new GcBuffChange { elementId = SelfId };
+            removed.removeBuffIds.Add("b1");
+            Feed(GcBuffChange, removed);
+            GcBuffChange renewed = new GcBuffChange { elementId = SelfId };
+            renewed.buffs.Add(new PsBuffInfo { id = "b2", buffMetaId = "10302", duration = 10000 });
+            Feed(GcBuffChange, renewed);
+
+            IEnumerable<UISprite> icons = GameObject.Find("FightMainView(Clone)/_buffPanel").GetComponentsInChildren<UISprite>().Where(s => s.name == "_icon" && s.alpha == 1f);
+            Assert.Equal(new[] { "buff_10302" }, icons.Select(s => s.spriteName));
+        }
+
+        // The own snake's head touches a scene collider that the map's collision data does not name: the snake still
+        // follows the joystick afterwards.
+        [Fact]
+        public void AnUnknownColliderLeavesTheSnakeSteerable()
+        {
+            GameConfig.GameJoystickType = GameConfig.JoystickType.Free;
+            SnakeSelf self = EnterTimeLimitFight();
+            GameObject rock = new GameObject("Rock") { tag = "SceneCollider" };
+            rock.transform.position = self.mPos;
+            // the head's trigger, as the engine's physics calls it
+            typeof(SnakeCollider).GetMethod("OnTriggerEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(self.mHead.GetComponent<SnakeCollider>(), new object[] { rock.AddComponent<SphereCollider>() });
+
+            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(200, 200), phase = TouchPhase.Began });
+            EngineHost.Frame();
+            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(200, 400), phase = TouchPhase.Moved });
+            EngineHost.Frames(20);
+            Input.SetTouches();
+            Assert.Equal(1f, self.mCurDirY, 3);
+        }
+
+        // A monster whose skin the client's dress table lacks stays off the map; the fight's end still stops the
+        // snakes and opens the result.
+        [Fact]
+        public void AMonsterOfAnUnknownSkinLeavesTheFightsEndAsItIs()
+        {
+            SnakeSelf self = EnterTimeLimitFight();
+            GcMapElementAppear appear = new GcMapElementAppear();
+            PsMapMonster monster = new PsMapMonster { element = new PsMapElement { elementId = "m1", elementType = PsElementType.MONSTER, x = 3300, y = 3300 }, metaId = "1", hp = 100 };
+            monster.snake = Role("m1", 3300, 3300).snake;
+            monster.snake.skin = "999999";
+            appear.monsters.Add(monster);
+            Feed(GcMapElementAppear, appear);
+            Assert.Null(SceneSnakeManager.Instance.GetSnakeBase("m1"));
+
+            GcRoomFightResult result = new GcRoomFightResult { type = PsRoomType.ITEM };
+            result.owner = new PsFightResultOwner { roleId = SelfId, name = "snake1", rank = 1, length = 20 };
+            result.topInfo.Add(result.owner);
+            Feed(GcRoomFightResult, result);
+            EngineHost.Frames(3);
+            Assert.Equal(SnakeState.Idle, self.mState);
+            Assert.True(Shown("LimitFightOver"));
+        }
+
+        // A food on the map's top border (its y the map's size) comes in ahead of another: both show.
+        [Fact]
+        public void FoodOnTheMapsBorderLeavesTheRestOfItsBatch()
+        {
+            EnterTimeLimitFight();
+            Feed(GcMapElementAppear, Foods("1001", 0, new Vector2(3000, 6144), new Vector2(3600, 3600)));
+            Assert.Equal(new[] { 3000f, 3600f }, FoodsOnMap().Select(f => f.position.x).OrderBy(x => x));
+        }
+
         // The end of a time-limit fight: the result message stops the snakes and opens the time-limit result with the
         // own rank; a touch on it opens the final settlement (ranking, then rewards, then grade), whose back button
         // leaves the fight for the main scene.
