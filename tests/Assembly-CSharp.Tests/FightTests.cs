@@ -544,6 +544,108 @@ namespace GameTests
             Assert.Null(GameObject.Find("FinalView(Clone)"));
         }
 
+        private const int GcPubgJoin = 1142;
+        private const int GcMapElementDisappear = 1202;
+
+        // A 5v5 result with camps of unequal size (a third blue snake came, a red one left): the own player, last of the
+        // larger blue camp, is found by both pages of the settlement that read the camps side by side: his kills on
+        // the rewards page, his grade points on the last page.
+        [Fact]
+        public void SettlementOfUnevenTeamsShowsTheOwnScores()
+        {
+            EnterTeamFight<FightScene>(PsRoomType.MATCH, "BattleMap");
+            // (the voice engine the login starts: the victory's tap leaves the team's voice room)
+            SingletonExtendMono<GCVoiceManager>.Instance.Init(SelfId);
+            Feed(GcMapElementAppear, Appear(Role("5", 700, 500, PsCampType.CAMP_BLUE)));
+            GcRoomFightResult result = TeamResult(PsRoomType.MATCH, PsCampType.CAMP_BLUE);
+            result.team.bules.Add(new PsFightResultTeamMember { roleInfo = TestGame.Role("2", "snake2") });
+            result.team.bules.Add(new PsFightResultTeamMember { roleInfo = TestGame.Role("5", "snake5") });
+            result.team.bules.Add(new PsFightResultTeamMember { roleInfo = TestGame.Role(SelfId, "snake1"), koCount = 4, deathCount = 1, score = 25, exp = 30 });
+            result.team.reds.Add(new PsFightResultTeamMember { roleInfo = TestGame.Role("3", "snake3") });
+            Feed(GcRoomFightResult, result);
+            Assert.True(TestGame.RunUntil(() => Shown("FightVic")));
+            EngineHost.Frames(200);
+            Click(Part("FightVic", "_vic"));
+            Assert.True(TestGame.RunUntil(() => Shown("FinalView")));
+            Click(Part("FinalView", "_touchBG"));
+            EngineHost.Frames(120);
+            Assert.Equal("4/1", Part("FinalView", "_number0Dat").GetComponent<UILabel>().text);
+            Click(Part("FinalView", "_GoOnBtn"));
+            EngineHost.Frames(120);
+            Assert.Equal("+25", Part("FinalView", "_AddScore").GetComponent<UILabel>().text);
+            Assert.Empty(TestGame.Errors);
+        }
+
+        // PUBG entered as the lobby's start enters it (the loading screen, then the map), the server's PUBG join with
+        // three snakes alive and the poison circle closing in a minute, the own snake and two others on the map.
+        private static SnakeSelf EnterPubgFight()
+        {
+            BootToFight(PsRoomType.PUBG);
+            SceneData.Instance.RegistMessageHandler();
+            TestGame.Show<ItemLoadingProxy>(UI_SkinID.UI_Loading, true);
+            GameSceneManager.Instance.EnterScene<PubgScene>("Pubg");
+            Assert.True(TestGame.RunUntil(() => LoadingManger.Instance.NextLoadStep == LoadingManger.LoadStep.HandleMessage));
+            Send(GcPubgJoin, new GcPubgJoin { type = PsRoomType.PUBG, num = 3, x = 3072, y = 3072, r = 3072, newX = 3072, newY = 3072, newR = 1536, time = GameManager.mNowTime + 60000 });
+            Send(GcMapElementAppear, Appear(Role(SelfId, 3000, 3000)));
+            Send(GcMapElementAppear, Appear(Role("2", 3100, 3000), Role("3", 2900, 3000)));
+            return FinishLoading();
+        }
+
+        // PUBG: the own snake kills both others within a second (the HUD counts the second kill a second later); left
+        // alone, the fight is over for it and the HUD's circle countdown stops.
+        [Fact]
+        public void PubgLastSurvivorAfterQuickKillsEndsTheFight()
+        {
+            EnterPubgFight();
+            Send(GcMapElementDead, Dead("2", SelfId));
+            Feed(GcMapElementDead, Dead("3", SelfId));
+            UILabel live = Part("FightEatView", "_live").GetComponent<UILabel>();
+            Assert.Equal("2", live.text);
+            EngineHost.Frames(100);
+            Assert.Equal("1", live.text);
+            UILabel countdown = Part("FightEatView", "_topdes").GetComponent<UILabel>();
+            string stopped = countdown.text;
+            EngineHost.Frames(135);
+            Assert.Equal(stopped, countdown.text);
+            Assert.Empty(TestGame.Errors);
+        }
+
+        // The item mode's back button when the own snake has gone from the map (the server's disappear): the player
+        // still leaves the fight for the main scene.
+        [Fact]
+        public void BackWithoutTheOwnSnakeLeavesTheFight()
+        {
+            EnterTimeLimitFight();
+            GcMapElementDisappear gone = new GcMapElementDisappear();
+            gone.roles.Add(SelfId);
+            Feed(GcMapElementDisappear, gone);
+            Assert.Null(SceneSnakeManager.Instance.GetSnakeBase(SelfId));
+            Click(Part("FightMainView", "_back"));
+            Assert.True(TestGame.RunUntil(() => GameSceneManager.Instance.GetCurScene() is MainScene && GameObject.Find("FightSceneInitManager") == null));
+            // (the HUD logs that it found no snake's listener to turn off)
+            Assert.Equal(new[] { "Listen is null" }, TestGame.Errors);
+        }
+
+        // The item mode's bullet button after a shot with the laser picked up (the server's pick-up pushed): its
+        // cooldown (Gun table: 300 ms) is over, the button full again, well before a second.
+        [Fact]
+        public void BulletCooldownFollowsTheGunsCd()
+        {
+            using (StandInServer server = TestGame.StartServer())
+            {
+                SnakeSelf self = EnterItemFightFromMenu(server, "lea");
+                UISprite cooldown = Part("FightMainView", "_bulletCD").GetComponent<UISprite>();
+                server.Push(GcGunGet, new GcGunGet { elementId = self.GetRoleID(), gunMetaId = "103" });
+                Assert.True(TestGame.RunUntil(() => cooldown.spriteName == "gun_103"));
+                Click(Part("FightMainView", "_bullet"));
+                Assert.Equal("2", Part("FightMainView", "_bulletCount").GetComponent<UILabel>().text);
+                Assert.True(cooldown.fillAmount < 1f);
+                EngineHost.Frames(27);
+                Assert.Equal(1f, cooldown.fillAmount, 3);
+                Assert.Empty(TestGame.Errors);
+            }
+        }
+
         // The 3v3 mode (MatchScene): the team HUD opens with the team ranking; the server's fight show and kill count
         // messages put both teams' kills on the HUD; the bulletin warns of a hit on the own tower and tells a double
         // kill; the red crystal's hp going to nothing destroys it (the camera moves to it, its destroy animation plays),
