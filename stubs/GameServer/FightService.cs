@@ -172,7 +172,7 @@ namespace GameServer
                         {
                             GcMapElementAppear notice = new GcMapElementAppear();
                             notice.bullets.Add(new PsBullet { id = mServer.NextId("bullet"), metaId = "1", elementId = client.Role.RoleId, elementType = PsElementType.ROLE, x = me.X, y = me.Y, directX = me.DirX, directY = me.DirY });
-                            Broadcast(me, 1201, notice);
+                            Broadcast(me, GcMapElementAppear.ID, notice);
                         }
                         return true;
                     }
@@ -233,13 +233,13 @@ namespace GameServer
                 me.Y = MapCenter;
                 mFighters[client] = me;
             }
-            client.Send(1201, Appear(Role(client.Role.RoleId, client.Role.Name, me, PsElementType.ROLE)));
+            client.Send(GcMapElementAppear.ID, Appear(Role(client.Role.RoleId, client.Role.Name, me, PsElementType.ROLE)));
 
             GcMapElementAppear world = new GcMapElementAppear();
             for (int i = 0; i < others.Count; i++)
             {
                 world.roles.Add(Role(otherClients[i].Role.RoleId, otherClients[i].Role.Name, others[i], PsElementType.ROLE));
-                otherClients[i].Send(1201, Appear(Role(client.Role.RoleId, client.Role.Name, me, PsElementType.ROLE)));
+                otherClients[i].Send(GcMapElementAppear.ID, Appear(Role(client.Role.RoleId, client.Role.Name, me, PsElementType.ROLE)));
             }
             Fighter robot = new Fighter { Type = type, Camp = camp == PsCampType.CAMP_RED ? PsCampType.CAMP_BLUE : camp, X = me.X + 300, Y = me.Y + 300 };
             me.Robot = mServer.NextId("robot");
@@ -265,7 +265,7 @@ namespace GameServer
                 world.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "crystalRed", elementType = PsElementType.CRYSTAL, x = 500, y = 500 }, camp = PsCampType.CAMP_RED, hp = crystalHp, shield = shield });
                 world.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "crystalBlue", elementType = PsElementType.CRYSTAL, x = 5600, y = 5600 }, camp = PsCampType.CAMP_BLUE, hp = crystalHp, shield = shield });
             }
-            client.Send(1201, world);
+            client.Send(GcMapElementAppear.ID, world);
             client.Send(1217, new GcMapBulletUpdate { bulletCount = 3 });
         }
 

@@ -14,23 +14,23 @@ namespace GameTests
     public class FightTests : System.IDisposable
     {
         private const string SelfId = "1";
-        private const int GcRoomFightShow = 1126;
-        private const int GcRoomFightCountUpdate = 1127;
-        private const int GcRoomStart = 1135;
-        private const int GcMapElementAppear = 1201;
-        private const int GcMapElementMove = 1206;
-        private const int GcMapElementUpdate = 1207;
-        private const int GcMapElementGrowth = 1209;
-        private const int GcMapElementEnter = 1208;
-        private const int GcMapElementDead = 1211;
-        private const int GcMapElementSpeedup = 1215;
-        private const int GcMapElementAttributeUpdate = 1221;
-        private const int GcMapDrop = 1227;
-        private const int GcRoomJoin = 1241;
-        private const int GcRoomFightResult = 1242;
-        private const int GcBuffChange = 1243;
-        private const int GcGunGet = 1244;
-        private const int GcMapElementStateUpdate = 1223;
+        private const int GcRoomFightShowId = 1126;
+        private const int GcRoomFightCountUpdateId = 1127;
+        private const int GcRoomStartId = 1135;
+        private const int GcMapElementAppearId = 1201;
+        private const int GcMapElementMoveId = 1206;
+        private const int GcMapElementUpdateId = 1207;
+        private const int GcMapElementGrowthId = 1209;
+        private const int GcMapElementEnterId = 1208;
+        private const int GcMapElementDeadId = 1211;
+        private const int GcMapElementSpeedupId = 1215;
+        private const int GcMapElementAttributeUpdateId = 1221;
+        private const int GcMapDropId = 1227;
+        private const int GcRoomJoinId = 1241;
+        private const int GcRoomFightResultId = 1242;
+        private const int GcBuffChangeId = 1243;
+        private const int GcGunGetId = 1244;
+        private const int GcMapElementStateUpdateId = 1223;
 
         // Other tests' scenes stay blank.
         public void Dispose()
@@ -183,7 +183,7 @@ namespace GameTests
             StartTimeLimitLoading();
             if (others.Length > 0)
             {
-                Send(GcMapElementAppear, Appear(others));
+                Send(GcMapElementAppearId, Appear(others));
             }
             return FinishLoading();
         }
@@ -193,14 +193,14 @@ namespace GameTests
             BootToFight(PsRoomType.ITEM);
             GameSceneManager.Instance.EnterScene<TimeLimitScene>("TimeLimitScene");
             Assert.True(TestGame.RunUntil(() => LoadingManger.Instance.NextLoadStep == LoadingManger.LoadStep.HandleMessage));
-            Send(GcRoomJoin, new GcRoomJoin { room = new PsRoomInfo { roomId = "room1", type = PsRoomType.ITEM, createTime = GameManager.mNowTime } });
-            Send(GcMapElementAppear, Appear(Role(SelfId, 3000, 3000)));
+            Send(GcRoomJoinId, new GcRoomJoin { room = new PsRoomInfo { roomId = "room1", type = PsRoomType.ITEM, createTime = GameManager.mNowTime } });
+            Send(GcMapElementAppearId, Appear(Role(SelfId, 3000, 3000)));
         }
 
         private static SnakeSelf FinishLoading()
         {
             Assert.True(TestGame.RunUntil(() => LoadingManger.Instance._LoadStep == LoadingManger.LoadStep.Over));
-            Feed(GcRoomStart, new GcRoomStart());
+            Feed(GcRoomStartId, new GcRoomStart());
             return SceneSnakeManager.Instance.GetSelfSnakeBase();
         }
 
@@ -213,16 +213,16 @@ namespace GameTests
             SceneData.Instance.RegistMessageHandler();
             GameSceneManager.Instance.EnterScene<T>(map);
             Assert.True(TestGame.RunUntil(() => LoadingManger.Instance.NextLoadStep == LoadingManger.LoadStep.HandleMessage));
-            Feed(GcMapElementEnter, new GcMapElementEnter());
-            Feed(GcMapElementAppear, Appear(Role(SelfId, 500, 500, PsCampType.CAMP_BLUE)));
+            Feed(GcMapElementEnterId, new GcMapElementEnter());
+            Feed(GcMapElementAppearId, Appear(Role(SelfId, 500, 500, PsCampType.CAMP_BLUE)));
             GcMapElementAppear others = Appear(Role("2", 600, 500, PsCampType.CAMP_BLUE), Role("3", 5500, 5500, PsCampType.CAMP_RED), Role("4", 5600, 5500, PsCampType.CAMP_RED));
             others.towers.Add(new PsMapTower { element = new PsMapElement { elementId = "t1", elementType = PsElementType.TOWER, x = 1000, y = 1000 }, metaId = "1", camp = PsCampType.CAMP_BLUE, hp = 5000 });
             others.towers.Add(new PsMapTower { element = new PsMapElement { elementId = "t2", elementType = PsElementType.TOWER, x = 5000, y = 5000 }, metaId = "1", camp = PsCampType.CAMP_RED, hp = 5000 });
             others.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "c1", elementType = PsElementType.CRYSTAL, x = 500, y = 500 }, camp = PsCampType.CAMP_BLUE, hp = 10000, shield = 2000 });
             others.crystals.Add(new PsMapCrystal { element = new PsMapElement { elementId = "c2", elementType = PsElementType.CRYSTAL, x = 5600, y = 5600 }, camp = PsCampType.CAMP_RED, hp = 10000, shield = 2000 });
-            Feed(GcMapElementAppear, others);
+            Feed(GcMapElementAppearId, others);
             Assert.True(TestGame.RunUntil(() => LoadingManger.Instance._LoadStep == LoadingManger.LoadStep.Over));
-            Feed(GcRoomStart, new GcRoomStart());
+            Feed(GcRoomStartId, new GcRoomStart());
             return SceneSnakeManager.Instance.GetSelfSnakeBase();
         }
 
@@ -315,7 +315,7 @@ namespace GameTests
         public void OwnSnakeEatsFoodAndGrows()
         {
             SnakeSelf self = EnterTimeLimitFight();
-            Feed(GcMapElementAppear, Foods("1001", 0, new Vector2(3006, 3000), new Vector2(3600, 3600)));
+            Feed(GcMapElementAppearId, Foods("1001", 0, new Vector2(3006, 3000), new Vector2(3600, 3600)));
             Assert.Equal(2, FoodsOnMap().Count);
 
             EngineHost.Frames(20);
@@ -323,7 +323,7 @@ namespace GameTests
             Assert.Single(left);
             Assert.Equal(3600f, left[0].position.x);
 
-            Feed(GcMapElementGrowth, Growth(SelfId, 32, 3.5f, 45));
+            Feed(GcMapElementGrowthId, Growth(SelfId, 32, 3.5f, 45));
             EngineHost.Frames(50);
             Assert.Equal(32f, self.GetSnakeData().length);
             Assert.Equal(45, self.GetHp());
@@ -341,15 +341,15 @@ namespace GameTests
             EngineHost.Frames(2);
             Assert.True(Shown("FightTips"));
 
-            Feed(GcMapElementGrowth, Growth(SelfId, 40, 4f, 60));
+            Feed(GcMapElementGrowthId, Growth(SelfId, 40, 4f, 60));
             Assert.Equal(TextData.SpeedSpr, speed.GetComponent<UISprite>().spriteName);
             speed.onPress(speed.gameObject, true);
-            Feed(GcMapElementSpeedup, Speedup(SelfId, true));
+            Feed(GcMapElementSpeedupId, Speedup(SelfId, true));
             Assert.True(self.isSpeedUp);
             Assert.InRange(Travel(self, 45), 55f, 65f);
 
             speed.onPress(speed.gameObject, false);
-            Feed(GcMapElementSpeedup, Speedup(SelfId, false));
+            Feed(GcMapElementSpeedupId, Speedup(SelfId, false));
             Assert.False(self.isSpeedUp);
             Assert.InRange(Travel(self, 45), 25f, 35f);
         }
@@ -364,8 +364,8 @@ namespace GameTests
             SnakeBase other = SceneSnakeManager.Instance.GetSnakeBase("2");
             EngineHost.Frames(3);
 
-            Feed(GcMapElementDead, Dead("2", SelfId));
-            Feed(GcMapElementAppear, Foods("201", 4f, new Vector2(3000, 3060), new Vector2(2995, 3060)));
+            Feed(GcMapElementDeadId, Dead("2", SelfId));
+            Feed(GcMapElementAppearId, Foods("201", 4f, new Vector2(3000, 3060), new Vector2(2995, 3060)));
             EngineHost.Frames(40);
 
             Assert.False(other.GetActive());
@@ -379,7 +379,7 @@ namespace GameTests
             carried.items.Add(new PsMapItem { metaId = "102", element = new PsMapElement { elementId = "i1", x = 3000, y = 3120 } });
             GcMapDrop drop = new GcMapDrop();
             drop.psMapDrop.Add(carried);
-            Feed(GcMapDrop, drop);
+            Feed(GcMapDropId, drop);
             EngineHost.Frames(3);
             Transform item = FoodsOnMap().Single(f => f.position.z > 3065f);
             Assert.InRange(item.position.z, 3070f, 3110f);
@@ -395,7 +395,7 @@ namespace GameTests
         {
             SnakeSelf self = EnterTimeLimitFight(Role("2", 3400, 3400));
             self.GetSnakeData().skinID = "101007";
-            Feed(GcMapElementDead, Dead(SelfId, "2"));
+            Feed(GcMapElementDeadId, Dead(SelfId, "2"));
             EngineHost.Frames(40);
 
             Assert.True(Shown("DeadView"));
@@ -409,7 +409,7 @@ namespace GameTests
             Assert.False(Shown("DeadView"));
 
             GcMapElementUpdate revive = new GcMapElementUpdate { elementId = SelfId, snake = Role(SelfId, 1000, 1000).snake };
-            Feed(GcMapElementUpdate, revive);
+            Feed(GcMapElementUpdateId, revive);
             EngineHost.Frames(5);
             Assert.True(self.GetActive());
             Assert.Equal(SnakeState.Move, self.mState);
@@ -425,7 +425,7 @@ namespace GameTests
             EnterTimeLimitFight();
             GcBuffChange buff = new GcBuffChange { elementId = SelfId };
             buff.buffs.Add(new PsBuffInfo { id = "b1", buffMetaId = "10301", duration = 10000 });
-            Feed(GcBuffChange, buff);
+            Feed(GcBuffChangeId, buff);
 
             UISprite icon = GameObject.Find("FightMainView(Clone)/_buffPanel/_icon0/_icon").GetComponent<UISprite>();
             Assert.Equal("buff_10301", icon.spriteName);
@@ -433,7 +433,7 @@ namespace GameTests
 
             GcBuffChange removed = new GcBuffChange { elementId = SelfId };
             removed.removeBuffIds.Add("b1");
-            Feed(GcBuffChange, removed);
+            Feed(GcBuffChangeId, removed);
             Assert.True(icon.alpha < 0.01f);
         }
 
@@ -445,13 +445,13 @@ namespace GameTests
             GcBuffChange buffs = new GcBuffChange { elementId = SelfId };
             buffs.buffs.Add(new PsBuffInfo { id = "b1", buffMetaId = "10301", duration = 10000 });
             buffs.buffs.Add(new PsBuffInfo { id = "b2", buffMetaId = "10302", duration = 10000 });
-            Feed(GcBuffChange, buffs);
+            Feed(GcBuffChangeId, buffs);
             GcBuffChange removed = new GcBuffChange { elementId = SelfId };
             removed.removeBuffIds.Add("b1");
-            Feed(GcBuffChange, removed);
+            Feed(GcBuffChangeId, removed);
             GcBuffChange renewed = new GcBuffChange { elementId = SelfId };
             renewed.buffs.Add(new PsBuffInfo { id = "b2", buffMetaId = "10302", duration = 10000 });
-            Feed(GcBuffChange, renewed);
+            Feed(GcBuffChangeId, renewed);
 
             IEnumerable<UISprite> icons = GameObject.Find("FightMainView(Clone)/_buffPanel").GetComponentsInChildren<UISprite>().Where(s => s.name == "_icon" && s.alpha == 1f);
             Assert.Equal(new[] { "buff_10302" }, icons.Select(s => s.spriteName));
@@ -488,13 +488,13 @@ namespace GameTests
             monster.snake = Role("m1", 3300, 3300).snake;
             monster.snake.skin = "999999";
             appear.monsters.Add(monster);
-            Feed(GcMapElementAppear, appear);
+            Feed(GcMapElementAppearId, appear);
             Assert.Null(SceneSnakeManager.Instance.GetSnakeBase("m1"));
 
             GcRoomFightResult result = new GcRoomFightResult { type = PsRoomType.ITEM };
             result.owner = new PsFightResultOwner { roleId = SelfId, name = "snake1", rank = 1, length = 20 };
             result.topInfo.Add(result.owner);
-            Feed(GcRoomFightResult, result);
+            Feed(GcRoomFightResultId, result);
             EngineHost.Frames(3);
             Assert.Equal(SnakeState.Idle, self.mState);
             Assert.True(Shown("LimitFightOver"));
@@ -505,7 +505,7 @@ namespace GameTests
         public void FoodOnTheMapsBorderLeavesTheRestOfItsBatch()
         {
             EnterTimeLimitFight();
-            Feed(GcMapElementAppear, Foods("1001", 0, new Vector2(3000, 6144), new Vector2(3600, 3600)));
+            Feed(GcMapElementAppearId, Foods("1001", 0, new Vector2(3000, 6144), new Vector2(3600, 3600)));
             Assert.Equal(new[] { 3000f, 3600f }, FoodsOnMap().Select(f => f.position.x).OrderBy(x => x));
         }
 
@@ -520,7 +520,7 @@ namespace GameTests
             result.owner = new PsFightResultOwner { roleId = SelfId, name = "snake1", rank = 2, length = 40, koCount = 1, gold = 30, exp = 12, score = 5 };
             result.topInfo.Add(new PsFightResultOwner { roleId = "2", name = "snake2", rank = 1, length = 80 });
             result.topInfo.Add(result.owner);
-            Feed(GcRoomFightResult, result);
+            Feed(GcRoomFightResultId, result);
             EngineHost.Frames(3);
 
             Assert.Equal(SnakeState.Idle, self.mState);
@@ -544,8 +544,8 @@ namespace GameTests
             Assert.Null(GameObject.Find("FinalView(Clone)"));
         }
 
-        private const int GcPubgJoin = 1142;
-        private const int GcMapElementDisappear = 1202;
+        private const int GcPubgJoinId = 1142;
+        private const int GcMapElementDisappearId = 1202;
 
         // A 5v5 result with camps of unequal size (a third blue snake came, a red one left): the own player, last of the
         // larger blue camp, is found by both pages of the settlement that read the camps side by side: his kills on
@@ -556,13 +556,13 @@ namespace GameTests
             EnterTeamFight<FightScene>(PsRoomType.MATCH, "BattleMap");
             // (the voice engine the login starts: the victory's tap leaves the team's voice room)
             SingletonExtendMono<GCVoiceManager>.Instance.Init(SelfId);
-            Feed(GcMapElementAppear, Appear(Role("5", 700, 500, PsCampType.CAMP_BLUE)));
+            Feed(GcMapElementAppearId, Appear(Role("5", 700, 500, PsCampType.CAMP_BLUE)));
             GcRoomFightResult result = TeamResult(PsRoomType.MATCH, PsCampType.CAMP_BLUE);
             result.team.bules.Add(new PsFightResultTeamMember { roleInfo = TestGame.Role("2", "snake2") });
             result.team.bules.Add(new PsFightResultTeamMember { roleInfo = TestGame.Role("5", "snake5") });
             result.team.bules.Add(new PsFightResultTeamMember { roleInfo = TestGame.Role(SelfId, "snake1"), koCount = 4, deathCount = 1, score = 25, exp = 30 });
             result.team.reds.Add(new PsFightResultTeamMember { roleInfo = TestGame.Role("3", "snake3") });
-            Feed(GcRoomFightResult, result);
+            Feed(GcRoomFightResultId, result);
             Assert.True(TestGame.RunUntil(() => Shown("FightVic")));
             EngineHost.Frames(200);
             Click(Part("FightVic", "_vic"));
@@ -585,9 +585,9 @@ namespace GameTests
             TestGame.Show<ItemLoadingProxy>(UI_SkinID.UI_Loading, true);
             GameSceneManager.Instance.EnterScene<PubgScene>("Pubg");
             Assert.True(TestGame.RunUntil(() => LoadingManger.Instance.NextLoadStep == LoadingManger.LoadStep.HandleMessage));
-            Send(GcPubgJoin, new GcPubgJoin { type = PsRoomType.PUBG, num = 3, x = 3072, y = 3072, r = 3072, newX = 3072, newY = 3072, newR = 1536, time = GameManager.mNowTime + 60000 });
-            Send(GcMapElementAppear, Appear(Role(SelfId, 3000, 3000)));
-            Send(GcMapElementAppear, Appear(Role("2", 3100, 3000), Role("3", 2900, 3000)));
+            Send(GcPubgJoinId, new GcPubgJoin { type = PsRoomType.PUBG, num = 3, x = 3072, y = 3072, r = 3072, newX = 3072, newY = 3072, newR = 1536, time = GameManager.mNowTime + 60000 });
+            Send(GcMapElementAppearId, Appear(Role(SelfId, 3000, 3000)));
+            Send(GcMapElementAppearId, Appear(Role("2", 3100, 3000), Role("3", 2900, 3000)));
             return FinishLoading();
         }
 
@@ -597,8 +597,8 @@ namespace GameTests
         public void PubgLastSurvivorAfterQuickKillsEndsTheFight()
         {
             EnterPubgFight();
-            Send(GcMapElementDead, Dead("2", SelfId));
-            Feed(GcMapElementDead, Dead("3", SelfId));
+            Send(GcMapElementDeadId, Dead("2", SelfId));
+            Feed(GcMapElementDeadId, Dead("3", SelfId));
             UILabel live = Part("FightEatView", "_live").GetComponent<UILabel>();
             Assert.Equal("2", live.text);
             EngineHost.Frames(100);
@@ -618,7 +618,7 @@ namespace GameTests
             EnterTimeLimitFight();
             GcMapElementDisappear gone = new GcMapElementDisappear();
             gone.roles.Add(SelfId);
-            Feed(GcMapElementDisappear, gone);
+            Feed(GcMapElementDisappearId, gone);
             Assert.Null(SceneSnakeManager.Instance.GetSnakeBase(SelfId));
             Click(Part("FightMainView", "_back"));
             Assert.True(TestGame.RunUntil(() => GameSceneManager.Instance.GetCurScene() is MainScene && GameObject.Find("FightSceneInitManager") == null));
@@ -635,7 +635,7 @@ namespace GameTests
             {
                 SnakeSelf self = EnterItemFightFromMenu(server, "lea");
                 UISprite cooldown = Part("FightMainView", "_bulletCD").GetComponent<UISprite>();
-                server.Push(GcGunGet, new GcGunGet { elementId = self.GetRoleID(), gunMetaId = "103" });
+                server.Push(GcGunGetId, new GcGunGet { elementId = self.GetRoleID(), gunMetaId = "103" });
                 Assert.True(TestGame.RunUntil(() => cooldown.spriteName == "gun_103"));
                 Click(Part("FightMainView", "_bullet"));
                 Assert.Equal("2", Part("FightMainView", "_bulletCount").GetComponent<UILabel>().text);
@@ -667,10 +667,10 @@ namespace GameTests
             show.team.blues.Add(Member("2", 0));
             show.team.reds.Add(Member("3", 0));
             show.team.reds.Add(Member("4", 0));
-            Feed(GcRoomFightShow, show);
+            Feed(GcRoomFightShowId, show);
             GcRoomFightCountUpdate count = new GcRoomFightCountUpdate { team = new PsFightCountTeam { blueKillCount = 3, redKillCount = 2 } };
             count.team.blues.Add(Member(SelfId, 2));
-            Feed(GcRoomFightCountUpdate, count);
+            Feed(GcRoomFightCountUpdateId, count);
             Assert.Equal("3", Part("TeamFightMainView", "_zskillLab").GetComponent<UILabel>().text);
             Assert.Equal("2", Part("TeamFightMainView", "_hskillLab").GetComponent<UILabel>().text);
             Assert.Equal("2", Part("TeamFightMainView", "_KillLab").GetComponent<UILabel>().text);
@@ -682,7 +682,7 @@ namespace GameTests
             towerHit.attributes.Add(new PsAttributeInfo { type = PsAttributeType.ATTR_HP, value = 4000 });
             GcMapElementAttributeUpdate hit = new GcMapElementAttributeUpdate();
             hit.psMapElementAttributeUpdate.Add(towerHit);
-            Feed(GcMapElementAttributeUpdate, hit);
+            Feed(GcMapElementAttributeUpdateId, hit);
             UILabel notice = GameObject.Find("BulltinNoticePanel(Clone)/TipsTwo/_content").GetComponent<UILabel>();
             Assert.Equal("[DE4B4BFF]我方防御塔正在遭受攻击[-]", notice.text);
             Feed((int)MsgIdDefine.GotNotice, new GcNoticeInfo { type = PsNoticeType.NOTICE_FIGHT, content = "keyNotice111", data = "[\"snake1\",\"snake3\",2]" });
@@ -692,10 +692,10 @@ namespace GameTests
             hit = new GcMapElementAttributeUpdate();
             hit.psMapElementAttributeUpdate.Add(new PsMapElementAttributeUpdate { elementId = "c2", elementType = PsElementType.CRYSTAL });
             hit.psMapElementAttributeUpdate[0].attributes.Add(new PsAttributeInfo { type = PsAttributeType.ATTR_HP, value = 0 });
-            Feed(GcMapElementAttributeUpdate, hit);
+            Feed(GcMapElementAttributeUpdateId, hit);
             GameObject broken = GameObject.Find("c2").transform.Find("Destory").gameObject;
             Assert.True(TestGame.RunUntil(() => broken.activeSelf));
-            Feed(GcRoomFightResult, TeamResult(PsRoomType.FIGHT, PsCampType.CAMP_BLUE));
+            Feed(GcRoomFightResultId, TeamResult(PsRoomType.FIGHT, PsCampType.CAMP_BLUE));
             EngineHost.Frames(3);
             Assert.False(Shown("FightVic"));
             Assert.True(TestGame.RunUntil(() => Shown("FightVic")));
@@ -715,11 +715,11 @@ namespace GameTests
             Assert.True(Shown("TeamFightMainView"));
             GcMapElementAppear box = new GcMapElementAppear();
             box.boxs.Add(new PsMapBox { id = "1", x = 3000, y = 3000, hp = 1000, element = new PsMapElement { elementId = "b1", elementType = PsElementType.BOX, x = 3000, y = 3000 } });
-            Feed(GcMapElementAppear, box);
+            Feed(GcMapElementAppearId, box);
             Assert.True(TestGame.RunUntil(() => FactoryGameObject.Instance.GetSelfObject("b1") != null));
             Assert.NotEqual(0f, GameObject.Find("b1").GetComponent<SphereCollider>().radius);
 
-            Feed(GcRoomFightResult, TeamResult(PsRoomType.MATCH, PsCampType.CAMP_RED));
+            Feed(GcRoomFightResultId, TeamResult(PsRoomType.MATCH, PsCampType.CAMP_RED));
             EngineHost.Frames(3);
             Assert.True(Shown("FightDefe"));
             Assert.False(Shown("FightVic"));
@@ -822,7 +822,7 @@ namespace GameTests
             {
                 TestGame.EnterMenu(server, "nina");
                 PrepareFight(PsRoomType.FIGHT);
-                server.Push(1006, new GcRoleInfo { roleInfo = TestGame.Role(PlayerInfoManager.Instance.RoleId, "nina") });
+                server.Push((int)MsgIdDefine.RoleInfo, new GcRoleInfo { roleInfo = TestGame.Role(PlayerInfoManager.Instance.RoleId, "nina") });
                 server.Push((int)MsgIdDefine.GcLevelReward, new GcLevelReward { level = 3 });
                 Assert.True(TestGame.RunUntil(() => PopGoodsShowProxy.Instance != null && ((PopGoodsShowView)PopGoodsShowProxy.Instance.mView)._SureBtn.activeSelf));
                 Assert.Equal(3, PlayerInfoManager.Instance.Level);
@@ -921,7 +921,7 @@ namespace GameTests
             GcRoomFightResult result = new GcRoomFightResult { type = PsRoomType.ITEM };
             result.owner = new PsFightResultOwner { roleId = SelfId, name = "snake1", rank = 1, length = 40 };
             result.topInfo.Add(result.owner);
-            Feed(GcRoomFightResult, result);
+            Feed(GcRoomFightResultId, result);
             EngineHost.Frames(50);
             Click(Part("LimitFightOver", "_bg"));
             Assert.True(TestGame.RunUntil(() => Shown("FinalView")));
@@ -1003,15 +1003,15 @@ namespace GameTests
         public void MoveForAMissingElementIsKeptForIt()
         {
             StartTimeLimitLoading();
-            Send(GcMapElementAppear, Appear(Role("5", 4000, 4000)));
-            Send(GcMapElementMove, Move("5", 4100, 4050));
-            Send(GcMapElementMove, Move("9", 100, 100));
+            Send(GcMapElementAppearId, Appear(Role("5", 4000, 4000)));
+            Send(GcMapElementMoveId, Move("5", 4100, 4050));
+            Send(GcMapElementMoveId, Move("9", 100, 100));
             SnakeSelf self = FinishLoading();
             Assert.True(TestGame.RunUntil(() => SceneSnakeManager.Instance.GetSnakeBase("5") != null));
 
             SnakeBase far = SceneSnakeManager.Instance.GetSnakeBase("5");
             Assert.True(Vector3.Distance(far.mPos, new Vector3(4100, 0, 4050)) < 3f);
-            Feed(GcMapElementMove, Move("9", 200, 200));
+            Feed(GcMapElementMoveId, Move("9", 200, 200));
             EngineHost.Frames(5);
             Assert.Null(SceneSnakeManager.Instance.GetSnakeBase("9"));
             Assert.Equal(SnakeState.Move, self.mState);
@@ -1047,7 +1047,7 @@ namespace GameTests
                 Assert.InRange(Vector3.Distance(shot, bullet.GetPos()), 29f, 31f);
                 Assert.Equal("2", Part("FightMainView", "_bulletCount").GetComponent<UILabel>().text);
 
-                server.Push(GcMapElementGrowth, Growth(self.GetRoleID(), 40, 4f, 60));
+                server.Push(GcMapElementGrowthId, Growth(self.GetRoleID(), 40, 4f, 60));
                 Assert.True(TestGame.RunUntil(() => self.GetHp() == 60));
                 UIEventListener speed = UIEventListener.Get(Part("FightMainView", "_speed"));
                 speed.onPress(speed.gameObject, true);
@@ -1080,7 +1080,7 @@ namespace GameTests
                 GameObject mine = Part("FightMainView", "_landmine");
                 Assert.False(mine.activeInHierarchy);
 
-                server.Push(GcGunGet, new GcGunGet { elementId = self.GetRoleID(), gunMetaId = "201" });
+                server.Push(GcGunGetId, new GcGunGet { elementId = self.GetRoleID(), gunMetaId = "201" });
                 Assert.True(TestGame.RunUntil(() => mine.activeInHierarchy));
                 Assert.Equal("3", Part("FightMainView", "_landCount").GetComponent<UILabel>().text);
                 Assert.Equal(PsStateType.STATE_MINEUSABLE, self.GetCurToolsType());
@@ -1090,7 +1090,7 @@ namespace GameTests
 
                 GcMapElementStateUpdate end = new GcMapElementStateUpdate { elementId = self.GetRoleID(), elementType = PsElementType.ROLE };
                 end.removes.Add(PsStateType.STATE_MINEUSABLE);
-                server.Push(GcMapElementStateUpdate, end);
+                server.Push(GcMapElementStateUpdateId, end);
                 Assert.True(TestGame.RunUntil(() => self.GetCurToolsType() == PsStateType.STATE_UNKNOW));
                 // (the gun side looks the pick-up up in the Gun table too, and logs that it is no gun)
                 Assert.Equal(new[] { "not find meta ID = 201 in Data" }, TestGame.Errors.Distinct());

@@ -232,7 +232,7 @@ namespace GameTests
             EngineHost.Frame();
             Reply(1002, new GcRoleCreate { roleInfo = Role(roleId, "Me"), newUser = newUser });
             Reply(1004, new GcRoleLogin());
-            Reply(1006, new GcRoleInfo { roleInfo = Role(roleId, "Me") });
+            Reply((int)MsgIdDefine.RoleInfo, new GcRoleInfo { roleInfo = Role(roleId, "Me") });
         }
 
         // A player who has done every guide logs in: the server's NoviceBoot sends him to the main scene and its menu.
