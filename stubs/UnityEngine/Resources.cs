@@ -174,8 +174,7 @@ namespace UnityEngine
             {
                 if (type.IsAbstract) return null;
                 GameObject go = new GameObject(name, true);
-                Component c = type == typeof(Transform) ? go.transform : go.AttachNew(type);
-                return c;
+                return type == typeof(Transform) ? go.transform : go.AttachNew(type);
             }
             else if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
