@@ -91,7 +91,6 @@ public class AudioManager : Singleton<AudioManager>
             mFoodSource.clip = ac;
             mFoodSource.loop = false;
             mFoodSource.volume = volumeNum;
-            SingletonExtendMono<GameManager>.Instance.StartCoroutine(PlayFoodClipEnd(ac));
             mFoodSource.Play();
         }
         else if (type == AudioType.ToolsAudio)
@@ -114,7 +113,6 @@ public class AudioManager : Singleton<AudioManager>
             mToolsSource.clip = ac;
             mToolsSource.loop = false;
             mToolsSource.volume = volumeNum;
-            SingletonExtendMono<GameManager>.Instance.StartCoroutine(PlayFoodClipEnd(ac));
             mToolsSource.Play();
         }
         else if (type == AudioType.SequenceAudio)
@@ -169,7 +167,6 @@ public class AudioManager : Singleton<AudioManager>
             mSpeedVoice.clip = ac;
             mSpeedVoice.loop = false;
             mSpeedVoice.volume = volumeNum;
-            SingletonExtendMono<GameManager>.Instance.StartCoroutine(PlayFoodClipEnd(ac));
             mSpeedVoice.Play();
         }
         else
@@ -346,14 +343,6 @@ Instance.LoadResources(name, LoadType.Type_Audio, TextData.Asset_Ogg) as AudioCl
             {
                 PlayAudio(mPlayList[0]);
             }
-        }
-    }
-
-    IEnumerator PlayFoodClipEnd(AudioClip audioclip)
-    {
-        if (audioclip != null)
-        {
-            yield return new WaitForSeconds(audioclip.length * Time.timeScale);
         }
     }
 }
