@@ -63,9 +63,7 @@ public class ConverTime
         long lTime1 = long.Parse(lTime + "0000");
         TimeSpan toNow = new TimeSpan(lTime1);
         DateTime dtResult = origin.Add(toNow);
-        string ddd = dtResult.ToShortDateString().ToString();
         string eee = dtResult.ToLongTimeString().ToString();
-        string[] xx = ddd.Split('/');
         string[] yy = eee.Split(':');
         mStringBuilder.Remove(0, mStringBuilder.Length);
         if (dtResult.ToString().Contains("PM") && yy[0] != "12")

@@ -588,10 +588,8 @@ public class AllCardProxy : BaseViewProxy
         long lTime = long.Parse(datestr + "0000");
         System.TimeSpan toNow = new System.TimeSpan(lTime);
         System.DateTime dt1 = startTime.Add(toNow);
-        string datestr0 = dt1.ToShortDateString().ToString();
         string datestr1 = dt1.ToLongTimeString().ToString();
 
-        string[] datelist = datestr0.Split('/');
         string[] datelist1 = datestr1.Split(':');
 
         mStringBuilder.Remove(0, mStringBuilder.Length);

@@ -74,9 +74,7 @@ public class MailPreProxy : FrameBase.BaseViewProxy
         long ticks = long.Parse(createtime + "0000");
         TimeSpan toNow = new TimeSpan(ticks);
         DateTime targetDt = dateTimeStart.Add(toNow);
-        string dateText = targetDt.ToShortDateString().ToString();
         string timeText = targetDt.ToLongTimeString().ToString();
-        string[] dateParts = dateText.Split('/');
         string[] timeParts = timeText.Split(':');
         mStringBuilder.Remove(0, mStringBuilder.Length);
         mStringBuilder.Append(targetDt.Month);
