@@ -68,10 +68,6 @@ public class DeadProxy : BaseViewProxy
                     {
                         for (int j = 0; j < listrune; j++)
                         {
-                            if (j >= listrune)
-                            {
-                                break;
-                            }
                             info = GlobalBagManager.BagRune[j];
                             if (info.id.Equals(fullrunePage[key]))
                             {
