@@ -134,7 +134,7 @@ namespace GameTests
         }
 
         // Recommended players fill their rows and one's card follows him (his sex, not the viewer's); a search by id shows the player found and
-        // his card follows him; a search for nothing or for oneself is refused, and one the server cannot find is told.
+        // his card follows him and sends him flowers; a search for nothing or for oneself is refused, and one the server cannot find is told.
         [Fact]
         public void FriendsAreFoundByIdAndRecommended()
         {
@@ -185,6 +185,8 @@ namespace GameTests
             Assert.Equal("Zed", card.Find("_name").GetComponent<UILabel>().text);
             TestGame.Click(card.Find("_gzbtn").gameObject);
             Assert.Equal(TextData.HaveGuanzhi, card.Find("_gzLab").GetComponent<UILabel>().text);
+            TestGame.Click(card.Find("_flower").gameObject);
+            Assert.Equal("Zed", ((SendFlowerView)SendFlowerProxy.Instnace.mView)._NameLab.text);
         }
     }
 }

@@ -255,7 +255,14 @@ public class SocialInfoProxy:BaseViewProxy
     void OnClickFlower(GameObject go)
     {
         Singleton<AudioManager>.Instance.PlayUIAudio("ButtonMusic");
-        SendFlowerProxy.Instnace.SetData(mDataFriendInfo);
+        if (mDataFriendInfo != null)
+        {
+            SendFlowerProxy.Instnace.SetData(mDataFriendInfo);
+        }
+        else
+        {
+            SendFlowerProxy.Instnace.SetData(mDataRoleinfo.info);
+        }
     }
 
     void OnClickRecord(GameObject go)
